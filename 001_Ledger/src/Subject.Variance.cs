@@ -1,0 +1,319 @@
+/*
+ * Checks the program identity and a dotted subject, splits the subject into two to five parts and
+ * keeps each part that UnwrapName accepts as a SensitiveValue in entries, along with a wildcard
+ * flag. The number of kept entries, not the number of parts, picks which name forms are built.
+ * Each VarianceRecord holds the same name rendered three ways, through InstanceHolder123,
+ * RawNameFormatter and ModuleMarkerBL. elementList and fieldList collect whole-name forms, with
+ * and without the ownerId prefix or joined to elementIdentity or id, while modelVariance,
+ * schemaVariance, baseVariance and fallbackVariance each hold one part. profile and isHidden are
+ * read from EmbeddedData with fixed arguments during construction, so the result depends on that
+ * data as well as on the arguments.
+ */
+using System.Collections.ObjectModel;
+using BelteRia.Identity;
+using BelteRia.Protocol.Interfaces;
+
+namespace Ledger;
+
+public sealed partial class Subject : ISubject, IComparable, IComparable<ISubject>
+{
+    /// <summary>
+    /// Parsed subject parts in subject order, holding only those for which UnwrapName returned
+    /// non-null. Its Count can be below the part count, even zero, and it selects every branch
+    /// below.
+    /// </summary>
+    readonly Collection<IComparableSubject> entries = new();
+    /// <summary>
+    /// Whole-name forms, two for each count from one to four entries, always followed by one record
+    /// holding elementIdentity alone; five entries leave only that last record.
+    /// </summary>
+    readonly Collection<IVariance> elementList      = new();
+    /// <summary>
+    /// Whole-name and identity-joined forms, built only for two to five entries; one or zero
+    /// entries leave it empty.
+    /// </summary>
+    readonly Collection<IVariance> fieldList        = new();
+    readonly object syncRoot                        = new object();
+
+    /// <summary>
+    /// Invalid subject, maximum of five parts expected.
+    /// For example, efd9ea82.3bdf1791.b1e7125c.5ed81967.Destination
+    /// </summary>
+    public Subject(ShortId programId, ShortId invocationId, string subject, ShortId authenticationId, bool allowWildcard = false, int mask = 0)
+    {
+        // Checked before any field is set, so a blank program identity fails without building
+        // anything.
+        if (string.IsNullOrWhiteSpace(programId.Get()))
+        {
+            throw new ArgumentException("Invalid programId");
+        }
+
+        if (string.IsNullOrWhiteSpace(subject))
+        {
+            throw new ArgumentException("Invalid subject");
+        }
+
+        this.ownerId         = programId;
+        this.elementIdentity = invocationId;
+        this.id              = authenticationId;
+        this.order           = mask;
+        this.name            = subject;
+
+        // ToString runs after ownerId, elementIdentity, id, order and name are assigned, so any of
+        // them it uses are already set; input whose rendering parses as an absolute URI is refused
+        // before any parts are parsed.
+        if (Uri.TryCreate(ToString(), UriKind.Absolute, out _))
+        {
+            throw new ApplicationException("Subject URI not currently supported");
+        }
+
+        // The int from EmbeddedData is cast to byte first, which in the default unchecked context
+        // keeps only its low eight bits, and that byte becomes the Stage2 value.
+        profile = (Stage2)(byte)EmbeddedData.ReadInt32(2456);
+
+        // RemoveEmptyEntries drops empty pieces, so "a..b" and ".a.b." both give two parts and
+        // stray dots never count toward the limit.
+        var parts = subject.Split(".", StringSplitOptions.RemoveEmptyEntries);
+
+        // Only two to five parts pass; a single name such as "Destination" gives one part and
+        // throws, and so does a six-part name.
+        if (parts.Length is <= 1 or>= 6)
+        {
+            throw new ArgumentException(
+                $"Invalid subject, minimum of two and maximum of five parts expected. {subject} contains {parts.Length} parts");
+        }
+
+        // Parts are visited left to right, so entries[0] is always the leftmost kept part; a part
+        // that UnwrapName maps to null is skipped, which is why the later branches test
+        // entries.Count rather than parts.Length.
+        foreach (var part in parts)
+        {
+            var unwrapped = UnwrapName(part, out var wild);
+            if (unwrapped != null)
+            {
+                // Both the original part and its unwrapped form are kept. A true allowWildcard
+                // forces the wildcard flag on for every entry, while false leaves each part's own
+                // flag.
+                entries.Add(new SensitiveValue(part, unwrapped, wild | allowWildcard));
+            }
+        }
+
+        // Reachable only when UnwrapName dropped parts, since at least two parts passed the length
+        // check.
+        if (entries.Count == 1)
+        {
+            var first = entries[0];
+            // isHidden is set only for one, two or three entries; four or five entries leave it
+            // untouched in this constructor.
+            isHidden = EmbeddedData.ReadInt32(2500) != 0;
+            // The first record carries the ownerId prefix. Interpolation renders a null formatter
+            // result as empty, so a null still gives ownerId followed by a trailing dot.
+            elementList.Add(new VarianceRecord($"{ownerId}.{InstanceHolder123.Invoke(first)}",
+                $"{ownerId}.{RawNameFormatter.Invoke(first)}",
+                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}"));
+            // The bare form passes each single result directly rather than interpolating it, so ??
+            // "" is what keeps null out of the record's fields.
+            elementList.Add(new VarianceRecord(InstanceHolder123.Invoke(first) ?? "",
+                RawNameFormatter.Invoke(first) ?? "",
+                ModuleMarkerBL.Invoke(first) ?? ""));
+        }
+
+        // The same pair as above for two entries: the ownerId-prefixed form first, then the bare
+        // joined name.
+        if (entries.Count == 2)
+        {
+            var first  = entries[0];
+            var second = entries[1];
+            isHidden = EmbeddedData.ReadInt32(2540) != 0;
+            elementList.Add(new VarianceRecord(
+                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}",
+                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}",
+                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}"));
+            // string.Concat treats null arguments as empty, so a null result still leaves the dot
+            // between the two parts.
+            elementList.Add(new VarianceRecord(
+                string.Concat(InstanceHolder123.Invoke(first), ".", InstanceHolder123.Invoke(second)),
+                string.Concat(RawNameFormatter.Invoke(first), ".", RawNameFormatter.Invoke(second)),
+                string.Concat(ModuleMarkerBL.Invoke(first), ".", ModuleMarkerBL.Invoke(second))));
+        }
+
+        // Three and four entries follow the same prefixed-then-bare order; five entries add
+        // nothing to elementList.
+        if (entries.Count == 3)
+        {
+            var first  = entries[0];
+            var second = entries[1];
+            var third  = entries[2];
+            elementList.Add(new VarianceRecord(
+                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}",
+                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}",
+                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}"));
+            elementList.Add(new VarianceRecord(
+                $"{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}",
+                $"{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}",
+                $"{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}"));
+        }
+
+        if (entries.Count == 4)
+        {
+            var first  = entries[0];
+            var second = entries[1];
+            var third  = entries[2];
+            var fourth = entries[3];
+            elementList.Add(new VarianceRecord(
+                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}.{InstanceHolder123.Invoke(fourth)}",
+                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}.{RawNameFormatter.Invoke(fourth)}",
+                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}.{ModuleMarkerBL.Invoke(fourth)}"));
+            elementList.Add(new VarianceRecord(
+                $"{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}.{InstanceHolder123.Invoke(fourth)}",
+                $"{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}.{RawNameFormatter.Invoke(fourth)}",
+                $"{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}.{ModuleMarkerBL.Invoke(fourth)}"));
+        }
+
+        // Added for every entry count, including zero, and always last in elementList; all three
+        // forms are the same elementIdentity text.
+        elementList.Add(new VarianceRecord($"{elementIdentity}", $"{elementIdentity}", $"{elementIdentity}"));
+
+        // This second pass fills the single-part slots and fieldList; in every case here
+        // fallbackVariance takes the last entry.
+        if (entries.Count == 2)
+        {
+            var first  = entries[0];
+            var second = entries[1];
+            // This read replaces the isHidden value taken in the earlier two-entry block, so only
+            // this one remains.
+            isHidden = EmbeddedData.ReadInt32(2736) != 0;
+            // With two entries, modelVariance and baseVariance are both built from the first
+            // entry, and schemaVariance is not set.
+            modelVariance = new VarianceRecord(InstanceHolder123.Invoke(first), RawNameFormatter.Invoke(first),
+                ModuleMarkerBL.Invoke(first));
+            baseVariance = new VarianceRecord(InstanceHolder123.Invoke(first), RawNameFormatter.Invoke(first),
+                ModuleMarkerBL.Invoke(first));
+            fallbackVariance = new VarianceRecord(InstanceHolder123.Invoke(second), RawNameFormatter.Invoke(second),
+                ModuleMarkerBL.Invoke(second));
+
+            fieldList.Add(new VarianceRecord(
+                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}",
+                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}",
+                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}"));
+            fieldList.Add(new VarianceRecord(
+                string.Concat(InstanceHolder123.Invoke(first), ".", InstanceHolder123.Invoke(second)),
+                string.Concat(RawNameFormatter.Invoke(first), ".", RawNameFormatter.Invoke(second)),
+                string.Concat(ModuleMarkerBL.Invoke(first), ".", ModuleMarkerBL.Invoke(second))));
+            // The last entry is joined to elementIdentity, then elementIdentity to id. For
+            // "Orders.Created" with both parts kept, this record is elementIdentity, a dot, then
+            // Created as each formatter renders it.
+            fieldList.Add(new VarianceRecord($"{elementIdentity}.{InstanceHolder123.Invoke(second)}",
+                $"{elementIdentity}.{RawNameFormatter.Invoke(second)}",
+                $"{elementIdentity}.{ModuleMarkerBL.Invoke(second)}"));
+            fieldList.Add(new VarianceRecord($"{elementIdentity}.{id}", $"{elementIdentity}.{id}",
+                $"{elementIdentity}.{id}"));
+        }
+
+        if (entries.Count == 3)
+        {
+            var first  = entries[0];
+            var second = entries[1];
+            var third  = entries[2];
+            // Three entries map one to one: the first to modelVariance, the second to baseVariance
+            // and the third to fallbackVariance.
+            isHidden = EmbeddedData.ReadInt32(2828) != 0;
+            modelVariance = new VarianceRecord(InstanceHolder123.Invoke(first), RawNameFormatter.Invoke(first),
+                ModuleMarkerBL.Invoke(first));
+            baseVariance = new VarianceRecord(InstanceHolder123.Invoke(second), RawNameFormatter.Invoke(second),
+                ModuleMarkerBL.Invoke(second));
+            fallbackVariance = new VarianceRecord(InstanceHolder123.Invoke(third), RawNameFormatter.Invoke(third),
+                ModuleMarkerBL.Invoke(third));
+
+            fieldList.Add(new VarianceRecord(
+                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}",
+                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}",
+                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}"));
+            fieldList.Add(new VarianceRecord(
+                $"{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}",
+                $"{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}",
+                $"{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}"));
+            fieldList.Add(new VarianceRecord($"{elementIdentity}.{InstanceHolder123.Invoke(third)}",
+                $"{elementIdentity}.{RawNameFormatter.Invoke(third)}",
+                $"{elementIdentity}.{ModuleMarkerBL.Invoke(third)}"));
+            fieldList.Add(new VarianceRecord($"{elementIdentity}.{id}", $"{elementIdentity}.{id}",
+                $"{elementIdentity}.{id}"));
+        }
+
+        // Four entries are the first count to set schemaVariance, taken from the second entry,
+        // with base from the third and fallback from the fourth.
+        if (entries.Count == 4)
+        {
+            var first  = entries[0];
+            var second = entries[1];
+            var third  = entries[2];
+            var fourth = entries[3];
+            modelVariance = new VarianceRecord(InstanceHolder123.Invoke(first), RawNameFormatter.Invoke(first),
+                ModuleMarkerBL.Invoke(first));
+            schemaVariance = new VarianceRecord(InstanceHolder123.Invoke(second), RawNameFormatter.Invoke(second),
+                ModuleMarkerBL.Invoke(second));
+            baseVariance = new VarianceRecord(InstanceHolder123.Invoke(third), RawNameFormatter.Invoke(third),
+                ModuleMarkerBL.Invoke(third));
+            fallbackVariance = new VarianceRecord(InstanceHolder123.Invoke(fourth), RawNameFormatter.Invoke(fourth),
+                ModuleMarkerBL.Invoke(fourth));
+
+            fieldList.Add(new VarianceRecord(
+                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}.{InstanceHolder123.Invoke(fourth)}",
+                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}.{RawNameFormatter.Invoke(fourth)}",
+                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}.{ModuleMarkerBL.Invoke(fourth)}"));
+            fieldList.Add(new VarianceRecord(
+                $"{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}.{InstanceHolder123.Invoke(fourth)}",
+                $"{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}.{RawNameFormatter.Invoke(fourth)}",
+                $"{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}.{ModuleMarkerBL.Invoke(fourth)}"));
+            // From four entries on, fieldList also gets id alone, placed after the two full names
+            // and before the elementIdentity forms.
+            fieldList.Add(new VarianceRecord($"{id}", $"{id}", $"{id}"));
+            fieldList.Add(new VarianceRecord($"{elementIdentity}.{InstanceHolder123.Invoke(fourth)}",
+                $"{elementIdentity}.{RawNameFormatter.Invoke(fourth)}",
+                $"{elementIdentity}.{ModuleMarkerBL.Invoke(fourth)}"));
+            fieldList.Add(new VarianceRecord($"{elementIdentity}.{id}", $"{elementIdentity}.{id}",
+                $"{elementIdentity}.{id}"));
+        }
+
+        // Five entries fill the same four slots by merging the first two into modelVariance. For
+        // "A.B.C.D.E" with all parts kept, model comes from A and B joined by a dot, schema from
+        // C, base from D and fallback from E.
+        if (entries.Count == 5)
+        {
+            var first  = entries[0];
+            var second = entries[1];
+            var third  = entries[2];
+            var fourth = entries[3];
+            var fifth  = entries[4];
+            modelVariance = new VarianceRecord(
+                string.Concat(InstanceHolder123.Invoke(first), ".", InstanceHolder123.Invoke(second)),
+                string.Concat(RawNameFormatter.Invoke(first), ".", RawNameFormatter.Invoke(second)),
+                string.Concat(ModuleMarkerBL.Invoke(first), ".", ModuleMarkerBL.Invoke(second)));
+            schemaVariance = new VarianceRecord(InstanceHolder123.Invoke(third), RawNameFormatter.Invoke(third),
+                ModuleMarkerBL.Invoke(third));
+            baseVariance = new VarianceRecord(InstanceHolder123.Invoke(fourth), RawNameFormatter.Invoke(fourth),
+                ModuleMarkerBL.Invoke(fourth));
+            fallbackVariance = new VarianceRecord(InstanceHolder123.Invoke(fifth), RawNameFormatter.Invoke(fifth),
+                ModuleMarkerBL.Invoke(fifth));
+
+            // The prefixed form for five entries has six dot-separated pieces because ownerId
+            // comes first.
+            fieldList.Add(new VarianceRecord(
+                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}.{InstanceHolder123.Invoke(fourth)}.{InstanceHolder123.Invoke(fifth)}",
+                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}.{RawNameFormatter.Invoke(fourth)}.{RawNameFormatter.Invoke(fifth)}",
+                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}.{ModuleMarkerBL.Invoke(fourth)}.{ModuleMarkerBL.Invoke(fifth)}"));
+            fieldList.Add(new VarianceRecord(
+                $"{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}.{InstanceHolder123.Invoke(fourth)}.{InstanceHolder123.Invoke(fifth)}",
+                $"{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}.{RawNameFormatter.Invoke(fourth)}.{RawNameFormatter.Invoke(fifth)}",
+                $"{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}.{ModuleMarkerBL.Invoke(fourth)}.{ModuleMarkerBL.Invoke(fifth)}"));
+            // id alone sits third in fieldList, matching the four-entry order, so code that walks
+            // fieldList sees the same layout for four and five entries.
+            fieldList.Add(new VarianceRecord($"{id}", $"{id}", $"{id}"));
+            fieldList.Add(new VarianceRecord($"{elementIdentity}.{InstanceHolder123.Invoke(fifth)}",
+                $"{elementIdentity}.{RawNameFormatter.Invoke(fifth)}",
+                $"{elementIdentity}.{ModuleMarkerBL.Invoke(fifth)}"));
+            fieldList.Add(new VarianceRecord($"{elementIdentity}.{id}", $"{elementIdentity}.{id}",
+                $"{elementIdentity}.{id}"));
+        }
+    }
+}

@@ -1,0 +1,616 @@
+/*
+ * Holds one record type's settings and a sorted copy of its links, and lazily builds two derived
+ * views from them. BuildSnapshot and GetContract each call a static builder once and cache the
+ * result in a field that nothing resets. Both builders walk Links in sorted order and choose per
+ * link between a plain column, one reference column, or one column per distinct reference; extra
+ * columns for entries in PeekToken.Get(node) follow at positions after the last link. Assign walks
+ * the snapshot's fields, recursing into linked descriptors before indexing their snapshots into
+ * the caller's map.
+ */
+using BelteRia.Identity;
+using BelteRia.Reference;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+#nullable enable
+
+namespace Ledger
+{
+  public sealed class TypeDescriptor : IGraphNode
+  {
+    /// <summary>
+    /// Sorted once in the constructor and never re-sorted, so both builders see links in that
+    /// order.
+    /// </summary>
+    private readonly List<ITypeMetadata> links;
+
+    /// <summary>
+    /// Null until the first BuildSnapshot call, then holds the layout returned on every later call.
+    /// </summary>
+    private IDocumentNode? snapshot;
+
+    /// <summary>
+    /// Null until the first GetContract call, then holds the contract returned on every later call.
+    /// </summary>
+    private IProgramDescriptor? contract;
+
+    private readonly int ordinal;
+
+    private readonly bool principal;
+
+    private readonly string namespaceName;
+
+    private readonly string formal;
+
+    private readonly IElement element;
+
+    private readonly ShortId discoveryId;
+
+    private readonly ShortId transactionId;
+
+    private readonly bool partial;
+
+    private readonly bool proxy;
+
+    /// <summary>
+    /// A copy of the dictionary given to the constructor, so later edits to the caller's dictionary
+    /// are not seen here.
+    /// </summary>
+    private readonly IDictionary<string, IReferenceInfo?> inward;
+
+    private readonly ICollection<IReferenceInfo> inbound = new Collection<IReferenceInfo>();
+
+    private readonly ICollection<IReferenceInfo> outbound = new Collection<IReferenceInfo>();
+
+    private readonly ICollection<IReferenceInfo> outboundC = new Collection<IReferenceInfo>();
+
+    private readonly IDictionary<IReferenceInfo, OrphanKind> orphans = new Dictionary<IReferenceInfo, OrphanKind>();
+
+    /// <summary>
+    /// Plain values are stored as given; only the links and the inward map are copied.
+    /// </summary>
+    public TypeDescriptor(
+      int layoutOrdinal,
+      bool isPrincipal,
+      string namespaceString,
+      string formalName,
+      IElement layoutType,
+      ShortId layoutDiscoveryId,
+      ShortId transactionId,
+      bool partial,
+      bool toproxy,
+      IEnumerable<ITypeMetadata>? typeLinks,
+      IDictionary<string, IReferenceInfo?> inward)
+    {
+      ordinal = layoutOrdinal;
+      principal = isPrincipal;
+      namespaceName = namespaceString;
+      formal = formalName;
+      element = layoutType;
+      discoveryId = layoutDiscoveryId;
+      this.transactionId = transactionId;
+      this.partial = partial;
+      proxy = toproxy;
+      // When no links are passed, a default set from MetadataArrayFactory is used instead, so
+      // links is never built from null.
+      IEnumerable<ITypeMetadata>? source = typeLinks;
+      if (typeLinks == null)
+      {
+        source = MetadataArrayFactory.Create(EmbeddedData.ReadInt32(32860));
+      }
+
+      // List.Sort with no comparer uses the default comparer of ITypeMetadata, so sorting throws
+      // InvalidOperationException if the items cannot be compared.
+      links = new List<ITypeMetadata>(source);
+      links.Sort();
+      // new Dictionary(IDictionary) copies the entries shallowly and throws ArgumentNullException
+      // when inward is null.
+      this.inward = new Dictionary<string, IReferenceInfo?>(inward);
+    }
+
+    public int Ordinal => ordinal;
+
+    public bool Principal => principal;
+
+    public string Namespace => namespaceName;
+
+    public string Formal => formal;
+
+    public IElement Element => element;
+
+    public ShortId DiscoveryId => discoveryId;
+
+    public ShortId TransactionId => transactionId;
+
+    public bool Partial => partial;
+
+    public bool Proxy => proxy;
+
+    public IEnumerable<ITypeMetadata> Links => links;
+
+    public ICollection<IReferenceInfo> Inbound => inbound;
+
+    public ICollection<IReferenceInfo> Outbound => outbound;
+
+    public ICollection<IReferenceInfo> OutboundC => outboundC;
+
+    public IDictionary<IReferenceInfo, OrphanKind> Orphans => orphans;
+
+    /// <summary>
+    /// Returns the private copy itself, so callers can change its entries.
+    /// </summary>
+    public IDictionary<string, IReferenceInfo?> Inward
+    {
+      get
+      {
+        return inward;
+      }
+    }
+
+    /// <summary>
+    /// Scans the references from InstanceHolder46 in their order and returns the first whose
+    /// MessageDefaults id compares equal to discoveryId, or null when none matches.
+    /// </summary>
+    public IReferenceInfo? FindChild(ShortId discoveryId)
+    {
+      foreach (IReferenceInfo outbound in InstanceHolder46.Get(this))
+      {
+        ShortId id = MessageDefaults.Get(outbound);
+        if (MapperToken.Compare(ref id, discoveryId) == 0)
+        {
+          return outbound;
+        }
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// Builds the layout on the first call only; the extra columns get random ids, so caching also
+    /// keeps those ids stable for this instance's lifetime.
+    /// </summary>
+    public IDocumentNode BuildSnapshot()
+    {
+      IDocumentNode? documentNode = snapshot;
+      if (documentNode == null)
+      {
+        documentNode = snapshot = CreateSnapshot(this);
+      }
+      return documentNode;
+    }
+
+    /// <summary>
+    /// Same caching pattern as BuildSnapshot, using CreateContract.
+    /// </summary>
+    public IProgramDescriptor GetContract()
+    {
+      IProgramDescriptor? programDescriptor = contract;
+      if (programDescriptor == null)
+      {
+        programDescriptor = contract = CreateContract(this);
+      }
+      return programDescriptor;
+    }
+
+    /// <summary>
+    /// The inbound parameter hides the field of the same name; only the parameter is passed on and
+    /// filled here.
+    /// </summary>
+    public void Assign(
+      IDictionary<string, ICollection<IReferenceInfo>> inbound)
+    {
+      foreach (IFieldDescriptor field in IdentityDefaults.Get(BuildSnapshot()))
+      {
+        if (ProtectedHolder03.Get(field))
+        {
+          // A field that passes the ProtectedHolder03 test must have a ProtectedHolder42 value,
+          // otherwise the walk stops with an IncidentException.
+          if (ProtectedHolder42.Get(field) == null)
+          {
+            throw new IncidentException(IdentityFactory.Lookup("FH6Q0G21"), Array.Empty<string>());
+          }
+
+          // When SharedHolder34 holds for the linked value, it is indexed with a fixed string
+          // array instead of a snapshot.
+          if (SharedHolder34.Get(ProtectedHolder42.Get(field)))
+          {
+            PrincipalCache.IndexManifest(inbound, ProtectedHolder42.Get(field), StringArrayFactory.Create(EmbeddedData.ReadInt32(32556)));
+          }
+          else
+          {
+            // Unless ToggleDefaults is set, the linked descriptor is assigned first, so its own
+            // links are indexed before its snapshot is added here.
+            if (!ToggleDefaults.Get(ProtectedHolder42.Get(field)))
+            {
+              InstanceHolder154.Get(ProtectedHolder42.Get(field)).Assign(inbound);
+            }
+
+            // Calls BuildSnapshot on the linked descriptor, which builds and caches that layout if
+            // it has not been built yet.
+            PrincipalCache.IndexManifest(inbound, ProtectedHolder42.Get(field), InstanceHolder154.Get(ProtectedHolder42.Get(field)).BuildSnapshot());
+          }
+        }
+      }
+    }
+
+    /// <summary>
+    /// The result comes only from an embedded value and does not depend on this instance's state.
+    /// </summary>
+    public bool IsResolved()
+    {
+      return EmbeddedData.ReadInt32(32560) != 0;
+    }
+
+    /// <summary>
+    /// Builds one ColumnDescriptor per link or per chosen reference, then one more per PeekToken
+    /// entry, and wraps them with names and ids of the node.
+    /// </summary>
+    private static IDocumentNode CreateSnapshot(
+      IGraphNode node)
+    {
+      // Ids of references already given a column, shared across all links so a reference taken by
+      // one link is skipped by later ones.
+      Collection<ShortId> c = new Collection<ShortId>();
+      // String.Remove cuts the MailDefaults length plus an embedded offset of characters starting
+      // that length plus another offset from the end; if the two offsets are not equal the cut
+      // stops short of the end or runs past it, and running past it throws
+      // ArgumentOutOfRangeException.
+      string parentPath = DragDefaults.Get(node).Remove(DragDefaults.Get(node).Length - MailDefaults.Get(node).Length - EmbeddedData.ReadInt32(32564), MailDefaults.Get(node).Length + EmbeddedData.ReadInt32(32568));
+      Collection<IFieldDescriptor> collection = new Collection<IFieldDescriptor>();
+      // Starting position for the extra columns; it stays at this value only when there are no
+      // links.
+      int num = EmbeddedData.ReadInt32(32572);
+      foreach (ITypeMetadata layoutAttribute in node.Links)
+      {
+        // Each link's reference list is rebuilt by SortProxies before ProxyHolder is read;
+        // CreateContract does not make this call.
+        SortProxies(node, layoutAttribute);
+        if (ProxyHolder.Get(layoutAttribute) == null)
+        {
+          throw new IncidentException(IdentityFactory.Lookup("34GJML9C"), Array.Empty<string>());
+        }
+
+        // Identity links give one column and also put each of their references, with the link's
+        // orphan kind, into PeekToken.Get(node), so those references become extra columns after
+        // the loop.
+        if (StaticHolder55.Get(layoutAttribute).IsIdentity())
+        {
+          // The boolean argument is true when the mode test's result equals an embedded value, so
+          // that value decides whether the test is used as is or inverted.
+          collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(StaticHolder55.Get(layoutAttribute).GetPrimitive()), InstanceHolder313.Get(layoutAttribute), ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32576) ? 1 : 0) == EmbeddedData.ReadInt32(32580), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), layoutAttribute, CursorSetDefaults.Get(layoutAttribute)));
+          foreach (IReferenceInfo directedTransaction in ProxyHolder.Get(layoutAttribute))
+          {
+            PeekToken.Get(node).Add(directedTransaction, StaticHolder55.Get(layoutAttribute).GetOrphanKind());
+          }
+        }
+        else if ((byte)CursorSetDefaults.Get(layoutAttribute) == EmbeddedData.ReadInt32(32584))
+        {
+          collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(StaticHolder55.Get(layoutAttribute).GetPrimitive()), InstanceHolder313.Get(layoutAttribute), ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32588) ? 1 : 0) == EmbeddedData.ReadInt32(32592), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), layoutAttribute, CursorSetDefaults.Get(layoutAttribute)));
+        }
+        else
+        {
+          // The remaining links branch on how many references they hold: none gives a plain column
+          // typed from the primitive, one embedded count gives a single reference column, any
+          // other count gives one column per unseen reference.
+          int count = ProxyHolder.Get(layoutAttribute).Count;
+          if (count == 0)
+          {
+            collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(StaticHolder55.Get(layoutAttribute).GetPrimitive()), InstanceHolder313.Get(layoutAttribute), ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32600) ? 1 : 0) == EmbeddedData.ReadInt32(32604), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), layoutAttribute, CursorSetDefaults.Get(layoutAttribute)));
+          }
+          else if (count == EmbeddedData.ReadInt32(32596))
+          {
+            // Only the reference at an embedded index is used; the others in the list are ignored.
+            IReferenceInfo reference = ProxyHolder.Get(layoutAttribute)[EmbeddedData.ReadInt32(32608)];
+            // This branch checks c but never adds to it, so it skips only references that an
+            // earlier link's many-reference branch already took.
+            if (!c.Contains(MessageDefaults.Get(reference)))
+            {
+              ShortId id = ProtectedHolder19.Get(reference);
+              // The type name is the reference's own ProtectedHolder30 text when its
+              // ProtectedHolder19 id matches the node's program identifier, otherwise the link's
+              // InstanceHolder313 text.
+              string text = MapperToken.Compare(ref id, SharedHolder432.Get(node).GetProgram().Identifier()) == 0 ? ProtectedHolder30.Get(reference) : InstanceHolder313.Get(layoutAttribute);
+              // The display name is the link's InstanceHolder313 text for a reference without an
+              // alias; an aliased reference must have an AccountDefaults name or an
+              // IncidentException is thrown.
+              collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), (Primitive)EmbeddedData.ReadInt32(32612), text, !reference.HasAlias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32616) ? 1 : 0) == EmbeddedData.ReadInt32(32620), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), reference, CursorSetDefaults.Get(layoutAttribute)));
+            }
+          }
+          else
+          {
+            // While flag is set, unseen references are moved to PeekToken instead of becoming
+            // columns; it starts from one embedded value and is reset from another after each
+            // column.
+            bool flag = EmbeddedData.ReadInt32(32624) != 0;
+            foreach (IReferenceInfo reference in ProxyHolder.Get(layoutAttribute))
+            {
+              if (c.Contains(MessageDefaults.Get(reference)))
+              {
+                continue;
+              }
+
+              // With flag set after the first column, only the first unseen reference becomes a
+              // column and every later unseen one becomes an extra column after the loop.
+              if (flag)
+              {
+                PeekToken.Get(node).Add(reference, StaticHolder55.Get(layoutAttribute).GetOrphanKind());
+                continue;
+              }
+
+              // Recording the id before building the column makes any later link holding the same
+              // reference skip it.
+              c.Add(MessageDefaults.Get(reference));
+              ShortId id = ProtectedHolder19.Get(reference);
+              string text2 = MapperToken.Compare(ref id, SharedHolder432.Get(node).GetProgram().Identifier()) == 0 ? ProtectedHolder30.Get(reference) : InstanceHolder313.Get(layoutAttribute);
+              collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), (Primitive)EmbeddedData.ReadInt32(32628), text2, !reference.HasAlias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("C34QAE52"), Array.Empty<string>()), ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32632) ? 1 : 0) == EmbeddedData.ReadInt32(32636), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), reference, CursorSetDefaults.Get(layoutAttribute)));
+              flag = EmbeddedData.ReadInt32(32640) != 0;
+            }
+          }
+        }
+        // Overwritten per link, so after the loop num holds the position of the last link in
+        // sorted order.
+        num = ProtectedHolder02.Get(layoutAttribute);
+      }
+      // Entries are read as key and orphan kind pairs, one extra column per reference.
+      foreach (var (reference, orphanKind) in PeekToken.Get(node))
+      {
+        if ((byte)CommandHolder.Get(reference) == EmbeddedData.ReadInt32(32644))
+        {
+          // The position is advanced inside the argument list, so each extra column takes the next
+          // position after the previous one.
+          collection.Add(new ColumnDescriptor(ShortId.CreateRandom(), num = num + EmbeddedData.ReadInt32(32648), (Primitive)EmbeddedData.ReadInt32(32652), ProtectedHolder30.Get(reference), ProtectedHolder30.Get(reference), EmbeddedData.ReadInt32(32656) != 0, orphanKind, reference, (Collective)EmbeddedData.ReadInt32(32660)));
+          continue;
+        }
+
+        // The increment in the second argument is evaluated before the name argument, so a column
+        // placed at 12 with no AccountDefaults name gets REQUIRES_FIELD_NAME_12; the Collective
+        // value uses one embedded value only for references with no alias, no ProtectedHolder14
+        // and a CommandHolder value outside two embedded values.
+        collection.Add(new ColumnDescriptor(ShortId.CreateRandom(), num = num + EmbeddedData.ReadInt32(32664), (Primitive)EmbeddedData.ReadInt32(32668), ProtectedHolder30.Get(reference), !string.IsNullOrWhiteSpace(AccountDefaults.Get(reference)) ? AccountDefaults.Get(reference)! : TextJoiner.Join("REQUIRES_FIELD_NAME_", num.ToString()), EmbeddedData.ReadInt32(32672) != 0, orphanKind, reference, (Collective)((!reference.HasAlias && !ProtectedHolder14.Get(reference) && (byte)CommandHolder.Get(reference) != EmbeddedData.ReadInt32(32676) && (byte)CommandHolder.Get(reference) != EmbeddedData.ReadInt32(32680)) ? EmbeddedData.ReadInt32(32684) : EmbeddedData.ReadInt32(32688))));
+      }
+      // The snapshot gets the parent path, the MailDefaults name, both formatted ids, an embedded
+      // flag, StatusHolder and the columns in the order added.
+      return new ProgramMetadata(parentPath, MailDefaults.Get(node), IdFormatter.Format(NodeIdAccessor.Get(node)), IdFormatter.Format(SharedHolder452.Get(node)), EmbeddedData.ReadInt32(32692) != 0, StatusHolder.Get(node), collection);
+    }
+
+    /// <summary>
+    /// Collects, for one link, every reference of the node that has an attribute pair with the same
+    /// identifier, putting those without an alias first and aliased ones after, each group in its
+    /// original order.
+    /// </summary>
+    private static void SortProxies(
+      IGraphNode node,
+      ITypeMetadata attribute)
+    {
+      Collection<IReferenceInfo> collection = new Collection<IReferenceInfo>();
+      Collection<IReferenceInfo> collection2 = new Collection<IReferenceInfo>();
+      // A reference is added once for each of its matching pairs, so two matching pairs put it in
+      // the list twice.
+      foreach (IReferenceInfo reference in NodeReferenceAccessor.Get(node))
+      {
+        foreach (IPeerPair pair in reference.Attributes)
+        {
+          ShortId id = StaticHolder55.Get(ColorToken.Get(pair)).Identifier();
+          if (MapperToken.Compare(ref id, StaticHolder55.Get(attribute).Identifier()) == 0)
+          {
+            if (reference.HasAlias)
+            {
+              collection2.Add(reference);
+            }
+            else
+            {
+              collection.Add(reference);
+            }
+          }
+        }
+      }
+      // Appending the aliased group after the loop is what puts unaliased references ahead of
+      // aliased ones.
+      foreach (IReferenceInfo item in collection2)
+      {
+        collection.Add(item);
+      }
+      // A fresh list is stored on every call, replacing whatever an earlier build stored.
+      SessionDefaults2.Set(attribute, collection);
+    }
+
+    /// <summary>
+    /// Maps a primitive to a C# type keyword by its byte value minus an embedded base; a difference
+    /// of 8 gives int and 17 gives string.
+    /// </summary>
+    private static string ToCsharpTypeName(Primitive primitive)
+    {
+      switch ((byte)primitive - EmbeddedData.ReadInt32(32696))
+      {
+        case 2:
+        {
+          return "bool";
+        }
+        case 3:
+        {
+          return "char";
+        }
+        case 4:
+        {
+          return "sbyte";
+        }
+        case 5:
+        {
+          return "byte";
+        }
+        case 6:
+        {
+          return "short";
+        }
+        case 7:
+        {
+          return "ushort";
+        }
+        case 8:
+        {
+          return "int";
+        }
+        case 9:
+        {
+          return "uint";
+        }
+        case 10:
+        {
+          return "long";
+        }
+        case 11:
+        {
+          return "ulong";
+        }
+        case 12:
+        {
+          return "float";
+        }
+        case 13:
+        {
+          return "double";
+        }
+        case 14:
+        {
+          return "decimal";
+        }
+        case 17:
+        {
+          return "string";
+        }
+        case 15:
+        {
+          return "DateTime";
+        }
+        case 0:
+        {
+          return "object";
+        }
+        case 19:
+        {
+          return "Guid";
+        }
+        case 20:
+        {
+          return "byte";
+        }
+        case 28:
+        {
+          return "Lid8";
+        }
+        // Differences with no case, such as 1 or 16, throw with the primitive in the message.
+        default:
+        {
+          throw new Exception($"Csharp70.DataType Primitive {primitive} not supported");
+        }
+      }
+    }
+
+    /// <summary>
+    /// Mirrors CreateSnapshot but builds FieldDescriptor entries carrying a hashed link identifier,
+    /// its formatted text, a combined hash of the linked descriptor's ids and the literal IDENTITY.
+    /// </summary>
+    private static IProgramDescriptor CreateContract(
+      IGraphNode node)
+    {
+      Collection<ShortId> c = new Collection<ShortId>();
+      // Same path trimming as in CreateSnapshot, with the same need for the two offsets to match
+      // for the cut to end exactly at the string's end.
+      string parentPath = DragDefaults.Get(node).Remove(DragDefaults.Get(node).Length - MailDefaults.Get(node).Length - EmbeddedData.ReadInt32(32708), MailDefaults.Get(node).Length + EmbeddedData.ReadInt32(32712));
+      Collection<IFieldDescriptor4> collection = new Collection<IFieldDescriptor4>();
+      int num = EmbeddedData.ReadInt32(32716);
+      foreach (ITypeMetadata layoutAttribute in node.Links)
+      {
+        // A link whose ProxyHolder value is null stops the build, just as in CreateSnapshot.
+        if (ProxyHolder.Get(layoutAttribute) == null)
+        {
+          throw new IncidentException(IdentityFactory.Lookup("IH5ZU9E0"), Array.Empty<string>());
+        }
+
+        if (StaticHolder55.Get(layoutAttribute).IsIdentity())
+        {
+          // The id's number is turned into bytes with BitConverter, which uses the platform's byte
+          // order, and those bytes are hashed.
+          collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), InstanceHolder313.Get(layoutAttribute), CursorSetDefaults.Get(layoutAttribute), EmbeddedData.ReadInt32(32720) != 0, StaticHolder55.Get(layoutAttribute).GetOrphanKind(), EmbeddedData.ReadInt32(32724), StaticHolder55.Get(layoutAttribute).GetMode(), null, EmbeddedData.ReadInt32(32728), "IDENTITY"));
+        }
+        else if ((byte)CursorSetDefaults.Get(layoutAttribute) == EmbeddedData.ReadInt32(32732))
+        {
+          collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), InstanceHolder313.Get(layoutAttribute), CursorSetDefaults.Get(layoutAttribute), (byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32736), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), EmbeddedData.ReadInt32(32740), StaticHolder55.Get(layoutAttribute).GetMode(), null, EmbeddedData.ReadInt32(32744), "IDENTITY"));
+        }
+        else
+        {
+          // Uses the same three-way split on reference count as CreateSnapshot.
+          int count = ProxyHolder.Get(layoutAttribute).Count;
+          if (count == 0)
+          {
+            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), InstanceHolder313.Get(layoutAttribute), CursorSetDefaults.Get(layoutAttribute), (byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32752), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), EmbeddedData.ReadInt32(32756), StaticHolder55.Get(layoutAttribute).GetMode(), null, EmbeddedData.ReadInt32(32760), "IDENTITY"));
+          }
+          else if (count == EmbeddedData.ReadInt32(32748))
+          {
+            IReferenceInfo reference = ProxyHolder.Get(layoutAttribute)[EmbeddedData.ReadInt32(32764)];
+            if (!c.Contains(MessageDefaults.Get(reference)))
+            {
+              // The hash combines three numbers taken from the linked descriptor: its program
+              // identifier, its node id and its SharedHolder452 value.
+              int hashCode = ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().Identifier()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference))));
+              // One embedded hash value is replaced by another before it is stored; the
+              // many-reference branch below does no such replacement.
+              if (hashCode == EmbeddedData.ReadInt32(32768))
+              {
+                hashCode = EmbeddedData.ReadInt32(32772);
+              }
+
+              // The ordered flag is an embedded value for ordered references and the mode test for
+              // the rest; the CommandHolder value and AccountDefaults name of the reference are
+              // carried along.
+              collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), !reference.HasAlias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), CursorSetDefaults.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32780) : ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32776) ? 1 : 0)) != 0, StaticHolder55.Get(layoutAttribute).GetOrphanKind(), hashCode, CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32784), "IDENTITY"));
+            }
+          }
+          else
+          {
+            // Unlike CreateSnapshot, references skipped here are not moved to PeekToken; they are
+            // dropped from the contract.
+            bool flag = EmbeddedData.ReadInt32(32788) != 0;
+            foreach (IReferenceInfo reference in ProxyHolder.Get(layoutAttribute))
+            {
+              // Both checks must pass, so once flag is set no further reference of this link gets
+              // a field.
+              if (!c.Contains(MessageDefaults.Get(reference)) && !flag)
+              {
+                c.Add(MessageDefaults.Get(reference));
+                collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), !reference.HasAlias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), CursorSetDefaults.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32796) : ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32792) ? 1 : 0)) != 0, StaticHolder55.Get(layoutAttribute).GetOrphanKind(), ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().Identifier()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32800), "IDENTITY"));
+                flag = EmbeddedData.ReadInt32(32804) != 0;
+              }
+            }
+          }
+        }
+        // Keeps the last link's position so the extra fields continue after it.
+        num = ProtectedHolder02.Get(layoutAttribute);
+      }
+      // Reads whatever PeekToken.Get(node) holds when the contract is built.
+      foreach (var (reference, orphanKind) in PeekToken.Get(node))
+      {
+        if ((byte)CommandHolder.Get(reference) == EmbeddedData.ReadInt32(32808))
+        {
+          // One field per attribute pair of the reference rather than one per reference, each
+          // advancing num by the embedded step.
+          foreach (IPeerPair interfaceTransactions in reference.Attributes)
+          {
+            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions)).Identifier()))), IdFormatter.Format(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions)).Identifier()), num = num + EmbeddedData.ReadInt32(32812), (Primitive)EmbeddedData.ReadInt32(32816), ProtectedHolder30.Get(reference), (Collective)EmbeddedData.ReadInt32(32820), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32824), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().Identifier()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32828), "IDENTITY"));
+          }
+        }
+        else
+        {
+          foreach (IPeerPair interfaceTransactions2 in reference.Attributes)
+          {
+            // When the reference has no usable AccountDefaults name, the placeholder uses num
+            // after this field's own increment, as in CreateSnapshot.
+            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions2)).Identifier()))), IdFormatter.Format(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions2)).Identifier()), num = num + EmbeddedData.ReadInt32(32832), (Primitive)EmbeddedData.ReadInt32(32836), string.IsNullOrWhiteSpace(AccountDefaults.Get(reference)) ? TextJoiner.Join("REQUIRES_FIELD_NAME_", num.ToString()) : AccountDefaults.Get(reference)!, (Collective)EmbeddedData.ReadInt32(32840), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32844), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().Identifier()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32848), "IDENTITY"));
+          }
+        }
+      }
+      // The contract's own hash combines the node's program identifier, node id and
+      // SharedHolder452 value, the same three parts used for each reference field.
+      return new ContractDescriptor(IdFormatter.Format(SharedHolder432.Get(node).GetProgram().Identifier()), IdFormatter.Format(NodeIdAccessor.Get(node)), IdFormatter.Format(SharedHolder452.Get(node)), ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(node).GetProgram().Identifier()), IdentityConverter.ToNumber(NodeIdAccessor.Get(node)), IdentityConverter.ToNumber(SharedHolder452.Get(node))), MailDefaults.Get(node), parentPath, EmbeddedData.ReadInt32(32852) != 0, collection, EmbeddedData.ReadInt32(32856), "IDENTITY");
+    }
+  }
+}
