@@ -21,7 +21,7 @@ namespace BelteRia.Identity {
     /// </summary>
     [Serializable]
     [ComVisible(true)]
-    public struct ShortId : IComparable, IComparable<ShortId>, IEquatable<ShortId>, IConvertible, IFormattable {
+    public partial struct ShortId : IComparable, IComparable<ShortId>, IEquatable<ShortId>, IConvertible, IFormattable {
         public static readonly bool ValidateOnLoad;
 
         /// <summary>
