@@ -1,0 +1,8 @@
+/*
+ * Gap: a subject of the protocol.
+ */
+namespace BelteRia.Protocol.Interfaces;
+
+public partial interface ISubject
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: an incident raised as an exception.
+ */
+namespace BelteRia.Reference;
+
+public partial interface IIncidentException
+{
+}

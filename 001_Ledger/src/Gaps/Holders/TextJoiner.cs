@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; joins texts.
+ */
+namespace Ledger;
+
+internal static partial class TextJoiner
+{
+    internal static string Concat(string a, string b) => string.Concat(a, b);
+}

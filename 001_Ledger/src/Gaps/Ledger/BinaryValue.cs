@@ -1,0 +1,8 @@
+/*
+ * Gap: a value that a binary reader decodes from a buffer.
+ */
+namespace Ledger;
+
+public partial class BinaryValue
+{
+}

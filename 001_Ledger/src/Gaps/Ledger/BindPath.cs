@@ -1,0 +1,8 @@
+/*
+ * Gap: a bound path, such as a span of keys.
+ */
+namespace Ledger;
+
+public partial interface BindPath
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: the base contract of cursors and extractors.
+ */
+namespace Ledger;
+
+public partial interface CursorBase
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: the handle of a deposit that the host hands out.
+ */
+namespace Ledger;
+
+public partial class DepositHandle
+{
+}

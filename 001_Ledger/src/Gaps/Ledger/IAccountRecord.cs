@@ -1,0 +1,8 @@
+/*
+ * Gap: an account record.
+ */
+namespace Ledger;
+
+public partial interface IAccountRecord
+{
+}

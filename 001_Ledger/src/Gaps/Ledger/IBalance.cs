@@ -1,0 +1,8 @@
+/*
+ * Gap: a balance record.
+ */
+namespace Ledger;
+
+public partial interface IBalance
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: a column definition of a model entity.
+ */
+namespace Ledger;
+
+public partial interface IColumnDefinition
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: a cursor.
+ */
+namespace Ledger;
+
+public partial interface ICursor
+{
+}

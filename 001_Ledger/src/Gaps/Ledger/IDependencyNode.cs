@@ -1,0 +1,8 @@
+/*
+ * Gap: a writer that the host creates and allocates.
+ */
+namespace Ledger;
+
+public partial interface IDependencyNode
+{
+}

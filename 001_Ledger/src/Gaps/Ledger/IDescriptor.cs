@@ -1,0 +1,8 @@
+/*
+ * Gap: a descriptor of a ledger element.
+ */
+namespace Ledger;
+
+public partial interface IDescriptor
+{
+}

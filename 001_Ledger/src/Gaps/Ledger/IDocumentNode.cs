@@ -1,0 +1,8 @@
+/*
+ * Gap: a node of a document.
+ */
+namespace Ledger;
+
+public partial interface IDocumentNode
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: an element of a program.
+ */
+namespace Ledger;
+
+public partial interface IElement
+{
+}

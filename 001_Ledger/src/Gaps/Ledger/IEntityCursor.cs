@@ -1,0 +1,8 @@
+/*
+ * Gap: a cursor over entities.
+ */
+namespace Ledger;
+
+public partial interface IEntityCursor
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: the settings of an execution.
+ */
+namespace Ledger;
+
+public partial interface IExecutionSettings
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: a field descriptor.
+ */
+namespace Ledger;
+
+public partial interface IFieldDescriptor4
+{
+}

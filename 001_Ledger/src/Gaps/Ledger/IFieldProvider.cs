@@ -1,0 +1,8 @@
+/*
+ * Gap: a provider of fields.
+ */
+namespace Ledger;
+
+public partial interface IFieldProvider
+{
+}

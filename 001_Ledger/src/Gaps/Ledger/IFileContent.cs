@@ -1,0 +1,8 @@
+/*
+ * Gap: the content of one file of a package.
+ */
+namespace Ledger;
+
+public partial interface IFileContent
+{
+}

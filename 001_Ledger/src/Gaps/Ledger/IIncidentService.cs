@@ -1,0 +1,8 @@
+/*
+ * Gap: the service that incidents are reported to.
+ */
+namespace Ledger;
+
+public partial interface IIncidentService
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: a keyed record, the request and the answer of a pull.
+ */
+namespace Ledger;
+
+public partial interface IKeyedRecord
+{
+}

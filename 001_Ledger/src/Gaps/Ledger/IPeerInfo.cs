@@ -1,0 +1,8 @@
+/*
+ * Gap: the information of a peer.
+ */
+namespace Ledger;
+
+public partial interface IPeerInfo
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: a catalog entry: a root field provider and the program entries under it.
+ */
+namespace Ledger;
+
+public partial interface IProgramCatalog
+{
+}

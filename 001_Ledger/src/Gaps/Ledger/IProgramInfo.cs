@@ -1,0 +1,8 @@
+/*
+ * Gap: the information of a program.
+ */
+namespace Ledger;
+
+public partial interface IProgramInfo
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: a reference to a program.
+ */
+namespace Ledger;
+
+public partial interface IProgramRef
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: a quota record.
+ */
+namespace Ledger;
+
+public partial interface IQuotaRecord
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: a source of records.
+ */
+namespace Ledger;
+
+public partial interface IRecordSource2
+{
+}

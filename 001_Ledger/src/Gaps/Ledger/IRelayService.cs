@@ -1,0 +1,8 @@
+/*
+ * Gap: the relay service that holds the schema cache.
+ */
+namespace Ledger;
+
+public partial interface IRelayService
+{
+}

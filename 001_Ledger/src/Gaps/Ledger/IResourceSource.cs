@@ -1,0 +1,8 @@
+/*
+ * Gap: a resource source that a writer or a relation reads from.
+ */
+namespace Ledger;
+
+public partial interface IResourceSource
+{
+}

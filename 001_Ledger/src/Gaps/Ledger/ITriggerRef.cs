@@ -1,0 +1,8 @@
+/*
+ * Gap: a reference to a trigger.
+ */
+namespace Ledger;
+
+public partial interface ITriggerRef
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: the metadata of a bound type.
+ */
+namespace Ledger;
+
+public partial interface ITypeMetadata
+{
+}

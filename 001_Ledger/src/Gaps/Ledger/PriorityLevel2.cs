@@ -1,0 +1,8 @@
+/*
+ * Gap: a priority level; the code only casts values to it.
+ */
+namespace Ledger;
+
+public enum PriorityLevel2
+{
+}

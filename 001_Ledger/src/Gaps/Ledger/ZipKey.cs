@@ -1,0 +1,8 @@
+/*
+ * Gap: the key of a stored, possibly compressed, content.
+ */
+namespace Ledger;
+
+public partial interface ZipKey
+{
+}

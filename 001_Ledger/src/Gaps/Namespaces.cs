@@ -1,0 +1,6 @@
+/*
+ * Gap: namespaces that files import and that hold no type the code uses yet.
+ */
+namespace BelteRia.Interfaces { }
+namespace BelteRia.Data { }
+namespace BelteRia.Bind.Silicon.Schema { }
