@@ -1,0 +1,8 @@
+/*
+ * Gap: the description of a remote program part (IMethodInfo).
+ */
+namespace Ledger;
+
+public partial interface IMethodInfo
+{
+}

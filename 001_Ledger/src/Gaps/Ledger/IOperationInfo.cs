@@ -1,0 +1,8 @@
+/*
+ * Gap: the description of a remote program part (IOperationInfo).
+ */
+namespace Ledger;
+
+public partial interface IOperationInfo
+{
+}

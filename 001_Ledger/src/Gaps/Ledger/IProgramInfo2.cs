@@ -1,0 +1,8 @@
+/*
+ * Gap: the description of a remote program part (IProgramInfo2).
+ */
+namespace Ledger;
+
+public partial interface IProgramInfo2
+{
+}
