@@ -1,0 +1,8 @@
+/*
+ * Gap: the latency limit of a read.
+ */
+namespace Ledger;
+
+public partial interface ILatency
+{
+}
