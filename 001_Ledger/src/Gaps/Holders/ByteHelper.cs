@@ -21,4 +21,6 @@ internal static partial class ByteHelper
     }
 
     internal static int Hash(string text) => Hash(System.Text.Encoding.UTF8.GetBytes(text));
+
+    internal static int HashString(string text) => Hash(text);
 }
