@@ -137,7 +137,7 @@ public sealed class Transaction2 : IResourceSource, ITransferRecord<IEnumerable<
         {
             // Zero can't be a real origin key, because a legend entry with origin 0 is treated
             // below as having no origin.
-            if (core.Origin == 0)
+            if (core.Key == 0)
                 throw new Exception("Zero Origin detected");
             
             AddOrigin(core);
@@ -160,9 +160,9 @@ public sealed class Transaction2 : IResourceSource, ITransferRecord<IEnumerable<
             // For example, a symbol with origin 7 takes the Operation of the origin keyed 7, while
             // origin 0 keeps the empty string.
             if (legend.Origin != 0)
-                taxonId = GetOriginByKey(legend.Origin).Operation;
+                taxonId = GetOriginByKey(legend.Origin).Value;
 
-            legend.Operation = taxonId;
+            legend.Reconcile(taxonId);
         }
 
         // Insertion kept the list in Symbol's own order. This sort puts it in KeySymbolComparer
@@ -187,12 +187,12 @@ public sealed class Transaction2 : IResourceSource, ITransferRecord<IEnumerable<
     /// The new symbol copies the donor's key, origin and suffixes and takes only the subject from
     /// the caller.
     /// </summary>
-    public IOrdinalEntry Transform(IOrdinalEntry donor, string subject) => new Symbol(donor.Key, donor.Origin, subject, donor.Suffixes);
+    public IOrdinalEntry Transform(IOrdinalEntry donor, string subject) => new Symbol(donor.Key, donor.Origin, subject, donor.Ordinal);
 
     /// <summary>
     /// Only the donor's origin survives. The remaining register-entry arguments are fixed.
     /// </summary>
-    public IKeyValueEntry Transform(IKeyValueEntry donor, string value) => new RegisterEntry(donor.Origin, value, 0, "IDENTITY");
+    public IKeyValueEntry Transform(IKeyValueEntry donor, string value) => new RegisterEntry(donor.Key, value, 0, "IDENTITY");
 
     private void AddOrigin(IKeyValueEntry item)
     {
@@ -208,7 +208,7 @@ public sealed class Transaction2 : IResourceSource, ITransferRecord<IEnumerable<
             return;
         }
 
-        throw new Exception($"Duplicate Origin Key detected: {item.Origin}");
+        throw new Exception($"Duplicate Origin Key detected: {item.Key}");
     }
     
     private IKeyValueEntry GetOriginByKey(int key)
@@ -230,7 +230,7 @@ public sealed class Transaction2 : IResourceSource, ITransferRecord<IEnumerable<
     {
         // A copy is stored, so filling Operation later changes the copy and not the caller's
         // entry.
-        var candidate = new Symbol(symbol.Key, symbol.Origin, symbol.Subject, symbol.Suffixes);
+        var candidate = new Symbol(symbol.Key, symbol.Origin, symbol.Subject, symbol.Ordinal);
         var index = _legends.BinarySearch(candidate);
 
         if (index < 0)
