@@ -72,6 +72,8 @@ namespace Ledger
         void ReverseChildren();
 
         void Sort(ITransactionRecord revision);
+
+        void TrimExcess();
     }
 
     public interface ITypeRegistry

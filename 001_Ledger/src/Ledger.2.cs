@@ -8,6 +8,7 @@
  * fields sorted, so both lookups and inserts depend on IContractNode ordering.
  */
 #nullable enable
+using BelteRia.Identity;
 
 namespace Ledger {
     /// <summary>
@@ -627,7 +628,7 @@ namespace Ledger {
             {
                 while (enumerator.MoveNext())
                 {
-                    enumerator.Current.TrimChildren();
+                    enumerator.Current.TrimExcess();
                 }
             }
         }

@@ -4,3 +4,6 @@
 namespace BelteRia.Interfaces { }
 namespace BelteRia.Data { }
 namespace BelteRia.Bind.Silicon.Schema { }
+namespace BelteRia.Model { }
+namespace BelteRia.Parsing { }
+namespace BelteRia.Bind.Hyper { }

@@ -5,4 +5,5 @@ namespace Ledger;
 
 public partial interface IElement
 {
+    global::BelteRia.Identity.ShortId Identifier();
 }

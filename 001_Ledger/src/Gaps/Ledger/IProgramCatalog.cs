@@ -5,4 +5,7 @@ namespace Ledger;
 
 public partial interface IProgramCatalog
 {
+    IFieldProvider GetRoot();
+
+    System.Collections.ObjectModel.Collection<IKeyValueEntry> ListPrograms();
 }

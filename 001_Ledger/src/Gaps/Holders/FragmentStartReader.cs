@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the start position (program key) of a fragment.
+ */
+namespace Ledger;
+
+internal static partial class FragmentStartReader
+{
+    internal static long Apply(IProgramElement fragment) => fragment.ProgramKey;
+}

@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the fragment of a fragment source.
+ */
+namespace Ledger;
+
+internal static partial class InstanceHolder044
+{
+    internal static IProgramElement Apply(IFragmentSource source) => source.Fragment;
+}

@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the batch of a quota record.
+ */
+namespace Ledger;
+
+internal static partial class IntToken
+{
+    internal static IOperationBatch Apply(IQuotaRecord record) => record.Record;
+}

@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the position that a transaction record stands at.
+ */
+namespace Ledger;
+
+internal static partial class ProtectedHolder24
+{
+    internal static long Apply(ITransactionRecord record) => record.Counter;
+}

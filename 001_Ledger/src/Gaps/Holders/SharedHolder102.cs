@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the second position (element key) of a fragment.
+ */
+namespace Ledger;
+
+internal static partial class SharedHolder102
+{
+    internal static long Apply(IProgramElement fragment) => fragment.ElementKey;
+}

@@ -1,0 +1,8 @@
+/*
+ * Gap: a source of items grouped under a label.
+ */
+namespace Ledger;
+
+public partial interface IItemSource
+{
+}
