@@ -5,4 +5,11 @@ namespace Ledger;
 
 public partial interface ISyncTransaction
 {
+    long RevisionKey { get; }
+
+    BelteRia.Reference.Acidity Acidity { get; }
+
+    long Ticks { get; }
+
+    long TransactionKey { get; }
 }
