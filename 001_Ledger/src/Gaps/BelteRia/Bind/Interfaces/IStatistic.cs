@@ -1,0 +1,8 @@
+/*
+ * Gap: a contract of the bind API (IStatistic).
+ */
+namespace BelteRia.Bind.Interfaces;
+
+public partial interface IStatistic
+{
+}
