@@ -7,3 +7,4 @@ namespace BelteRia.Bind.Silicon.Schema { }
 namespace BelteRia.Model { }
 namespace BelteRia.Parsing { }
 namespace BelteRia.Bind.Hyper { }
+namespace BelteRia.Bind.Silicon { }

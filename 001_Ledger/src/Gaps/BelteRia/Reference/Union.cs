@@ -1,0 +1,9 @@
+/*
+ * Gap: how a condition joins the one before it; the members are those the code uses.
+ */
+namespace BelteRia.Reference;
+
+public enum Union
+{
+    And = 0,
+}

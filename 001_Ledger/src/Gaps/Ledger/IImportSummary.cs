@@ -1,0 +1,8 @@
+/*
+ * Gap: the running totals of one proposed import.
+ */
+namespace Ledger;
+
+public partial interface IImportSummary
+{
+}

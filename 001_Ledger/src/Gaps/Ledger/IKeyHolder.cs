@@ -1,0 +1,8 @@
+/*
+ * Gap: a cached record key with its write hash.
+ */
+namespace Ledger;
+
+public partial interface IKeyHolder
+{
+}
