@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the field descriptors of a document node.
+ */
+namespace Ledger;
+
+internal static partial class IdentityDefaults
+{
+    internal static System.Collections.Generic.ICollection<IFieldDescriptor> Get(IDocumentNode frame) => frame.Attributes;
+}

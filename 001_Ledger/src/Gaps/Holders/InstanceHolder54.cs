@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the principal element of a document index.
+ */
+namespace Ledger;
+
+internal static partial class InstanceHolder54
+{
+    internal static IElement Get(IDocumentIndex index) => index.Principal;
+}

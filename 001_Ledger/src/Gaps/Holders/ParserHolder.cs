@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the name of a field descriptor.
+ */
+namespace Ledger;
+
+internal static partial class ParserHolder
+{
+    internal static string Get(IFieldDescriptor field) => field.Name;
+}

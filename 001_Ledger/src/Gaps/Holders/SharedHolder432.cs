@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the element of a graph node.
+ */
+namespace Ledger;
+
+internal static partial class SharedHolder432
+{
+    internal static IElement Get(IGraphNode node) => node.Element;
+}
