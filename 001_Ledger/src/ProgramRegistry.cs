@@ -31,14 +31,14 @@ namespace Ledger
             // deposit after all entries are placed; a program may appear more than once.
             List<ISyncSession2> programList = new List<ISyncSession2>(EmbeddedData.ReadInt32(39952));
 
-            ITransactionRecord transactionState = transaction.TransactionState;
+            ITransactionRecord transactionState = transaction.Revision;
 
             // An unparsable consensus program throws before any program is created or changed.
             if (!ShortId.TryParse(transactionState.ConsensusProgram, out ShortId id8))
             {
                 throw new IncidentException(ErrorCatalog.Get("VGUK37A3"), Array.Empty<string>());
             }
-            foreach (ITransitionState coreTransaction in transaction.CoreTransactions)
+            foreach (ITransitionState coreTransaction in transaction.Transitions)
             {
                 foreach (Deposit deposit in coreTransaction.Deposits)
                 {
@@ -70,7 +70,7 @@ namespace Ledger
             // The transaction's own deposit is keyed only by ConsensusTicks, with revision,
             // acidity and ticks left at defaults.
             this.Find(txDeposit.Denomination, EmbeddedData.ReadInt32(39968) != 0).Enlist(
-                new SyncTransaction(transaction.TransactionState.ConsensusTicks)).Add(new TransitionRecord(
+                new SyncTransaction(transaction.Revision.ConsensusTicks)).Add(new TransitionRecord(
                 txDeposit.TransactionKey,
                 txDeposit.AccountKey,
                 EmbeddedData.ReadInt32(39972),
@@ -80,16 +80,16 @@ namespace Ledger
             {
                 // SyncKey only moves forward: with SyncKey 100, ticks 150 gives 150, while ticks
                 // 90 leaves 100.
-                if (iSyncProgram.SyncKey < transaction.TransactionState.ConsensusTicks)
-                    iSyncProgram.SyncKey = transaction.TransactionState.ConsensusTicks;
+                if (iSyncProgram.SyncKey < transaction.Revision.ConsensusTicks)
+                    iSyncProgram.SyncKey = transaction.Revision.ConsensusTicks;
 
                 iSyncProgram.Trim();
             }
 
             if (this.m_TrimHead is {})
             {
-                if (this.m_TrimHead.SyncKey < transaction.TransactionState.ConsensusTicks)
-                    this.m_TrimHead.SyncKey = transaction.TransactionState.ConsensusTicks;
+                if (this.m_TrimHead.SyncKey < transaction.Revision.ConsensusTicks)
+                    this.m_TrimHead.SyncKey = transaction.Revision.ConsensusTicks;
             }
 
             programList.Clear();

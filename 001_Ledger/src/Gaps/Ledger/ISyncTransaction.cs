@@ -12,4 +12,6 @@ public partial interface ISyncTransaction
     long Ticks { get; }
 
     long TransactionKey { get; }
+
+    void Add(ITransitionCheckpoint syncDeposit);
 }

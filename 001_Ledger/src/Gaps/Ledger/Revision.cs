@@ -1,28 +1,30 @@
 /*
- * Gap: one transaction revision: its id, state, effective time and transaction key, with a read
- * hash and a linear id fixed at construction. Revisions count by their transaction key.
+ * Gap: one transaction revision: the consensus program id, its state, the consensus time and
+ * ticks, with a read hash and a linear id fixed at construction.
  */
 namespace Ledger;
 
 public sealed partial class Revision : ITransactionRecord
 {
-    public Revision(string revisionId, BelteRia.Reference.Acidity acidity, System.DateTime effective, long transactionKey, int readHash = 0, string linearId8 = "IDENTITY")
+    public Revision(string consensusProgram, BelteRia.Reference.Acidity acidity, System.DateTime consensusTime, long consensusTicks, int readHash = 0, string linearId8 = "IDENTITY")
     {
-        RevisionId = revisionId;
+        ConsensusProgram = consensusProgram;
         Acidity = acidity;
-        Effective = effective;
-        Counter = transactionKey;
+        ConsensusTime = consensusTime;
+        ConsensusTicks = consensusTicks;
         ReadHash = readHash;
         LinearId8 = linearId8;
     }
 
-    public string RevisionId { get; set; }
+    public string ConsensusProgram { get; set; }
 
     public BelteRia.Reference.Acidity Acidity { get; set; }
 
-    public System.DateTime Effective { get; set; }
+    public System.DateTime ConsensusTime { get; set; }
 
-    public long Counter { get; set; }
+    public long ConsensusTicks { get; set; }
+
+    public long Counter => ConsensusTicks;
 
     public int ReadHash { get; }
 
