@@ -62,13 +62,13 @@ public sealed partial class Subject : ISubject, IComparable, IComparable<ISubjec
 
     ///<inheritdoc/>
     public IVariance ElementFqn(ToggleState qualified) =>
-        qualified is ToggleState.EnabledMsg ? 
+        qualified is ToggleState.On ? 
             elementList[0] : 
             elementList[1];
 
     ///<inheritdoc/>
     public IVariance FieldFqn(ToggleState qualified) => 
-        qualified is ToggleState.EnabledMsg ? 
+        qualified is ToggleState.On ? 
             fieldList[0] : 
             fieldList[1];
 

@@ -17,23 +17,14 @@ namespace Ledger;
 
 public sealed partial class Subject : ISubject, IComparable, IComparable<ISubject>
 {
-    /// <summary>
-    /// Parsed subject parts in subject order, holding only those for which UnwrapName returned
-    /// non-null. Its Count can be below the part count, even zero, and it selects every branch
-    /// below.
-    /// </summary>
-    readonly Collection<IComparableSubject> entries = new();
-    /// <summary>
-    /// Whole-name forms, two for each count from one to four entries, always followed by one record
-    /// holding elementIdentity alone; five entries leave only that last record.
-    /// </summary>
-    readonly Collection<IVariance> elementList      = new();
-    /// <summary>
-    /// Whole-name and identity-joined forms, built only for two to five entries; one or zero
-    /// entries leave it empty.
-    /// </summary>
-    readonly Collection<IVariance> fieldList        = new();
-    readonly object syncRoot                        = new object();
+    // entries, elementList, fieldList and syncRoot are declared once, in Subject.cs.
+    // entries: parsed subject parts in subject order, holding only those for which UnwrapName returned
+    // non-null. Its Count can be below the part count, even zero, and it selects every branch
+    // below.
+    // elementList: whole-name forms, two for each count from one to four entries, always followed by one record
+    // holding elementIdentity alone; five entries leave only that last record.
+    // fieldList: whole-name and identity-joined forms, built only for two to five entries; one or zero
+    // entries leave it empty.
 
     /// <summary>
     /// Invalid subject, maximum of five parts expected.

@@ -5,4 +5,5 @@ namespace BelteRia.Protocol.Interfaces;
 
 public partial interface ISubject
 {
+    string SubjectId();
 }
