@@ -1,0 +1,13 @@
+/*
+ * Gap: .NET Framework has no string.Split(string, StringSplitOptions); this gives the net48 build
+ * the same call that .NET offers.
+ */
+#if NETFRAMEWORK
+namespace Ledger;
+
+internal static class StringSplitPolyfill
+{
+    internal static string[] Split(this string text, string separator, System.StringSplitOptions options) =>
+        text.Split(new[] { separator }, options);
+}
+#endif
