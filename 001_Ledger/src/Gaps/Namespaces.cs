@@ -8,3 +8,5 @@ namespace BelteRia.Model { }
 namespace BelteRia.Parsing { }
 namespace BelteRia.Bind.Hyper { }
 namespace BelteRia.Bind.Silicon { }
+namespace BelteRia.Online { }
+namespace BelteRia.Appliance.Interfaces { }

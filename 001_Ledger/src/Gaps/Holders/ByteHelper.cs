@@ -23,4 +23,6 @@ internal static partial class ByteHelper
     internal static int Hash(string text) => Hash(System.Text.Encoding.UTF8.GetBytes(text));
 
     internal static int HashString(string text) => Hash(text);
+
+    internal static byte[] Encode(string text) => System.Text.Encoding.UTF8.GetBytes(text);
 }

@@ -6,4 +6,6 @@ namespace Ledger;
 internal static partial class InstanceHolder044
 {
     internal static IProgramElement Apply(IFragmentSource source) => source.Fragment;
+
+    internal static IProgramElement Invoke(IFragmentSource source) => Apply(source);
 }

@@ -6,4 +6,6 @@ namespace Ledger;
 internal static partial class TextJoiner
 {
     internal static string Concat(string a, string b) => string.Concat(a, b);
+
+    internal static string Build(string a, string b) => string.Concat(a, b);
 }

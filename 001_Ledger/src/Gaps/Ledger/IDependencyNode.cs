@@ -5,4 +5,7 @@ namespace Ledger;
 
 public partial interface IDependencyNode
 {
+    IKeyDescriptor GetSymbolic(int key);
+
+    IFieldProvider? FindStructure(IFieldProvider prototype);
 }

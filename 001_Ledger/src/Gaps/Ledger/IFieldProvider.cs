@@ -6,4 +6,6 @@ namespace Ledger;
 public partial interface IFieldProvider
 {
     IOrdinalEntry CreateField();
+
+    IContractNode Field { get; }
 }

@@ -5,4 +5,5 @@ namespace Ledger;
 
 public partial interface IResourceSource
 {
+    System.Collections.Generic.IEnumerable<IRowChange> Instances { get; }
 }
