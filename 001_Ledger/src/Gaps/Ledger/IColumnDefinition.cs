@@ -5,4 +5,5 @@ namespace Ledger;
 
 public partial interface IColumnDefinition
 {
+    string Origin { get; }
 }

@@ -1,8 +1,15 @@
 /*
- * Gap: the information of a peer.
+ * Gap: a pair of columns that an association links: the host and donor column ids and, once resolved, the columns.
  */
 namespace Ledger;
 
 public partial interface IPeerInfo
 {
+    string Host { get; }
+
+    string Donor { get; }
+
+    IColumnDefinition HostAttribute { get; set; }
+
+    IColumnDefinition DonorAttribute { get; set; }
 }

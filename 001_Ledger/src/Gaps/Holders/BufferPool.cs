@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the donor column id of a column pair.
+ */
+namespace Ledger;
+
+internal static partial class BufferPool
+{
+    internal static string Call(IPeerInfo peer) => peer.Donor;
+}

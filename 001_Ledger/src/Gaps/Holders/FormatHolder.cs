@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the host column id of a column pair.
+ */
+namespace Ledger;
+
+internal static partial class FormatHolder
+{
+    internal static string Call(IPeerInfo peer) => peer.Host;
+}

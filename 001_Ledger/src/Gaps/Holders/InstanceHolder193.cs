@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the donor entity id of an association.
+ */
+namespace Ledger;
+
+internal static partial class InstanceHolder193
+{
+    internal static string Call(IAssociationRecord association) => association.Donor;
+}
