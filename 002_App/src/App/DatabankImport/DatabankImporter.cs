@@ -41,6 +41,12 @@ public sealed class DatabankImporter : DataBankMapper
         "Int64", "UInt64", "Single", "Double", "Decimal", "DateTime", "String", "Sentence", "Guid", "Bytes"
     };
 
+    public override byte[]? GetSchemaBuf(IModel model, bool quotes, CancellationToken cancellationToken) =>
+        SerializeToBytes(model, quotes, cancellationToken);
+
+    public override IEnumerable<byte[]> Buf(Id8 modelId, Id8 dataId, string module, IEntity entity, int limit,
+        CancellationToken cancellationToken) => QueryBytes(modelId, dataId, module, entity, limit, cancellationToken);
+
     public IEnumerable<IMapped> GetMappedItems(CancellationToken cancellationToken)
     {
         return Array.Empty<IMapped>();
@@ -269,7 +275,7 @@ public sealed class DatabankImporter : DataBankMapper
         var entityNames = new Collection<string>();
         // TryResolve fills entityNames, which the type check below uses as the set of valid
         // reference targets.
-        if (!data.TryResolve(faults, entityNames))
+        if (!data.Valid(faults, entityNames))
             return false;
 
         // Any fault present stops here, even when TryResolve itself returned true.

@@ -33,6 +33,10 @@ namespace App.DatabankImport
 
         public Collection<IModel> Models { get; }
 
+        string IMapped.Name => Realm;
+
+        string IMapped.Location { get => RealmPath; set => RealmPath = value; }
+
         public string RealmId { get; set; } = null!;
 
         public string Realm { get; set; } = null!;
@@ -103,7 +107,7 @@ namespace App.DatabankImport
 
             if (model.IsContentBound())
             {
-                foreach (var entity in model.Entities())
+                foreach (var entity in model.Entities)
                 {
                     if (entity is null)
                         continue;
@@ -148,13 +152,13 @@ namespace App.DatabankImport
             foreach (var chunk in chunks)
             {
                 var index = 0;
-                foreach (var buf in chunk)
+                foreach (var buf in chunk.Data)
                 {
                     var extr = chunk.Extension switch
                     {
                         BelteRia.Reference.Extension.Meta => $"{id}-{spaceId}.meta",
-                        BelteRia.Reference.Extension.Content => $"{id}-{chunk.Id8}-{spaceId}-{index:000}.content",
-                        BelteRia.Reference.Extension.Txn => $"{id}-{chunk.Id8}-{spaceId}-{index:000}.txn",
+                        BelteRia.Reference.Extension.Content => $"{id}-{chunk.EntityId}-{spaceId}-{index:000}.content",
+                        BelteRia.Reference.Extension.Txn => $"{id}-{chunk.EntityId}-{spaceId}-{index:000}.txn",
                         _ => throw new StateBoundaryException(Id8.From("QCSA701G"))
                     };
 
@@ -176,9 +180,9 @@ namespace App.DatabankImport
             }
 
             var shuttle = (ExportContext)o;
-            var f = shuttle.Forge;
+            var f = shuttle.Map;
             var m = shuttle.Model;
-            var n = shuttle.Security;
+            var n = shuttle.Encrypt;
             var ct = shuttle.Cancel;
 
             var bytes = new byte[4];
