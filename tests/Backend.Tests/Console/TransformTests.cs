@@ -1,4 +1,5 @@
-using System.Collections.ObjectModel;
+using System.Net;
+using System.Net.Sockets;
 using BelteRia.Model.Host;
 using Microsoft.Extensions.Logging;
 using Xunit;
@@ -46,11 +47,36 @@ public sealed class TransformTests : IDisposable
     }
 
     [Fact]
-    public void Pars_port_below_2000_is_refused_for_an_existing_realm_id()
+    public void Pars_must_serve_the_realm_of_an_existing_realm_id()
     {
         Directory.CreateDirectory(Path.Combine(dir, "Shop", "AB12CD34", "TRANSACT"));
+        Directory.CreateDirectory(Path.Combine(dir, "Shop", "ZZ12CD34", "TRANSACT"));
         Assert.False(Compose(Definition(), "-f", "FILE", "-n", "Shop", "-i", "AB12CD34", "-p", "http://127.0.0.1:80"));
         Assert.Contains(log, l => l.Contains("Pars Host Url Port number is invalid: 80"));
+
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        var pars = $"http://127.0.0.1:{((IPEndPoint)free.LocalEndpoint).Port}";
+        free.Stop();
+        Assert.False(Compose(Definition(), "-f", "FILE", "-n", "Shop", "-i", "AB12CD34", "-p", pars));
+        Assert.Contains(log, l => l.Contains("(PARS) not available"));
+
+        using var listener = new HttpListener();
+        listener.Prefixes.Add(pars + "/");
+        listener.Start();
+        _ = Task.Run(() =>
+        {
+            while (listener.IsListening)
+            {
+                var context = listener.GetContext();
+                context.Response.OutputStream.Write("""{ "Realm": "Shop", "RealmId": "AB12CD34" }"""u8);
+                context.Response.Close();
+            }
+        });
+        Assert.False(Compose(Definition(), "-f", "FILE", "-n", "Shop", "-i", "ZZ12CD34", "-p", pars));
+        Assert.Contains(log, l => l.Contains("does not match supplied Realm: ZZ12CD34"));
+        Assert.True(Compose(Definition(), "-f", "FILE", "-n", "Shop", "-i", "AB12CD34", "-p", pars));
+        Assert.True(File.Exists(Path.Combine(dir, "Shop", "AB12CD34", "Shop.realm.json")));
     }
 
     [Fact]

@@ -273,12 +273,12 @@ public sealed class DatabankImporter : DataBankMapper
         }
 
         var entityNames = new Collection<string>();
-        // TryResolve fills entityNames, which the type check below uses as the set of valid
-        // reference targets.
+        // Valid fills entityNames with the canonical entity names, which the type check below uses
+        // as the set of valid reference targets.
         if (!data.Valid(faults, entityNames))
             return false;
 
-        // Any fault present stops here, even when TryResolve itself returned true.
+        // Any fault present stops here, even when Valid itself returned true.
         if (faults.Count != 0)
             return false;
 
