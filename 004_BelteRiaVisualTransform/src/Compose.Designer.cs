@@ -199,7 +199,7 @@ public partial class Compose : Form
         }
 
         string containedId = string.Empty;
-        bool valid = txtProgramId.Text.Length == 8 && _mapped.WillParse(txtProgramId.Text, ref containedId);
+        bool valid = txtProgramId.Text.Length == 8 && _mapped.WillParse(txtProgramId.Text, out containedId);
 
         if (!valid)
         {
@@ -654,7 +654,7 @@ public partial class Compose : Form
 
             string programScope;
 
-            if (!_mapped.WillParse(segments[segments.Length - 2], ref containScope))
+            if (!_mapped.WillParse(segments[segments.Length - 2], out containScope))
             {
                 continue;
             }

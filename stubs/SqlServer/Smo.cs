@@ -23,14 +23,15 @@ namespace Microsoft.SqlServer.Management.Smo
     using Microsoft.SqlServer.Management.Common;
 
     /// <summary>
-    /// Own numbering of the stand-in; BaseDataType follows it.
+    /// Own numbering of the stand-in: the members BaseDataType has come first, in its order, as
+    /// SqlSchemaReader casts one to the other.
     /// </summary>
     public enum SqlDataType
     {
-        None, BigInt, Binary, Bit, Char, DateTime, Decimal, Float, Image, Int, Money, NChar, NText, NVarChar,
-        NVarCharMax, Real, SmallDateTime, SmallInt, SmallMoney, Text, Timestamp, TinyInt, UniqueIdentifier,
-        UserDefinedDataType, UserDefinedType, VarBinary, VarBinaryMax, VarChar, VarCharMax, Variant, Xml, SysName,
-        Numeric, Date, Time, DateTimeOffset, DateTime2, UserDefinedTableType, HierarchyId, Geometry, Geography
+        BigInt, Char, DateTime, Decimal, Float, Int, NVarChar, Real, SmallInt, TinyInt, UniqueIdentifier, VarBinary, Time,
+        DateTimeOffset, None, Binary, Bit, Image, Money, NChar, NText, NVarCharMax, SmallDateTime, SmallMoney, Text,
+        Timestamp, UserDefinedDataType, UserDefinedType, VarBinaryMax, VarChar, VarCharMax, Variant, Xml, SysName,
+        Numeric, Date, DateTime2, UserDefinedTableType, HierarchyId, Geometry, Geography
     }
 
     /// <summary>

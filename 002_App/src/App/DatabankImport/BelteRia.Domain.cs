@@ -53,7 +53,7 @@ namespace App.DatabankImport
         /// ServerConnection. It then walks every database on the server and wraps each non-system
         /// name in a ProjectSettings cast to IMapped.
         /// </summary>
-        public IEnumerable<IMapped> GetDatabaseNames(CancellationToken token)
+        public override IEnumerable<IMapped> GetDatabaseNames(CancellationToken token)
         {
             try
             {
@@ -85,7 +85,7 @@ namespace App.DatabankImport
         /// Builds the model for one mapped database and stores it on that item. The limit and chat
         /// arguments go to ReadEntities, and the return value comes from payload-read constants.
         /// </summary>
-        public bool ImportDatabase(IMapped mapped, int limit, Chat chat, Collection<string> messages, CancellationToken token)
+        public override bool ImportDatabase(IMapped mapped, int limit, Chat chat, Collection<string> messages, CancellationToken token)
         {
             // The early exit is driven by the same collection the method adds the model to at its
             // end, so a repeat import of an item that already holds a model never touches the

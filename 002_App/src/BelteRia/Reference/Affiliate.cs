@@ -6,5 +6,6 @@ namespace BelteRia.Reference;
 public enum Affiliate
 {
     None,
-    BelteRia
+    BelteRia,
+    Principal
 }

@@ -1,0 +1,8 @@
+namespace App.DatabankImport;
+
+/// <summary>
+/// Base of AsyncConnectionOpener.
+/// </summary>
+public abstract class ConnectionHelperBase
+{
+}

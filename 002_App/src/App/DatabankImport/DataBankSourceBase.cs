@@ -1,0 +1,8 @@
+namespace App.DatabankImport;
+
+/// <summary>
+/// Base of DataBankSource.
+/// </summary>
+public abstract class DataBankSourceBase
+{
+}

@@ -1,0 +1,6 @@
+namespace BelteRia.Domain;
+
+public sealed partial record AttributeDefinition
+{
+    public bool Skip { get; set; }
+}

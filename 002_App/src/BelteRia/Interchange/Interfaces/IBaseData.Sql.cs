@@ -1,0 +1,6 @@
+namespace BelteRia.Interchange.Interfaces;
+
+public partial interface IBaseData
+{
+    int NativeCode { get; }
+}
