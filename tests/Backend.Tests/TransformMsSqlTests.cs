@@ -18,6 +18,12 @@ public class TransformMsSqlTests
     private static string Server(string port) => $"Data Source=127.0.0.1,{port};User ID=belteria;Password=belteria";
 
     [Fact]
+    public void GetServers_FindsNoInstalledServerOffWindows()
+    {
+        Assert.Empty(new TransformMsSql().GetServers());
+    }
+
+    [Fact]
     public void GetStructures_ListsUserDatabasesOnly()
     {
         var names = new TransformMsSql().GetStructures(Server(Port), "", new SecureString(), false, CancellationToken.None)
