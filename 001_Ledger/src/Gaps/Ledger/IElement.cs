@@ -1,0 +1,9 @@
+/*
+ * Gap: an element of a program.
+ */
+namespace Ledger;
+
+public partial interface IElement
+{
+    global::BelteRia.Identity.ShortId Identifier();
+}

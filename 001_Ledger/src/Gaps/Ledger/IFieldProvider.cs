@@ -1,0 +1,9 @@
+/*
+ * Gap: a provider of fields.
+ */
+namespace Ledger;
+
+public partial interface IFieldProvider
+{
+    IOrdinalEntry CreateField();
+}

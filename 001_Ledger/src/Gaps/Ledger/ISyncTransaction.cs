@@ -1,0 +1,15 @@
+/*
+ * Gap: a transaction that a sync session gathers.
+ */
+namespace Ledger;
+
+public partial interface ISyncTransaction
+{
+    long RevisionKey { get; }
+
+    BelteRia.Reference.Acidity Acidity { get; }
+
+    long Ticks { get; }
+
+    long TransactionKey { get; }
+}

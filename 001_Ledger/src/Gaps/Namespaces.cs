@@ -1,0 +1,10 @@
+/*
+ * Gap: namespaces that files import and that hold no type the code uses yet.
+ */
+namespace BelteRia.Interfaces { }
+namespace BelteRia.Data { }
+namespace BelteRia.Bind.Silicon.Schema { }
+namespace BelteRia.Model { }
+namespace BelteRia.Parsing { }
+namespace BelteRia.Bind.Hyper { }
+namespace BelteRia.Bind.Silicon { }
