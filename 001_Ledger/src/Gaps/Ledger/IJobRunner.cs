@@ -1,0 +1,8 @@
+/*
+ * Gap: a runner of scheduled jobs.
+ */
+namespace Ledger;
+
+public partial interface IJobRunner
+{
+}

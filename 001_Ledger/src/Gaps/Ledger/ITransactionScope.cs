@@ -1,0 +1,8 @@
+/*
+ * Gap: the scope that a transaction runs in.
+ */
+namespace Ledger;
+
+public partial interface ITransactionScope
+{
+}
