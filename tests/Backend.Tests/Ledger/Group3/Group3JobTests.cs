@@ -74,6 +74,17 @@ public class Group3JobTests
         Assert.Null(registry.Find("No.Such.Interface", SampleRecord.PcrHash));
     }
 
+    [Fact]
+    public void TargetChannel_orders_by_host_ignoring_case_then_port_then_certificate()
+    {
+        var channel = new TargetChannel(new ServerEndpoint("Node", 5000, null));
+        Assert.Equal(0, channel.CompareTo(new ServerEndpoint("node", 5000, null)));
+        Assert.True(channel.CompareTo(new ServerEndpoint("node", 5001, null)) < 0);
+        Assert.True(channel.CompareTo(new ServerEndpoint("node", 5000, "cert")) < 0);
+        Assert.True(channel.CompareTo((object)new TargetChannel(new ServerEndpoint("alpha", 1, null))) > 0);
+        Assert.Throws<Exception>(() => channel.CompareTo("not a channel"));
+    }
+
     private sealed class EchoCodec : IBinaryCodec
     {
         public byte[] Serialize<T>(T value, Compress compress) => throw new NotSupportedException();
