@@ -10,5 +10,8 @@ public enum Collective
     Array,
     Enumerable,
     Collection,
-    List
+    List,
+    NotSet,
+    OneList,
+    OneArray
 }
