@@ -1,10 +1,9 @@
 /*
- * Gap: the comparison (Code241..Code248) and arithmetic (Code250..Code254) operators that rules
- * and evaluators switch on; each member is backed by the number in its name.
+ * Gap: the operator code of a rule; each member's value is the number in its name.
  */
 namespace Ledger;
 
-public enum OperatorKind : byte
+public enum OperatorKind
 {
     Code241 = 241,
     Code242 = 242,
@@ -18,5 +17,5 @@ public enum OperatorKind : byte
     Code251 = 251,
     Code252 = 252,
     Code253 = 253,
-    Code254 = 254,
+    Code254 = 254
 }
