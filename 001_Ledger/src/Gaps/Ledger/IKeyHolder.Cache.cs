@@ -1,0 +1,8 @@
+namespace Ledger;
+
+public partial interface IKeyHolder
+{
+    string PrimaryKey { get; }
+
+    int Hash { get; }
+}
