@@ -1,0 +1,13 @@
+/*
+ * Gap: the address, port and optional certificate of a service connection, as an account lists it.
+ */
+namespace Ledger;
+
+public partial interface IEndpoint2
+{
+    string Uri { get; }
+
+    ushort Port { get; }
+
+    string? Certificate { get; }
+}
