@@ -223,7 +223,7 @@ namespace Ledger
 				// statistics keep each child's position.
 				var order = (char)(ushort)(index + EmbeddedData.ReadInt32(224));
 
-				gaps.Add(new DepthNode(node.Depth, order, node.Count, node.Gaps));
+				gaps.Add(new DepthNode(node.Depth, order, node.Count, node.Dense));
 				free += node.Count;
 			}
 
