@@ -14,6 +14,12 @@ namespace Ledger
         private readonly string masked;
         private readonly bool isAttributeKey;
 
+        public AttributeKey(IOrdinalEntry symbol, string masked)
+        {
+            this.symbol = symbol;
+            this.masked = masked;
+        }
+
         public IOrdinalEntry Symbol
         {
             get
