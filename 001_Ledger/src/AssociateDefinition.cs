@@ -226,6 +226,11 @@ public sealed class AssociateDefinition : IReferenceInfo, IComparable, IComparab
     public bool IsOrdered => attributes.Count > 0;
 
     /// <summary>
+    ///     Gets a value that indicates if the association is made of more than one role.
+    /// </summary>
+    public bool IsCompound => attributes.Count > 1;
+
+    /// <summary>
     ///     Compares this <see cref="AssociateDefinition" /> to another Association.
     /// </summary>
     public int CompareTo(object? value)
