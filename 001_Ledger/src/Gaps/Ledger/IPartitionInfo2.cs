@@ -1,0 +1,8 @@
+/*
+ * Gap: the memory partition settings of an execution.
+ */
+namespace Ledger;
+
+public partial interface IPartitionInfo2
+{
+}
