@@ -6,4 +6,6 @@ namespace Ledger;
 internal static partial class PrimitiveMessage
 {
     internal static readonly string Null = null;
+
+    internal static readonly string? ce7f8f9bdebc18b9868960b4986ce20b5 = null;
 }

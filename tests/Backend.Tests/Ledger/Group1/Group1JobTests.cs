@@ -27,9 +27,10 @@ public class Group1JobTests
     }
 
     [Fact]
-    public void CacheEntry2_rejects_a_value_that_is_not_a_key_holder()
+    public void Orderings_reject_a_value_of_another_kind()
     {
         Assert.Throws<ArgumentException>(() => new CacheEntry2("k", 1).CompareTo((object)"k"));
+        Assert.Throws<ArgumentException>(() => new AssociationPair(null!, "f").CompareTo((object)"f"));
     }
 
     [Fact]

@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the field node of a type's metadata.
+ */
+namespace Ledger;
+
+internal static partial class StaticHolder55
+{
+    internal static IContractNode caed5297cf7f08853e5af9b88b6141788(ITypeMetadata metadata) => metadata.Field;
+}

@@ -1,0 +1,6 @@
+namespace Ledger;
+
+public partial interface ITypeMetadata
+{
+    IContractNode Field { get; }
+}
