@@ -27,7 +27,7 @@ public sealed class RecordOperation : IRecord, IComparable, IComparable<IRecord>
         _sequenceNo = sequenceNo;
     }
 
-    public long RecordKey => _header.Key;
+    public long RecordKey => _header.RecordKey;
 
     public void Compare(ITreeIndex element)
     {
@@ -36,41 +36,41 @@ public sealed class RecordOperation : IRecord, IComparable, IComparable<IRecord>
             case OperationType.Insert:
             case OperationType.Create:
                 // Inserts and creates require that the key has no entry yet.
-                if (element[_header.Key] != null)
+                if (element.Find(_header.RecordKey) != null)
                 {
                     throw new IncidentException(IdentityFactory.Parse("H964VA16"), Array.Empty<string>());
                 }
                 break;
             case OperationType.Delete:
                 // The cursor is kept so Flush can reuse it without a second lookup.
-                _cursor = element[_header.Key];
+                _cursor = element.Find(_header.RecordKey);
                 if (_cursor == null)
                 {
                     throw new IncidentException(IdentityFactory.Parse("S3W24C13"), Array.Empty<string>());
                 }
-                IOperationRecord references = _cursor.References;
+                IOperationRecord? references = _cursor.Current;
                 if (references == null)
                 {
                     throw new IncidentException(IdentityFactory.Parse("T3X8J6D0"), Array.Empty<string>());
                 }
-                // A delete is refused when the references' acidity, taken as a byte, equals a
+                // A delete is refused when the references' operation type, taken as a byte, equals a
                 // value read from embedded data.
-                if ((byte)references.Acidity == EmbeddedData.ReadInt32(39764))
+                if ((byte)references.OperationType == EmbeddedData.ReadInt32(39764))
                 {
                     throw new IncidentException(IdentityFactory.Parse("N2QJI20Y"), Array.Empty<string>());
                 }
                 break;
             case OperationType.Update:
-                _cursor = element[_header.Key];
+                _cursor = element.Find(_header.RecordKey);
                 // A missing entry and an entry without references both raise the same incident.
-                if (_cursor == null || _cursor.References == null)
+                if (_cursor?.Current == null)
                 {
                     throw new IncidentException(IdentityFactory.Parse("S21AJSJ7"), Array.Empty<string>());
                 }
                 // The stored appliance id is converted with ByteHelper. An update from any
                 // appliance other than the one recorded is rejected.
-                int applianceId = ByteHelper.ToInt32(_cursor.References.ApplianceId);
-                if (applianceId.CompareTo(_header.ApplianceId) != 0)
+                int applianceId = ByteHelper.ToInt32(_cursor.Current.WriteHash);
+                if (applianceId.CompareTo(_header.Rash) != 0)
                 {
                     throw new IncidentException(IdentityFactory.Parse("W0YME9LE"), Array.Empty<string>());
                 }
@@ -95,11 +95,11 @@ public sealed class RecordOperation : IRecord, IComparable, IComparable<IRecord>
     public void Flush(ITreeIndex element)
     {
         // Reuses the cursor from Compare when there is one. For inserts and creates, or after
-        // Cancel, the entry is looked up here.
-        _cursor ??= element[_header.Key];
+        // Cancel, the entry is found or added here.
+        _cursor ??= element.Insert(_header.RecordKey);
         // Compare and Cancel change nothing on the element; this added entry, with the sequence
         // number from construction, is what records the operation.
-        _cursor.Add(new ReferenceEntry(_header.OperationType, _sequenceNo, _header.ApplianceId));
+        _cursor.Insert(new ReferenceEntry(_header.OperationType, _sequenceNo, _header.Rash));
     }
 
     public void Cancel() => _cursor = null;

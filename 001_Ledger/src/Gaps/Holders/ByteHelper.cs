@@ -25,4 +25,6 @@ internal static partial class ByteHelper
     internal static int HashString(string text) => Hash(text);
 
     internal static byte[] Encode(string text) => System.Text.Encoding.UTF8.GetBytes(text);
+
+    internal static int ToInt32(byte[] data) => System.BitConverter.ToInt32(data, 0);
 }
