@@ -313,6 +313,11 @@ namespace Ledger
                 p.Reset();
         }
 
+        /// <summary>
+        /// IContractNode names this step Reset as well; it is the same trim and child reset.
+        /// </summary>
+        public void Reset() => TrimExcess();
+
         public ICursor CreateCursor(int position)
         {
             return new RecordCursor<T>(GetPrimitive(), position, Id);

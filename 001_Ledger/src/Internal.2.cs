@@ -45,13 +45,13 @@ namespace Ledger
 
         void AddChild(object value, IOperationBatch host);
 
-        IRecordSource? Read(object item);
+        IRecordSource? GetChild(object item);
 
         /// <summary>
-        /// For a call such as Read(5), C# picks this overload, because int matches exactly. A boxed
-        /// int passed as object goes to Read(object item). Both overloads may return null.
+        /// For a call such as GetChild(5), C# picks this overload, because int matches exactly. A boxed
+        /// int passed as object goes to GetChild(object item). Both overloads may return null.
         /// </summary>
-        IRecordSource? Read(int position);
+        IRecordSource? GetChild(int position);
 
         int IndexOf(object item);
 
