@@ -295,7 +295,7 @@ public sealed class SqlColumnDescriptor : IModelEntity
 
     /// <summary>
     /// Builds a select over the key columns with each value converted to text, and numbers each
-    /// emitted column through Ordinal as a side effect.
+    /// emitted column through SelectOrdinal as a side effect.
     /// </summary>
     public string GetDisplayName()
     {
@@ -339,21 +339,21 @@ public sealed class SqlColumnDescriptor : IModelEntity
 
                 flag = EmbeddedData.ReadInt32(12008) != 0;
 
-                // Chooses a conversion by Type.Kind. Two kinds are cast to VARCHAR(MAX). Two go
+                // Chooses a conversion by Structure.Fusion. Two kinds are cast to VARCHAR(MAX). Two go
                 // straight into CONVERT style 127, which SQL Server renders as ISO 8601 text. One
                 // is cast to DATETIME2(7) and one to TIME(7) before that CONVERT. One kind is
                 // handed to GetNumericSql, and all others are selected as they are.
-                if ((int)current.Type.Kind == EmbeddedData.ReadInt32(12012) ||
-                    (int)current.Type.Kind == EmbeddedData.ReadInt32(12016))
+                if ((int)current.Structure.Fusion == EmbeddedData.ReadInt32(12012) ||
+                    (int)current.Structure.Fusion == EmbeddedData.ReadInt32(12016))
                     text = $"{text} CAST([{QuoteName(current.Formal)}] AS VARCHAR(MAX))";
-                else if ((int)current.Type.Kind == EmbeddedData.ReadInt32(12020) ||
-                         (int)current.Type.Kind == EmbeddedData.ReadInt32(12024))
+                else if ((int)current.Structure.Fusion == EmbeddedData.ReadInt32(12020) ||
+                         (int)current.Structure.Fusion == EmbeddedData.ReadInt32(12024))
                     text = $"{text} CONVERT(NVARCHAR(33), [{QuoteName(current.Formal)}], 127)";
-                else if ((int)current.Type.Kind == EmbeddedData.ReadInt32(12028))
+                else if ((int)current.Structure.Fusion == EmbeddedData.ReadInt32(12028))
                     text = $"{text} CONVERT(NVARCHAR(33), CAST([{QuoteName(current.Formal)}] AS DATETIME2(7)), 127)";
-                else if ((int)current.Type.Kind == EmbeddedData.ReadInt32(12032))
+                else if ((int)current.Structure.Fusion == EmbeddedData.ReadInt32(12032))
                     text = $"{text} CONVERT(NVARCHAR(33), CAST([{QuoteName(current.Formal)}] AS TIME(7)), 127)";
-                else if ((int)current.Type.Kind == EmbeddedData.ReadInt32(12036))
+                else if ((int)current.Structure.Fusion == EmbeddedData.ReadInt32(12036))
                     text = $"{text}{GetNumericSql(current)}";
                 else
                     text = $"{text} [{QuoteName(current.Formal)}]";
@@ -366,7 +366,7 @@ public sealed class SqlColumnDescriptor : IModelEntity
 
                 index = num + EmbeddedData.ReadInt32(12072);
 
-                column.Ordinal = num;
+                column.SelectOrdinal = num;
             }
         }
 
@@ -430,12 +430,12 @@ public sealed class SqlColumnDescriptor : IModelEntity
                     }
 
                 // Columns of this stored kind are left out of the statistics entirely.
-                if ((int)current.Type.Kind == EmbeddedData.ReadInt32(12140)) continue;
+                if ((int)current.Structure.Fusion == EmbeddedData.ReadInt32(12140)) continue;
 
-                // Hidden columns that are not IdKey columns get an insert. ColumnKey is the
-                // Ordinal last set by GetDisplayName, and ColumnName goes through QuoteText
+                // Hidden columns that are not key columns get an insert. ColumnKey is the
+                // SelectOrdinal last set by GetDisplayName, and ColumnName goes through QuoteText
                 // because it sits inside a quoted literal.
-                if (!current.IsIdKey())
+                if (!current.IsKey())
                     if (current.IsHidden())
                     {
                         var parts = new string[EmbeddedData.ReadInt32(12144)];
@@ -446,7 +446,7 @@ public sealed class SqlColumnDescriptor : IModelEntity
                         parts[EmbeddedData.ReadInt32(12148)] = empty;
                         parts[EmbeddedData.ReadInt32(12152)] =
                             "Insert Into @Stats(ColumnKey, ColumnName, Instances, Steps) Select ";
-                        parts[EmbeddedData.ReadInt32(12156)] = current.Ordinal.ToString();
+                        parts[EmbeddedData.ReadInt32(12156)] = current.SelectOrdinal.ToString();
                         parts[EmbeddedData.ReadInt32(12160)] = ", '";
                         parts[EmbeddedData.ReadInt32(12164)] = QuoteText(current.Formal);
                         parts[EmbeddedData.ReadInt32(12168)] = "', @Instances, COUNT(DISTINCT [";
@@ -497,13 +497,13 @@ public sealed class SqlColumnDescriptor : IModelEntity
     }
 
     /// <summary>
-    /// Picks the text conversion for one column from Numeric.Code. Codes up to a stored bound are
+    /// Picks the text conversion for one column from BaseData.Type. Codes up to a stored bound are
     /// offset by a stored base and switched on; larger codes are matched one by one. A code that
     /// matches nothing yields an empty string, so the column contributes no expression.
     /// </summary>
     private static string GetNumericSql(IColumnDefinition column)
     {
-        var code = (int)column.Numeric.Code;
+        var code = (int)column.BaseData.Type;
 
         if (code <= EmbeddedData.ReadInt32(12040))
         {
@@ -532,14 +532,14 @@ public sealed class SqlColumnDescriptor : IModelEntity
     }
 
     /// <summary>
-    /// Casts to DECIMAL using the column's Order and Extent as precision and scale, then to VARCHAR
-    /// of Order plus a stored margin. With Order 10 and Extent 2, the value 12.5 comes out as
+    /// Casts to DECIMAL using the column's NumericPrecision and NumericScale, then to VARCHAR
+    /// of the precision plus a stored margin. With precision 10 and scale 2, the value 12.5 comes out as
     /// 12.50.
     /// </summary>
     private static string GetDecimalSql(IColumnDefinition column)
     {
-        return $" CONVERT(VARCHAR({column.Numeric.Order + EmbeddedData.ReadInt32(12068)}), " +
-               $"CONVERT(DECIMAL({column.Numeric.Order}, {column.Numeric.Extent}), [{QuoteName(column.Formal)}]))";
+        return $" CONVERT(VARCHAR({column.BaseData.NumericPrecision + EmbeddedData.ReadInt32(12068)}), " +
+               $"CONVERT(DECIMAL({column.BaseData.NumericPrecision}, {column.BaseData.NumericScale}), [{QuoteName(column.Formal)}]))";
     }
 
     /// <summary>

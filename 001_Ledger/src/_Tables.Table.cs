@@ -15,7 +15,7 @@ namespace Ledger;
 
 // ------------------------------------------------------------ //
 
-public sealed class ColumnMetadata : IColumnDefinition
+public sealed partial class ColumnMetadata : IColumnDefinition
 {
     // ------------------------------------------------------------ //
     public ColumnMetadata(Int32 key, String origin, String formal, String title, String? dictionary, String ns

@@ -1,8 +1,13 @@
 /*
- * Gap: the underlying data of a column (its base data).
+ * Gap: the underlying data of a column (its base data), as ColumnDefinition holds it.
  */
 namespace Ledger;
 
 public partial interface IColumnInfo
 {
+    int Type { get; }
+
+    int NumericPrecision { get; }
+
+    int NumericScale { get; }
 }
