@@ -780,7 +780,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 					
 			// host is true when the associate's program differs from the program of the element
 			// being read.
-			bool host = programId.CompareTo(SharedHolder432.Get(element).GetProgram().Identifier()) != 0;
+			bool host = programId.CompareTo(SharedHolder432.Get(element).GetProgram().GetId()) != 0;
 			string associationSyleBexName = string.Empty;
 			if (composite)
 			{

@@ -272,19 +272,19 @@ namespace Ledger
         // Identity links give one column and also put each of their references, with the link's
         // orphan kind, into PeekToken.Get(node), so those references become extra columns after
         // the loop.
-        if (StaticHolder55.Get(layoutAttribute).IsIdentity())
+        if (StaticHolder55.Get(layoutAttribute).IsRoot())
         {
           // The boolean argument is true when the mode test's result equals an embedded value, so
           // that value decides whether the test is used as is or inverted.
-          collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(StaticHolder55.Get(layoutAttribute).GetPrimitive()), InstanceHolder313.Get(layoutAttribute), ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32576) ? 1 : 0) == EmbeddedData.ReadInt32(32580), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), layoutAttribute, CursorSetDefaults.Get(layoutAttribute)));
+          collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(StaticHolder55.Get(layoutAttribute).GetPrimitive()), InstanceHolder313.Get(layoutAttribute), ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32576) ? 1 : 0) == EmbeddedData.ReadInt32(32580), StaticHolder55.Get(layoutAttribute).GetOptions(), layoutAttribute, CursorSetDefaults.Get(layoutAttribute)));
           foreach (IReferenceInfo directedTransaction in ProxyHolder.Get(layoutAttribute))
           {
-            PeekToken.Get(node).Add(directedTransaction, StaticHolder55.Get(layoutAttribute).GetOrphanKind());
+            PeekToken.Get(node).Add(directedTransaction, StaticHolder55.Get(layoutAttribute).GetOptions());
           }
         }
         else if ((byte)CursorSetDefaults.Get(layoutAttribute) == EmbeddedData.ReadInt32(32584))
         {
-          collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(StaticHolder55.Get(layoutAttribute).GetPrimitive()), InstanceHolder313.Get(layoutAttribute), ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32588) ? 1 : 0) == EmbeddedData.ReadInt32(32592), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), layoutAttribute, CursorSetDefaults.Get(layoutAttribute)));
+          collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(StaticHolder55.Get(layoutAttribute).GetPrimitive()), InstanceHolder313.Get(layoutAttribute), ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32588) ? 1 : 0) == EmbeddedData.ReadInt32(32592), StaticHolder55.Get(layoutAttribute).GetOptions(), layoutAttribute, CursorSetDefaults.Get(layoutAttribute)));
         }
         else
         {
@@ -294,7 +294,7 @@ namespace Ledger
           int count = ProxyHolder.Get(layoutAttribute).Count;
           if (count == 0)
           {
-            collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(StaticHolder55.Get(layoutAttribute).GetPrimitive()), InstanceHolder313.Get(layoutAttribute), ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32600) ? 1 : 0) == EmbeddedData.ReadInt32(32604), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), layoutAttribute, CursorSetDefaults.Get(layoutAttribute)));
+            collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(StaticHolder55.Get(layoutAttribute).GetPrimitive()), InstanceHolder313.Get(layoutAttribute), ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32600) ? 1 : 0) == EmbeddedData.ReadInt32(32604), StaticHolder55.Get(layoutAttribute).GetOptions(), layoutAttribute, CursorSetDefaults.Get(layoutAttribute)));
           }
           else if (count == EmbeddedData.ReadInt32(32596))
           {
@@ -308,11 +308,11 @@ namespace Ledger
               // The type name is the reference's own ProtectedHolder30 text when its
               // ProtectedHolder19 id matches the node's program identifier, otherwise the link's
               // InstanceHolder313 text.
-              string text = MapperToken.Compare(ref id, SharedHolder432.Get(node).GetProgram().Identifier()) == 0 ? ProtectedHolder30.Get(reference) : InstanceHolder313.Get(layoutAttribute);
+              string text = MapperToken.Compare(ref id, SharedHolder432.Get(node).GetProgram().GetId()) == 0 ? ProtectedHolder30.Get(reference) : InstanceHolder313.Get(layoutAttribute);
               // The display name is the link's InstanceHolder313 text for a reference without an
               // alias; an aliased reference must have an AccountDefaults name or an
               // IncidentException is thrown.
-              collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), (Primitive)EmbeddedData.ReadInt32(32612), text, !reference.HasAlias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32616) ? 1 : 0) == EmbeddedData.ReadInt32(32620), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), reference, CursorSetDefaults.Get(layoutAttribute)));
+              collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), (Primitive)EmbeddedData.ReadInt32(32612), text, !reference.Alias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32616) ? 1 : 0) == EmbeddedData.ReadInt32(32620), StaticHolder55.Get(layoutAttribute).GetOptions(), reference, CursorSetDefaults.Get(layoutAttribute)));
             }
           }
           else
@@ -332,7 +332,7 @@ namespace Ledger
               // column and every later unseen one becomes an extra column after the loop.
               if (flag)
               {
-                PeekToken.Get(node).Add(reference, StaticHolder55.Get(layoutAttribute).GetOrphanKind());
+                PeekToken.Get(node).Add(reference, StaticHolder55.Get(layoutAttribute).GetOptions());
                 continue;
               }
 
@@ -340,8 +340,8 @@ namespace Ledger
               // reference skip it.
               c.Add(MessageDefaults.Get(reference));
               ShortId id = ProtectedHolder19.Get(reference);
-              string text2 = MapperToken.Compare(ref id, SharedHolder432.Get(node).GetProgram().Identifier()) == 0 ? ProtectedHolder30.Get(reference) : InstanceHolder313.Get(layoutAttribute);
-              collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), (Primitive)EmbeddedData.ReadInt32(32628), text2, !reference.HasAlias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("C34QAE52"), Array.Empty<string>()), ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32632) ? 1 : 0) == EmbeddedData.ReadInt32(32636), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), reference, CursorSetDefaults.Get(layoutAttribute)));
+              string text2 = MapperToken.Compare(ref id, SharedHolder432.Get(node).GetProgram().GetId()) == 0 ? ProtectedHolder30.Get(reference) : InstanceHolder313.Get(layoutAttribute);
+              collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), (Primitive)EmbeddedData.ReadInt32(32628), text2, !reference.Alias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("C34QAE52"), Array.Empty<string>()), ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32632) ? 1 : 0) == EmbeddedData.ReadInt32(32636), StaticHolder55.Get(layoutAttribute).GetOptions(), reference, CursorSetDefaults.Get(layoutAttribute)));
               flag = EmbeddedData.ReadInt32(32640) != 0;
             }
           }
@@ -365,7 +365,7 @@ namespace Ledger
         // placed at 12 with no AccountDefaults name gets REQUIRES_FIELD_NAME_12; the Collective
         // value uses one embedded value only for references with no alias, no ProtectedHolder14
         // and a CommandHolder value outside two embedded values.
-        collection.Add(new ColumnDescriptor(ShortId.CreateRandom(), num = num + EmbeddedData.ReadInt32(32664), (Primitive)EmbeddedData.ReadInt32(32668), ProtectedHolder30.Get(reference), !string.IsNullOrWhiteSpace(AccountDefaults.Get(reference)) ? AccountDefaults.Get(reference)! : TextJoiner.Join("REQUIRES_FIELD_NAME_", num.ToString()), EmbeddedData.ReadInt32(32672) != 0, orphanKind, reference, (Collective)((!reference.HasAlias && !ProtectedHolder14.Get(reference) && (byte)CommandHolder.Get(reference) != EmbeddedData.ReadInt32(32676) && (byte)CommandHolder.Get(reference) != EmbeddedData.ReadInt32(32680)) ? EmbeddedData.ReadInt32(32684) : EmbeddedData.ReadInt32(32688))));
+        collection.Add(new ColumnDescriptor(ShortId.CreateRandom(), num = num + EmbeddedData.ReadInt32(32664), (Primitive)EmbeddedData.ReadInt32(32668), ProtectedHolder30.Get(reference), !string.IsNullOrWhiteSpace(AccountDefaults.Get(reference)) ? AccountDefaults.Get(reference)! : TextJoiner.Join("REQUIRES_FIELD_NAME_", num.ToString()), EmbeddedData.ReadInt32(32672) != 0, orphanKind, reference, (Collective)((!reference.Alias && !ProtectedHolder14.Get(reference) && (byte)CommandHolder.Get(reference) != EmbeddedData.ReadInt32(32676) && (byte)CommandHolder.Get(reference) != EmbeddedData.ReadInt32(32680)) ? EmbeddedData.ReadInt32(32684) : EmbeddedData.ReadInt32(32688))));
       }
       // The snapshot gets the parent path, the MailDefaults name, both formatted ids, an embedded
       // flag, StatusHolder and the columns in the order added.
@@ -392,7 +392,7 @@ namespace Ledger
           ShortId id = StaticHolder55.Get(ColorToken.Get(pair)).Identifier();
           if (MapperToken.Compare(ref id, StaticHolder55.Get(attribute).Identifier()) == 0)
           {
-            if (reference.HasAlias)
+            if (reference.Alias)
             {
               collection2.Add(reference);
             }
@@ -526,15 +526,15 @@ namespace Ledger
           throw new IncidentException(IdentityFactory.Lookup("IH5ZU9E0"), Array.Empty<string>());
         }
 
-        if (StaticHolder55.Get(layoutAttribute).IsIdentity())
+        if (StaticHolder55.Get(layoutAttribute).IsRoot())
         {
           // The id's number is turned into bytes with BitConverter, which uses the platform's byte
           // order, and those bytes are hashed.
-          collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), InstanceHolder313.Get(layoutAttribute), CursorSetDefaults.Get(layoutAttribute), EmbeddedData.ReadInt32(32720) != 0, StaticHolder55.Get(layoutAttribute).GetOrphanKind(), EmbeddedData.ReadInt32(32724), StaticHolder55.Get(layoutAttribute).GetMode(), null, EmbeddedData.ReadInt32(32728), "IDENTITY"));
+          collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), InstanceHolder313.Get(layoutAttribute), CursorSetDefaults.Get(layoutAttribute), EmbeddedData.ReadInt32(32720) != 0, StaticHolder55.Get(layoutAttribute).GetOptions(), EmbeddedData.ReadInt32(32724), StaticHolder55.Get(layoutAttribute).GetCardinality(), null, EmbeddedData.ReadInt32(32728), "IDENTITY"));
         }
         else if ((byte)CursorSetDefaults.Get(layoutAttribute) == EmbeddedData.ReadInt32(32732))
         {
-          collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), InstanceHolder313.Get(layoutAttribute), CursorSetDefaults.Get(layoutAttribute), (byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32736), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), EmbeddedData.ReadInt32(32740), StaticHolder55.Get(layoutAttribute).GetMode(), null, EmbeddedData.ReadInt32(32744), "IDENTITY"));
+          collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), InstanceHolder313.Get(layoutAttribute), CursorSetDefaults.Get(layoutAttribute), (byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32736), StaticHolder55.Get(layoutAttribute).GetOptions(), EmbeddedData.ReadInt32(32740), StaticHolder55.Get(layoutAttribute).GetCardinality(), null, EmbeddedData.ReadInt32(32744), "IDENTITY"));
         }
         else
         {
@@ -542,7 +542,7 @@ namespace Ledger
           int count = ProxyHolder.Get(layoutAttribute).Count;
           if (count == 0)
           {
-            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), InstanceHolder313.Get(layoutAttribute), CursorSetDefaults.Get(layoutAttribute), (byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32752), StaticHolder55.Get(layoutAttribute).GetOrphanKind(), EmbeddedData.ReadInt32(32756), StaticHolder55.Get(layoutAttribute).GetMode(), null, EmbeddedData.ReadInt32(32760), "IDENTITY"));
+            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), InstanceHolder313.Get(layoutAttribute), CursorSetDefaults.Get(layoutAttribute), (byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32752), StaticHolder55.Get(layoutAttribute).GetOptions(), EmbeddedData.ReadInt32(32756), StaticHolder55.Get(layoutAttribute).GetCardinality(), null, EmbeddedData.ReadInt32(32760), "IDENTITY"));
           }
           else if (count == EmbeddedData.ReadInt32(32748))
           {
@@ -551,7 +551,7 @@ namespace Ledger
             {
               // The hash combines three numbers taken from the linked descriptor: its program
               // identifier, its node id and its SharedHolder452 value.
-              int hashCode = ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().Identifier()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference))));
+              int hashCode = ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference))));
               // One embedded hash value is replaced by another before it is stored; the
               // many-reference branch below does no such replacement.
               if (hashCode == EmbeddedData.ReadInt32(32768))
@@ -562,7 +562,7 @@ namespace Ledger
               // The ordered flag is an embedded value for ordered references and the mode test for
               // the rest; the CommandHolder value and AccountDefaults name of the reference are
               // carried along.
-              collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), !reference.HasAlias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), CursorSetDefaults.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32780) : ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32776) ? 1 : 0)) != 0, StaticHolder55.Get(layoutAttribute).GetOrphanKind(), hashCode, CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32784), "IDENTITY"));
+              collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), !reference.Alias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), CursorSetDefaults.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32780) : ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32776) ? 1 : 0)) != 0, StaticHolder55.Get(layoutAttribute).GetOptions(), hashCode, CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32784), "IDENTITY"));
             }
           }
           else
@@ -577,7 +577,7 @@ namespace Ledger
               if (!c.Contains(MessageDefaults.Get(reference)) && !flag)
               {
                 c.Add(MessageDefaults.Get(reference));
-                collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), !reference.HasAlias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), CursorSetDefaults.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32796) : ((byte)StaticHolder55.Get(layoutAttribute).GetMode() == EmbeddedData.ReadInt32(32792) ? 1 : 0)) != 0, StaticHolder55.Get(layoutAttribute).GetOrphanKind(), ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().Identifier()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32800), "IDENTITY"));
+                collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), !reference.Alias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), CursorSetDefaults.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32796) : ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32792) ? 1 : 0)) != 0, StaticHolder55.Get(layoutAttribute).GetOptions(), ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32800), "IDENTITY"));
                 flag = EmbeddedData.ReadInt32(32804) != 0;
               }
             }
@@ -595,7 +595,7 @@ namespace Ledger
           // advancing num by the embedded step.
           foreach (IPeerPair interfaceTransactions in reference.Attributes)
           {
-            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions)).Identifier()))), IdFormatter.Format(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions)).Identifier()), num = num + EmbeddedData.ReadInt32(32812), (Primitive)EmbeddedData.ReadInt32(32816), ProtectedHolder30.Get(reference), (Collective)EmbeddedData.ReadInt32(32820), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32824), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().Identifier()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32828), "IDENTITY"));
+            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions)).Identifier()))), IdFormatter.Format(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions)).Identifier()), num = num + EmbeddedData.ReadInt32(32812), (Primitive)EmbeddedData.ReadInt32(32816), ProtectedHolder30.Get(reference), (Collective)EmbeddedData.ReadInt32(32820), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32824), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32828), "IDENTITY"));
           }
         }
         else
@@ -604,13 +604,13 @@ namespace Ledger
           {
             // When the reference has no usable AccountDefaults name, the placeholder uses num
             // after this field's own increment, as in CreateSnapshot.
-            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions2)).Identifier()))), IdFormatter.Format(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions2)).Identifier()), num = num + EmbeddedData.ReadInt32(32832), (Primitive)EmbeddedData.ReadInt32(32836), string.IsNullOrWhiteSpace(AccountDefaults.Get(reference)) ? TextJoiner.Join("REQUIRES_FIELD_NAME_", num.ToString()) : AccountDefaults.Get(reference)!, (Collective)EmbeddedData.ReadInt32(32840), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32844), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().Identifier()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32848), "IDENTITY"));
+            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions2)).Identifier()))), IdFormatter.Format(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions2)).Identifier()), num = num + EmbeddedData.ReadInt32(32832), (Primitive)EmbeddedData.ReadInt32(32836), string.IsNullOrWhiteSpace(AccountDefaults.Get(reference)) ? TextJoiner.Join("REQUIRES_FIELD_NAME_", num.ToString()) : AccountDefaults.Get(reference)!, (Collective)EmbeddedData.ReadInt32(32840), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32844), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32848), "IDENTITY"));
           }
         }
       }
       // The contract's own hash combines the node's program identifier, node id and
       // SharedHolder452 value, the same three parts used for each reference field.
-      return new ContractDescriptor(IdFormatter.Format(SharedHolder432.Get(node).GetProgram().Identifier()), IdFormatter.Format(NodeIdAccessor.Get(node)), IdFormatter.Format(SharedHolder452.Get(node)), ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(node).GetProgram().Identifier()), IdentityConverter.ToNumber(NodeIdAccessor.Get(node)), IdentityConverter.ToNumber(SharedHolder452.Get(node))), MailDefaults.Get(node), parentPath, EmbeddedData.ReadInt32(32852) != 0, collection, EmbeddedData.ReadInt32(32856), "IDENTITY");
+      return new ContractDescriptor(IdFormatter.Format(SharedHolder432.Get(node).GetProgram().GetId()), IdFormatter.Format(NodeIdAccessor.Get(node)), IdFormatter.Format(SharedHolder452.Get(node)), ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(node).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(node)), IdentityConverter.ToNumber(SharedHolder452.Get(node))), MailDefaults.Get(node), parentPath, EmbeddedData.ReadInt32(32852) != 0, collection, EmbeddedData.ReadInt32(32856), "IDENTITY");
     }
   }
 }

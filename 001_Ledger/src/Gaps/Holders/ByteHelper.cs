@@ -27,4 +27,14 @@ internal static partial class ByteHelper
     internal static byte[] Encode(string text) => System.Text.Encoding.UTF8.GetBytes(text);
 
     internal static int ToInt32(byte[] data) => System.BitConverter.ToInt32(data, 0);
+
+    // Hashes the three numbers' bytes together, so the same three ids always give the same value.
+    internal static int Combine(long a, long b, long c)
+    {
+        byte[] data = new byte[24];
+        System.BitConverter.GetBytes(a).CopyTo(data, 0);
+        System.BitConverter.GetBytes(b).CopyTo(data, 8);
+        System.BitConverter.GetBytes(c).CopyTo(data, 16);
+        return Hash(data);
+    }
 }

@@ -6,4 +6,6 @@ namespace Ledger;
 public partial interface IElement
 {
     global::BelteRia.Identity.ShortId Identifier();
+
+    IEntityCursor GetProgram();
 }
