@@ -179,7 +179,7 @@ namespace Ledger
         /// Keys each fragment by its parsed ShortId and stores the chunks FragmentChunker returns
         /// for it.
         /// </summary>
-        private static IDictionary<Int64, Collection<IProgramElement>> Frag(IEnumerable<IProgramElement> fragments, Int32 cap)
+        internal static IDictionary<Int64, Collection<IProgramElement>> Frag(IEnumerable<IProgramElement> fragments, Int32 cap)
         {
             Dictionary<Int64, Collection<IProgramElement>> dict = new Dictionary<Int64, Collection<IProgramElement>>();
             foreach (IProgramElement frag in fragments)
@@ -204,7 +204,7 @@ namespace Ledger
         /// Splits one fragment's records into InstructionBlocks of cap records each. The result
         /// always holds at least one block.
         /// </summary>
-        private static Collection<IProgramElement> Frag(IProgramElement fragment, Int32 cap)
+        internal static Collection<IProgramElement> Frag(IProgramElement fragment, Int32 cap)
         {
             // The cap is checked against an embedded threshold before any records are read.
             if (cap <= EmbeddedData.ReadInt32(40104))

@@ -6,4 +6,6 @@ namespace Ledger;
 internal static partial class FragmentStartReader
 {
     internal static long Apply(IProgramElement fragment) => fragment.ProgramKey;
+
+    internal static long Call(IProgramElement fragment) => fragment.ProgramKey;
 }

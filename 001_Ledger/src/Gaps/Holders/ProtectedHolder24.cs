@@ -6,4 +6,8 @@ namespace Ledger;
 internal static partial class ProtectedHolder24
 {
     internal static long Apply(ITransactionRecord record) => record.Counter;
+
+    internal static long Invoke(ITransactionRecord record) => record.Counter;
+
+    internal static long Call(ITransactionRecord record) => record.Counter;
 }

@@ -6,4 +6,6 @@ namespace Ledger;
 internal static partial class SharedHolder102
 {
     internal static long Apply(IProgramElement fragment) => fragment.ElementKey;
+
+    internal static long Call(IProgramElement fragment) => fragment.ElementKey;
 }

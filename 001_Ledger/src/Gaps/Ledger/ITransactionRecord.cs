@@ -15,4 +15,6 @@ public partial interface ITransactionRecord
     long ConsensusTicks { get; }
 
     long Counter { get; }
+
+    string LinearId8 { get; }
 }
