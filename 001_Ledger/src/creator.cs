@@ -211,7 +211,11 @@ public enum ExportFormat : byte
 {
 Summary=1,
 Detailed=2,
-Full=3
+Full=3,
+// The balance modes BalancedRpcClient switches on: a fixed channel, round robin, random.
+Fo=Summary,
+Ro=Detailed,
+Rn=Full
 }
 internal interface IFloatReader
 {

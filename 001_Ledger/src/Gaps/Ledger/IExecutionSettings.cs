@@ -1,8 +1,11 @@
 /*
- * Gap: the settings of an execution.
+ * Gap: the settings of an execution, with the pages that belong to them.
  */
+using System.Collections.Generic;
+
 namespace Ledger;
 
 public partial interface IExecutionSettings
 {
+    IEnumerable<IPageRecord> Programs { get; set; }
 }

@@ -1,0 +1,8 @@
+/*
+ * Gap: the kind of a program page; the code only casts byte values to it.
+ */
+namespace Ledger;
+
+public enum ComponentKind : byte
+{
+}
