@@ -8,7 +8,7 @@ using System.Collections.Generic;
 
 namespace Ledger;
 
-public sealed class EventLog : BindingBase
+public sealed partial class EventLog : BindingBase
 {
     private readonly List<IProgramDescriptor> entries = new List<IProgramDescriptor>();
     public EventLog()
