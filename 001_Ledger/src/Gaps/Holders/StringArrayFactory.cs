@@ -1,12 +1,11 @@
 /*
- * Gap: call proxy; makes a string array of the given length.
+ * Gap: call proxy; a new string array of the given length (the details of an incident).
  */
-#nullable enable
 namespace Ledger;
 
 internal static partial class StringArrayFactory
 {
     internal static string[] Create(int length) => new string[length];
 
-    internal static string[] Allocate(int length) => new string[length];
+    internal static string[] Allocate(int length) => Create(length);
 }
