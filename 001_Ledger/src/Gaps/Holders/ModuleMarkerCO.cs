@@ -1,0 +1,10 @@
+/*
+ * Gap: call proxy; reads the discovery id of a proposal.
+ */
+#nullable enable
+namespace Ledger;
+
+internal static partial class ModuleMarkerCO
+{
+    internal static global::BelteRia.Identity.ShortId Invoke(Proposal proposal) => proposal.DiscoveryId;
+}

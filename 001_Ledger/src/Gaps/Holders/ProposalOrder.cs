@@ -1,0 +1,10 @@
+/*
+ * Gap: call proxy; orders a proposal against another import summary.
+ */
+#nullable enable
+namespace Ledger;
+
+internal static partial class ProposalOrder
+{
+    internal static int Invoke(Proposal proposal, IImportSummary other) => proposal.CompareTo(other);
+}
