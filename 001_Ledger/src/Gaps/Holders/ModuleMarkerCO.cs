@@ -6,5 +6,5 @@ namespace Ledger;
 
 internal static partial class ModuleMarkerCO
 {
-    internal static global::BelteRia.Identity.ShortId Invoke(Proposal proposal) => proposal.DiscoveryId;
+    internal static global::BelteRia.Identity.ShortId Invoke(IImportSummary proposal) => proposal.DiscoveryId;
 }

@@ -6,5 +6,5 @@ namespace Ledger;
 
 internal static partial class ProposalOrder
 {
-    internal static int Invoke(Proposal proposal, IImportSummary other) => proposal.CompareTo(other);
+    internal static int Invoke(global::System.IComparable<IImportSummary> proposal, IImportSummary other) => proposal.CompareTo(other);
 }

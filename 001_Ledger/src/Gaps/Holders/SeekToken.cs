@@ -6,5 +6,5 @@ namespace Ledger;
 
 internal static partial class SeekToken
 {
-    internal static global::BelteRia.Identity.ShortId Invoke(Proposal proposal) => proposal.ProgramId;
+    internal static global::BelteRia.Identity.ShortId Invoke(IImportSummary proposal) => proposal.ProgramId;
 }
