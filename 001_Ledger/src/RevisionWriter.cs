@@ -103,7 +103,7 @@ namespace Ledger
             // Guarantees a non-null mask collection before ProcessLegend runs; the assignment goes
             // through the Children setter, and an empty collection passes its checks.
             Children ??= new Collection<IRoute>();
-            IEnumerable<IRowChange>? legend = _for_revision == null ? null : _for_revision.Changes;
+            IEnumerable<IRowChange>? legend = _for_revision == null ? null : _for_revision.Instances;
             if (legend == null)
             {
                 return EmbeddedData.ReadInt32(39248) != 0;
@@ -127,9 +127,9 @@ namespace Ledger
                     ProcessDestination();
                     // An unparsable TransactionId aborts before any row is written; the outer
                     // catch wraps this exception too.
-                    if (!ShortId.TryParse(_for_revision!.TransactionId, out ShortId target))
+                    if (!ShortId.TryParse(_for_revision!.TransferId, out ShortId target))
                     {
-                        throw new Exception($"Writer Data.TransactionId '{_for_revision.TransactionId}' not valid");
+                        throw new Exception($"Writer Data.TransferId '{_for_revision.TransferId}' not valid");
                     }
                     ShortId dcmTxId = ShortId.Empty;
                     bool drop = EmbeddedData.ReadInt32(39268) != 0;
@@ -137,10 +137,10 @@ namespace Ledger
                     // Rows are handled strictly in revision order, so a structure registered by an
                     // earlier structural row can be found by FindStructure for a later content
                     // row.
-                    foreach (IRowChange instance in _for_revision.Changes)
+                    foreach (IRowChange instance in _for_revision.Instances)
                     {
                         drop = EmbeddedData.ReadInt32(39272) != 0;
-                        using IEnumerator<IKeyValueEntry> cells = instance.Values().GetEnumerator();
+                        using IEnumerator<IKeyValueEntry> cells = instance.Cells.GetEnumerator();
                         // A row with no cells is skipped and is not counted in process_instance.
                         if (!cells.MoveNext())
                         {
@@ -154,7 +154,7 @@ namespace Ledger
                         IKeyDescriptor create_instance = GetSymbolic(create.Key);
                         // A first cell whose symbol sits at a nonzero level marks an ordinary
                         // content row, whatever its value.
-                        if (create_instance.Symbol.Level != 0)
+                        if (create_instance.Symbol.Ordinal != 0)
                         {
                             Content(revision, instance);
                             continue;
@@ -162,7 +162,7 @@ namespace Ledger
                         // A level-0 first cell whose value equals the symbol's marker makes a
                         // structural row. When several occur, dcmTxId keeps the id from the last
                         // one, and that id is passed to the planner's Remove.
-                        if (string.Equals(create_instance.Marker, create.Value))
+                        if (string.Equals(create_instance.Masked, create.Value))
                         {
                             dcmTxId = Structured(revision, create_instance.Symbol, instance);
                             if (!HasMeta)
@@ -316,11 +316,11 @@ namespace Ledger
                 return;
             }
             foreach (IOrdinalEntry symbol in this._for_revision.Legend)
-                if ((String.IsNullOrWhiteSpace(symbol.Namespace) && symbol.Level > 0) || this._for_masks == null || this._for_masks.Count == 0)
+                if ((String.IsNullOrWhiteSpace(symbol.Subject) && symbol.Ordinal > 0) || this._for_masks == null || this._for_masks.Count == 0)
             {
                 // The descriptor always keeps the original namespace as its second argument, even
                 // when the symbol itself is remapped.
-                _symbols.Add(symbol.Key, (IKeyDescriptor)new AttributeKey(symbol, symbol.Namespace));
+                _symbols.Add(symbol.Key, (IKeyDescriptor)new AttributeKey(symbol, symbol.Subject));
             }
             else
             {
@@ -328,23 +328,23 @@ namespace Ledger
                 {
                     foreach (IRoute mask in _for_masks)
                     {
-                        if (string.Equals(mask.To, symbol.Namespace)){
-                            throw new Exception($"Subject and Mask.To are same for Mask '{symbol.Namespace}");
+                        if (string.Equals(mask.To, symbol.Subject)){
+                            throw new Exception($"Subject and Mask.To are same for Mask '{symbol.Subject}");
                         }
                     }
                     bool found = false;
                     foreach (IRoute mask in _for_masks)
                     {
-                        if (string.Equals(mask.From, symbol.Namespace, StringComparison.OrdinalIgnoreCase))
+                        if (string.Equals(mask.From, symbol.Subject, StringComparison.OrdinalIgnoreCase))
                         {
                             found = true;
-                            _symbols.Add(symbol.Key, (IKeyDescriptor)new AttributeKey(_for_revision.Remap(symbol, mask.To), symbol.Namespace));
+                            _symbols.Add(symbol.Key, (IKeyDescriptor)new AttributeKey(_for_revision.Transform(symbol, mask.To), symbol.Subject));
                             break;
                         }
                     }
                     if (!found)
                     {
-                        _symbols.Add(symbol.Key, (IKeyDescriptor)new AttributeKey(symbol, symbol.Namespace));
+                        _symbols.Add(symbol.Key, (IKeyDescriptor)new AttributeKey(symbol, symbol.Subject));
                     }
                 }
             }
@@ -353,7 +353,7 @@ namespace Ledger
         {
             // Origins run from 1 to Extents[0]. With batching on, an origin outside that range
             // makes the counter lookup in Insert, Append or Version throw.
-            int cacheScope = _for_revision == null ? 0 : _for_revision.Extents[0];
+            int cacheScope = _for_revision == null ? 0 : _for_revision.Stats[0];
             _workingBatches = new ICounted[cacheScope];
             for (int x = 0; x < _workingBatches.Length; x++)
             {
@@ -375,9 +375,9 @@ namespace Ledger
         private ShortId Structured(ITransactionRecord revision, IOrdinalEntry create, IRowChange instance)
         {
             IStructural structural = new MetaAttribute();
-            structural.Write("OperationType", instance.OperationType);
+            structural.Write("OperationType", instance.Operation);
             bool value_found = false;
-            foreach (IKeyValueEntry structure in instance.Values())
+            foreach (IKeyValueEntry structure in instance.Cells)
             {
                 if (!value_found)
                 {
@@ -390,11 +390,11 @@ namespace Ledger
                 // cells, staged or not, take their masked or raw value alike.
                 if (this._for_staging)
                 {
-                    if (variance.IsProgram)
+                    if (variance.IsProgramId)
                     {
                         value = OverrideId.ToString(CultureInfo.InvariantCulture);
                     }
-                    else if (!variance.IsMasked)
+                    else if (!variance.IsAttributeKey)
                     {
                         value = structure.Value;
                     }
@@ -405,9 +405,9 @@ namespace Ledger
                 }
                 else
                 {
-                    value = variance.IsMasked ? MaskedValue(structure.Value) : structure.Value;
+                    value = variance.IsAttributeKey ? MaskedValue(structure.Value) : structure.Value;
                 }
-                bool done = structural.Write(variance.Symbol.Namespace, value);
+                bool done = structural.Write(variance.Symbol.Subject, value);
             }
             if (!structural.IsStructure)
             {
@@ -421,11 +421,11 @@ namespace Ledger
             if (FindStructure(new OrderedKey(create)) != null)
             {
                 // The StringComparison mode for this prefix test comes from an embedded flag.
-                if (create.Namespace.StartsWith("LinearDb.MetaBase.", (StringComparison)EmbeddedData.ReadInt32(39456)))
+                if (create.Subject.StartsWith("LinearDb.MetaBase.", (StringComparison)EmbeddedData.ReadInt32(39456)))
                 {
                     return structural.Id;
                 }
-                throw new Exception($"Duplicate Structural instruction detected for '{create.Namespace}'");
+                throw new Exception($"Duplicate Structural instruction detected for '{create.Subject}'");
             }
             CreateStructure(structural.Id, structural.ParentId, create, structural.Name, structural.Caption, structural.Kind, structural.Length, structural.Version, structural.Cursor, structural.Route);
             return structural.Id;
@@ -443,7 +443,7 @@ namespace Ledger
             int actual = 0;
             try
             {
-                foreach (IKeyValueEntry structure in instance.Values())
+                foreach (IKeyValueEntry structure in instance.Cells)
                 {
                     IKeyDescriptor variance = GetSymbolic(structure.Key);
                     IFieldProvider? content = FindStructure(new OrderedKey(variance.Symbol));
@@ -453,12 +453,12 @@ namespace Ledger
                         // run as meta, which changes how Process removes the revision afterwards.
                         if (!HasMeta)
                         {
-                            if (variance.Symbol.Namespace.StartsWith("LinearDb.MetaBase."))
+                            if (variance.Symbol.Subject.StartsWith("LinearDb.MetaBase."))
                             {
                                 HasMeta = true;
                             }
                         }
-                        IVariance orange = new Subject(IdentityFactory.Create("EXCLUDED"), ShortId.CreateRandom(), variance.Symbol.Namespace, ShortId.CreateRandom(), _for_discovery, EmbeddedData.ReadInt32(39468)).ToVariance((ToggleState)EmbeddedData.ReadInt32(39472));
+                        IVariance orange = new Subject(IdentityFactory.Create("EXCLUDED"), ShortId.CreateRandom(), variance.Symbol.Subject, ShortId.CreateRandom(), _for_discovery, EmbeddedData.ReadInt32(39468)).ToVariance((ToggleState)EmbeddedData.ReadInt32(39472));
                         // The default planner is tried first. Each planner in Planners is then
                         // tried in turn, but the descriptor is always composed by the default
                         // planner, and the first non-null result wins.
@@ -476,13 +476,13 @@ namespace Ledger
                         }
                         if(mauve == null)
                         {
-                            throw new Exception($"Writer.Content Structure '{variance.Symbol.Namespace}' not found with discovery sensitivity of {_for_discovery}");
+                            throw new Exception($"Writer.Content Structure '{variance.Symbol.Subject}' not found with discovery sensitivity of {_for_discovery}");
                         }
                         // An ambiguous subject throws; a single match supplies the field, and
                         // values[0] is used.
                         if (mauve.Count() > 1)
                         {
-                            throw new Exception($"Writer.Content Ambiguous Subject encountered '{variance.Symbol.Namespace}'");
+                            throw new Exception($"Writer.Content Ambiguous Subject encountered '{variance.Symbol.Subject}'");
                         }
                         List<IContractNode> values = new(mauve.Items());
                         OrderedKey key = new OrderedKey(variance.Symbol);
@@ -494,7 +494,7 @@ namespace Ledger
                     }
                     // A masked cell's value is passed through MaskedValue and rewrapped with Mask,
                     // but only when a revision is present; otherwise the cell goes in as it is.
-                    insert.Resolve(content, variance.IsMasked ? this._for_revision == null ? structure : _for_revision.Mask(structure, this.MaskedValue(structure.Value)) : structure);
+                    insert.Resolve(content, variance.IsAttributeKey ? this._for_revision == null ? structure : _for_revision.Transform(structure, this.MaskedValue(structure.Value)) : structure);
                     actual++;
                 }
             }
@@ -504,7 +504,7 @@ namespace Ledger
             }
             // Parsed outside the try, so an unknown operation name throws from Enum.Parse without
             // the cell index, though Process still wraps it.
-            OperationType operationType = Operation(instance.OperationType);
+            OperationType operationType = Operation(instance.Operation);
             switch (operationType)
             {
                 case OperationType.EnsureKey:
@@ -560,13 +560,13 @@ namespace Ledger
             int i = this._subjectsTest.BinarySearch(prototype);
             if (i >= 0)
             {
-                throw new Exception($"Structure '{prototype.CreateField().Namespace}' with Symbol.Key '{prototype.CreateField().Key}' already listed");
+                throw new Exception($"Structure '{prototype.CreateField().Subject}' with Symbol.Key '{prototype.CreateField().Key}' already listed");
             }
             this._subjectsTest.Insert(~i, prototype);
         }
         private static void MergeElementVariant(IQueryPlanner stagingDb, IElement element, ISubject subject)
         {
-            foreach (IVariance v in subject.ElementVariants)
+            foreach (IVariance v in subject.Elements())
             {
                 IRecordSource2 e = stagingDb.Build(v.Subject, v.Variant);
                 IRecordSource2 elements = e;
@@ -576,7 +576,7 @@ namespace Ledger
         }
         private static void MergeFieldVariant(IQueryPlanner stagingDb, IContractNode field, ISubject subject)
         {
-            foreach (IVariance v in subject.FieldVariants)
+            foreach (IVariance v in subject.Fields())
             {
                 IDescriptor e = stagingDb.Compose(v.Subject, v.Variant);
                 IDescriptor fields = e;
@@ -709,7 +709,7 @@ namespace Ledger
                     {
                         if (value.Value != null)
                         {
-                            if (insert.GetRoot().Field.Find(value.Value) != null)
+                            if (insert.GetRoot().Field.GetChild(value.Value) != null)
                             {
                                 return true;
                             }
@@ -766,7 +766,7 @@ namespace Ledger
                         {
                             // The original exception is replaced, keeping only the value and the
                             // structure namespace.
-                            throw new Exception($"Invalid value '{value.Value}' supplied for: {inserted.GetRoot().CreateField().Namespace}");
+                            throw new Exception($"Invalid value '{value.Value}' supplied for: {inserted.GetRoot().CreateField().Subject}");
                         }
                     }
                 }
@@ -789,7 +789,7 @@ namespace Ledger
                     {
                         if (value.Value != null)
                         {
-                            IRecordSource? record = inserted.GetRoot().Field.Find(value.Value);
+                            IRecordSource? record = inserted.GetRoot().Field.GetChild(value.Value);
                             if (record != null)
                             {
                                 reference.AddRange(record.GetOperations(revision));
@@ -862,7 +862,7 @@ namespace Ledger
                     {
                         if (value.Value != null)
                         {
-                            notes = inserted.GetRoot().Field.Find(value.Value);
+                            notes = inserted.GetRoot().Field.GetChild(value.Value);
                             if (notes != null)
                             {
                                 break;
