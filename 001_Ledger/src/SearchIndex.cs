@@ -543,7 +543,7 @@ namespace Ledger
                 return;
             }
 
-            NameGroup? group = default;
+            NameGroup group = default;
             object sync = ownGroupsLock;
             // Monitor.Enter sets lockTaken only once the lock is held, so the finally block
             // releases the lock only if it was actually acquired.
@@ -633,7 +633,7 @@ namespace Ledger
             // for ordering and case.
             object sync = otherGroupsLock;
             var lockTaken = EmbeddedData.ReadInt32(37896) != 0;
-            NameGroup? group = default;
+            NameGroup group = default;
             try
             {
                 System.Threading.Monitor.Enter(sync, ref lockTaken);
@@ -727,7 +727,7 @@ namespace Ledger
             // Merges new sources into the existing other groups without rescanning every cursor.
             object sync = otherGroupsLock;
             var lockTaken = EmbeddedData.ReadInt32(37924) != 0;
-            NameGroup? group = default;
+            NameGroup group = default;
             try
             {
                 System.Threading.Monitor.Enter(sync, ref lockTaken);
