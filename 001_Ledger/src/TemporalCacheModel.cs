@@ -175,8 +175,8 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 	/// </summary>
 	private void Hydrate(ShortId programId)
 	{
-		bool caseSensitive = InstanceHolder023.Get(ProgramCache).IsCaseSensitive();
-		if (programId == InstanceHolder023.Get(ProgramCache).Identifier()) 
+		bool caseSensitive = InstanceHolder023.Get(ProgramCache).IsReadOnly();
+		if (programId == InstanceHolder023.Get(ProgramCache).GetIdentity()) 
 			programId = HydrateProgramId;
 			
 		// A catalog that is not case sensitive stores field names upper-cased, so the requested
@@ -186,14 +186,14 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			: new[] { "SyleBex.MetaBase.Model.LinearId8".ToUpper(), "SyleBex.MetaBase.Model.Ordinal".ToUpper(), "SyleBex.MetaBase.Model.Protocol".ToUpper(), "SyleBex.MetaBase.Model.Namespace".ToUpper() };
 		WhereCondition[] conditions =
 		{
-			new WhereCondition((Union)EmbeddedData.ReadInt32(34204), "1447S7K6", "X2U05X6B", (Equate)EmbeddedData.ReadInt32(34208), new[] { programId.ToString(CultureInfo.InvariantCulture) }, EmbeddedData.ReadInt32(34220) != 0, "IDENTITY")
+			new WhereCondition((Union)EmbeddedData.ReadInt32(34204), "1447S7K6", "X2U05X6B", (Equate)EmbeddedData.ReadInt32(34208), new[] { programId.ToString(CultureInfo.InvariantCulture) }, EmbeddedData.ReadInt32(34220), "IDENTITY")
 		};
 		// One cursor is built for the requested fields and then repositioned onto each record in
 		// turn, rather than one query per record.
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).Identifier(), fields);
+		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), fields);
 		// Records are resolved at a snapshot taken at this instance's Revision, so rows written
 		// after that revision are not seen.
-		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"1447S7K6", InstanceHolder023.Get(ProgramCache).CreateSnapshot(EmbeddedData.ReadInt32(34224), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34228) != 0), conditions);
+		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"1447S7K6", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34224), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34228) != 0), conditions);
 			
 		// A program with no model row is an error here, unlike LoadAssociates, which treats zero
 		// rows as a node with no associates.
@@ -270,14 +270,14 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			: new[] { "SyleBex.MetaBase.Element.LinearId8".ToUpper(), "SyleBex.MetaBase.Element.Affiliate".ToUpper() };
 		WhereCondition[] conditions =
 		{
-			new WhereCondition((Union)EmbeddedData.ReadInt32(34316), "68I17P9T", "PE6D2N33", (Equate)EmbeddedData.ReadInt32(34320), new[] { modelId }, EmbeddedData.ReadInt32(34332) != 0, "IDENTITY"),
-			new WhereCondition((Union)EmbeddedData.ReadInt32(34340), "68I17P9T", "H341F8HN", (Equate)EmbeddedData.ReadInt32(34344), new[] { ((byte)EmbeddedData.ReadInt32(34356)).ToString() }, EmbeddedData.ReadInt32(34360) != 0, "IDENTITY")
+			new WhereCondition((Union)EmbeddedData.ReadInt32(34316), "68I17P9T", "PE6D2N33", (Equate)EmbeddedData.ReadInt32(34320), new[] { modelId }, EmbeddedData.ReadInt32(34332), "IDENTITY"),
+			new WhereCondition((Union)EmbeddedData.ReadInt32(34340), "68I17P9T", "H341F8HN", (Equate)EmbeddedData.ReadInt32(34344), new[] { ((byte)EmbeddedData.ReadInt32(34356)).ToString() }, EmbeddedData.ReadInt32(34360), "IDENTITY")
 		};
 		// Cleared so that only owners discovered for the principal about to be loaded are merged
 		// below.
 		_discoveredNodes.Clear();
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).Identifier(), fields);
-		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"68I17P9T", InstanceHolder023.Get(ProgramCache).CreateSnapshot(EmbeddedData.ReadInt32(34364), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34368) != 0), conditions);
+		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), fields);
+		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"68I17P9T", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34364), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34368) != 0), conditions);
 
 		// When the first query finds nothing, the else branch runs the unnamed phase filtered by
 		// model id alone.
@@ -415,10 +415,10 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			// a comparison read from embedded data.
 			WhereCondition[] unnamedConditions =
 			{
-				new WhereCondition((Union)EmbeddedData.ReadInt32(34460), "68I17P9T", "PE6D2N33", (Equate)EmbeddedData.ReadInt32(34464), new[] { modelId }, EmbeddedData.ReadInt32(34476) != 0, "IDENTITY"),
-				new WhereCondition((Union)EmbeddedData.ReadInt32(34484), "68I17P9T", "N53LM184", (Equate)EmbeddedData.ReadInt32(34488), principalIds, EmbeddedData.ReadInt32(34492) != 0, "IDENTITY")
+				new WhereCondition((Union)EmbeddedData.ReadInt32(34460), "68I17P9T", "PE6D2N33", (Equate)EmbeddedData.ReadInt32(34464), new[] { modelId }, EmbeddedData.ReadInt32(34476), "IDENTITY"),
+				new WhereCondition((Union)EmbeddedData.ReadInt32(34484), "68I17P9T", "N53LM184", (Equate)EmbeddedData.ReadInt32(34488), principalIds, EmbeddedData.ReadInt32(34492), "IDENTITY")
 			};
-			map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"68I17P9T", InstanceHolder023.Get(ProgramCache).CreateSnapshot(EmbeddedData.ReadInt32(34496), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34500) != 0), unnamedConditions);
+			map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"68I17P9T", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34496), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34500) != 0), unnamedConditions);
 			foreach (IQuotaRecord mapX in map)
 			{
 				cursor.SetCursor<IOperationBatch>(IntToken.Get(mapX));
@@ -473,9 +473,9 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			// row of the model is a candidate.
 			WhereCondition[] unnamedConditions =
 			{
-				new WhereCondition((Union)EmbeddedData.ReadInt32(34564), "68I17P9T", "PE6D2N33", (Equate)EmbeddedData.ReadInt32(34568), new[] { modelId }, EmbeddedData.ReadInt32(34580) != 0, "IDENTITY")
+				new WhereCondition((Union)EmbeddedData.ReadInt32(34564), "68I17P9T", "PE6D2N33", (Equate)EmbeddedData.ReadInt32(34568), new[] { modelId }, EmbeddedData.ReadInt32(34580), "IDENTITY")
 			};
-			map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"68I17P9T", InstanceHolder023.Get(ProgramCache).CreateSnapshot(EmbeddedData.ReadInt32(34584), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34588) != 0), unnamedConditions);
+			map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"68I17P9T", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34584), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34588) != 0), unnamedConditions);
 			foreach (IQuotaRecord mapX in map)
 			{
 				cursor.SetCursor<IOperationBatch>(IntToken.Get(mapX));
@@ -534,12 +534,12 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			: new[] { "SyleBex.MetaBase.Element.Ordinal".ToUpper(), "SyleBex.MetaBase.Element.Affiliate".ToUpper(), "SyleBex.MetaBase.Element.Namespace".ToUpper(), "SyleBex.MetaBase.Element.Formal".ToUpper(), "SyleBex.MetaBase.Element.Partial".ToUpper() };
 		WhereCondition[] conditions =
 		{
-			new WhereCondition((Union)EmbeddedData.ReadInt32(34700), "68I17P9T", "N53LM184", (Equate)EmbeddedData.ReadInt32(34704), new[] { element }, EmbeddedData.ReadInt32(34716) != 0, "IDENTITY")
+			new WhereCondition((Union)EmbeddedData.ReadInt32(34700), "68I17P9T", "N53LM184", (Equate)EmbeddedData.ReadInt32(34704), new[] { element }, EmbeddedData.ReadInt32(34716), "IDENTITY")
 		};
 			
 		// The resolver's result must be a List so it can be indexed; any other collection type
 		// raises an IncidentException.
-		List<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"68I17P9T", InstanceHolder023.Get(ProgramCache).CreateSnapshot(EmbeddedData.ReadInt32(34720), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34724) != 0), conditions) as List<IQuotaRecord> ??
+		List<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"68I17P9T", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34720), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34724) != 0), conditions) as List<IQuotaRecord> ??
 		                           throw new IncidentException((ShortId)"DI05A93D", Array.Empty<string>());
 			
 		// Zero rows and duplicate rows are both rejected, because the element id must identify
@@ -547,7 +547,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 		if (map.Count != 1)
 			throw new Exception($"TemporalCache Element modelId '{element}' returned {map.Count} occurrences when one expected.");
 
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).Identifier(), fields);
+		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), fields);
 		cursor.SetCursor<IOperationBatch>(IntToken.Get(map[0]));
 		var keys = new List<KeyValuePair<string, object>>(cursor.GetProperties());
 		int ordinal;
@@ -615,7 +615,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 
 		// The second lookup argument is upper-cased when the catalog is not case sensitive,
 		// matching how field names are handled.
-		IRecordSource2? scope = InstanceHolder023.Get(ProgramCache).GetRecordSource(InstanceHolder023.Get(ProgramCache).LocateRecordSource(namespac, InstanceHolder023.Get(ProgramCache).IsCaseSensitive() ? namespac : namespac.ToUpper()));
+		IRecordSource2? scope = InstanceHolder023.Get(ProgramCache).Transform(InstanceHolder023.Get(ProgramCache).Build(namespac, InstanceHolder023.Get(ProgramCache).IsReadOnly() ? namespac : namespac.ToUpper()));
 		if (scope == null)
 			throw new ApplicationException("TemporalCache Element '" + formal + "' comparison not found, match is case sensitive");
 		var scopes = new List<IElement>(scope.GetItems());
@@ -653,16 +653,16 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 		ShortId elementId = NodeIdentity.Get(element);
 		WhereCondition[] conditions =
 		{
-			new WhereCondition((Union)EmbeddedData.ReadInt32(34908), "SWT8762V", "89YK40YV", (Equate)EmbeddedData.ReadInt32(34912), new[] { elementId.ToString(CultureInfo.InvariantCulture) }, EmbeddedData.ReadInt32(34924) != 0, "IDENTITY")
+			new WhereCondition((Union)EmbeddedData.ReadInt32(34908), "SWT8762V", "89YK40YV", (Equate)EmbeddedData.ReadInt32(34912), new[] { elementId.ToString(CultureInfo.InvariantCulture) }, EmbeddedData.ReadInt32(34924), "IDENTITY")
 		};
 			
-		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"SWT8762V", InstanceHolder023.Get(ProgramCache).CreateSnapshot(EmbeddedData.ReadInt32(34928), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34932) != 0), conditions);
+		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"SWT8762V", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34928), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34932) != 0), conditions);
 			
 		// An element without associate rows is valid; it simply ends with no associates.
 		if (map.Count == 0)
 			return;
 
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).Identifier(), fields);
+		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), fields);
 		// discovered holds the owners loaded during this call, keyed by owner id; added collects
 		// new owners that are merged into nodes before the recursion.
 		var discovered = new Dictionary<ShortId, IGraphNode>();
@@ -776,7 +776,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			}
 					
 			if (programId == HydrateProgramId)
-				programId = InstanceHolder023.Get(ProgramCache).Identifier();
+				programId = InstanceHolder023.Get(ProgramCache).GetIdentity();
 					
 			// host is true when the associate's program differs from the program of the element
 			// being read.
@@ -960,15 +960,15 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			: new[] { "SyleBex.MetaBase.ElementAttribute.LinearId8".ToUpper() };
 		WhereCondition[] conditions =
 		{
-			new WhereCondition((Union)EmbeddedData.ReadInt32(35124), "L4QV1563", "VV3GH9R6", (Equate)EmbeddedData.ReadInt32(35128), new[] { emission }, EmbeddedData.ReadInt32(35140) != 0, "IDENTITY")
+			new WhereCondition((Union)EmbeddedData.ReadInt32(35124), "L4QV1563", "VV3GH9R6", (Equate)EmbeddedData.ReadInt32(35128), new[] { emission }, EmbeddedData.ReadInt32(35140), "IDENTITY")
 		};
 			
-		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"L4QV1563", InstanceHolder023.Get(ProgramCache).CreateSnapshot(EmbeddedData.ReadInt32(35144), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(35148) != 0), conditions);
+		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"L4QV1563", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(35144), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(35148) != 0), conditions);
 			
 		if (map.Count == 0)
 			throw new Exception("TemporalCache Fields ElementId " + emission + " returned zero fields.");
 
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).Identifier(), debug);
+		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), debug);
 		foreach (IQuotaRecord mapX in map)
 		{
 			if (ProtectedHolder24.Get(IntToken.Get(mapX).Owner()) > Revised)
@@ -1015,16 +1015,16 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			: new[] { "SyleBex.MetaBase.ElementAttribute.Ordinal".ToUpper(), "SyleBex.MetaBase.ElementAttribute.Scope".ToUpper(), "SyleBex.MetaBase.ElementAttribute.Namespace".ToUpper(), "SyleBex.MetaBase.ElementAttribute.Formal".ToUpper(), "SyleBex.MetaBase.ElementAttribute.Collective".ToUpper() };
 		WhereCondition[] conditions =
 		{
-			new WhereCondition((Union)EmbeddedData.ReadInt32(35240), "L4QV1563", "8V9YPYF9", (Equate)EmbeddedData.ReadInt32(35244), new[] { fetchId }, EmbeddedData.ReadInt32(35256) != 0, "IDENTITY")
+			new WhereCondition((Union)EmbeddedData.ReadInt32(35240), "L4QV1563", "8V9YPYF9", (Equate)EmbeddedData.ReadInt32(35244), new[] { fetchId }, EmbeddedData.ReadInt32(35256), "IDENTITY")
 		};
 			
-		List<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"L4QV1563", InstanceHolder023.Get(ProgramCache).CreateSnapshot(EmbeddedData.ReadInt32(35260), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(35264) != 0), conditions) as List<IQuotaRecord> ??
+		List<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"L4QV1563", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(35260), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(35264) != 0), conditions) as List<IQuotaRecord> ??
 		                           throw new IncidentException((ShortId)"JG588JZ9", Array.Empty<string>());
 			
 		if (map.Count == 0)
 			throw new Exception("TemporalCache EaId " + fetchId + " returned zero fields.");
 
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).Identifier(), metaBase_EaId);
+		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), metaBase_EaId);
 		cursor.SetCursor<IOperationBatch>(IntToken.Get(map[0]));
 
 		var keys = new List<KeyValuePair<string, object>>(cursor.GetProperties());
@@ -1086,7 +1086,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 
 		// The same case rule as LoadElement applies: the lookup name is upper-cased when the
 		// catalog is not case sensitive.
-		IDescriptor? eaId_scope = InstanceHolder023.Get(ProgramCache).GetDescriptor(InstanceHolder023.Get(ProgramCache).LocateDescriptor(namespac, InstanceHolder023.Get(ProgramCache).IsCaseSensitive() ? namespac : namespac.ToUpper()));
+		IDescriptor? eaId_scope = InstanceHolder023.Get(ProgramCache).Apply(InstanceHolder023.Get(ProgramCache).Compose(namespac, InstanceHolder023.Get(ProgramCache).IsReadOnly() ? namespac : namespac.ToUpper()));
 		if (eaId_scope == null)
 			throw new ApplicationException("TemporalCache Field '" + formal + "' comparison not found, match is case sensitive");
 		var eaId_scopes = new List<IContractNode>(eaId_scope.Items());
@@ -1111,14 +1111,14 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			: new[] { "SyleBex.MetaBase.Association.Host".ToUpper(), "SyleBex.MetaBase.Association.Donor".ToUpper() };
 		WhereCondition[] conditions =
 		{
-			new WhereCondition((Union)EmbeddedData.ReadInt32(35376), "LR227BBU", "Q2Z39E70", (Equate)EmbeddedData.ReadInt32(35380), new[] { associateId }, EmbeddedData.ReadInt32(35392) != 0, "IDENTITY")
+			new WhereCondition((Union)EmbeddedData.ReadInt32(35376), "LR227BBU", "Q2Z39E70", (Equate)EmbeddedData.ReadInt32(35380), new[] { associateId }, EmbeddedData.ReadInt32(35392), "IDENTITY")
 		};
 			
-		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"LR227BBU", InstanceHolder023.Get(ProgramCache).CreateSnapshot(EmbeddedData.ReadInt32(35396), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(35400) != 0), conditions);
+		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"LR227BBU", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(35396), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(35400) != 0), conditions);
 			
 		if (map.Count == 0)
 			throw new Exception("TemporalCache Associations associateId '" + associateId + "' returned zero occurrences.");
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).Identifier(), metaBase_Associations);
+		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), metaBase_Associations);
 		foreach (IQuotaRecord mapX in map)
 		{
 			cursor.SetCursor<IOperationBatch>(IntToken.Get(mapX));

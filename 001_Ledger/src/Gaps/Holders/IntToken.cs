@@ -6,4 +6,6 @@ namespace Ledger;
 internal static partial class IntToken
 {
     internal static IOperationBatch Apply(IQuotaRecord record) => record.Record;
+
+    internal static IOperationBatch Get(IQuotaRecord record) => record.Record;
 }

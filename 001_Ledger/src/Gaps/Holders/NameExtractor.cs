@@ -11,4 +11,6 @@ internal static partial class NameExtractor
     internal static string Invoke(BelteRia.Acid.Interfaces.IContinuum continuum) => continuum.RevisionId;
     internal static string Call(BelteRia.Acid.Interfaces.IContinuum continuum) => continuum.RevisionId;
     internal static string Apply(BelteRia.Acid.Interfaces.IContinuum continuum) => continuum.RevisionId;
+
+    internal static string Get(ITransactionRecord revision) => revision.ConsensusProgram;
 }

@@ -10,4 +10,6 @@ internal static partial class ProtectedHolder24
     internal static long Invoke(ITransactionRecord record) => record.Counter;
 
     internal static long Call(ITransactionRecord record) => record.Counter;
+
+    internal static long Get(ITransactionRecord record) => record.Counter;
 }

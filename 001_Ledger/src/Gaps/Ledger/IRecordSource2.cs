@@ -1,9 +1,11 @@
 /*
- * Gap: a source of records.
+ * Gap: a source of records (a group of elements, as ElementVariant holds it).
  */
 namespace Ledger;
 
 public partial interface IRecordSource2
 {
     string GetName();
+
+    System.Collections.Generic.IEnumerable<IElement> GetItems();
 }

@@ -1,0 +1,10 @@
+/*
+ * Gap: call proxy; reads the contracts of a catalog.
+ */
+#nullable enable
+namespace Ledger;
+
+internal static partial class ScaleToken
+{
+    internal static global::System.Collections.ObjectModel.Collection<IProgramDescriptor> Get(IProgramCatalog2 catalog) => catalog.Contracts;
+}
