@@ -1,10 +1,8 @@
 /*
- * Gap: a descriptor of a ledger element (a term, as LocalizedEntry holds it), with its contract
- * nodes.
+ * Gap: a descriptor of a ledger element.
  */
 namespace Ledger;
 
 public partial interface IDescriptor
 {
-    System.Collections.Generic.IEnumerable<IContractNode> Items();
 }
