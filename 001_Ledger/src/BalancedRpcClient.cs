@@ -52,7 +52,7 @@ public sealed class BalancedRpcClient: ISerialProvider
                     {
                         if ((int)rpcException.StatusCode == EmbeddedData.ReadInt32(13236))
                         {
-                            return ForwardingHelper.Forward(InstanceHolder12.GetSerial(this), "B3XC6OB9", new Exception(StringConcatenator.Concat("Service unavailable ", channels[EmbeddedData.ReadInt32(13240)].Target)), compress);
+                            return ForwardingHelper.RequestResponse(InstanceHolder12.GetSerial(this), "B3XC6OB9", new Exception(StringConcatenator.Concat("Service unavailable ", channels[EmbeddedData.ReadInt32(13240)].Target)), compress);
                         }
                     }
 
@@ -62,17 +62,17 @@ public sealed class BalancedRpcClient: ISerialProvider
                     {
                         if ((int)rpcException.StatusCode == EmbeddedData.ReadInt32(13244))
                         {
-                            return ForwardingHelper.Forward(InstanceHolder12.GetSerial(this), "TWDQRQ9S", new Exception(StringConcatenator.Concat("Timeout expired ", channels[EmbeddedData.ReadInt32(13248)].Target)), compress);
+                            return ForwardingHelper.RequestResponse(InstanceHolder12.GetSerial(this), "TWDQRQ9S", new Exception(StringConcatenator.Concat("Timeout expired ", channels[EmbeddedData.ReadInt32(13248)].Target)), compress);
                         }
                     }
                 }
 
-                return ForwardingHelper.Forward(InstanceHolder12.GetSerial(this), "VIX0EQG3", aggregate, compress);
+                return ForwardingHelper.RequestResponse(InstanceHolder12.GetSerial(this), "VIX0EQG3", aggregate, compress);
             }
 
             // Exceptions the resolver does not map to an aggregate are forwarded unchanged under a
             // fourth code.
-            return ForwardingHelper.Forward(InstanceHolder12.GetSerial(this), "CTHRA7CN", ex, compress);
+            return ForwardingHelper.RequestResponse(InstanceHolder12.GetSerial(this), "CTHRA7CN", ex, compress);
         }
     }
 

@@ -26,9 +26,9 @@ namespace Ledger
 
             // The status must be checked before deserializing to T1, because a failure or
             // not-found reply carries a PcrEvent or PcrRecord in its binary rather than a T1.
-            ThrowOnFail<A>(client.Active, response, compression);
+            ThrowOnFail<A>(client.Serial, response, compression);
           
-            return client.Active.Deserialize<T1>(response.Binary, compression);
+            return client.Serial.Deserialize<T1>(response.Binary, compression);
         }
             
         static void ThrowOnFail<A>(IBinaryCodec active, IRecordBinary response, Compress compression)
@@ -43,16 +43,16 @@ namespace Ledger
                     throw new Exception($"{typeof(A).Name} - Forward FailedResponse failure");
                 }
 
-                // Only the first trigger id is reported, and an empty array yields an empty origin
+                // Only the first message is reported, and an empty array yields an empty origin
                 // instead of an index error.
-                var origin = error.TriggerId.Length == 0 ? string.Empty : error.TriggerId[0];
+                var origin = error.Messages.Length == 0 ? string.Empty : error.Messages[0];
 
-                throw new Exception($"{typeof(A).Name} - Forward TriggerId: {error.Trace} - {origin}");
+                throw new Exception($"{typeof(A).Name} - Forward TriggerId: {error.TriggerId} - {origin}");
             }
             // Check Rpc function did not find error
             else if (response.Pcr == StatusCode.NOTFOUND.Value)
             {
-                // A not-found reply carries a PcrRecord whose trace key goes into the message,
+                // A not-found reply carries a PcrRecord whose incident id goes into the message,
                 // while any other status returns normally and lets Forward deserialize.
                 var incident = active.Deserialize<PcrRecord>(response.Binary, compression);
 
@@ -61,13 +61,13 @@ namespace Ledger
                     throw new Exception($"{typeof(A).Name} - Forward IncidentResponse failure");
                 }
 
-                throw new Exception($"{typeof(A).Name} - Forward IncidentId: {incident.TraceKey}");
+                throw new Exception($"{typeof(A).Name} - Forward IncidentId: {incident.IncidentId}");
             }
         }
 
         public static IRecordBinary RequestResponse(this IBinaryCodec active, string endpointPath, Exception ex, Compress compression)
         {
-            // The exception's full text becomes the single trigger id entry, which is what
+            // The exception's full text becomes the single message entry, which is what
             // ThrowOnFail later reports as the origin.
             var failedResponse = new PcrEvent(endpointPath, new string[1] { ex.ToString() }, EmbeddedData.ReadInt32(13304), "IDENTITY");
            

@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; the codec of a serial provider.
+ */
+namespace Ledger;
+
+internal static partial class InstanceHolder12
+{
+    internal static IBinaryCodec GetSerial(ISerialProvider provider) => provider.Serial;
+}
