@@ -167,7 +167,7 @@ public sealed partial class SyncPackage : IArchiveService, IComparable, ICompara
 	public IEnumerable<IFileContent> UnZip(ZipKey zipKey)
 	{
 		// Inverse of Zip: reads the archive bytes back into file entries.
-		return ZipArchives.ReadArchiveBytes(zipKey.Content);
+		return ZipArchives.ReadArchiveBytes(zipKey.Zip);
 	}
 
 	/// <inheritdoc />
@@ -193,7 +193,7 @@ public sealed partial class SyncPackage : IArchiveService, IComparable, ICompara
 		{
 			// Every entry's key must parse, even for CONFIG and TRANSITION entries, whose names do
 			// not use it.
-			if (!ShortId.TryParse(fileInformation.Key, out var fileKey))
+			if (!ShortId.TryParse(fileInformation.DiscriminatorKey, out var fileKey))
 			{
 				throw new IncidentException((ShortId)"Y01SW5W6", Array.Empty<string>());
 			}
@@ -201,24 +201,24 @@ public sealed partial class SyncPackage : IArchiveService, IComparable, ICompara
 			// A nonzero index becomes a dash and at least three digits: 7 gives "-007", 1234 gives
 			// "-1234". An index of 0 adds nothing, so a CONTENT entry is named like
 			// "{program}-{file}-{revision}-007.content".
-			var text = fileInformation.Index != 0
-				? $"-{fileInformation.Index:000}"
+			var text = fileInformation.Ordinal != 0
+				? $"-{fileInformation.Ordinal:000}"
 				: string.Empty;
 			string text2;
 			switch (fileInformation.Extension)
 			{
 				// CONFIG and TRANSITION names carry no file key or index, so two such entries in
 				// one call get the same name.
-				case Extension.CONFIG:
+				case Extension.Meta:
 					text2 = $"{programId}-{revisionId}.meta";
 					break;
-				case Extension.CONTENT:
+				case Extension.Content:
 					text2 = $"{programId}-{fileKey}-{revisionId}{text}.content";
 					break;
-				case Extension.TRANSITION:
+				case Extension.Txn:
 					text2 = $"{programId}-{revisionId}.txn";
 					break;
-				case Extension.TRANSFORMATION:
+				case Extension.Txf:
 					text2 = $"{programId}-{fileKey}-{revisionId}{text}.txf";
 					break;
 				default:
@@ -228,7 +228,7 @@ public sealed partial class SyncPackage : IArchiveService, IComparable, ICompara
 			files.Add(
 				(IFileContent)new ArchiveFile(
 					text2,
-					fileInformation.Content));
+					fileInformation.Entrant));
 		}
 
 		// The archive holds all entries in input order; the revision record gets no index (null)
@@ -318,11 +318,11 @@ public sealed partial class SyncPackage : IArchiveService, IComparable, ICompara
 
 			// Index is checked for null here, while Zip checks for 0; an index of 0 still adds a
 			// "-0" suffix.
-			string fileName = pullRequest.Index != null
-				? $"{revisionId}-{transitionId}-{pullRequest.Index}.data"
+			string fileName = pullRequest.Alias != null
+				? $"{revisionId}-{transitionId}-{pullRequest.Alias}.data"
 				: $"{revisionId}-{transitionId}.data";
 
-			pullRequest.Content = ZipArchives.LoadBytes(Path.Combine(path, fileName));
+			pullRequest.Zip = ZipArchives.LoadBytes(Path.Combine(path, fileName));
 		}
 
 		return pullApi;
@@ -350,7 +350,7 @@ public sealed partial class SyncPackage : IArchiveService, IComparable, ICompara
 			? Methods.POST
 			: Methods.PUT;
 		// The cast throws InvalidCastException if pullApi is not a ZipKeyList.
-		var pull = ForwardingHelper.Send<ZipKeyList, ZipKeyList>(
+		var pull = ForwardingHelper.Forward<ZipKeyList, ZipKeyList>(
 			serialProvider,
 			(ZipKeyList)pullApi,
 			(int)uriType,
@@ -379,7 +379,7 @@ public sealed partial class SyncPackage : IArchiveService, IComparable, ICompara
 		var uriType = usePost
 			? Methods.POST
 			: Methods.PUT;
-		var pull = ForwardingHelper.Send<ZipKeyList, ZipKeyList>(
+		var pull = ForwardingHelper.Forward<ZipKeyList, ZipKeyList>(
 			serialProvider,
 			(ZipKeyList)pullApi,
 			(int)uriType,
@@ -403,18 +403,18 @@ public sealed partial class SyncPackage : IArchiveService, IComparable, ICompara
 				new string[] { pushApi.ProgramKey.ToString() });
 		}
 
-		if (!ShortId.TryParse(pushApi.Revision.RevisionKey, out var revisionKey))
+		if (!ShortId.TryParse(pushApi.ZipKey.RevisionKey, out var revisionKey))
 		{
 			throw new IncidentException(
 				(ShortId)"54YKPHJY",
-				new string[] { pushApi.Revision.RevisionKey.ToString() });
+				new string[] { pushApi.ZipKey.RevisionKey.ToString() });
 		}
 
-		if (!ShortId.TryParse(pushApi.Revision.TransitionKey, out var transitionKey))
+		if (!ShortId.TryParse(pushApi.ZipKey.TransitionKey, out var transitionKey))
 		{
 			throw new IncidentException(
 				(ShortId)"1ME0L7DA",
-				new string[] { pushApi.Revision.TransitionKey.ToString() });
+				new string[] { pushApi.ZipKey.TransitionKey.ToString() });
 		}
 
 		var text = Path.Combine(
@@ -428,14 +428,14 @@ public sealed partial class SyncPackage : IArchiveService, IComparable, ICompara
 				new string[] { text });
 		}
 
-		string fileName = pushApi.Revision.Index != null
-			? $"{revisionKey}-{transitionKey}-{pushApi.Revision.Index}.data"
+		string fileName = pushApi.ZipKey.Alias != null
+			? $"{revisionKey}-{transitionKey}-{pushApi.ZipKey.Alias}.data"
 			: $"{revisionKey}-{transitionKey}.data";
 
 		// Content is cleared after saving, so the returned record, which is the caller's own
 		// object, carries only keys.
-		ZipArchives.SaveBytes(Path.Combine(text, fileName), pushApi.Revision.Content);
-		pushApi.Revision.Content = Array.Empty<byte>();
+		ZipArchives.SaveBytes(Path.Combine(text, fileName), pushApi.ZipKey.Zip);
+		pushApi.ZipKey.Zip = Array.Empty<byte>();
 		return pushApi;
 	}
 
@@ -464,7 +464,7 @@ public sealed partial class SyncPackage : IArchiveService, IComparable, ICompara
 		var uriType = usePost
 			? Methods.POST
 			: Methods.PUT;
-		var compress = ForwardingHelper.Send<ZipKeyRecord, ZipKeyRecord>(
+		var compress = ForwardingHelper.Forward<ZipKeyRecord, ZipKeyRecord>(
 			serialProvider,
 			(ZipKeyRecord)pushApi,
 			(int)uriType,
@@ -493,7 +493,7 @@ public sealed partial class SyncPackage : IArchiveService, IComparable, ICompara
 		var uriType = usePost
 			? Methods.POST
 			: Methods.PUT;
-		var compress = ForwardingHelper.Send<ZipKeyRecord, ZipKeyRecord>(
+		var compress = ForwardingHelper.Forward<ZipKeyRecord, ZipKeyRecord>(
 			serialProvider,
 			(ZipKeyRecord)pushApi,
 			(int)uriType,

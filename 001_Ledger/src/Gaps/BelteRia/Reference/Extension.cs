@@ -8,5 +8,6 @@ public enum Extension
     LBD,
     Meta,
     Content,
-    Txn
+    Txn,
+    Txf
 }
