@@ -3,7 +3,7 @@
  * contracts per program and track. ContractDescriptor holds a contract's identifiers, name,
  * namespace and field signatures; it sorts by Pcr and looks up a field by name. ComposedCursor
  * holds one operation batch. It hands that batch to each intersection's cursor before reading that
- * cursor's keys or values. The keys then go to the registry in a single Register call.
+ * cursor's keys or values. The keys then go to the registry in a single Content call.
  * ContractBundle pairs a program id with its descriptors and a Track.
  */
 #nullable enable
@@ -277,19 +277,19 @@ namespace Ledger
 					index = current + EmbeddedData.ReadInt32(24992);
 					if (current == 0)
 					{
-						id = intersection.Signature.Identity8;
+						id = intersection.CacheId;
 					}
-					((ComposedCursor)intersection.Cursor).SetCursor<IOperationBatch>(cursor);
-					foreach (string item in intersection.Cursor.Keys(EmbeddedData.ReadInt32(24996) != 0))
+					intersection.Method.SetValue<IOperationBatch>(cursor);
+					foreach (string item in intersection.Method.GetItemStrings(EmbeddedData.ReadInt32(24996) != 0))
 					{
 						// Each key is tagged with the Identity8 of the intersection that produced
 						// it, so keys from different intersections stay apart in one list.
-						collection.Add(new KeyValuePair<ShortId, string>(intersection.Signature.Identity8, item));
+						collection.Add(new KeyValuePair<ShortId, string>(intersection.CacheId, item));
 					}
 				}
-				// With no intersections, or no zero counter, Register still runs with
+				// With no intersections, or no zero counter, Content still runs with
 				// ShortId.Empty, and with no intersections the list is empty.
-				Compose.Register(id, collection, strict, operation);
+				Compose.Content(id, collection, strict, operation);
 			}
 			catch (Exception ex)
 			{
@@ -307,13 +307,13 @@ namespace Ledger
 			{
 				foreach (CacheEntry intersection in Intersections)
 				{
-					((ComposedCursor)intersection.Cursor).SetCursor<IOperationBatch>(cursor);
+					intersection.Method.SetValue<IOperationBatch>(cursor);
 					// Values are tagged with the signature Name, not Identity8. They are copied
 					// into a collection eagerly, so errors surface here rather than during the
 					// caller's enumeration.
-					foreach (object item in intersection.Cursor.Values(EmbeddedData.ReadInt32(25004) != 0))
+					foreach (object item in intersection.Method.GetItems(EmbeddedData.ReadInt32(25004) != 0))
 					{
-						collection.Add(new KeyValuePair<string, object>(intersection.Signature.Name, item));
+						collection.Add(new KeyValuePair<string, object>(intersection.Canonical, item));
 					}
 				}
 			}
