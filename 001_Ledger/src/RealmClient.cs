@@ -190,7 +190,7 @@ namespace Ledger
                     // An IncidentException from Start is handed to agent.Compile and not rethrown,
                     // so the listener is still added to the map below.
                     try {
-                        listener.Start(bootStrap.ToIoConfig(), port);    
+                        listener.Resume(bootStrap.Listen, port);    
                     }
                     catch (IncidentException e)
                     {
@@ -337,15 +337,15 @@ namespace Ledger
                 // block still releases the semaphore.
                 if (_listeners.TryGetValue(realmId, out listener))
                 {
-                    return listener.Client;
+                    return listener.Realm;
                 }
 
-                if (!_isName.Match(bootStrap.Name).Success)
+                if (!_isName.Match(bootStrap.Realm).Success)
                 {
-                    throw new IncidentException(ShortId.Parse("LQ0GXKIV"), new[] { bootStrap.Name });
+                    throw new IncidentException(ShortId.Parse("LQ0GXKIV"), new[] { bootStrap.Realm });
                 }
 
-                var agent = new ApiRouter(_loggerFactory, _machineId, bootStrap.Name, realmId, Serial,
+                var agent = new ApiRouter(_loggerFactory, _machineId, bootStrap.Realm, realmId, Serial,
                     new ApiPipeline(Serial, _incidentService), _incidentService, _root);
                 agent.Boot(bootStrap, _machineId, cancellationToken);
 
@@ -357,7 +357,7 @@ namespace Ledger
                 {
                     // As in the file path, a failed Start is compiled by the router and the
                     // listener is stored anyway.
-                    listener.Start(bootStrap.ToIoConfig(), port);
+                    listener.Resume(bootStrap.Listen, port);
                 }
                 catch (IncidentException e)
                 {
@@ -373,7 +373,7 @@ namespace Ledger
 
             // listener is set on every path that reaches here, either by the lookup or by the
             // newly built listener.
-            return listener.Client;
+            return listener.Realm;
         }
 
         /// <summary>
@@ -469,7 +469,7 @@ namespace Ledger
 
                     try
                     {
-                        listener.Start(bootStrap.ToIoConfig(), port);
+                        listener.Resume(bootStrap.Listen, port);
                     }
                     catch (IncidentException e)
                     {
@@ -493,13 +493,13 @@ namespace Ledger
                     throw new IncidentException(ShortId.Parse("ON6OUNX2"), new[] { program.Name });
                 }
 
-                var owner = listener.Client;
+                var owner = listener.Realm;
                 var programId = ProgramIds.Profile;
                 var where = new Collection<IWhere>();
                 where.Add(new WhereCondition(Union.And, program.Table, field.Name, Equate.Equal,
                     new[] { profileId.ToString(CultureInfo.InvariantCulture) }, 0, "IDENTITY"));
 
-                var graph = owner.ReadGraph(programId, where, 0, 0, Consistency.Strong, DateTime.UtcNow, cancellationToken);
+                var graph = owner.Read(programId, where, 0, 0, Consistency.Strong, DateTime.UtcNow, cancellationToken);
                 if (graph == null)
                 {
                     throw new IncidentException(ShortId.Parse("1CUBH1K9"), Array.Empty<string>());
@@ -526,7 +526,7 @@ namespace Ledger
 
                 // Configure runs before any id is mapped, so if it throws, no program from this
                 // profile becomes routable.
-                listener.Client.Configure(profile, _machineId, cancellationToken);
+                listener.Realm.Configure(profile, _machineId, cancellationToken);
 
                 foreach (var settings in profile.Settings)
                 {
@@ -534,13 +534,13 @@ namespace Ledger
                     {
                         // Page and record ids are parsed as ShortId here, so a malformed id throws
                         // part way through and leaves the ids before it mapped.
-                        _agents.TryAdd(ShortId.Parse(page.Id), listener.Client);
+                        _agents.TryAdd(ShortId.Parse(page.Id), listener.Realm);
                     }
                 }
 
                 foreach (var record in profile.Records)
                 {
-                    _agents.TryAdd(ShortId.Parse(record.Id), listener.Client);
+                    _agents.TryAdd(ShortId.Parse(record.Id), listener.Realm);
                 }
                 return;
             }
@@ -707,12 +707,12 @@ namespace Ledger
                 var ta = _isolateSet.WaitAsync(cancellationToken);
                 if (_listeners.TryGetValue(realmId, out ActiveListener? listener))
                 {
-                    result = listener.Client;
+                    result = listener.Realm;
                 }
 
                 if (result != null)
                 {
-                    if (result.IsActive)
+                    if (result.Booted)
                     {
                         return result;
                     }
@@ -797,7 +797,7 @@ namespace Ledger
                 throw new IncidentException(ShortId.Parse("HGRDWI9C"), new[] { machine1.Name, machine1.RecordId });
             }
             
-            return valueAgent.ReadGraph(read, cancellationToken);
+            return valueAgent.Read(read, cancellationToken);
             
         }
         
@@ -929,7 +929,7 @@ namespace Ledger
                     throw new IncidentException(ShortId.Parse("0FD6RXDN"), machineId8, Array.Empty<string>());
                 }
                 
-                return listener.Client.RouteRequest(invoke, out _, _machineId, cancellationToken);
+                return listener.Realm.RouteRequest(invoke, out _, _machineId, cancellationToken);
             }
         }
 

@@ -9,4 +9,10 @@ public partial struct ShortId
     /// The eight-character text of the id.
     /// </summary>
     public string Get() => ToString();
+
+    /// <summary>
+    /// The id an eight-character text names; text that is no id throws, as the string conversion
+    /// does.
+    /// </summary>
+    public static ShortId Parse(string text) => text;
 }
