@@ -4,7 +4,7 @@
  * clause's comparison by walking that node's ordered values and gathering their segments for the
  * given path. Every Prediction method returns records sorted and without duplicates, inserting
  * each at its BinarySearch position, so MergeRecords and ListExclude can combine lists in one pass
- * over ascending Id.ToInt64() values. Negated comparisons take every record from node.Filter and
+ * over ascending Record.Sequence() values. Negated comparisons take every record from node.Filter and
  * remove the positive matches.
  */
 using System;
@@ -19,7 +19,7 @@ namespace Ledger
     {
         /// <summary>
         /// Each clause's result is merged into the running result in order, using that clause's own
-        /// Predicate: Or gives a union and anything else an intersection with what came before.
+        /// union: Or gives a union and anything else an intersection with what came before.
         /// Clauses are applied strictly left to right with no precedence, so A or B and C is
         /// evaluated as (A or B) and C.
         /// </summary>
@@ -59,7 +59,7 @@ namespace Ledger
 
                 // Values are copied so the Prediction methods can check their count and index
                 // them.
-                var s = new List<object>(where[i].Values);
+                var s = new List<object>(where[i].Criteria);
                 List<IQuotaRecord> r;
                 // GreaterThanOrEqualTo and NotLesserThan share one handler, as do
                 // LesserThanOrEqualTo and NotGreaterThan.
@@ -90,14 +90,14 @@ namespace Ledger
                 if (i == 0) ret = r;
                 else
                     ret = MergeRecords(ret.Count <= r.Count ? ret : r, ret.Count <= r.Count ? r : ret,
-                        where[i].Predicate == Predicate.Or);
+                        where[i].Union == Union.Or);
             }
             
             return ret;
         }
 
         /// <summary>
-        /// Merges two lists sorted by ascending Id.ToInt64() in one pass. For a union, every record
+        /// Merges two lists sorted by ascending Record.Sequence() in one pass. For a union, every record
         /// from both lists is kept once; otherwise only records whose id appears in both are kept.
         /// Example: ids [1,3,5] and [3,4] give [1,3,4,5] as a union and [3] as an intersection.
         /// </summary>
@@ -122,7 +122,7 @@ namespace Ledger
             {
                 // Equal ids add the record from a only, so a record present in both lists appears
                 // once in the result.
-                switch (a[ai].Id.ToInt64().CompareTo(b[bi].Id.ToInt64()))
+                switch (a[ai].Record.Sequence().CompareTo(b[bi].Record.Sequence()))
                 {
                     case -1:
                         if (union) ret.Add(a[ai]);
@@ -192,7 +192,7 @@ namespace Ledger
         static List<IQuotaRecord> PredictionEqualTo(IContractNode node, IReadOnlyList<object> values, BindPath path)
         {
             if (values.Count != 1) throw new Exception($"EqualTo criteria contains {values.Count} when 1 was expected");
-            var source = node.ComparisonGet(values[0]);
+            var source = node.GetChild(values[0]);
             return source == null ? new List<IQuotaRecord>() : new List<IQuotaRecord>(source.GetSegments(path));
         }
         /// <summary>
@@ -278,7 +278,7 @@ namespace Ledger
         {
             if (values.Count != 1)
                 throw new Exception($"NotEqualTo criteria contains {values.Count} entries when 1 was expected");
-            var source = node.ComparisonGet(values[0]);
+            var source = node.GetChild(values[0]);
             if (source == null) return new List<IQuotaRecord>(node.Filter(path));
             var ret = new List<IQuotaRecord>();
             foreach (var l in source.GetSegments(path))
@@ -306,7 +306,7 @@ namespace Ledger
 
             for (var i = from; i <= to; i++)
             {
-                var source = node.ComparisonGet(i);
+                var source = node.GetChild(i);
                 if (source == null) continue;
                 foreach (var l in source.GetSegments(path))
                 {
@@ -334,7 +334,7 @@ namespace Ledger
 
             for (var i = from; i <= to; i++)
             {
-                var source = node.ComparisonGet(i);
+                var source = node.GetChild(i);
                 if (source == null) continue;
                 foreach (var l in source.GetSegments(path))
                 {
@@ -358,7 +358,7 @@ namespace Ledger
             
             foreach (var value in values)
             {
-                var source = node.ComparisonGet(value);
+                var source = node.GetChild(value);
                 if (source == null) continue;
                 foreach (var l in source.GetSegments(path))
                 {
@@ -379,7 +379,7 @@ namespace Ledger
             var ret = new List<IQuotaRecord>();
             foreach (var value in values)
             {
-                var source = node.ComparisonGet(value);
+                var source = node.GetChild(value);
                 if (source == null) continue;
                 foreach (var l in source.GetSegments(path))
                 {
@@ -402,7 +402,7 @@ namespace Ledger
             var i = offset;
             for (; i < node.GetCount(); i++)
             {
-                var source = node.ComparisonGet(i);
+                var source = node.GetChild(i);
                 if (source == null) continue;
                 foreach (var l in source.GetSegments(path))
                 {
@@ -422,7 +422,7 @@ namespace Ledger
             var ret = new List<IQuotaRecord>();
             for (var i = 0; i <= offset; i++)
             {
-                var source = node.ComparisonGet(i);
+                var source = node.GetChild(i);
                 if (source == null) continue;
                 foreach (var l in source.GetSegments(path))
                 {
@@ -436,7 +436,7 @@ namespace Ledger
 
         /// <summary>
         /// Returns the records of a whose id is not in b, walking both lists in ascending
-        /// Id.ToInt64() order. Example: ids [1,2,3,4] minus [2,4,7] give [1,3]. When b is empty, a
+        /// Record.Sequence() order. Example: ids [1,2,3,4] minus [2,4,7] give [1,3]. When b is empty, a
         /// itself is returned.
         /// </summary>
         static List<IQuotaRecord> ListExclude(List<IQuotaRecord> a, IReadOnlyList<IQuotaRecord> b)
@@ -456,7 +456,7 @@ namespace Ledger
                     continue;
                 }
 
-                switch (a[ai].Id.ToInt64().CompareTo(b[bi].Id.ToInt64()))
+                switch (a[ai].Record.Sequence().CompareTo(b[bi].Record.Sequence()))
                 {
                     case -1:
                         ret.Add(a[ai]);

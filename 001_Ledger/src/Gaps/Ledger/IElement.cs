@@ -8,4 +8,6 @@ public partial interface IElement
     global::BelteRia.Identity.ShortId Identifier();
 
     IEntityCursor GetProgram();
+
+    System.Collections.Generic.IEnumerable<IQuotaRecord> FindElements(BindPath path);
 }

@@ -6,4 +6,5 @@ namespace BelteRia.Reference;
 public enum Union
 {
     And = 0,
+    Or = 1,
 }
