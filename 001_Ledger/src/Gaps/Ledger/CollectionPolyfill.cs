@@ -1,6 +1,7 @@
 /*
- * Gap: .NET Framework has no Queue.TryPeek, Queue.TryDequeue or Dictionary.TryAdd; this gives the
- * net48 build the same calls that .NET offers (JobScheduler, SyncPackage, RealmClient).
+ * Gap: .NET Framework has no Queue.TryPeek, Queue.TryDequeue or IDictionary.TryAdd; this gives the
+ * net48 build the same calls that .NET offers (JobScheduler, SyncPackage, RealmClient,
+ * TemporalCacheModel).
  */
 #if NETFRAMEWORK
 using System.Collections.Generic;
@@ -31,7 +32,7 @@ internal static class CollectionPolyfill
         return true;
     }
 
-    internal static bool TryAdd<TKey, TValue>(this Dictionary<TKey, TValue> dictionary, TKey key, TValue value)
+    internal static bool TryAdd<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue value)
     {
         if (dictionary.ContainsKey(key))
         {
