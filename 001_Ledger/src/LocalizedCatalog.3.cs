@@ -37,7 +37,7 @@ namespace Ledger
             // would select value 2. Enum.ToString returns the member name, or plain digits when no
             // member has that value.
             var element = new Instance(
-                InstanceHolder024.Invoke(SlotOf(subject01, EmbeddedData.ReadInt32(10460) != 0)),
+                InstanceHolder024.Invoke(ResolveEntry(subject01, EmbeddedData.ReadInt32(10460) != 0)),
                 ((OperationType)(byte)EmbeddedData.ReadInt32(10464)).ToString(),
                 new Collection<IKeyValueEntry>(),
                 EmbeddedData.ReadInt32(10468),
@@ -48,8 +48,8 @@ namespace Ledger
             // embedded integer into a bool, so any nonzero value means true.
             var attributes = new Collection<IKeyValueEntry>
             {
-                new RegisterEntry(KeyOf.Invoke(EntryOf(subject01, EmbeddedData.ReadInt32(10472) != 0)), NameHolder.Invoke(envelope), EmbeddedData.ReadInt32(10476), "IDENTITY"),
-                new RegisterEntry(KeyOf.Invoke(EntryOf(subject02, EmbeddedData.ReadInt32(10480) != 0)), TitleHolder.Invoke(envelope), EmbeddedData.ReadInt32(10484), "IDENTITY"),
+                new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject01, EmbeddedData.ReadInt32(10472) != 0)), NameHolder.Invoke(envelope), EmbeddedData.ReadInt32(10476), "IDENTITY"),
+                new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject02, EmbeddedData.ReadInt32(10480) != 0)), TitleHolder.Invoke(envelope), EmbeddedData.ReadInt32(10484), "IDENTITY"),
             };
 
             // Every phase below keeps this order: the element goes to ModuleMarkerBQ together with
@@ -65,7 +65,7 @@ namespace Ledger
             foreach (IKeyValue pair in InstanceHolder77.Invoke(envelope))
             {
                 element = new Instance(
-                    InstanceHolder024.Invoke(SlotOf(subject03, EmbeddedData.ReadInt32(10488) != 0)),
+                    InstanceHolder024.Invoke(ResolveEntry(subject03, EmbeddedData.ReadInt32(10488) != 0)),
                     ((OperationType)(byte)EmbeddedData.ReadInt32(10492)).ToString(),
                     new Collection<IKeyValueEntry>(),
                     EmbeddedData.ReadInt32(10496),
@@ -74,10 +74,10 @@ namespace Ledger
                 // Four values are recorded for each pair: the pair's key, the envelope name, the
                 // pair's value and the InstanceHolder493 value. Each sits under the key of a
                 // different subject, subject03 to subject06.
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject03, EmbeddedData.ReadInt32(10500) != 0)), KeyHolder.Invoke(pair), EmbeddedData.ReadInt32(10504), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject04, EmbeddedData.ReadInt32(10508) != 0)), NameHolder.Invoke(envelope), EmbeddedData.ReadInt32(10512), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject05, EmbeddedData.ReadInt32(10516) != 0)), ValueHolder.Invoke(pair), EmbeddedData.ReadInt32(10520), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject06, EmbeddedData.ReadInt32(10524) != 0)), InstanceHolder493.Invoke(pair), EmbeddedData.ReadInt32(10528), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject03, EmbeddedData.ReadInt32(10500) != 0)), KeyHolder.Invoke(pair), EmbeddedData.ReadInt32(10504), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject04, EmbeddedData.ReadInt32(10508) != 0)), NameHolder.Invoke(envelope), EmbeddedData.ReadInt32(10512), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject05, EmbeddedData.ReadInt32(10516) != 0)), ValueHolder.Invoke(pair), EmbeddedData.ReadInt32(10520), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject06, EmbeddedData.ReadInt32(10524) != 0)), InstanceHolder493.Invoke(pair), EmbeddedData.ReadInt32(10528), "IDENTITY"));
 
                 ModuleMarkerBQ.Invoke(element, attributes);
                 Operations.Add(element);
@@ -87,7 +87,7 @@ namespace Ledger
             // is keyed by subject07's entry as well, so the element and that attribute share a
             // subject.
             element = new Instance(
-                InstanceHolder024.Invoke(SlotOf(subject07, EmbeddedData.ReadInt32(10532) != 0)),
+                InstanceHolder024.Invoke(ResolveEntry(subject07, EmbeddedData.ReadInt32(10532) != 0)),
                 ((OperationType)(byte)EmbeddedData.ReadInt32(10536)).ToString(),
                 new Collection<IKeyValueEntry>(),
                 EmbeddedData.ReadInt32(10540),
@@ -97,28 +97,28 @@ namespace Ledger
             // subject11, so both forms appear on the model entry.
             var modelAttributes = new Collection<IKeyValueEntry>
             {
-                new RegisterEntry(KeyOf.Invoke(EntryOf(subject07, EmbeddedData.ReadInt32(10544) != 0)), Aliases[SharedHolder22.Invoke(envelope)], EmbeddedData.ReadInt32(10548), "IDENTITY"),
-                new RegisterEntry(KeyOf.Invoke(EntryOf(subject08, EmbeddedData.ReadInt32(10552) != 0)), NameHolder.Invoke(envelope), EmbeddedData.ReadInt32(10556), "IDENTITY"),
+                new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject07, EmbeddedData.ReadInt32(10544) != 0)), Aliases[SharedHolder22.Invoke(envelope)], EmbeddedData.ReadInt32(10548), "IDENTITY"),
+                new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject08, EmbeddedData.ReadInt32(10552) != 0)), NameHolder.Invoke(envelope), EmbeddedData.ReadInt32(10556), "IDENTITY"),
             };
 
             // ReleaseToken's result is written as text here. The same result later decides which
             // mapper turns each column's type string into a Primitive.
-            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject09, EmbeddedData.ReadInt32(10560) != 0)), ReleaseToken.Invoke(envelope).ToString(), EmbeddedData.ReadInt32(10564), "IDENTITY"));
+            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject09, EmbeddedData.ReadInt32(10560) != 0)), ReleaseToken.Invoke(envelope).ToString(), EmbeddedData.ReadInt32(10564), "IDENTITY"));
 
             // The key is read before maxDepth changes. maxDepth is a field, not a local, so each
             // call adds the embedded step again. With a step of 1 and a field starting at 0, the
             // first build writes 1 and the second writes 2.
-            int depthKey = KeyOf.Invoke(EntryOf(subject10, EmbeddedData.ReadInt32(10568) != 0));
+            int depthKey = KeyOf.Invoke(ResolveOrdinal(subject10, EmbeddedData.ReadInt32(10568) != 0));
             maxDepth += EmbeddedData.ReadInt32(10580);
             modelAttributes.Add(new RegisterEntry(depthKey, $"{maxDepth}", EmbeddedData.ReadInt32(10584), "IDENTITY"));
 
-            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject11, EmbeddedData.ReadInt32(10588) != 0)), SharedHolder22.Invoke(envelope), EmbeddedData.ReadInt32(10592), "IDENTITY"));
+            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject11, EmbeddedData.ReadInt32(10588) != 0)), SharedHolder22.Invoke(envelope), EmbeddedData.ReadInt32(10592), "IDENTITY"));
             // CodeHolder's value is written under subject12 and subject13 with identical text. It
             // is written a third time under subject14 with " Model" joined on by
             // TextJoiner.Format.
-            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject12, EmbeddedData.ReadInt32(10596) != 0)), CodeHolder.Invoke(envelope), EmbeddedData.ReadInt32(10600), "IDENTITY"));
-            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject13, EmbeddedData.ReadInt32(10604) != 0)), CodeHolder.Invoke(envelope), EmbeddedData.ReadInt32(10608), "IDENTITY"));
-            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject14, EmbeddedData.ReadInt32(10612) != 0)), TextJoiner.Format(CodeHolder.Invoke(envelope), " Model"), EmbeddedData.ReadInt32(10616), "IDENTITY"));
+            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject12, EmbeddedData.ReadInt32(10596) != 0)), CodeHolder.Invoke(envelope), EmbeddedData.ReadInt32(10600), "IDENTITY"));
+            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject13, EmbeddedData.ReadInt32(10604) != 0)), CodeHolder.Invoke(envelope), EmbeddedData.ReadInt32(10608), "IDENTITY"));
+            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject14, EmbeddedData.ReadInt32(10612) != 0)), TextJoiner.Format(CodeHolder.Invoke(envelope), " Model"), EmbeddedData.ReadInt32(10616), "IDENTITY"));
 
             attributes = modelAttributes;
             ModuleMarkerBQ.Invoke(element, attributes);
@@ -130,16 +130,16 @@ namespace Ledger
             foreach (ITagValue2 hook in HookSetDefaults.Invoke(envelope))
             {
                 element = new Instance(
-                    InstanceHolder024.Invoke(SlotOf(subject15, EmbeddedData.ReadInt32(10620) != 0)),
+                    InstanceHolder024.Invoke(ResolveEntry(subject15, EmbeddedData.ReadInt32(10620) != 0)),
                     ((OperationType)(byte)EmbeddedData.ReadInt32(10624)).ToString(),
                     new Collection<IKeyValueEntry>(),
                     EmbeddedData.ReadInt32(10628),
                     "IDENTITY");
 
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject15, EmbeddedData.ReadInt32(10632) != 0)), SharedHolder43.Invoke(hook), EmbeddedData.ReadInt32(10636), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject16, EmbeddedData.ReadInt32(10640) != 0)), FilterHolder.Invoke(envelope), EmbeddedData.ReadInt32(10644), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject17, EmbeddedData.ReadInt32(10648) != 0)), EndpointDefaults.Invoke(hook), EmbeddedData.ReadInt32(10652), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(EntryOf(subject18, EmbeddedData.ReadInt32(10656) != 0)), HookHolder.Invoke(hook), EmbeddedData.ReadInt32(10660), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject15, EmbeddedData.ReadInt32(10632) != 0)), SharedHolder43.Invoke(hook), EmbeddedData.ReadInt32(10636), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject16, EmbeddedData.ReadInt32(10640) != 0)), FilterHolder.Invoke(envelope), EmbeddedData.ReadInt32(10644), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject17, EmbeddedData.ReadInt32(10648) != 0)), EndpointDefaults.Invoke(hook), EmbeddedData.ReadInt32(10652), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject18, EmbeddedData.ReadInt32(10656) != 0)), HookHolder.Invoke(hook), EmbeddedData.ReadInt32(10660), "IDENTITY"));
 
                 ModuleMarkerBQ.Invoke(element, attributes);
                 Operations.Add(element);
@@ -148,19 +148,19 @@ namespace Ledger
             // The ordinal entries for the entity pass are resolved once, before the loop. Every
             // entity and tag then reuses the same entry objects instead of calling EntryOf again
             // for each item.
-            IOrdinalEntry entityEntry = EntryOf(subject19, EmbeddedData.ReadInt32(10664) != 0);
-            IOrdinalEntry envelopeAliasEntry = EntryOf(subject20, EmbeddedData.ReadInt32(10668) != 0);
-            IOrdinalEntry entityOrdinalEntry = EntryOf(subject21, EmbeddedData.ReadInt32(10672) != 0);
-            IOrdinalEntry entityLockedEntry = EntryOf(subject22, EmbeddedData.ReadInt32(10676) != 0);
-            IOrdinalEntry entityKindEntry = EntryOf(subject23, EmbeddedData.ReadInt32(10680) != 0);
-            IOrdinalEntry entityKeyEntry = EntryOf(subject24, EmbeddedData.ReadInt32(10684) != 0);
-            IOrdinalEntry entityNameEntry = EntryOf(subject25, EmbeddedData.ReadInt32(10688) != 0);
-            IOrdinalEntry entityTypeEntry = EntryOf(subject26, EmbeddedData.ReadInt32(10692) != 0);
-            IOrdinalEntry entityElementEntry = EntryOf(subject27, EmbeddedData.ReadInt32(10696) != 0);
-            IOrdinalEntry entityTagEntry = EntryOf(subject28, EmbeddedData.ReadInt32(10700) != 0);
-            IOrdinalEntry entityTagAliasEntry = EntryOf(subject29, EmbeddedData.ReadInt32(10704) != 0);
-            IOrdinalEntry entityTagNameEntry = EntryOf(subject30, EmbeddedData.ReadInt32(10708) != 0);
-            IOrdinalEntry entityTagValueEntry = EntryOf(subject31, EmbeddedData.ReadInt32(10712) != 0);
+            IOrdinalEntry entityEntry = ResolveOrdinal(subject19, EmbeddedData.ReadInt32(10664) != 0);
+            IOrdinalEntry envelopeAliasEntry = ResolveOrdinal(subject20, EmbeddedData.ReadInt32(10668) != 0);
+            IOrdinalEntry entityOrdinalEntry = ResolveOrdinal(subject21, EmbeddedData.ReadInt32(10672) != 0);
+            IOrdinalEntry entityLockedEntry = ResolveOrdinal(subject22, EmbeddedData.ReadInt32(10676) != 0);
+            IOrdinalEntry entityKindEntry = ResolveOrdinal(subject23, EmbeddedData.ReadInt32(10680) != 0);
+            IOrdinalEntry entityKeyEntry = ResolveOrdinal(subject24, EmbeddedData.ReadInt32(10684) != 0);
+            IOrdinalEntry entityNameEntry = ResolveOrdinal(subject25, EmbeddedData.ReadInt32(10688) != 0);
+            IOrdinalEntry entityTypeEntry = ResolveOrdinal(subject26, EmbeddedData.ReadInt32(10692) != 0);
+            IOrdinalEntry entityElementEntry = ResolveOrdinal(subject27, EmbeddedData.ReadInt32(10696) != 0);
+            IOrdinalEntry entityTagEntry = ResolveOrdinal(subject28, EmbeddedData.ReadInt32(10700) != 0);
+            IOrdinalEntry entityTagAliasEntry = ResolveOrdinal(subject29, EmbeddedData.ReadInt32(10704) != 0);
+            IOrdinalEntry entityTagNameEntry = ResolveOrdinal(subject30, EmbeddedData.ReadInt32(10708) != 0);
+            IOrdinalEntry entityTagValueEntry = ResolveOrdinal(subject31, EmbeddedData.ReadInt32(10712) != 0);
             // The running entity ordinal is seeded from embedded data. It advances once for each
             // entity that passes FieldToken, and entities rejected by FieldToken leave it
             // unchanged.
@@ -230,7 +230,7 @@ namespace Ledger
                         // entry became entityTagEntry. The element and its first attribute
                         // therefore share a subject.
                         element = new Instance(
-                            InstanceHolder024.Invoke(SlotOf(subject28, EmbeddedData.ReadInt32(10784) != 0)),
+                            InstanceHolder024.Invoke(ResolveEntry(subject28, EmbeddedData.ReadInt32(10784) != 0)),
                             ((OperationType)(byte)EmbeddedData.ReadInt32(10788)).ToString(),
                             new Collection<IKeyValueEntry>(),
                             EmbeddedData.ReadInt32(10792),
@@ -249,17 +249,17 @@ namespace Ledger
 
             // The entries for the column pass are resolved once and shared by every column of
             // every entity.
-            IOrdinalEntry columnEntry = EntryOf(IdentitySubject, EmbeddedData.ReadInt32(10812) != 0);
-            IOrdinalEntry friendlyEntry = EntryOf(FriendlySubject, EmbeddedData.ReadInt32(10816) != 0);
-            IOrdinalEntry dictionaryEntry = EntryOf(DictionarySubject, EmbeddedData.ReadInt32(10820) != 0);
-            IOrdinalEntry columnNameEntry = EntryOf(NameSubject, EmbeddedData.ReadInt32(10824) != 0);
-            IOrdinalEntry parentEntry = EntryOf(ParentSubject, EmbeddedData.ReadInt32(10828) != 0);
-            IOrdinalEntry childEntry = EntryOf(ChildSubject, EmbeddedData.ReadInt32(10832) != 0);
-            IOrdinalEntry valueEntry = EntryOf(ValueSubject, EmbeddedData.ReadInt32(10836) != 0);
-            IOrdinalEntry lengthEntry = EntryOf(LengthSubject, EmbeddedData.ReadInt32(10840) != 0);
-            IOrdinalEntry offsetEntry = EntryOf(OffsetSubject, EmbeddedData.ReadInt32(10844) != 0);
-            IOrdinalEntry flagEntry = EntryOf(FlagSubject, EmbeddedData.ReadInt32(10848) != 0);
-            IOrdinalEntry extraEntry = EntryOf(ExtraSubject, EmbeddedData.ReadInt32(10852) != 0);
+            IOrdinalEntry columnEntry = ResolveOrdinal(IdentitySubject, EmbeddedData.ReadInt32(10812) != 0);
+            IOrdinalEntry friendlyEntry = ResolveOrdinal(FriendlySubject, EmbeddedData.ReadInt32(10816) != 0);
+            IOrdinalEntry dictionaryEntry = ResolveOrdinal(DictionarySubject, EmbeddedData.ReadInt32(10820) != 0);
+            IOrdinalEntry columnNameEntry = ResolveOrdinal(NameSubject, EmbeddedData.ReadInt32(10824) != 0);
+            IOrdinalEntry parentEntry = ResolveOrdinal(ParentSubject, EmbeddedData.ReadInt32(10828) != 0);
+            IOrdinalEntry childEntry = ResolveOrdinal(ChildSubject, EmbeddedData.ReadInt32(10832) != 0);
+            IOrdinalEntry valueEntry = ResolveOrdinal(ValueSubject, EmbeddedData.ReadInt32(10836) != 0);
+            IOrdinalEntry lengthEntry = ResolveOrdinal(LengthSubject, EmbeddedData.ReadInt32(10840) != 0);
+            IOrdinalEntry offsetEntry = ResolveOrdinal(OffsetSubject, EmbeddedData.ReadInt32(10844) != 0);
+            IOrdinalEntry flagEntry = ResolveOrdinal(FlagSubject, EmbeddedData.ReadInt32(10848) != 0);
+            IOrdinalEntry extraEntry = ResolveOrdinal(ExtraSubject, EmbeddedData.ReadInt32(10852) != 0);
 
             // In the second pass, only columns whose IsOrigin returns true produce an entry. This
             // pass never checks the token, so once it starts it emits every origin column before
@@ -337,19 +337,19 @@ namespace Ledger
             }
 
             // The entries for the attribute pass are resolved once, before any entity is visited.
-            IOrdinalEntry attributeEntry = EntryOf(subject63, EmbeddedData.ReadInt32(10920) != 0);
-            IOrdinalEntry attributeOwnerEntry = EntryOf(subject64, EmbeddedData.ReadInt32(10924) != 0);
-            IOrdinalEntry attributeOrdinalEntry = EntryOf(subject65, EmbeddedData.ReadInt32(10928) != 0);
-            IOrdinalEntry attributeModeEntry = EntryOf(subject66, EmbeddedData.ReadInt32(10932) != 0);
-            IOrdinalEntry attributeChecksumEntry = EntryOf(subject67, EmbeddedData.ReadInt32(10936) != 0);
-            IOrdinalEntry attributePathEntry = EntryOf(subject68, EmbeddedData.ReadInt32(10940) != 0);
-            IOrdinalEntry attributeStoreEntry = EntryOf(subject69, EmbeddedData.ReadInt32(10944) != 0);
-            IOrdinalEntry attributeNameEntry = EntryOf(subject70, EmbeddedData.ReadInt32(10948) != 0);
-            IOrdinalEntry attributeTypeEntry = EntryOf(subject71, EmbeddedData.ReadInt32(10952) != 0);
-            IOrdinalEntry attributeTagEntry = EntryOf(subject72, EmbeddedData.ReadInt32(10956) != 0);
-            IOrdinalEntry attributeTagAliasEntry = EntryOf(subject73, EmbeddedData.ReadInt32(10960) != 0);
-            IOrdinalEntry attributeTagNameEntry = EntryOf(subject74, EmbeddedData.ReadInt32(10964) != 0);
-            IOrdinalEntry attributeTagValueEntry = EntryOf(subject75, EmbeddedData.ReadInt32(10968) != 0);
+            IOrdinalEntry attributeEntry = ResolveOrdinal(subject63, EmbeddedData.ReadInt32(10920) != 0);
+            IOrdinalEntry attributeOwnerEntry = ResolveOrdinal(subject64, EmbeddedData.ReadInt32(10924) != 0);
+            IOrdinalEntry attributeOrdinalEntry = ResolveOrdinal(subject65, EmbeddedData.ReadInt32(10928) != 0);
+            IOrdinalEntry attributeModeEntry = ResolveOrdinal(subject66, EmbeddedData.ReadInt32(10932) != 0);
+            IOrdinalEntry attributeChecksumEntry = ResolveOrdinal(subject67, EmbeddedData.ReadInt32(10936) != 0);
+            IOrdinalEntry attributePathEntry = ResolveOrdinal(subject68, EmbeddedData.ReadInt32(10940) != 0);
+            IOrdinalEntry attributeStoreEntry = ResolveOrdinal(subject69, EmbeddedData.ReadInt32(10944) != 0);
+            IOrdinalEntry attributeNameEntry = ResolveOrdinal(subject70, EmbeddedData.ReadInt32(10948) != 0);
+            IOrdinalEntry attributeTypeEntry = ResolveOrdinal(subject71, EmbeddedData.ReadInt32(10952) != 0);
+            IOrdinalEntry attributeTagEntry = ResolveOrdinal(subject72, EmbeddedData.ReadInt32(10956) != 0);
+            IOrdinalEntry attributeTagAliasEntry = ResolveOrdinal(subject73, EmbeddedData.ReadInt32(10960) != 0);
+            IOrdinalEntry attributeTagNameEntry = ResolveOrdinal(subject74, EmbeddedData.ReadInt32(10964) != 0);
+            IOrdinalEntry attributeTagValueEntry = ResolveOrdinal(subject75, EmbeddedData.ReadInt32(10968) != 0);
 
             // The third pass walks the same accepted entities and origin columns as the column
             // pass. Each origin column therefore has one column entry above and one attribute
@@ -420,7 +420,7 @@ namespace Ledger
                             foreach (ITaggedValue tagged in PoolHolder.Invoke(column))
                             {
                                 element = new Instance(
-                                    InstanceHolder024.Invoke(SlotOf(subject72, EmbeddedData.ReadInt32(11044) != 0)),
+                                    InstanceHolder024.Invoke(ResolveEntry(subject72, EmbeddedData.ReadInt32(11044) != 0)),
                                     ((OperationType)(byte)EmbeddedData.ReadInt32(11048)).ToString(),
                                     new Collection<IKeyValueEntry>(),
                                     EmbeddedData.ReadInt32(11052),
@@ -441,24 +441,24 @@ namespace Ledger
 
             // The association, tag and peer entries are resolved once for the whole fourth pass,
             // and the association and navigation entries share the same keys.
-            IOrdinalEntry associationEntry = EntryOf(subject32, EmbeddedData.ReadInt32(11072) != 0);
-            IOrdinalEntry associationTargetEntry = EntryOf(subject33, EmbeddedData.ReadInt32(11076) != 0);
-            IOrdinalEntry associationLinkEntry = EntryOf(subject34, EmbeddedData.ReadInt32(11080) != 0);
-            IOrdinalEntry associationSourceEntry = EntryOf(subject35, EmbeddedData.ReadInt32(11084) != 0);
-            IOrdinalEntry associationInverseEntry = EntryOf(subject36, EmbeddedData.ReadInt32(11088) != 0);
-            IOrdinalEntry associationKindEntry = EntryOf(subject37, EmbeddedData.ReadInt32(11092) != 0);
-            IOrdinalEntry associationMultiplicityEntry = EntryOf(subject38, EmbeddedData.ReadInt32(11096) != 0);
-            IOrdinalEntry associationNameEntry = EntryOf(subject39, EmbeddedData.ReadInt32(11100) != 0);
-            IOrdinalEntry associationPathEntry = EntryOf(subject40, EmbeddedData.ReadInt32(11104) != 0);
-            IOrdinalEntry associationCollectionEntry = EntryOf(subject41, EmbeddedData.ReadInt32(11108) != 0);
-            IOrdinalEntry associationTagEntry = EntryOf(subject42, EmbeddedData.ReadInt32(11112) != 0);
-            IOrdinalEntry associationTagAliasEntry = EntryOf(subject43, EmbeddedData.ReadInt32(11116) != 0);
-            IOrdinalEntry associationTagNameEntry = EntryOf(subject44, EmbeddedData.ReadInt32(11120) != 0);
-            IOrdinalEntry associationTagValueEntry = EntryOf(subject45, EmbeddedData.ReadInt32(11124) != 0);
-            IOrdinalEntry peerEntry = EntryOf(subject46, EmbeddedData.ReadInt32(11128) != 0);
-            IOrdinalEntry peerOwnerEntry = EntryOf(subject47, EmbeddedData.ReadInt32(11132) != 0);
-            IOrdinalEntry peerFormatEntry = EntryOf(subject48, EmbeddedData.ReadInt32(11136) != 0);
-            IOrdinalEntry peerBufferEntry = EntryOf(subject49, EmbeddedData.ReadInt32(11140) != 0);
+            IOrdinalEntry associationEntry = ResolveOrdinal(subject32, EmbeddedData.ReadInt32(11072) != 0);
+            IOrdinalEntry associationTargetEntry = ResolveOrdinal(subject33, EmbeddedData.ReadInt32(11076) != 0);
+            IOrdinalEntry associationLinkEntry = ResolveOrdinal(subject34, EmbeddedData.ReadInt32(11080) != 0);
+            IOrdinalEntry associationSourceEntry = ResolveOrdinal(subject35, EmbeddedData.ReadInt32(11084) != 0);
+            IOrdinalEntry associationInverseEntry = ResolveOrdinal(subject36, EmbeddedData.ReadInt32(11088) != 0);
+            IOrdinalEntry associationKindEntry = ResolveOrdinal(subject37, EmbeddedData.ReadInt32(11092) != 0);
+            IOrdinalEntry associationMultiplicityEntry = ResolveOrdinal(subject38, EmbeddedData.ReadInt32(11096) != 0);
+            IOrdinalEntry associationNameEntry = ResolveOrdinal(subject39, EmbeddedData.ReadInt32(11100) != 0);
+            IOrdinalEntry associationPathEntry = ResolveOrdinal(subject40, EmbeddedData.ReadInt32(11104) != 0);
+            IOrdinalEntry associationCollectionEntry = ResolveOrdinal(subject41, EmbeddedData.ReadInt32(11108) != 0);
+            IOrdinalEntry associationTagEntry = ResolveOrdinal(subject42, EmbeddedData.ReadInt32(11112) != 0);
+            IOrdinalEntry associationTagAliasEntry = ResolveOrdinal(subject43, EmbeddedData.ReadInt32(11116) != 0);
+            IOrdinalEntry associationTagNameEntry = ResolveOrdinal(subject44, EmbeddedData.ReadInt32(11120) != 0);
+            IOrdinalEntry associationTagValueEntry = ResolveOrdinal(subject45, EmbeddedData.ReadInt32(11124) != 0);
+            IOrdinalEntry peerEntry = ResolveOrdinal(subject46, EmbeddedData.ReadInt32(11128) != 0);
+            IOrdinalEntry peerOwnerEntry = ResolveOrdinal(subject47, EmbeddedData.ReadInt32(11132) != 0);
+            IOrdinalEntry peerFormatEntry = ResolveOrdinal(subject48, EmbeddedData.ReadInt32(11136) != 0);
+            IOrdinalEntry peerBufferEntry = ResolveOrdinal(subject49, EmbeddedData.ReadInt32(11140) != 0);
 
             foreach (IModelEntity entity in ChannelDefaults.Invoke(envelope))
             {
@@ -573,7 +573,7 @@ namespace Ledger
                                     foreach (ITagValue tag in FilterToken.Invoke(association))
                                     {
                                         element = new Instance(
-                                            InstanceHolder024.Invoke(SlotOf(subject42, EmbeddedData.ReadInt32(11252) != 0)),
+                                            InstanceHolder024.Invoke(ResolveEntry(subject42, EmbeddedData.ReadInt32(11252) != 0)),
                                             ((OperationType)(byte)EmbeddedData.ReadInt32(11256)).ToString(),
                                             new Collection<IKeyValueEntry>(),
                                             EmbeddedData.ReadInt32(11260),

@@ -6,4 +6,5 @@ namespace Ledger;
 internal static partial class BufferPool
 {
     internal static string Call(IPeerInfo peer) => peer.Donor;
+    internal static string Invoke(IPeerInfo peer) => Call(peer);
 }

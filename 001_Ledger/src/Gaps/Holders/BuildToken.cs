@@ -1,11 +1,11 @@
 /*
- * Gap: call proxy; reads the fusion of a column structure.
+ * Gap: call proxy; reads the restriction of a column structure.
  */
 namespace Ledger;
 
 internal static partial class BuildToken
 {
-    internal static BelteRia.Reference.Fusion Resolve(IColumnSpec structure) => structure.Fusion;
+    internal static BelteRia.Reference.Restriction Resolve(IColumnSpec structure) => structure.Restriction;
 
-    internal static BelteRia.Reference.Fusion Invoke(IColumnSpec structure) => Resolve(structure);
+    internal static BelteRia.Reference.Restriction Invoke(IColumnSpec structure) => Resolve(structure);
 }

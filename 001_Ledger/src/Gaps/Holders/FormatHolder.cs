@@ -6,4 +6,5 @@ namespace Ledger;
 internal static partial class FormatHolder
 {
     internal static string Call(IPeerInfo peer) => peer.Host;
+    internal static string Invoke(IPeerInfo peer) => Call(peer);
 }

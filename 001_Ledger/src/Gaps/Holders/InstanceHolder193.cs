@@ -6,4 +6,5 @@ namespace Ledger;
 internal static partial class InstanceHolder193
 {
     internal static string Call(IAssociationRecord association) => association.Donor;
+    internal static string Invoke(IAssociationRecord association) => Call(association);
 }

@@ -1,11 +1,11 @@
 /*
- * Gap: call proxy; reads the cardinality of a column structure.
+ * Gap: call proxy; reads the fusion of a column structure.
  */
 namespace Ledger;
 
 internal static partial class SharedHolder362
 {
-    internal static BelteRia.Reference.Cardinality Resolve(IColumnSpec structure) => structure.Cardinality;
+    internal static BelteRia.Reference.Fusion Resolve(IColumnSpec structure) => structure.Fusion;
 
-    internal static BelteRia.Reference.Cardinality Invoke(IColumnSpec structure) => Resolve(structure);
+    internal static BelteRia.Reference.Fusion Invoke(IColumnSpec structure) => Resolve(structure);
 }

@@ -5,4 +5,11 @@ namespace Ledger;
 
 public partial interface IColumnInfo
 {
+    string SystemType { get; }
+
+    int MaximumLength { get; }
+
+    int NumericPrecision { get; }
+
+    int NumericScale { get; }
 }

@@ -12,4 +12,6 @@ public partial interface IPeerInfo
     IColumnDefinition HostAttribute { get; set; }
 
     IColumnDefinition DonorAttribute { get; set; }
+
+    string LinearId8 { get; }
 }
