@@ -17,7 +17,7 @@ using BelteRia.Registry.Interfaces;
 
 namespace Ledger;
 
-public sealed class ApplianceIsolator : IsolationBase
+public sealed class ApplianceIsolator : IsolationBase, IIdIndex
 {
     private static string? Identity;
 

@@ -10,3 +10,8 @@ namespace BelteRia.Bind.Hyper { }
 namespace BelteRia.Bind.Silicon { }
 namespace BelteRia.Online { }
 namespace BelteRia.Appliance.Interfaces { }
+namespace BelteRia.Analyse { }
+namespace BelteRia.Analyse.Interfaces { }
+namespace BelteRia.Bind.ProtoBuf { }
+namespace BelteRia.Bind.ProtoBuf.Segment { }
+namespace BelteRia.Data.Vector { }

@@ -1,0 +1,8 @@
+/*
+ * Gap: a code package: the archive a binder builds for a program.
+ */
+namespace Ledger;
+
+public partial interface ICode
+{
+}
