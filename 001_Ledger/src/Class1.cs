@@ -58,7 +58,7 @@ namespace Ledger
                 {
                         // Calls Insert rather than Find or Ensure at each level, then adds the
                         // version to the cursor returned by the record level.
-                        Insert(programKey).Insert(elementKey).Insert(recordKey).Add(version);
+                        Insert(programKey).Insert(elementKey).Insert(recordKey).Insert(version);
                 }
 
                 /// <summary>
@@ -221,11 +221,11 @@ namespace Ledger
                         _transitions.Add(transition);
                         Transaction.Transitions = _transitions;
                         Acidity = (Acidity)EmbeddedData.ReadInt32(40168);
-                        if ((int)transition.Header.Acidity == EmbeddedData.ReadInt32(40172)) return;
+                        if ((int)transition.Continuum.Acidity == EmbeddedData.ReadInt32(40172)) return;
                         // Only a caller whose key differs from the header key blocks here.
                         // Cancellation makes Wait throw OperationCanceledException, which the
                         // IncidentException handler below does not catch.
-                        if (transactionKey.CompareTo(Transaction.Header.Key) != 0) _released.Wait(cancellation);
+                        if (transactionKey.CompareTo(Transaction.Revision.Counter) != 0) _released.Wait(cancellation);
                         // Checks the Acidity set just above and, on a match, discards all open
                         // scopes without processing this transition.
                         if ((int)Acidity == EmbeddedData.ReadInt32(40176))
@@ -236,7 +236,7 @@ namespace Ledger
                         }
                         try
                         {
-                                Acidity state = transition.Header.Acidity;
+                                Acidity state = transition.Continuum.Acidity;
                                 switch (state)
                                 {
                                         case Acidity.Active:
@@ -247,8 +247,8 @@ namespace Ledger
                                                 {
                                                         try
                                                         {
-                                                                foreach (IProgramElement element in transition.Elements)
-                                                                foreach (IRecordHeader header in element.Records)
+                                                                foreach (IProgramElement element in transition.Fragments)
+                                                                foreach (IRecordHeader header in element.Instructions)
                                                                 {
                                                                         // The break leaves only the record loop, so each
                                                                         // remaining element also stops at its first record;
@@ -275,7 +275,7 @@ namespace Ledger
                                                                                 _commits.Insert(~position, commit);
                                                                         }
                                                                         RecordOperation record = new RecordOperation(header, transactionKey);
-                                                                        commit.Add(record);
+                                                                        commit.Concurrency(record);
                                                                         // The index is read from the scope after the add, so
                                                                         // the record carries the value commit.Index has at
                                                                         // that point.
@@ -288,7 +288,7 @@ namespace Ledger
                                                                 // fails the pending transition, and leaves the loop
                                                                 // so the Acidity set after the try is skipped.
                                                                 Acidity = (Acidity)EmbeddedData.ReadInt32(40188);
-                                                                transition.Header.Acidity = (Acidity)EmbeddedData.ReadInt32(40192);
+                                                                transition.Continuum.Acidity = (Acidity)EmbeddedData.ReadInt32(40192);
                                                                 pending.Fail(incident);
                                                                 break;
                                                         }
@@ -322,9 +322,9 @@ namespace Ledger
                                                 // and the state text. The handler below catches it,
                                                 // so it never leaves Transition.
                                                 ShortId code = IdentityFactory.Create("X802J704");
-                                                ShortId illegalState = IdentityFactory.Create(transition.Header.Name);
+                                                ShortId illegalState = IdentityFactory.Create(transition.Continuum.RevisionId);
                                                 string[] args = new string[EmbeddedData.ReadInt32(40220)];
-                                                args[EmbeddedData.ReadInt32(40224)] = transition.Header.Acidity.ToString();
+                                                args[EmbeddedData.ReadInt32(40224)] = transition.Continuum.Acidity.ToString();
                                                 throw new IncidentException(code, illegalState, args);
                                 }
                         }
@@ -344,7 +344,7 @@ namespace Ledger
                 {
                         try
                         {
-                                foreach (IElementScope commit in _commits) commit.Commit();
+                                foreach (IElementScope commit in _commits) commit.Flush();
                                 _commits.Clear();
                         }
                         catch
@@ -363,11 +363,11 @@ namespace Ledger
                 /// </summary>
                 void Destruct()
                 {
-                        foreach (IElementScope commit in _commits) commit.Rollback();
+                        foreach (IElementScope commit in _commits) commit.Cancel();
                         _commits.Clear();
                         foreach (ITransitionState transition in _transitions)
                         {
-                                transition.Elements = new Collection<IProgramElement>();
+                                transition.Fragments = new Collection<IProgramElement>();
                         }
                 }
 
@@ -380,13 +380,13 @@ namespace Ledger
                 public bool Equals(ITransactionScope other)
                 {
                         if (other == null) return EmbeddedData.ReadInt32(40244) != 0;
-                        return string.CompareOrdinal(Transaction.Header.Name, other.Transaction.Header.Name) == EmbeddedData.ReadInt32(40240);
+                        return string.CompareOrdinal(Transaction.Revision.ConsensusProgram, other.Transaction.Revision.ConsensusProgram) == EmbeddedData.ReadInt32(40240);
                 }
 
                 /// <summary>
                 /// Hashes the same Name that Equals compares, so equal jobs hash alike.
                 /// </summary>
-                public override int GetHashCode() => ByteHelper.Hash(Transaction.Header.Name);
+                public override int GetHashCode() => ByteHelper.Hash(Transaction.Revision.ConsensusProgram);
 
                 public static bool operator ==(TransactionJob a, TransactionJob b) => a is null ? b is null : a.Equals(b);
 
@@ -412,7 +412,7 @@ namespace Ledger
                 /// </summary>
                 public int CompareTo(ITransactionScope other)
                 {
-                        if (other != null) return string.CompareOrdinal(Transaction.Header.Name, other.Transaction.Header.Name);
+                        if (other != null) return string.CompareOrdinal(Transaction.Revision.ConsensusProgram, other.Transaction.Revision.ConsensusProgram);
                         return EmbeddedData.ReadInt32(40256);
                 }
         }

@@ -32,6 +32,7 @@ public sealed class ElementCommit : IElementScope, IComparable, IComparable<IEle
     public long ProgramKey => _programKey;
     public long ElementKey => _elementKey;
     public ITreeIndex Element => _element;
+    public int Index => _records.Count;
 
     public void Concurrency(IRecord concurrent)
     {

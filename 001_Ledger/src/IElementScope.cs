@@ -10,6 +10,10 @@ public interface IElementScope
 	long ElementKey { get; }
 
 	ITreeIndex Element { get; }
+	/// <summary>
+	/// How many records the scope holds; TransactionJob stamps each record it adds with it.
+	/// </summary>
+	int Index { get; }
 
 	void Concurrency(IRecord concurrent);
 

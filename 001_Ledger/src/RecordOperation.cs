@@ -29,6 +29,11 @@ public sealed class RecordOperation : IRecord, IComparable, IComparable<IRecord>
 
     public long RecordKey => _header.RecordKey;
 
+    /// <summary>
+    /// The scope's record count after this operation was added to it, as TransactionJob sets it.
+    /// </summary>
+    public int Index { get; set; }
+
     public void Compare(ITreeIndex element)
     {
         switch (_header.OperationType)
