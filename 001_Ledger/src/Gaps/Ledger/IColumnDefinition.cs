@@ -1,6 +1,9 @@
 /*
- * Gap: a column definition of a model entity.
+ * Gap: a column definition of a model entity. ColumnMetadata implements it; SqlColumnDescriptor
+ * reads its names, role checks, base data and structure, stamps SelectOrdinal and stores HardCopy.
  */
+using BelteRia.Reference;
+
 namespace Ledger;
 
 public partial interface IColumnDefinition
@@ -22,4 +25,15 @@ public partial interface IColumnDefinition
     IColumnSpec Structure { get; }
 
     bool IsOrigin();
+
+    int SelectOrdinal { get; set; }
+
+    Stage CreateDescriptor();
+
+    bool IsKey();
+
+    bool IsHidden();
+
+    object HardCopy();
+
 }

@@ -1,5 +1,5 @@
 /*
- * Gap: the underlying data of a column (its base data).
+ * Gap: the underlying data of a column (its base data), as ColumnDefinition holds it.
  */
 namespace Ledger;
 
@@ -8,6 +8,8 @@ public partial interface IColumnInfo
     string SystemType { get; }
 
     int MaximumLength { get; }
+
+    int Type { get; }
 
     int NumericPrecision { get; }
 

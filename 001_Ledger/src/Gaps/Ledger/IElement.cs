@@ -6,4 +6,8 @@ namespace Ledger;
 public partial interface IElement
 {
     global::BelteRia.Identity.ShortId Identifier();
+
+    IEntityCursor GetProgram();
+
+    System.Collections.Generic.IEnumerable<IQuotaRecord> FindElements(BindPath path);
 }

@@ -1,6 +1,6 @@
 /*
- * Gap: .NET Framework 4.8 has no KeyValuePair.Deconstruct, which `foreach (var (key, value) in
- * pairs)` needs; newer frameworks have it built in.
+ * Gap: .NET Framework has no KeyValuePair.Deconstruct; this gives the net48 build the
+ * foreach ((key, value) in pairs) form that TypeDescriptor and TemporalCacheModel use.
  */
 #if NETFRAMEWORK
 namespace Ledger;
