@@ -31,7 +31,7 @@ public sealed class QueryBuilder {
             IContractNode node = list[0];
             // A node with no index in its parent throws an incident, because a cursor position
             // can't be made without one.
-            int? num = node.GetParent().IndexOf(node);
+            int? num = node.GetParent().FindFieldIndex(node);
             if (!num.HasValue) {
                 throw new IncidentException(IdentityFactory.Create("R6PG5R53"), []);
             }

@@ -10,4 +10,6 @@ public partial interface IElement
     IEntityCursor GetProgram();
 
     System.Collections.Generic.IEnumerable<IQuotaRecord> FindElements(BindPath path);
+
+    int? FindFieldIndex(IContractNode field);
 }
