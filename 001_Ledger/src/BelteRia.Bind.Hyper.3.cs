@@ -62,6 +62,10 @@ ICollection<CursorBase> Extractors{get;}
 PriorityLevel Proximity{get;set;}
 void Attach(IFieldDescriptor2 field);
 IFieldDescriptor2 ItemAt(int index);
+/// <summary>
+/// Binds the node, and its extractors, to a record cursor, as Feed does.
+/// </summary>
+void Bind<T>(T cursor = default);
 }
 public interface IProfileBinding{
 IProfile Profile{get;set;}

@@ -54,14 +54,14 @@ namespace Ledger
             {
                 // The values arrive as a list and are copied element by element into the string
                 // array that WhereCondition receives.
-                var value = new List<string>(item.OfValue().ToStrings(EmbeddedData.ReadInt32(9304) != 0));
+                var value = new List<string>(item.Method.GetItemStrings(EmbeddedData.ReadInt32(9304) != 0));
                 var val = new string[value.Count];
                 for (int j = 0; j < value.Count; j++)
                 {
                     val[j] = value[j];
                 }
 
-                arr.Add(new WhereCondition(item.OfFeed(), IdFormatter.Format(item.OfType()), item.OfIteral(), item.OfRange(), val, EmbeddedData.ReadInt32(9316), "IDENTITY"));
+                arr.Add(new WhereCondition(item.Union, IdFormatter.Format(item.ClassId), item.Field, item.Equate, val, EmbeddedData.ReadInt32(9316), "IDENTITY"));
             }
 
             return arr;
@@ -73,7 +73,7 @@ namespace Ledger
         /// </summary>
         internal static ICollection<IQuotaRecord> InwardRestrict(FilterLinkBase a, BindPath b)
         {
-            if (a.OfFeed() == null)
+            if (a.Over == null)
             {
                 throw new Exception("Inward.Restrict expects IFeed");
             }
@@ -82,15 +82,15 @@ namespace Ledger
 
             // A single where value takes precedence; the sort records are read only when no value
             // is set.
-            if (a.OfValue() != null)
+            if (a.Token != null)
             {
                 var arw = new IWhere[1];
-                arw[0] = a.OfValue()!;
+                arw[0] = a.Token!;
                 arr = arw;
             }
             else
             {
-                var sorts = a.OfSorts();
+                var sorts = a.Filters;
                 if (sorts == null)
                 {
                     // With neither a value nor sorts no condition can be built, so an
@@ -100,20 +100,20 @@ namespace Ledger
                 arr = OfSort(sorts);
             }
 
-            return CriteriaResolver.ResolveRecords(a.OfFeed().OfJoin(), a.OfFeed().OfAccord().Group(), b, arr);
+            return CriteriaResolver.ResolveRecords(a.Over.Appliance, a.Over.Element.Identifier(), b, arr);
         }
 
         /// <summary>Returns the records extracted for an outward descriptor.</summary>
         static IEnumerable<IQuotaRecord> OutwardRestrict(IFieldDescriptor3 a, BindPath b)
         {
-            if (a.OfFeed() == null)
+            if (a.Over == null)
             {
                 throw new Exception("Outward.Restrict expects IFeed");
             }
 
             // Unlike the inward case there is no single-value shortcut; the conditions always come
             // from the criterion records.
-            return CriteriaResolver.ResolveRecords(a.OfFeed().OfJoin(), a.OfFeed().OfAccord().Group(), b, OfSort(a.OfCriterion()));
+            return CriteriaResolver.ResolveRecords(a.Over.Appliance, a.Over.Element.Identifier(), b, OfSort(a.Filters));
         }
 
         /// <summary>
@@ -124,24 +124,24 @@ namespace Ledger
         /// </summary>
         internal static IEnumerable<IQuotaRecord> CollectMatches(ICollection<IQuotaRecord> records, long depth, bool whole, IExtractorNode node, IExtractorNode? root = null)
         {
-            if (node.OfInwards().Count == 0)
+            if (node.Inwards.Count == 0)
             {
                 return records;
             }
 
             var matches = new List<IQuotaRecord>();
-            foreach (var link in node.OfInwards())
+            foreach (var link in node.Inwards)
             {
                 // Once a cyclic link has set root, a cyclic link met again at that same node is
                 // skipped, which stops the recursion from going round the cycle.
-                if (root != null && link.OfIsCyclic() && object.Equals(node, root))
+                if (root != null && link.Circular && object.Equals(node, root))
                 {
                     continue;
                 }
 
                 // The first cyclic link fixes the current node as root, and root is then passed
                 // down to every recursive call.
-                if (root == null && link.OfIsCyclic())
+                if (root == null && link.Circular)
                 {
                     root = node;
                 }
@@ -149,10 +149,10 @@ namespace Ledger
                 var found = new List<IQuotaRecord>();
                 foreach (var record in records)
                 {
-                    ((CursorBase)node).Update<IOperationBatch>(record.OfFeed());
+                    node.Bind<IOperationBatch>(record.Record);
                     // The path runs over the record's Lower and upper bounds at the given depth;
                     // the link's open flag only takes effect when whole is also true.
-                    var restricted = new List<IQuotaRecord>(InwardRestrict((FilterLinkBase)link, node.OfJoin().Path(record.Lower, record.OfUpper(), depth, link.OfIsOpen() & whole)));
+                    var restricted = new List<IQuotaRecord>(InwardRestrict((FilterLinkBase)link, node.Appliance.Schedule(record.Lower, record.Upper, depth, link.ModelledAsWas & whole)));
                     // The smaller list is always passed first, with a different flag read from
                     // embedded data for each order; for example found with 2 records and
                     // restricted with 5 goes as MergeRecords(found, restricted, ...).
@@ -161,7 +161,7 @@ namespace Ledger
                         : CriteriaResolver.MergeRecords(restricted, found, EmbeddedData.ReadInt32(9272) != 0);
                 }
 
-                var nested = new List<IQuotaRecord>(CollectMatches(found, depth, whole, link.OfTarget(), root));
+                var nested = new List<IQuotaRecord>(CollectMatches(found, depth, whole, link.Over, root));
                 matches = matches.Count <= nested.Count
                     ? CriteriaResolver.MergeRecords(matches, nested, EmbeddedData.ReadInt32(9284) != 0)
                     : CriteriaResolver.MergeRecords(nested, matches, EmbeddedData.ReadInt32(9280) != 0);
@@ -202,9 +202,9 @@ namespace Ledger
             // written in the record header.
             foreach (var item in key)
             {
-                ((CursorBase)seek).Update<IOperationBatch>(item.OfFeed());
-                var buffer = ByteHelper.ToBytes(item.OfFeed().Description());
-                o = Serialize(seek, ref m, o, item.Lower, item.OfUpper(), whole, ByteHelper.ToInt32(buffer));
+                seek.Bind<IOperationBatch>(item.Record);
+                var buffer = ByteHelper.ToBytes(item.Record.Description());
+                o = Serialize(seek, ref m, o, item.Lower, item.Upper, whole, ByteHelper.ToInt32(buffer));
             }
 
             return o;
@@ -212,27 +212,27 @@ namespace Ledger
 
         static int Serialize(IExtractorNode seek, ref byte[] m, int o, long lower, long upper, bool whole, int id)
         {
-            // The sorted copy is used only for its count; the loop below walks seek.Fields in its
+            // The sorted copy is used only for its count; the loop below walks seek.Children in its
             // own order.
-            var fields = new List<IFieldDescriptor2>(seek.Fields);
+            var fields = new List<IFieldDescriptor2>(seek.Children);
             fields.Sort();
             // Record header: the field count plus a value read from embedded data, followed by the
             // id as an Int32.
             o += LookupTables.Append(ref m, o, fields.Count + EmbeddedData.ReadInt32(9320));
             o += LookupTables.WriteInt32(ref m, o, id);
-            foreach (var field in seek.Fields)
+            foreach (var field in seek.Children)
             {
-                if (field.OfIsNested())
+                if (field.Reference)
                 {
                     // A nested field recurses into the outward overload over this record's bounds;
                     // the path is marked whole only when both the outward descriptor and the
                     // caller ask for it.
-                    o = Serialize(field.Outward, ref m, o, seek.OfJoin().Path(lower, upper, EmbeddedData.ReadInt32(9324), field.Outward.OfIsWhole() & whole), whole);
+                    o = Serialize(field.Owner, ref m, o, seek.Appliance.Schedule(lower, upper, EmbeddedData.ReadInt32(9324), field.Owner.ModelledAsWas & whole), whole);
                 }
                 else
                 {
-                    var values = new List<object>(field.OfValues().ToObjects(EmbeddedData.ReadInt32(9328) != 0));
-                    if (!field.OfIsArray())
+                    var values = new List<object>(field.Method.GetItems(EmbeddedData.ReadInt32(9328) != 0));
+                    if (!field.Collection)
                     {
                         // A non-array field may hold no more values than a limit read from
                         // embedded data; more raises an IncidentException carrying the count as a
@@ -246,17 +246,17 @@ namespace Ledger
                         }
                     }
 
-                    if (field.OfIsArray())
+                    if (field.Collection)
                     {
                         // Arrays get a leading element count, except when the field's primitive as
                         // a byte equals a value read from embedded data.
-                        if ((byte)field.OfPrimitive() != EmbeddedData.ReadInt32(9344))
+                        if ((byte)field.Primitive != EmbeddedData.ReadInt32(9344))
                         {
                             o += LookupTables.Append(ref m, o, values.Count);
                         }
                     }
 
-                    if (!field.OfIsArray())
+                    if (!field.Collection)
                     {
                         if (values.Count == 0)
                         {
@@ -271,7 +271,7 @@ namespace Ledger
                     {
                         // The scalar overload returns the number of bytes it wrote, not a new
                         // offset, so o is advanced by adding it.
-                        o += Serialize(field, ref m, o, field.OfPrimitive(), value);
+                        o += Serialize(field, ref m, o, field.Primitive, value);
                     }
                 }
             }
@@ -293,7 +293,7 @@ namespace Ledger
                 return length;
             }
 
-            switch (field.OfPrimitive())
+            switch (field.Primitive)
             {
                 case Primitive.Boolean:
                     length = LookupTables.WriteBoolean(ref m, o, Convert.ToBoolean(value));
@@ -355,7 +355,7 @@ namespace Ledger
                     length = LookupTables.WriteString(ref m, o, value.ToString());
                     break;
                 case Primitive.Bytes:
-                    length = LookupTables.WriteBytes(ref m, o, BinaryConverter.ToBinary(value).OfBytes());
+                    length = LookupTables.WriteBytes(ref m, o, BinaryConverter.ToBinary(value).Binary);
                     break;
                 case Primitive.Empty:
                 case Primitive.Object:
@@ -387,7 +387,7 @@ namespace Ledger
         {
             var v = new List<IQuotaRecord>(OutwardRestrict(a, k));
 
-            if (!a.OfIsQueryExpression())
+            if (!a.Collection)
             {
                 // The cap is read from embedded data; going over it raises an IncidentException
                 // whose arguments hold a fixed marker and the record count.
@@ -403,18 +403,18 @@ namespace Ledger
                 }
             }
 
-            if (a.OfIsQueryExpression())
+            if (a.Collection)
             {
                 o += LookupTables.Append(ref m, o, v.Count);
             }
 
             if (v.Count != 0)
             {
-                return Serialize(v, a.OfFeed(), ref m, o, l);
+                return Serialize(v, a.Over, ref m, o, l);
             }
             else
             {
-                if (!a.OfIsQueryExpression())
+                if (!a.Collection)
                 {
                     // An empty result outside a query expression writes a bare Append entry where
                     // the record would be.

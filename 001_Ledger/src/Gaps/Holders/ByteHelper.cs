@@ -26,5 +26,7 @@ internal static partial class ByteHelper
 
     internal static byte[] Encode(string text) => System.Text.Encoding.UTF8.GetBytes(text);
 
+    internal static byte[] ToBytes(string text) => Encode(text);
+
     internal static int ToInt32(byte[] data) => System.BitConverter.ToInt32(data, 0);
 }
