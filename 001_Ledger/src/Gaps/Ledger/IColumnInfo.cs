@@ -5,6 +5,10 @@ namespace Ledger;
 
 public partial interface IColumnInfo
 {
+    string SystemType { get; }
+
+    int MaximumLength { get; }
+
     int Type { get; }
 
     int NumericPrecision { get; }
