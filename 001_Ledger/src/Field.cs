@@ -142,7 +142,7 @@ namespace Ledger
                  // String keys are ordered with the program collation's CompareInfo and
                  // CompareOptions. All other key types use KeyComparer, so the choice is fixed for
                  // the field's lifetime.
-                 if (Primitive == Primitive.String) IndexSorter = new CultureComparer<T>( Element.GetProgram().GetCollation().GetCompareInfo(), Element.GetProgram().GetCollation().GetCompareOptions() );
+                 if (Primitive == Primitive.String) IndexSorter = new CultureComparer<T>( Element.GetProgram().GetCollation().Culture(), Element.GetProgram().GetCollation().IsReadOnly() );
             else                                    IndexSorter = new KeyComparer<T>();
         }
 
@@ -329,7 +329,7 @@ namespace Ledger
             {
                 // Reverses Ordered in place on each read while Direction is Descending, so two
                 // reads in a row return opposite orders.
-                if (Direction == TraversalDirection.Descending)
+                if (Direction == TraversalDirection.Backward)
                     Ordered.Reverse();
 
                 return Ordered;

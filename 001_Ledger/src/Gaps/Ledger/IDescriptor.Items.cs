@@ -11,4 +11,6 @@ public partial interface IDescriptor
     int Count();
 
     void SetItems(System.Collections.Generic.IEnumerable<IContractNode> items);
+
+    string Name();
 }

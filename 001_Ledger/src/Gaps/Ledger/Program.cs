@@ -25,6 +25,8 @@ public sealed partial class Program : IEntityCursor, System.IComparable, System.
     public IEnumerable<IElement> GetItems() =>
         planner.GetGroups().SelectMany(group => group.GetItems()).Where(element => element.GetProgram().GetId() == id).Distinct();
 
+    public IQueryPlanner GetCollation() => planner;
+
     public void Reset()
     {
     }
