@@ -1,0 +1,10 @@
+#nullable enable
+/*
+ * Gap: call proxy; the cursor of a Feature built without one: none (null).
+ */
+namespace Ledger;
+
+internal static partial class NoCursor
+{
+    internal static readonly ICursor? Value = null;
+}
