@@ -90,15 +90,15 @@ public sealed class CodeBundle : IProgramBinder, IComparable, IComparable<IProgr
                 // Every document is written to the archive, whether or not it passes the marker
                 // check. The `finally` block disposes the enumerator even when `WriteSources`
                 // throws partway through.
-                IEnumerator<IDocumentIndex> enumerator = entry.Documents.GetEnumerator();
+                IEnumerator<IDocumentIndex> enumerator = entry.Entries.GetEnumerator();
                 try {
                     while (enumerator.MoveNext()) {
                         IDocumentIndex index = enumerator.Current;
                         if (ModuleMarkerBI.Invoke(InstanceHolder454.Invoke(index))) {
-                            primaryName = NodeNameReader.Invoke(InstanceHolder454.Invoke(index).GetRoot());
+                            primaryName = NodeNameReader.Invoke(InstanceHolder454.Invoke(index).BuildSnapshot());
                             primaryDetail = MailDefaults.Invoke(InstanceHolder454.Invoke(index));
                         }
-                        WriteSources(archive, DropDefaults.Call(this), InstanceHolder454.Invoke(index).GetRoot(), result, TagDefaults.Invoke(codeApi));
+                        WriteSources(archive, DropDefaults.Call(this), InstanceHolder454.Invoke(index).BuildSnapshot(), result, TagDefaults.Invoke(codeApi));
                     }
                 }
                 finally {

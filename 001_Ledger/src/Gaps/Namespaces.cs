@@ -15,3 +15,4 @@ namespace BelteRia.Analyse.Interfaces { }
 namespace BelteRia.Bind.ProtoBuf { }
 namespace BelteRia.Bind.ProtoBuf.Segment { }
 namespace BelteRia.Data.Vector { }
+namespace BelteRia.Distribution.Interfaces { }

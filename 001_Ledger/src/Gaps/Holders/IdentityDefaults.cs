@@ -6,4 +6,6 @@ namespace Ledger;
 internal static partial class IdentityDefaults
 {
     internal static System.Collections.Generic.ICollection<IFieldDescriptor> Get(IDocumentNode frame) => frame.Attributes;
+
+    internal static System.Collections.Generic.ICollection<IFieldDescriptor> Invoke(IDocumentNode frame) => Get(frame);
 }

@@ -6,4 +6,6 @@ namespace Ledger;
 internal static partial class StaticHolder07
 {
     internal static string Get(IDocumentNode frame) => frame.ClassId;
+
+    internal static string Invoke(IDocumentNode frame) => Get(frame);
 }

@@ -1,5 +1,6 @@
 /*
- * Gap: a node of a document: a class and its field descriptors.
+ * Gap: a node of a document: a class and its field descriptors, with the namespace, principal
+ * name, transaction and partial flag that ProgramMetadata holds.
  */
 namespace Ledger;
 
@@ -8,4 +9,12 @@ public partial interface IDocumentNode
     string ClassId { get; }
 
     System.Collections.Generic.ICollection<IFieldDescriptor> Attributes { get; }
+
+    string NamespaceName { get; }
+
+    string Principal { get; }
+
+    string TransactionId { get; }
+
+    bool Partial { get; }
 }
