@@ -17,7 +17,7 @@ namespace Ledger
 	/// Every method is static and depends only on its arguments and on values read from
 	/// EmbeddedData, so calls can be made in any order and from any thread.
 	/// </summary>
-	internal static class CheckedArithmetic
+	internal static partial class CheckedArithmetic
 	{
 		/// <summary>
 		/// Builds a string from two characters by writing them into a char array whose length and
