@@ -10,11 +10,21 @@ public partial interface IColumnDefinition
 {
     string Origin { get; }
 
+    int Key { get; set; }
+
     string Formal { get; }
+
+    string Ns { get; }
+
+    BelteRia.Reference.Collective Collective { get; }
+
+    System.Collections.Generic.IEnumerable<ITaggedValue> AttributeTags { get; }
 
     IColumnInfo BaseData { get; }
 
     IColumnSpec Structure { get; }
+
+    bool IsOrigin();
 
     int SelectOrdinal { get; set; }
 
@@ -22,9 +32,8 @@ public partial interface IColumnDefinition
 
     bool IsKey();
 
-    bool IsOrigin();
-
     bool IsHidden();
 
     object HardCopy();
+
 }
