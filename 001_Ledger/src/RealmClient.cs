@@ -260,7 +260,7 @@ namespace Ledger
 
             var programId = ProgramIds.BootStrap;
             var where = new Collection<IWhere>();
-            where.Add(new WhereCondition(Union.And, program.Table, field.Name, Equate.Equal, new[] { registryKey }, 0, "IDENTITY"));
+            where.Add(new WhereCondition(Union.And, program.ClassId, field.Name, Equate.Equal, new[] { registryKey }, 0, "IDENTITY"));
             // A single equality condition read with strong consistency at the current UTC time,
             // with AggLock and Nibble left at None.
             var query = new ReadQuery(programId, where, 0, 0, Isolation.Normal, Consistency.Strong, DateTime.UtcNow,
@@ -274,7 +274,7 @@ namespace Ledger
 
             // The realm id is passed twice as the read's scope strings. A null result and an empty
             // result throw different incidents, and the second one names the realm and key.
-            var gather = _root.ResolveRecord(Serial, bundle).Read<ReadQuery, GraphSource2>(query, 0, false,
+            var gather = _root.ResolveRecord(Serial, bundle).Forward<ReadQuery, GraphSource2>(query, 0, false,
                 realmId.ToString(), realmId.ToString(), Compress.None, cancellationToken);
 
             if (gather == null)
@@ -282,7 +282,7 @@ namespace Ledger
                 throw new IncidentException(ShortId.Parse("1KXIFTSW"), Array.Empty<string>());
             }
 
-            if (gather.Data.Count == 0)
+            if (gather.Binary.Length == 0)
             {
                 throw new IncidentException(ShortId.Parse("BGA4Z1TZ"), realmId, new[] { registryKey });
             }
@@ -291,7 +291,7 @@ namespace Ledger
             // to turn the graph into a BootstrapConfig.
             if (gather.Resolver == null)
             {
-                gather.Resolver = new ProductResolver(Serial, query.ProgramId);
+                gather.Resolver = new ProductResolver(Serial, query.Pcr);
             }
 
             var raven = gather.Product<BootstrapConfig>();
@@ -496,7 +496,7 @@ namespace Ledger
                 var owner = listener.Realm;
                 var programId = ProgramIds.Profile;
                 var where = new Collection<IWhere>();
-                where.Add(new WhereCondition(Union.And, program.Table, field.Name, Equate.Equal,
+                where.Add(new WhereCondition(Union.And, program.ClassId, field.Name, Equate.Equal,
                     new[] { profileId.ToString(CultureInfo.InvariantCulture) }, 0, "IDENTITY"));
 
                 var graph = owner.Read(programId, where, 0, 0, Consistency.Strong, DateTime.UtcNow, cancellationToken);
@@ -505,7 +505,7 @@ namespace Ledger
                     throw new IncidentException(ShortId.Parse("1CUBH1K9"), Array.Empty<string>());
                 }
 
-                if (graph.Data.Count == 0)
+                if (graph.Binary.Length == 0)
                 {
                     throw new IncidentException(ShortId.Parse("FYSE561Y"), profileId, Array.Empty<string>());
                 }
@@ -599,7 +599,7 @@ namespace Ledger
 
             var programId = ProgramIds.Profile;
             var where = new Collection<IWhere>();
-            where.Add(new WhereCondition(Union.And, program.Table, field.Name, Equate.Equal, new[] { profileKey }, 0, "IDENTITY"));
+            where.Add(new WhereCondition(Union.And, program.ClassId, field.Name, Equate.Equal, new[] { profileKey }, 0, "IDENTITY"));
             var query = new ReadQuery(programId, where, 0, 0, Isolation.Normal, Consistency.Strong, DateTime.UtcNow,
                 AggLock.None, Nibble.None, new LatencyRecord(0, Limitation.None, 0, "IDENTITY"), 0, "IDENTITY");
 
@@ -616,7 +616,7 @@ namespace Ledger
             var connections = new[] { new ConnectionSettings(profilePath.Host, port, certificatePath, 0, "IDENTITY") };
             var bundle = new ResourceBundle("REGISTRY", ExportFormat.Default, connections, 0, "IDENTITY");
 
-            var gather = _root.ResolveRecord(Serial, bundle).Read<ReadQuery, GraphSource2>(query, 0, false,
+            var gather = _root.ResolveRecord(Serial, bundle).Forward<ReadQuery, GraphSource2>(query, 0, false,
                 realmId.ToString(), realmId.ToString(), Compress.None, cancellationToken);
 
             if (gather == null)
@@ -624,14 +624,14 @@ namespace Ledger
                 throw new IncidentException(ShortId.Parse("N7OGXCYJ"), Array.Empty<string>());
             }
 
-            if (gather.Data.Count == 0)
+            if (gather.Binary.Length == 0)
             {
                 throw new IncidentException(ShortId.Parse("3SVOW4FB"), realmId, new[] { profileKey });
             }
 
             if (gather.Resolver == null)
             {
-                gather.Resolver = new ProductResolver(Serial, query.ProgramId);
+                gather.Resolver = new ProductResolver(Serial, query.Pcr);
             }
 
             var profile = gather.Product<StoredProfile>();
@@ -783,18 +783,18 @@ namespace Ledger
         /// </summary>
         public IGraph ReadGraph(IReadApi read, CancellationToken cancellationToken)
         {
-            var program = Serial.Registry.GetProgram(read.ProgramId);
+            var program = Serial.Registry.GetProgram(read.Pcr);
             
             if (program == null)
             {
-                throw new IncidentException(ShortId.Parse("KXO8BFKO"), new[] { read.ProgramId.ToString() });
+                throw new IncidentException(ShortId.Parse("KXO8BFKO"), new[] { read.Pcr.ToString() });
             }
 
             var machine1 = program;
            
-            if (!_agents.TryGetValue(ShortId.Parse(machine1.RecordId), out IClusterClient? valueAgent))
+            if (!_agents.TryGetValue(ShortId.Parse(machine1.ProgramId), out IClusterClient? valueAgent))
             {
-                throw new IncidentException(ShortId.Parse("HGRDWI9C"), new[] { machine1.Name, machine1.RecordId });
+                throw new IncidentException(ShortId.Parse("HGRDWI9C"), new[] { machine1.Name, machine1.ProgramId });
             }
             
             return valueAgent.Read(read, cancellationToken);
@@ -809,7 +809,7 @@ namespace Ledger
         /// </summary>
         public IStatistics CollectStatistics(IWriteApi write, CancellationToken cancellationToken)
         {
-            var stamp = new StatisticsCollector(write.TransactionId);
+            var stamp = new StatisticsCollector(write.Continuum);
             
             // Starts at zero and carries over from writes into deletes, so a first delete for the
             // same program as the last write reuses that client.
@@ -817,21 +817,21 @@ namespace Ledger
             IClusterClient? reactor = null;
             foreach (var row in write.Writes)
             {
-                if (reactorId != row.ProgramId)
+                if (reactorId != row.Pcr)
                 {
-                    var machine = Serial.Registry.GetProgram(row.ProgramId);
+                    var machine = Serial.Registry.GetProgram(row.Pcr);
                     if (machine == null)
                     {
-                        throw new IncidentException(ShortId.Parse("TZL9SCEX"), new[] { row.ProgramId.ToString() });
+                        throw new IncidentException(ShortId.Parse("TZL9SCEX"), new[] { row.Pcr.ToString() });
                     }
 
                     var machine1 = machine;
-                    if (!_agents.TryGetValue(ShortId.Parse(machine1.RecordId), out reactor))
+                    if (!_agents.TryGetValue(ShortId.Parse(machine1.ProgramId), out reactor))
                     {
-                        throw new IncidentException(ShortId.Parse("4VDKJ2PR"), new[] { machine1.Name, machine1.RecordId });
+                        throw new IncidentException(ShortId.Parse("4VDKJ2PR"), new[] { machine1.Name, machine1.ProgramId });
                     }
 
-                    reactorId = row.ProgramId;
+                    reactorId = row.Pcr;
                 }
                 
                 var stampReactor = reactor;
@@ -850,21 +850,21 @@ namespace Ledger
 
             foreach (var row in write.Deletes)
             {
-                if (reactorId != row.ProgramId)
+                if (reactorId != row.Pcr)
                 {
-                    var machine = Serial.Registry.GetProgram(row.ProgramId);
+                    var machine = Serial.Registry.GetProgram(row.Pcr);
                     if (machine == null)
                     {
-                        throw new IncidentException(ShortId.Parse("Y509G5ZF"), new[] { row.ProgramId.ToString() });
+                        throw new IncidentException(ShortId.Parse("Y509G5ZF"), new[] { row.Pcr.ToString() });
                     }
 
                     var machine1 = machine;
-                    if (!_agents.TryGetValue(ShortId.Parse(machine1.RecordId), out reactor))
+                    if (!_agents.TryGetValue(ShortId.Parse(machine1.ProgramId), out reactor))
                     {
-                        throw new IncidentException(ShortId.Parse("DOIMPGV6"), new[] { machine1.Name, machine1.RecordId });
+                        throw new IncidentException(ShortId.Parse("DOIMPGV6"), new[] { machine1.Name, machine1.ProgramId });
                     }
 
-                    reactorId = row.ProgramId;
+                    reactorId = row.Pcr;
                 }
 
                 var stampReactor = reactor;
@@ -890,7 +890,7 @@ namespace Ledger
         /// </summary>
         public byte[] InvokeToBytes(IInvokeApi invoke, CancellationToken cancellationToken)
         {
-            if (invoke.Method == (int)Api.Ping)
+            if (invoke.Pmr == (int)Api.Ping)
             {
                 var ping = ApiRouter.ExecutePing(Serial, _root, invoke, cancellationToken);
                 
@@ -899,19 +899,19 @@ namespace Ledger
             }
             IClusterClient? result;
 
-            if (string.IsNullOrEmpty(invoke.Realm))
+            if (string.IsNullOrEmpty(invoke.RealmId))
             {
-                var valueMachine = Serial.Registry.GetProgram(invoke.ProgramId);
+                var valueMachine = Serial.Registry.GetProgram(invoke.Pcr);
                 
                 if (valueMachine == null)
                 {
-                    throw new IncidentException(ShortId.Parse("HU90JMOU"), new[] { invoke.ProgramId.ToString() });
+                    throw new IncidentException(ShortId.Parse("HU90JMOU"), new[] { invoke.Pcr.ToString() });
                 }
 
                 var machine = valueMachine;
-                if (!_agents.TryGetValue(ShortId.Parse(machine.RecordId), out result))
+                if (!_agents.TryGetValue(ShortId.Parse(machine.ProgramId), out result))
                 {
-                    throw new IncidentException(ShortId.Parse("MF9V3QFU"), new[] { machine.Name, machine.RecordId });
+                    throw new IncidentException(ShortId.Parse("MF9V3QFU"), new[] { machine.Name, machine.ProgramId });
                 }
                 
                 return result.RouteRequest(invoke, out _, _machineId, cancellationToken);
@@ -920,7 +920,7 @@ namespace Ledger
             {
                 // A named realm is parsed as a ShortId and must already be in the listener map;
                 // this path does not consult the program map.
-                if (!ShortId.TryParse(invoke.Realm, out ShortId machineId8))
+                if (!ShortId.TryParse(invoke.RealmId, out ShortId machineId8))
                 {
                     throw new IncidentException(ShortId.Parse("FT909HGZ"), Array.Empty<string>());
                 }

@@ -215,7 +215,9 @@ Full=3,
 // The balance modes BalancedRpcClient switches on: a fixed channel, round robin, random.
 Fo=Summary,
 Ro=Detailed,
-Rn=Full
+Rn=Full,
+// The mode a registry bundle is read with when none is named: the fixed channel.
+Default=Fo
 }
 internal interface IFloatReader
 {
