@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace Ledger
 {
-    internal sealed class CultureComparer<T> : IComparer<IValueSource<T>>
+    internal sealed partial class CultureComparer<T> : IComparer<IValueSource<T>>
         where T : IComparable, IComparable<T>
     {
         private readonly System.Globalization.CultureInfo Culture;

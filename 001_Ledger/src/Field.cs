@@ -327,9 +327,9 @@ namespace Ledger
         {
             get
             {
-                // Reverses Ordered in place on each read while Direction is Descending, so two
+                // Reverses Ordered in place on each read while Direction is Backward, so two
                 // reads in a row return opposite orders.
-                if (Direction == TraversalDirection.Descending)
+                if (Direction == TraversalDirection.Backward)
                     Ordered.Reverse();
 
                 return Ordered;

@@ -27,4 +27,6 @@ internal static partial class ByteHelper
     internal static byte[] Encode(string text) => System.Text.Encoding.UTF8.GetBytes(text);
 
     internal static int ToInt32(byte[] data) => System.BitConverter.ToInt32(data, 0);
+
+    internal static int GetByteCount(string text) => System.Text.Encoding.UTF8.GetByteCount(text);
 }
