@@ -1,5 +1,5 @@
 /*
- * Gap: call proxy; reads the AsWas (inclusive) flag of a bound path (RecordIndex2.TryGetSegment).
+ * Gap: call proxy; whether a bind path is inclusive.
  */
 namespace Ledger;
 

@@ -1,5 +1,5 @@
 /*
- * Gap: call proxy; reads the lower position of a bound path (RecordIndex2.TryGetSegment).
+ * Gap: call proxy; reads the lower bound of a bind path.
  */
 namespace Ledger;
 

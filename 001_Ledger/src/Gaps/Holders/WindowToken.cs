@@ -1,5 +1,5 @@
 /*
- * Gap: call proxy; reads the outer position of a bound path (RecordIndex2.TryGetSegment).
+ * Gap: call proxy; reads the outer position of a bind path.
  */
 namespace Ledger;
 

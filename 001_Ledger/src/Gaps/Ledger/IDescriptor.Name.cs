@@ -1,9 +1,0 @@
-/*
- * Gap: the name of a descriptor, which LocalizedEntry orders by (its invariant description).
- */
-namespace Ledger;
-
-public partial interface IDescriptor
-{
-    string Name();
-}
