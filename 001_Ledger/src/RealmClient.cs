@@ -303,13 +303,13 @@ namespace Ledger
             // Endpoints whose address is exactly "$usePars" are rewritten to the registry host and
             // the caller's port, so a stored bootstrap can point back to wherever it was fetched
             // from.
-            foreach (var rune in raven.Records)
+            foreach (var rune in raven.Locations)
             {
                 foreach (var rain in rune.Endpoints)
                 {
-                    if (string.Compare(rain.Address,"$usePars",StringComparison.Ordinal)==0)
+                    if (string.Compare(rain.Uri,"$usePars",StringComparison.Ordinal)==0)
                     {
-                        rain.Address = realmPath.Host;
+                        rain.Uri = realmPath.Host;
                         rain.Port = port;
                     }
                 }
@@ -516,11 +516,11 @@ namespace Ledger
                     throw new IncidentException(ShortId.Parse("OXTE3G50"), Array.Empty<string>());
                 }
 
-                foreach (var settings in profile.Settings)
+                foreach (var settings in profile.Configurations)
                 {
-                    foreach (var page in settings.Pages)
+                    foreach (var page in settings.Programs)
                     {
-                        logger.LogInformation($"Publish Program {page.Id} ({page.Name}){Environment.NewLine}WritePath: {page.WritePath}{Environment.NewLine}ReadPath: {page.ReadPath}");
+                        logger.LogInformation($"Publish Program {page.Name} ({page.File}){Environment.NewLine}WritePath: {page.Location}{Environment.NewLine}ReadPath: {page.Folder}");
                     }
                 }
 
@@ -528,19 +528,19 @@ namespace Ledger
                 // profile becomes routable.
                 listener.Realm.Configure(profile, _machineId, cancellationToken);
 
-                foreach (var settings in profile.Settings)
+                foreach (var settings in profile.Configurations)
                 {
-                    foreach (var page in settings.Pages)
+                    foreach (var page in settings.Programs)
                     {
                         // Page and record ids are parsed as ShortId here, so a malformed id throws
                         // part way through and leaves the ids before it mapped.
-                        _agents.TryAdd(ShortId.Parse(page.Id), listener.Realm);
+                        _agents.TryAdd(ShortId.Parse(page.Name), listener.Realm);
                     }
                 }
 
-                foreach (var record in profile.Records)
+                foreach (var record in profile.Locations)
                 {
-                    _agents.TryAdd(ShortId.Parse(record.Id), listener.Realm);
+                    _agents.TryAdd(ShortId.Parse(record.Name), listener.Realm);
                 }
                 return;
             }
@@ -640,13 +640,13 @@ namespace Ledger
                 throw new IncidentException(ShortId.Parse("95JF64AZ"), Array.Empty<string>());
             }
 
-            foreach (var record in profile.Records)
+            foreach (var record in profile.Locations)
             {
                 foreach (var endpoint in record.Endpoints)
                 {
-                    if (string.Compare(endpoint.Address, "$usePars", StringComparison.Ordinal) == 0)
+                    if (string.Compare(endpoint.Uri, "$usePars", StringComparison.Ordinal) == 0)
                     {
-                        endpoint.Address = profilePath.Host;
+                        endpoint.Uri = profilePath.Host;
                         endpoint.Port = port;
                     }
                 }
@@ -664,27 +664,27 @@ namespace Ledger
         {
             var client = Download(profile, realmHost, realmPort, ipAddress, cancellationToken);
 
-            foreach (var settings in profile.Settings)
+            foreach (var settings in profile.Configurations)
             {
-                foreach (var page in settings.Pages)
+                foreach (var page in settings.Programs)
                 {
-                    logger.LogInformation($"Publish Program {page.Id} ({page.Name}){Environment.NewLine}WritePath: {page.WritePath}{Environment.NewLine}ReadPath: {page.ReadPath}");
+                    logger.LogInformation($"Publish Program {page.Name} ({page.File}){Environment.NewLine}WritePath: {page.Location}{Environment.NewLine}ReadPath: {page.Folder}");
                 }
             }
 
             client.Configure(profile, _machineId, cancellationToken);
 
-            foreach (var settings in profile.Settings)
+            foreach (var settings in profile.Configurations)
             {
-                foreach (var page in settings.Pages)
+                foreach (var page in settings.Programs)
                 {
-                    _agents.TryAdd(ShortId.Parse(page.Id), client);
+                    _agents.TryAdd(ShortId.Parse(page.Name), client);
                 }
             }
 
-            foreach (var record in profile.Records)
+            foreach (var record in profile.Locations)
             {
-                _agents.TryAdd(ShortId.Parse(record.Id), client);
+                _agents.TryAdd(ShortId.Parse(record.Name), client);
             }
         }
 
@@ -695,7 +695,7 @@ namespace Ledger
         /// </summary>
         IClusterClient Download(IProfile profile, string realmHost, ushort realmPort, string? ipAddress, CancellationToken cancellationToken)
         {
-            if (!ShortId.TryParse(profile.Realm.Id, out ShortId realmId))
+            if (!ShortId.TryParse(profile.Boot.RealmId, out ShortId realmId))
             {
                 throw new IncidentException(ShortId.Parse("AZEHIXY4"), Array.Empty<string>());
             }
@@ -718,7 +718,7 @@ namespace Ledger
                     }
                 }
 
-                if (!ShortId.TryParse(profile.Realm.Host.Id, out ShortId hostId))
+                if (!ShortId.TryParse(profile.Boot.Location.Name, out ShortId hostId))
                 {
                     throw new IncidentException(ShortId.Parse("FZRV6PVS"), Array.Empty<string>());
                 }
@@ -728,16 +728,16 @@ namespace Ledger
                 // Only the first endpoint is used, because the loop breaks after BootUri returns.
                 // With no endpoints, result keeps whatever the lookup found, and only a null
                 // result throws below.
-                foreach (var endpoint in profile.Realm.Host.Endpoints)
+                foreach (var endpoint in profile.Boot.Location.Endpoints)
                 {
                     if (isMatch)
                     {
                         throw new IncidentException(ShortId.Parse("NQ2T8TCJ"), Array.Empty<string>());
                     }
 
-                    if (endpoint.Address.StartsWith("$usePars"))
+                    if (endpoint.Uri.StartsWith("$usePars"))
                     {
-                        endpoint.Address = endpoint.Address.Replace("$usePars", string.Concat("http://", realmHost));
+                        endpoint.Uri = endpoint.Uri.Replace("$usePars", string.Concat("http://", realmHost));
                         endpoint.Port = realmPort;
                     }
 
@@ -759,7 +759,7 @@ namespace Ledger
                     // pass its path to the registry connection.
                     var realmIdCert = endpoint.Certificate == null ? null : new Uri(endpoint.Certificate);
 
-                    result = BootUri(new Uri(endpoint.Address), endpoint.Port, ipAddress, realmIdCert, cancellationToken);
+                    result = BootUri(new Uri(endpoint.Uri), endpoint.Port, ipAddress, realmIdCert, cancellationToken);
                     break;
                 }
             }

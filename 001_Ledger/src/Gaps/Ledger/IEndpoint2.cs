@@ -5,9 +5,9 @@ namespace Ledger;
 
 public partial interface IEndpoint2
 {
-    string Uri { get; }
+    string Uri { get; set; }
 
-    ushort Port { get; }
+    ushort Port { get; set; }
 
     string? Certificate { get; }
 }
