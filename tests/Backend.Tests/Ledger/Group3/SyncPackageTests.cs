@@ -21,6 +21,17 @@ public class SyncPackageTests
     }
 
     [Fact]
+    public void Packages_order_by_program_key_and_compare_only_with_archive_services()
+    {
+        var low = new SyncPackage(new ShortId("PROGRAM1").Key);
+        var high = new SyncPackage(new ShortId("PROGRAM2").Key);
+
+        Assert.True(low.CompareTo(high) < 0);
+        Assert.True(high.CompareTo((object)low) > 0);
+        Assert.Throws<ArgumentException>(() => low.CompareTo("not a package"));
+    }
+
+    [Fact]
     public void A_service_package_sends_a_push_to_its_service_and_refuses_a_forwarded_one()
     {
         var answer = new ZipKeyRecord(5, new RevisionRecord(1, 2, null, Array.Empty<byte>()));
