@@ -27,7 +27,7 @@ public sealed class RealmClient2 : BelteRia.Bind.Interfaces.IHyper
             bgP = new RealmClient(loggerFactory, new ClientFactory());
     }
 
-    public string Identity => bgP?.Identity ?? string.Empty;
+    public string Identity => bgP?.Identifier ?? string.Empty;
 
     public void Boot(Uri bootSectorFilePath, string realmId, CancellationToken cancellationToken)
     {
@@ -159,10 +159,10 @@ public sealed class RealmClient2 : BelteRia.Bind.Interfaces.IHyper
             // throws here and is caught below.
             var graph = (GraphSource2)data;
             // ensure the graph has a resolver
-            if (null == graph.ConstructResolver)
+            if (null == graph.Resolver)
             {
-                var resolver = new ProductResolver(bgP.ReadApiAgent, readApi.PolicyDecisionManager);
-                graph.ConstructResolver = resolver;
+                var resolver = new ProductResolver(bgP.Serial, readApi.Pcr);
+                graph.Resolver = resolver;
             }
             return data;
         }
@@ -187,7 +187,7 @@ public sealed class RealmClient2 : BelteRia.Bind.Interfaces.IHyper
         }
         // The clause is bound to the controller's ReadApiAgent and keeps T as its type argument;
         // no reflection check on T happens here.
-        return new WhereClause<T>(bgp.ReadApiAgent, fieldName, filter);
+        return new WhereClause<T>(bgp.Serial, fieldName, filter);
     }
 
     public BelteRia.Bind.Interfaces.IStatistics Write<T>(T principal, System.Threading.CancellationToken cancellationToken)
@@ -247,12 +247,12 @@ public sealed class RealmClient2 : BelteRia.Bind.Interfaces.IHyper
             {
                 // Each element is serialised with the element type passed explicitly and without
                 // compression, and all operations share the same hash.
-                writes.Add(new WriteOperation((int)writeHashObject, bgP.ReadApiAgent.ConstructToBson(pr, pcrType, Compress.None), 0, "IDENTITY"));
+                writes.Add(new WriteOperation((int)writeHashObject, bgP.Serial.Serialize(pr, pcrType, Compress.None), 0, "IDENTITY"));
             }
         }
         else
         {
-            writes.Add(new WriteOperation((int)writeHashObject, bgP.ReadApiAgent.ConstructToBson(principal, Compress.None), 0, "IDENTITY"));
+            writes.Add(new WriteOperation((int)writeHashObject, bgP.Serial.Serialize(principal, Compress.None), 0, "IDENTITY"));
         }
         // All operations travel in one WriteBatch with an empty delete list and a durable
         // revision, so one record and many records both produce a single controller call.

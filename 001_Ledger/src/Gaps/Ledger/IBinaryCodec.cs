@@ -8,4 +8,6 @@ public partial interface IBinaryCodec
     byte[] Serialize<T>(T value, BelteRia.Reference.Compress compress);
 
     T Deserialize<T>(byte[] binary, BelteRia.Reference.Compress compress);
+
+    byte[] Serialize(object value, System.Type type, BelteRia.Reference.Compress compress);
 }
