@@ -139,7 +139,7 @@ namespace Ledger
         public IWriterHost Transactor
         {
             get => tracker;
-            private set => tracker = value;
+            internal set => tracker = value;
         }
 
         public IGraph GetGraph(int source, IEnumerable<IWhere> conditions, int skip, int take, Consistency consistency, DateTime asOf, CancellationToken cancellationToken)

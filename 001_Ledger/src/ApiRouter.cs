@@ -197,7 +197,7 @@ public sealed partial class ApiRouter : IClusterClient
             }
             // The bundle, index position and node are resolved once before the loop, so every
             // round restores entries onto the same node.
-            IArchiveService bundle = GetBundle(serial);
+            IArchiveService bundle = GetBin(serial);
             bool done = (byte)EmbeddedData.ReadInt32(13704) != 0;
             int round = EmbeddedData.ReadInt32(13708);
             long position = IndexPosition.Call(idIndex, serial);

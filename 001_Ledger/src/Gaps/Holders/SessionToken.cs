@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the revision key of a content key.
+ */
+namespace Ledger;
+
+internal static partial class SessionToken
+{
+    internal static long Call(ZipKey key) => key.RevisionKey;
+}
