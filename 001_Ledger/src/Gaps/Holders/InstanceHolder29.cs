@@ -5,8 +5,8 @@ namespace Ledger;
 
 internal static partial class InstanceHolder29
 {
-    internal static IWriterHost Invoke(ApiRouter router) => router.Transactor;
-    internal static IWriterHost Call(ApiRouter router) => router.Transactor;
-    internal static IWriterHost From(ApiRouter router) => router.Transactor;
-    internal static IWriterHost Get(ApiRouter router) => router.Transactor;
+    internal static IWriterHost Invoke(IClusterClient router) => router.Transactor;
+    internal static IWriterHost Call(IClusterClient router) => router.Transactor;
+    internal static IWriterHost From(IClusterClient router) => router.Transactor;
+    internal static IWriterHost Get(IClusterClient router) => router.Transactor;
 }

@@ -5,8 +5,8 @@ namespace Ledger;
 
 internal static partial class InstanceHolder56
 {
-    internal static IBinaryCodec Invoke(ApiRouter router) => router.Serial;
-    internal static IBinaryCodec Call(ApiRouter router) => router.Serial;
-    internal static IBinaryCodec From(ApiRouter router) => router.Serial;
-    internal static IBinaryCodec Resolve(ApiRouter router) => router.Serial;
+    internal static IBinaryCodec Invoke(IClusterClient router) => router.Serial;
+    internal static IBinaryCodec Call(IClusterClient router) => router.Serial;
+    internal static IBinaryCodec From(IClusterClient router) => router.Serial;
+    internal static IBinaryCodec Resolve(IClusterClient router) => router.Serial;
 }
