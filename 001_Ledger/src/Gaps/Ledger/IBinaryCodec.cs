@@ -8,6 +8,4 @@ public partial interface IBinaryCodec
     byte[] Serialize<T>(T value, BelteRia.Reference.Compress compress);
 
     T Deserialize<T>(byte[] binary, BelteRia.Reference.Compress compress);
-
-    byte[] Serialize(object value, System.Type type, BelteRia.Reference.Compress compress);
 }
