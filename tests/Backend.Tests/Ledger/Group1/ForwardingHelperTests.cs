@@ -16,6 +16,8 @@ public class ForwardingHelperTests
         public IBinaryCodec Serial => this;
         public byte[] Serialize<T>(T value, Compress compress) { values.Add(value); return new[] { (byte)(values.Count - 1) }; }
         public T Deserialize<T>(byte[] binary, Compress compress) => (T)values[binary[0]]!;
+
+        public ITypeRegistry Instances => throw new NotSupportedException();
         public IRecordBinary EncodeValue<T>(T value, Compress compress, int size, bool sensitive, string name, string label, CancellationToken cancellation)
             => new SchemaRequest(pcr, Serialize(reply, compress));
     }

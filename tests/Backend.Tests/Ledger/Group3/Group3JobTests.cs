@@ -90,6 +90,8 @@ public class Group3JobTests
         public byte[] Serialize<T>(T value, Compress compress) => throw new NotSupportedException();
 
         public T Deserialize<T>(byte[] binary, Compress compress) => (T)(object)7;
+
+        public ITypeRegistry Instances => throw new NotSupportedException();
     }
 
     public interface ISampleRecord

@@ -65,5 +65,7 @@ public class SyncPackageTests
         public byte[] Serialize<T>(T value, Compress compress) => throw new NotSupportedException();
 
         public T Deserialize<T>(byte[] binary, Compress compress) => (T)answer;
+
+        public ITypeRegistry Instances => throw new NotSupportedException();
     }
 }
