@@ -37,7 +37,7 @@ namespace Ledger
             if (index < EmbeddedData.ReadInt32(13772)) throw new IncidentException(IdentityFactory.Create("MIM94LQ7"), Array.Empty<string>());
             var binding = assetEntries[index];
             // Exempt bindings return before any charge, so Advance is never called for them.
-            if (binding.IsExempt) return binding;
+            if (binding.IsReadOnly) return binding;
 
             // The base cost is taken from the request's limits. Below a stored bound it is scaled
             // by a stored multiplier; otherwise it is used as is. With a base b under the bound
@@ -142,7 +142,7 @@ namespace Ledger
             internal set => tracker = value;
         }
 
-        public IGraph GetGraph(int source, IEnumerable<IWhere> conditions, int skip, int take, Consistency consistency, DateTime asOf, CancellationToken cancellationToken)
+        public IGraph Read(int source, IEnumerable<IWhere> conditions, int skip, int take, Consistency consistency, DateTime asOf, CancellationToken cancellationToken)
         {
             // The strict flag is 1 only when consistency equals the stored value. The other query
             // settings come from stored defaults rather than from the caller.
@@ -150,10 +150,10 @@ namespace Ledger
             var query = new ReadQuery(source, conditions, skip, take, (Isolation)EmbeddedData.ReadInt32(13832), consistency, asOf, (AggLock)EmbeddedData.ReadInt32(13836), (Nibble)EmbeddedData.ReadInt32(13840), new LatencyRecord(strict, (Limitation)EmbeddedData.ReadInt32(13844), EmbeddedData.ReadInt32(13848), "IDENTITY"), EmbeddedData.ReadInt32(13852), "IDENTITY");
             // Hands the built query to the two-argument overload, so this path gets the same
             // registration, track and charging checks.
-            return GetGraph(query, cancellationToken);
+            return Read(query, cancellationToken);
         }
 
-        public IGraph GetGraph(IReadApi api, CancellationToken cancellationToken)
+        public IGraph Read(IReadApi api, CancellationToken cancellationToken)
         {
             var descriptor = InstanceHolder173.Get(InstanceHolder264.Get(InstanceHolder56.Resolve(this)), ApiReader.Get(api));
             if (descriptor == null) throw new IncidentException(IdentityFactory.Create("M24RW6RQ"), Array.Empty<string>());
@@ -198,7 +198,7 @@ namespace Ledger
             var decoded = InstanceHolder56.Resolve(this).Deserialize<ReadQuery>(payload, compress);
             if (decoded == null) throw new IncidentException(IdentityFactory.Create("9GWDZJXY"), Array.Empty<string>());
             var query = decoded;
-            var graph = GetGraph(query, cancellationToken);
+            var graph = Read(query, cancellationToken);
             return InstanceHolder56.Resolve(this).Serialize<GraphSource2>(GraphWrapper.GetLink(graph), compress);
         }
     }

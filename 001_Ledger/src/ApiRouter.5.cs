@@ -343,7 +343,7 @@ namespace Ledger
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("IT4TW8QI"), System.Array.Empty<string>());
             ReadQuery query = request;
-            BelteRia.Bind.Interfaces.IGraph graph = this.ReadGraph(query, cancellationToken);
+            BelteRia.Bind.Interfaces.IGraph graph = this.Read(query, cancellationToken);
             return InstanceHolder56.Get(this).Serialize<GraphSource2>(
                 GraphWrapper.Convert(graph), compress);
         }

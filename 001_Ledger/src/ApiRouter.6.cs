@@ -258,7 +258,7 @@ namespace Ledger
             {
                 throw new IncidentException(IdentityFactory.Create("IT4TW8QI"), Array.Empty<string>());
             }
-            IGraph graph = LoadGraph(query, cancellationToken);
+            IGraph graph = Read(query, cancellationToken);
             return InstanceHolder56.From(this).Serialize<GraphSource2>(GraphWrapper.Wrap(graph), compression);
         }
 

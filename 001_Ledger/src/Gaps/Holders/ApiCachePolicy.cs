@@ -1,0 +1,11 @@
+/*
+ * Gap: call proxy; reads the extent of a read request, the size of its product resolver.
+ */
+using BelteRia.Bind.Interfaces;
+
+namespace Ledger;
+
+internal static partial class ApiCachePolicy
+{
+    internal static int Get(IReadApi api) => api.Extent;
+}

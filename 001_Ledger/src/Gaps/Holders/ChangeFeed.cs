@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; reads the revision id of a program descriptor.
+ */
+namespace Ledger;
+
+internal static partial class ChangeFeed
+{
+    internal static string Get(IProgramDescriptor descriptor) => descriptor.RevisionId;
+}
