@@ -25,34 +25,43 @@ public sealed partial class DataMessage
     {
         using var stream = new System.IO.MemoryStream();
         var output = new CodedOutputStream(stream);
+        WriteTo(output);
+        output.Flush();
+        return stream.ToArray();
+    }
+
+    public void WriteTo(CodedOutputStream output)
+    {
         if (Id != 0) { output.WriteTag(1, WireFormat.WireType.Varint); output.WriteInt32(Id); }
         if (!Payload.IsEmpty) { output.WriteTag(2, WireFormat.WireType.LengthDelimited); output.WriteBytes(Payload); }
         if (Revision != 0) { output.WriteTag(3, WireFormat.WireType.Varint); output.WriteInt32(Revision); }
         if (IsEnabled) { output.WriteTag(4, WireFormat.WireType.Varint); output.WriteBool(IsEnabled); }
         if (Name != null) { output.WriteTag(5, WireFormat.WireType.LengthDelimited); output.WriteString(Name); }
         if (Label != null) { output.WriteTag(6, WireFormat.WireType.LengthDelimited); output.WriteString(Label); }
-        output.Flush();
-        return stream.ToArray();
     }
 
     public static DataMessage ParseFrom(byte[] data)
     {
         var message = new DataMessage();
-        var input = new CodedInputStream(data);
+        message.MergeFrom(new CodedInputStream(data));
+        return message;
+    }
+
+    public void MergeFrom(CodedInputStream input)
+    {
         uint tag;
         while ((tag = input.ReadTag()) != 0)
         {
             switch (WireFormat.GetTagFieldNumber(tag))
             {
-                case 1: message.Id = input.ReadInt32(); break;
-                case 2: message.Payload = input.ReadBytes(); break;
-                case 3: message.Revision = input.ReadInt32(); break;
-                case 4: message.IsEnabled = input.ReadBool(); break;
-                case 5: message.Name = input.ReadString(); break;
-                case 6: message.Label = input.ReadString(); break;
+                case 1: Id = input.ReadInt32(); break;
+                case 2: Payload = input.ReadBytes(); break;
+                case 3: Revision = input.ReadInt32(); break;
+                case 4: IsEnabled = input.ReadBool(); break;
+                case 5: Name = input.ReadString(); break;
+                case 6: Label = input.ReadString(); break;
                 default: input.SkipLastField(); break;
             }
         }
-        return message;
     }
 }

@@ -16,26 +16,35 @@ public sealed partial class InvocationReply
     {
         using var stream = new System.IO.MemoryStream();
         var output = new CodedOutputStream(stream);
-        if (Pcr != 0) { output.WriteTag(1, WireFormat.WireType.Varint); output.WriteInt32(Pcr); }
-        if (!Payload.IsEmpty) { output.WriteTag(2, WireFormat.WireType.LengthDelimited); output.WriteBytes(Payload); }
+        WriteTo(output);
         output.Flush();
         return stream.ToArray();
+    }
+
+    public void WriteTo(CodedOutputStream output)
+    {
+        if (Pcr != 0) { output.WriteTag(1, WireFormat.WireType.Varint); output.WriteInt32(Pcr); }
+        if (!Payload.IsEmpty) { output.WriteTag(2, WireFormat.WireType.LengthDelimited); output.WriteBytes(Payload); }
     }
 
     public static InvocationReply ParseFrom(byte[] data)
     {
         var message = new InvocationReply();
-        var input = new CodedInputStream(data);
+        message.MergeFrom(new CodedInputStream(data));
+        return message;
+    }
+
+    public void MergeFrom(CodedInputStream input)
+    {
         uint tag;
         while ((tag = input.ReadTag()) != 0)
         {
             switch (WireFormat.GetTagFieldNumber(tag))
             {
-                case 1: message.Pcr = input.ReadInt32(); break;
-                case 2: message.Payload = input.ReadBytes(); break;
+                case 1: Pcr = input.ReadInt32(); break;
+                case 2: Payload = input.ReadBytes(); break;
                 default: input.SkipLastField(); break;
             }
         }
-        return message;
     }
 }
