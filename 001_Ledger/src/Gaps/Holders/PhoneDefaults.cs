@@ -1,0 +1,12 @@
+/*
+ * Gap: call proxy; reads the track of a contract binding.
+ */
+using BelteRia.Reference;
+
+namespace Ledger;
+
+internal static partial class PhoneDefaults
+{
+    internal static Track Get(IContractBinding contract) => contract.Track;
+    internal static Track Invoke(IContractBinding contract) => contract.Track;
+}
