@@ -183,7 +183,7 @@ namespace Ledger{
       if(descriptor==null || !ShortId.TryParse(SharedHolder032.Invoke(descriptor), out ShortId programId) || !Contains(programId)){
         return InstanceHolder56.Call(this).Serialize<Pong>(pong, compress);
       }
-      IArchiveService archive=Resolve(programId.Key);
+      IArchiveService archive=GetBin(programId.Key);
       // The Pong is built again rather than changed, so its timestamp is taken a second time,
       // after the archive lookup.
       pong=InstanceHolder204.Call(InstanceHolder52.Call(this), IdFormatter.Parse(ItemToken.Call(this)), DateTime.UtcNow.Ticks,
@@ -247,7 +247,7 @@ namespace Ledger{
         parameters[EmbeddedData.ReadInt32(14208)]=CodeIdAccessor.Invoke(payload);
         throw new IncidentException(identifier, parameters);
       }
-      ICode code=Resolve((IProgramBinder)new CodeBundle(programId)).Bind(payload, isMappedTrail, cancellationToken);
+      ICode code=GetSpread((IProgramBinder)new CodeBundle(programId)).Bind(payload, isMappedTrail, cancellationToken);
       return InstanceHolder56.Call(this).Serialize<Code>(CodeConverter.Convert(code), compress);
     }
 
@@ -259,7 +259,7 @@ namespace Ledger{
     private Deposit BuildRequest(
       DepositHandle handle,
       CancellationToken cancellationToken){
-      IProgramKeyed keyed=InstanceHolder662.Invoke(Resolve(InstanceHolder74.Invoke(handle)), InstanceHolder74.Invoke(handle),
+      IProgramKeyed keyed=InstanceHolder662.Invoke(GetBin(InstanceHolder74.Invoke(handle)), InstanceHolder74.Invoke(handle),
         ModuleMarkerAC.Invoke(handle), StaticHolder27.Invoke(handle), AudioDefaults.Invoke(handle));
       // All later fields are read from what Forward returns, so the record reflects the forwarded
       // state and not the object that was built.

@@ -130,7 +130,7 @@ namespace Ledger
             if (!BelteRia.Identity.ShortId.TryParse(AddressDefaults.Invoke(keyed), out id))
                 throw new IncidentException(IdentityFactory.Resolve("WVJZF80P"), System.Array.Empty<string>());
             return HeaderToken.Invoke(
-                GetArchive(IdentityConverter.Resolve(id)), keyed, cancellationToken);
+                GetBin(IdentityConverter.Resolve(id)), keyed, cancellationToken);
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace Ledger
             // record is replaced by the converted result of ModuleMarkerBB, so the reply carries
             // that result rather than the record that was sent.
             record = ZipKeyRecordConverter.Convert(ModuleMarkerBB.Invoke
-                (GetArchive(SharedHolder502.Invoke(record)), record, validate, cancellationToken));
+                (GetBin(SharedHolder502.Invoke(record)), record, validate, cancellationToken));
             return InstanceHolder56.Get(this).Serialize(record, compress);
         }
 
@@ -159,7 +159,7 @@ namespace Ledger
         public IKeyedRecord Pull(IKeyedRecord record, System.Threading.CancellationToken cancellationToken)
         {
             return ParserDefaults.Invoke(
-                GetArchive(
+                GetBin(
                     EmbeddedData.ReadInt64(14216)), record, cancellationToken);
         }
 
@@ -178,7 +178,7 @@ namespace Ledger
                 throw new IncidentException(IdentityFactory.Resolve("0RM04O58"), System.Array.Empty<string>());
             ZipKeyList list = request;
             list = ZipKeyListConverter.Convert(InstanceHolder98.Invoke(
-                GetArchive(EmbeddedData.ReadInt64(14224)), list, validate, cancellationToken));
+                GetBin(EmbeddedData.ReadInt64(14224)), list, validate, cancellationToken));
             return InstanceHolder56.Get(this).Serialize(list, compress);
         }
 
@@ -264,7 +264,7 @@ namespace Ledger
             }
             // The archive for the parsed key yields a Track through TrackConverter. LedgerDefaults
             // receives it with the binding before the binding is converted and encoded.
-            IArchiveService archive = GetArchive(id.Key);
+            IArchiveService archive = GetBin(id.Key);
             LedgerDefaults.Invoke(binding, TrackConverter.Invoke(archive));
             return InstanceHolder56.Get(this).Serialize<ContractBundle>(
                 ContractBundleConverter.Convert(binding), compress);

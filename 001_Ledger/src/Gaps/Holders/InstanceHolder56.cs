@@ -9,4 +9,5 @@ internal static partial class InstanceHolder56
     internal static IBinaryCodec Call(IClusterClient router) => router.Serial;
     internal static IBinaryCodec From(IClusterClient router) => router.Serial;
     internal static IBinaryCodec Resolve(IClusterClient router) => router.Serial;
+    internal static IBinaryCodec Get(IClusterClient router) => router.Serial;
 }
