@@ -64,7 +64,7 @@ namespace Ledger
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             RevisionApi revisionApi = request;
-            ITransactionDefinition definition = InstanceHolder29.Get(this).ApplyContinuumApi(revisionApi, validate, cancellationToken);
+            ITransactionDefinition definition = InstanceHolder29.Get(this).AttachContinuumApi(revisionApi, validate, cancellationToken);
             return InstanceHolder56.Get(this).Serialize<Transaction>(TransactionConverter.Convert(definition), compress);
         }
 
