@@ -286,7 +286,7 @@ namespace Ledger{
         throw new IncidentException(IdentityFactory.Parse("5M3U3WAH"), Array.Empty<string>());
       }
       BeginRequest payload=beginInstance;
-      IContinuum continuum=InstanceHolder29.Call(this).Begin((IBeginApi)payload, isMappedTrail, cancellationToken);
+      IContinuum continuum=InstanceHolder29.Call(this).StartApi((IBeginApi)payload, isMappedTrail, cancellationToken);
       return InstanceHolder56.Call(this).Serialize<ContinuumRevision>(ContinuumConverter.Convert(continuum), compress);
     }
   }
