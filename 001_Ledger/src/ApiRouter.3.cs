@@ -258,7 +258,7 @@ public sealed partial class ApiRouter : IClusterClient
         }
         catch (Exception ex)
         {
-            return CreateFromError(Context(), ex.Message, ex, api.Compress);
+            return ForwardingHelper.RequestResponse(Context(), ex.Message, ex, api.Compress);
         }
     }
 }

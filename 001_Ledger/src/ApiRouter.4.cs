@@ -153,7 +153,7 @@ namespace Ledger{
       ResourceBundle bundle=new ResourceBundle(registry, (ExportFormat)(byte)format, connections, EmbeddedData.ReadInt32(14152), "IDENTITY");
       // The bundle is cast to IAccountRecord for the resolver. The boolean argument is true
       // whenever its embedded value is nonzero.
-      return ForwardingHelper.Send<PingApi, Pong>(resolver.ResolveRecord(codec, (IAccountRecord)bundle), payload,
+      return ForwardingHelper.Forward<PingApi, Pong>(resolver.ResolveRecord(codec, (IAccountRecord)bundle), payload,
         EmbeddedData.ReadInt32(14156), EmbeddedData.ReadInt32(14160)!=0, null, null, RequestAccessor.Invoke(request), cancellationToken);
     }
 

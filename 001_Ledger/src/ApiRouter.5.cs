@@ -328,7 +328,7 @@ namespace Ledger
             {
                 // Any exception from the write or encoding becomes an error reply with code
                 // P7M90Y2R instead of being thrown, so a failed store still yields an answer.
-                return CreateFromError(InstanceHolder56.Get(this), "P7M90Y2R", ex, compress);
+                return ForwardingHelper.RequestResponse(InstanceHolder56.Get(this), "P7M90Y2R", ex, compress);
             }
         }
 
