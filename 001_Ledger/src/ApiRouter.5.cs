@@ -64,7 +64,7 @@ namespace Ledger
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             RevisionApi revisionApi = request;
-            ITransactionDefinition definition = InstanceHolder29.Get(this).ApplyContinuumApi(revisionApi, validate, cancellationToken);
+            ITransactionDefinition definition = InstanceHolder29.Get(this).AttachContinuumApi(revisionApi, validate, cancellationToken);
             return InstanceHolder56.Get(this).Serialize<Transaction>(TransactionConverter.Convert(definition), compress);
         }
 
@@ -328,7 +328,7 @@ namespace Ledger
             {
                 // Any exception from the write or encoding becomes an error reply with code
                 // P7M90Y2R instead of being thrown, so a failed store still yields an answer.
-                return CreateFromError(InstanceHolder56.Get(this), "P7M90Y2R", ex, compress);
+                return ForwardingHelper.RequestResponse(InstanceHolder56.Get(this), "P7M90Y2R", ex, compress);
             }
         }
 
