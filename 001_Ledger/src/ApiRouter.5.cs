@@ -27,7 +27,7 @@ namespace Ledger
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             TransitionHolder transition = request;
-            BelteRia.Acid.Interfaces.IContinuum continuum = InstanceHolder29.Get(this).Continuum(transition, validate, cancellationToken);
+            BelteRia.Acid.Interfaces.IContinuum continuum = InstanceHolder29.Get(this).ConnectApi(transition, validate, cancellationToken);
             // The reply uses the caller's compress value, so a request sent compressed gets a
             // compressed answer.
             return InstanceHolder56.Get(this).Serialize<ContinuumRevision>(
@@ -53,7 +53,7 @@ namespace Ledger
         }
 
         /// <summary>
-        /// Applies a RevisionApi through the transactor's ApplyContinuumApi. The resulting
+        /// Applies a RevisionApi through the transactor's AttachContinuumApi. The resulting
         /// ITransactionDefinition is returned as a Transaction, so the reply type differs from the
         /// request type.
         /// </summary>
@@ -70,7 +70,7 @@ namespace Ledger
 
         /// <summary>
         /// Same decode, null check and ContinuumRevision reply as ProcessContinuum, but it calls
-        /// Track on the transactor. It logs one information entry before decoding and one before
+        /// SuspendApi on the transactor. It logs one information entry before decoding and one before
         /// tracking, so the log shows which step was reached.
         /// </summary>
         private byte[] TrackDeserialize(
@@ -83,13 +83,13 @@ namespace Ledger
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             TransitionHolder transition = request;
             this.logger.LogInformation("Tracked Transactor.Track");
-            BelteRia.Acid.Interfaces.IContinuum continuum = InstanceHolder29.Get(this).Track(transition, validate, cancellationToken);
+            BelteRia.Acid.Interfaces.IContinuum continuum = InstanceHolder29.Get(this).SuspendApi(transition, validate, cancellationToken);
             return InstanceHolder56.Get(this).Serialize<ContinuumRevision>(ContinuumConverter.Convert(continuum), compress);
         }
 
         /// <summary>
-        /// Read counterpart of ProcessContinuum: the same flow, with the transactor's Read in place
-        /// of Continuum.
+        /// Read counterpart of ProcessContinuum: the same flow, with the transactor's ResumeApi in place
+        /// of ConnectApi.
         /// </summary>
         private byte[] ProcessRead(byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
         {
@@ -97,7 +97,7 @@ namespace Ledger
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             TransitionHolder transition = request;
-            BelteRia.Acid.Interfaces.IContinuum continuum = InstanceHolder29.Get(this).Read(transition, validate, cancellationToken);
+            BelteRia.Acid.Interfaces.IContinuum continuum = InstanceHolder29.Get(this).ResumeApi(transition, validate, cancellationToken);
             return InstanceHolder56.Get(this).Serialize<ContinuumRevision>(
                 ContinuumConverter.Convert(continuum), compress);
         }
@@ -278,7 +278,7 @@ namespace Ledger
         public IRecordBinary Compile(IncidentException incident, BelteRia.Reference.Compress compress, System.Threading.CancellationToken cancellationToken)
         {
             BelteRia.Identity.ShortId incidentId = BelteRia.Identity.ShortId.CreateRandom();
-            IIncidentPayload payload = GuardHolder.Invoke(this.context, incidentId, incident, System.Array.Empty<IProgramInfo>(),
+            IRecordBinary payload = GuardHolder.Invoke(this.context, incidentId, incident, System.Array.Empty<IProgramInfo>(),
                 (BelteRia.Reference.Compress)EmbeddedData.ReadInt32(14248));
             WriteOperation operation = new WriteOperation(ModuleMarkerBY.Invoke(payload),
                 SharedHolder40.Invoke(payload), EmbeddedData.ReadInt32(14252), "IDENTITY");

@@ -7,7 +7,7 @@ using BelteRia.Acid.Interfaces;
 
 namespace Ledger;
 
-public sealed class RevisionApi : IContinuumApi
+public sealed partial class RevisionApi : IContinuumApi
 {
     private string _revisionId;
     private readonly int _readHash;

@@ -6,4 +6,8 @@ namespace Ledger;
 internal static partial class SessionToken
 {
     internal static long Call(ZipKey key) => key.RevisionKey;
+
+    internal static long Invoke(ZipKey key) => key.RevisionKey;
+
+    internal static long Apply(ZipKey key) => key.RevisionKey;
 }
