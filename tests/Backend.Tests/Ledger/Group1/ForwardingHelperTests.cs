@@ -15,6 +15,7 @@ public class ForwardingHelperTests
         readonly List<object?> values = new();
         public IBinaryCodec Serial => this;
         public byte[] Serialize<T>(T value, Compress compress) { values.Add(value); return new[] { (byte)(values.Count - 1) }; }
+        public byte[] Serialize(object value, Type type, Compress compress) => throw new NotSupportedException();
         public T Deserialize<T>(byte[] binary, Compress compress) => (T)values[binary[0]]!;
 
         public ITypeRegistry Instances => throw new NotSupportedException();

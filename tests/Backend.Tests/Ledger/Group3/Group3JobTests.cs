@@ -88,6 +88,7 @@ public class Group3JobTests
     private sealed class EchoCodec : IBinaryCodec
     {
         public byte[] Serialize<T>(T value, Compress compress) => throw new NotSupportedException();
+        public byte[] Serialize(object value, Type type, Compress compress) => throw new NotSupportedException();
 
         public T Deserialize<T>(byte[] binary, Compress compress) => (T)(object)7;
 

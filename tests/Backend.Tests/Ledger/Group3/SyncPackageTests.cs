@@ -63,6 +63,7 @@ public class SyncPackageTests
         }
 
         public byte[] Serialize<T>(T value, Compress compress) => throw new NotSupportedException();
+        public byte[] Serialize(object value, Type type, Compress compress) => throw new NotSupportedException();
 
         public T Deserialize<T>(byte[] binary, Compress compress) => (T)answer;
 
