@@ -8,7 +8,7 @@ public partial interface ITransactionRecord
 {
     string ConsensusProgram { get; }
 
-    BelteRia.Reference.Acidity Acidity { get; }
+    BelteRia.Reference.Acidity Acidity { get; set; }
 
     System.DateTime ConsensusTime { get; }
 
