@@ -94,7 +94,7 @@ public sealed class ReferenceRecord : IAssociationRecord
         // not aggregated.
         foreach (var assoc in Associations)
         {
-            var embedded = assoc.Attribute();
+            var embedded = assoc.HostAttribute;
             // && binds tighter than ||, so a pair counts when its attribute is unspawned, or when
             // it is both unbound and unaggregated; unbound alone is not enough.
             if (embedded.Unspawned() 
@@ -118,7 +118,7 @@ public sealed class ReferenceRecord : IAssociationRecord
         
         foreach (var assoc in Associations)
         {
-            var embedded = assoc.DonorAttribute();
+            var embedded = assoc.DonorAttribute;
             if (embedded.Unspawned() 
                 || embedded.Unbound() 
                 && embedded.Unaggregated()
@@ -136,8 +136,8 @@ public sealed class ReferenceRecord : IAssociationRecord
         // or unbound makes the result true.
         foreach (var assoc in Associations)
         {
-            var hostAttribute = assoc.Attribute();
-            var donorAttribute = assoc.DonorAttribute();
+            var hostAttribute = assoc.HostAttribute;
+            var donorAttribute = assoc.DonorAttribute;
             if (hostAttribute.Unspawned() || donorAttribute.Unspawned()) return true;
             if (hostAttribute.Unbound() || donorAttribute.Unbound()) return true;
         }

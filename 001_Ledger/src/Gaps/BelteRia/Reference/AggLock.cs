@@ -6,5 +6,9 @@ namespace BelteRia.Reference;
 public enum AggLock
 {
     None,
-    Exclusive
+    Exclusive,
+    // The modes ReferenceRecord.IsLocked picks its check by (LinkValues).
+    Spawn,
+    Host,
+    Bind
 }

@@ -6,5 +6,7 @@ namespace BelteRia.Reference;
 public enum Cardinality
 {
     ExactlyOne,
-    ZeroOrOne
+    ZeroOrOne,
+    // Stored associates name it (TemporalCacheModel reads "Alias" as OneMany).
+    OneMany
 }
