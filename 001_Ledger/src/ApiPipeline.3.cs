@@ -70,7 +70,7 @@ public sealed partial class ApiPipeline : IWriterHost
                 var permissionsx = StringArrayFactory.Create(EmbeddedData.ReadInt32(17432));
                 permissionsx[EmbeddedData.ReadInt32(17436)] = $"{task.Status}";
                 var detailx = new IncidentException(fail_faulted, id, task.Exception, permissionsx);
-                var triggerx = SharedHolder41.Apply(this.session, detailx);
+                var triggerx = SharedHolder41.Apply(this.Incidents, detailx);
                 var depositorx = this.incidentDepositor;
                 // An incident cannot be recorded without a depositor, so a missing depositor is
                 // itself raised as an incident.
@@ -88,7 +88,7 @@ public sealed partial class ApiPipeline : IWriterHost
                 // cancelled task carries none.
                 permissions2x[EmbeddedData.ReadInt32(17448)] = "Cancelled";
                 var detail2 = new IncidentException(fail_Canceled, id, permissions2x);
-                var trigger2 = SharedHolder41.Apply(this.session, detail2);
+                var trigger2 = SharedHolder41.Apply(this.Incidents, detail2);
                 var depositor2 = this.incidentDepositor;
                 if (depositor2 == null)
                     throw new IncidentException(IdentityFactory.From("CZFLUZ3X"), System.Array.Empty<string>());
@@ -141,7 +141,7 @@ public sealed partial class ApiPipeline : IWriterHost
                 var permissions4 = StringArrayFactory.Create(EmbeddedData.ReadInt32(17480));
                 permissions4[EmbeddedData.ReadInt32(17484)] = $"{task.Status}";
                 var detail4 = new IncidentException(fail, id, aggregate, permissions4);
-                var wrap2 = SharedHolder41.Apply(this.session, detail4);
+                var wrap2 = SharedHolder41.Apply(this.Incidents, detail4);
                 // The wrapped incident is attached to the scope before it is deposited.
                 ProtectedHolder28.Apply(ProtectedHolder35.Apply(scope), SharedHolder412.Apply(wrap2));
 
@@ -284,7 +284,7 @@ public sealed partial class ApiPipeline : IWriterHost
         if (!ShortId.TryParse(BindingNameReader.Apply(a), out ShortId id))
             throw new IncidentException(IdentityFactory.From("TRDEMNV7"), System.Array.Empty<string>());
 
-        return new ContractBundle(BindingNameReader.Apply(a), ScaleToken.Apply(ModuleMarkerCE.Resolve(this).Enlist(id)), PhoneDefaults.Apply(a), EmbeddedData.ReadInt32(17608), "IDENTITY");
+        return new ContractBundle(BindingNameReader.Apply(a), ScaleToken.Apply(ModuleMarkerCE.Resolve(this).Resolve(id)), PhoneDefaults.Apply(a), EmbeddedData.ReadInt32(17608), "IDENTITY");
     }
 
     /// <summary>

@@ -8,4 +8,5 @@ namespace Ledger;
 internal static partial class HeaderToken
 {
     internal static IProgramKeyed Invoke(IArchiveService archive, IProgramKeyed keyed, CancellationToken cancellationToken) => archive.Push(keyed, cancellationToken);
+    internal static IProgramKeyed Apply(IArchiveService archive, IProgramKeyed keyed, CancellationToken cancellationToken) => archive.Push(keyed, cancellationToken);
 }

@@ -9,4 +9,5 @@ internal static partial class PhoneDefaults
 {
     internal static Track Get(IContractBinding contract) => contract.Track;
     internal static Track Invoke(IContractBinding contract) => contract.Track;
+    internal static Track Apply(IContractBinding contract) => contract.Track;
 }

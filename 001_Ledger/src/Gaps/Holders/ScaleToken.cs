@@ -7,4 +7,5 @@ namespace Ledger;
 internal static partial class ScaleToken
 {
     internal static global::System.Collections.ObjectModel.Collection<IProgramDescriptor> Get(IProgramCatalog2 catalog) => catalog.Contracts;
+    internal static global::System.Collections.ObjectModel.Collection<IProgramDescriptor> Apply(IProgramCatalog2 catalog) => catalog.Contracts;
 }

@@ -28,6 +28,8 @@ public sealed partial class ApiPipeline
 
     internal ISerialProvider? Client { get; set; }
 
+    private IArchiveService? incidentDepositor;
+
     private ILedger Writer => writer.Value;
 
     private IRevisionRegistry Filter { get; } = new RevisionRegistry();

@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; the serializable transaction built from a definition (Transaction.Txn).
+ */
+namespace Ledger;
+
+internal static partial class MarkerDefaults
+{
+    internal static Transaction Resolve(ITransactionDefinition transaction) => Transaction.Txn(transaction);
+}
