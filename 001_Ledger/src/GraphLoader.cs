@@ -64,7 +64,7 @@ public sealed partial class GraphLoader : IGraphProvider
 		{
 			// Finds the transaction in force at asOf; if there is none, nothing is queried and an
 			// incident names the node and time.
-			ITransactionRecord found = InstanceHolder023.Invoke(SharedHolder06.Invoke(ModuleMarkerAV.Invoke(this.index))).AsOf(this.asOf);
+			ITransactionRecord found = InstanceHolder023.Invoke(SharedHolder06.Invoke(ModuleMarkerAV.Invoke(this.index))).CreateRevision(this.asOf);
 			if(found==null)
 			{
 				ShortId code = IdentityFactory.Create("YB0490M3");
@@ -87,7 +87,7 @@ public sealed partial class GraphLoader : IGraphProvider
 			// matches.
 			if(groups.Count==0)
 			{
-				records = new List<IQuotaRecord>(SignalHolder.Invoke(extractor).Restrict(InstanceHolder023.Invoke(SharedHolder06.Invoke(ModuleMarkerAV.Invoke(this.index))).SelectIn(EmbeddedData.ReadInt32(9428), ProtectedHolder24.Invoke(transaction), ProtectedHolder24.Invoke(transaction), EmbeddedData.ReadInt32(9432)!=0)));
+				records = new List<IQuotaRecord>(SignalHolder.Invoke(extractor).Filter(InstanceHolder023.Invoke(SharedHolder06.Invoke(ModuleMarkerAV.Invoke(this.index))).Schedule(EmbeddedData.ReadInt32(9428), ProtectedHolder24.Invoke(transaction), ProtectedHolder24.Invoke(transaction), EmbeddedData.ReadInt32(9432)!=0)));
 				paging = GetPaging(ref records);
 			}
 			else
@@ -100,7 +100,7 @@ public sealed partial class GraphLoader : IGraphProvider
 					pair.Deconstruct(out IWhere filter, out Collection<InwardLink> links);
 					foreach(InwardLink link in links)
 					{
-						List<IQuotaRecord> matches = new List<IQuotaRecord>(BindSerializer.CollectMatches(BindSerializer.InwardRestrict((FilterLinkBase)link, InstanceHolder023.Invoke(SharedHolder06.Invoke(ModuleMarkerAV.Invoke(this.index))).SelectIn(EmbeddedData.ReadInt32(9440), ProtectedHolder24.Invoke(transaction), ProtectedHolder24.Invoke(transaction), this.inclusive)), ProtectedHolder24.Invoke(transaction), this.inclusive, ColumnDefaults.Invoke(link), RestrictionDefaults.Default));
+						List<IQuotaRecord> matches = new List<IQuotaRecord>(BindSerializer.CollectMatches(BindSerializer.InwardRestrict((FilterLinkBase)link, InstanceHolder023.Invoke(SharedHolder06.Invoke(ModuleMarkerAV.Invoke(this.index))).Schedule(EmbeddedData.ReadInt32(9440), ProtectedHolder24.Invoke(transaction), ProtectedHolder24.Invoke(transaction), this.inclusive)), ProtectedHolder24.Invoke(transaction), this.inclusive, ColumnDefaults.Invoke(link), RestrictionDefaults.Default));
 						// Matches that the record's own options reject are dropped before merging,
 						// so they can never reach the intersection.
 						matches = NodeFilter(matches);
@@ -191,7 +191,7 @@ public sealed partial class GraphLoader : IGraphProvider
 						Collection<string> names = new Collection<string>();
 						foreach(IPeerPair member in association.Attributes)
 						{
-							names.Add(association.BindFrom ? ReplyHolder.Invoke(ColorToken.Invoke(member)) : ReplyHolder.Invoke(InstanceHolder72.Invoke(member)));
+							names.Add(association.Donor != null ? ReplyHolder.Invoke(ColorToken.Invoke(member)) : ReplyHolder.Invoke(InstanceHolder72.Invoke(member)));
 						}
 						string[] details = StringArrayFactory.Create(EmbeddedData.ReadInt32(9508));
 						throw new Exception("4QN336IU");
@@ -249,20 +249,20 @@ public sealed partial class GraphLoader : IGraphProvider
 	/// </summary>
 	IExtractorNode BuildFlatFeed(IGraphNode node)
 	{
-		Feed feed = new Feed(IdFormatter.Format(this.nodeId), DragDefaults.Invoke(node), MailDefaults.Invoke(node), RevisionHolder.Invoke(node), InstanceHolder54.Invoke(this.index).GetSettings().CreateStamp(), SharedHolder432.Invoke(node));
+		Feed feed = new Feed(IdFormatter.Format(this.nodeId), DragDefaults.Invoke(node), MailDefaults.Invoke(node), RevisionHolder.Invoke(node), InstanceHolder54.Invoke(this.index).GetProgram().GetCollation(), SharedHolder432.Invoke(node));
 		foreach(IReferenceInfo reference in SharedHolder462.Invoke(node))
 		{
 			foreach(IPeerPair member in reference.Attributes)
 			{
 				// IndexOf yields null when the column is absent from its layout, which aborts the
 				// load instead of attaching a feature at a wrong ordinal.
-				int? position = StaticHolder55.Invoke(ColorToken.Invoke(member)).GetLayout().IndexOf(StaticHolder55.Invoke(ColorToken.Invoke(member)));
+				int? position = StaticHolder55.Invoke(ColorToken.Invoke(member)).GetParent().FindFieldIndex(StaticHolder55.Invoke(ColorToken.Invoke(member)));
 				if(!position.HasValue)
 				{
 					throw new IncidentException(IdentityFactory.Create("HS169UB5"), Array.Empty<string>());
 				}
 				int ordinal = position.GetValueOrDefault();
-				Feature feature = new Feature(feed, ordinal, StaticHolder55.Invoke(ColorToken.Invoke(member)).GetKind(), StaticHolder55.Invoke(ColorToken.Invoke(member)).ColumnAt(ordinal));
+				Feature feature = new Feature(feed, ordinal, StaticHolder55.Invoke(ColorToken.Invoke(member)).GetPrimitive(), StaticHolder55.Invoke(ColorToken.Invoke(member)).CreateCursor(ordinal));
 				feed.Attach(feature);
 			}
 			BranchesHolder.Invoke(feed).Add(BuildFlatFeed(feed, reference));
@@ -272,10 +272,10 @@ public sealed partial class GraphLoader : IGraphProvider
 
 	IExtractorNode BuildNestedFeed(IGraphNode node)
 	{
-		Feed feed = new Feed(IdFormatter.Format(this.nodeId), DragDefaults.Invoke(node), MailDefaults.Invoke(node), RevisionHolder.Invoke(node), InstanceHolder54.Invoke(this.index).GetSettings().CreateStamp(), SharedHolder432.Invoke(node));
+		Feed feed = new Feed(IdFormatter.Format(this.nodeId), DragDefaults.Invoke(node), MailDefaults.Invoke(node), RevisionHolder.Invoke(node), InstanceHolder54.Invoke(this.index).GetProgram().GetCollation(), SharedHolder432.Invoke(node));
 		// Only the first root type is applied; if none is root, the feed stays without one and the
 		// next check aborts with the node's name.
-		foreach(ITypeMetadata type in node.Types)
+		foreach(ITypeMetadata type in node.Links)
 		{
 			if(StaticHolder55.Invoke(type).IsRoot())
 			{
@@ -297,26 +297,26 @@ public sealed partial class GraphLoader : IGraphProvider
 			// reference is remembered; all other fields are placed at their column ordinal.
 			if(ProtectedHolder03.Invoke(field))
 			{
-				Feature feature = new Feature(feed, SharedHolder54.Invoke(field), (BelteRia.Reference.Primitive)EmbeddedData.ReadInt32(9564), ParserHolder.Invoke(field), ProtectedHolder03.Invoke(field), field.PivotDepth, AcquireToken.Invoke(field));
+				Feature feature = new Feature(feed, SharedHolder54.Invoke(field), (BelteRia.Reference.Primitive)EmbeddedData.ReadInt32(9564), ParserHolder.Invoke(field), ProtectedHolder03.Invoke(field), field.Unique, AcquireToken.Invoke(field));
 				feed.Attach(feature);
 				pending.Add(feature, ProtectedHolder42.Invoke(field));
 			}
 			else
 			{
-				int? position = StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)).GetLayout().IndexOf(StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)));
+				int? position = StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)).GetParent().FindFieldIndex(StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)));
 				if(!position.HasValue)
 				{
 					throw new IncidentException(IdentityFactory.Create("O6YJ32WI"), Array.Empty<string>());
 				}
 				int ordinal = position.GetValueOrDefault();
-				feed.Attach(new Feature(feed, StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)), SharedHolder54.Invoke(field), StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)).GetKind(), ParserHolder.Invoke(field), ProtectedHolder03.Invoke(field), field.PivotDepth, AcquireToken.Invoke(field), StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)).ColumnAt(ordinal)));
+				feed.Attach(new Feature(feed, StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)), SharedHolder54.Invoke(field), StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)).GetPrimitive(), ParserHolder.Invoke(field), ProtectedHolder03.Invoke(field), field.Unique, AcquireToken.Invoke(field), StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)).CreateCursor(ordinal)));
 			}
 		}
 		// Child feeds are built only after every field of this level has been attached, and each
 		// one is linked through the feature's Next.
 		foreach(KeyValuePair<IFieldDescriptor2, IReferenceInfo> entry in pending)
 		{
-			entry.Key.Next = BuildNestedFeed(feed, ModuleMarkerBG.Invoke(entry.Key), entry.Value);
+			entry.Key.Owner = BuildNestedFeed(feed, ModuleMarkerBG.Invoke(entry.Key), entry.Value);
 		}
 		return feed;
 	}
@@ -387,7 +387,7 @@ public sealed partial class GraphLoader : IGraphProvider
 		List<IQuotaRecord> accepted = new List<IQuotaRecord>();
 		foreach(IQuotaRecord record in records)
 		{
-			if(IntToken.Invoke(record).GetOptions().Filter(IntToken.Invoke(record), ReferenceHolder.Invoke(record)))
+			if(IntToken.Invoke(record).Record2().CanRun(IntToken.Invoke(record), ReferenceHolder.Invoke(record)))
 			{
 				accepted.Add(record);
 			}

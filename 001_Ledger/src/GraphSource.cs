@@ -12,7 +12,7 @@ using BelteRia.Reference;
 
 namespace Ledger;
 
-public sealed class GraphSource : IProgramBinding, IComparable, IComparable<IProgramBinding>
+public sealed partial class GraphSource : IProgramBinding, IComparable, IComparable<IProgramBinding>
 {
 	/// <summary>
 	/// Called by the two-argument Bind; it stays null when only the program id is given.

@@ -8,4 +8,6 @@ namespace Ledger;
 internal static partial class ApiCachePolicy
 {
     internal static int Get(IReadApi api) => api.Extent;
+
+    internal static int Invoke(IReadApi api) => api.Extent;
 }

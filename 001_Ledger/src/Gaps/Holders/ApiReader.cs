@@ -8,4 +8,6 @@ namespace Ledger;
 internal static partial class ApiReader
 {
     internal static int Get(IReadApi api) => api.Pcr;
+
+    internal static int Invoke(IReadApi api) => api.Pcr;
 }

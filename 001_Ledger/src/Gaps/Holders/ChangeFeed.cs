@@ -6,4 +6,6 @@ namespace Ledger;
 internal static partial class ChangeFeed
 {
     internal static string Get(IProgramDescriptor descriptor) => descriptor.RevisionId;
+
+    internal static string Invoke(IProgramDescriptor descriptor) => descriptor.RevisionId;
 }

@@ -6,4 +6,6 @@ namespace Ledger;
 internal static partial class InstanceHolder54
 {
     internal static IElement Get(IDocumentIndex index) => index.Principal;
+
+    internal static IElement Invoke(IDocumentIndex index) => index.Principal;
 }

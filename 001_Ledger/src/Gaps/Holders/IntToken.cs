@@ -8,4 +8,6 @@ internal static partial class IntToken
     internal static IOperationBatch Apply(IQuotaRecord record) => record.Record;
 
     internal static IOperationBatch Get(IQuotaRecord record) => record.Record;
+
+    internal static IOperationBatch Invoke(IQuotaRecord record) => record.Record;
 }

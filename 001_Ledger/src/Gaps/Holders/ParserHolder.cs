@@ -6,4 +6,6 @@ namespace Ledger;
 internal static partial class ParserHolder
 {
     internal static string Get(IFieldDescriptor field) => field.Name;
+
+    internal static string Invoke(IFieldDescriptor field) => field.Name;
 }

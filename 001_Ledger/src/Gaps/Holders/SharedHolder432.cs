@@ -6,4 +6,6 @@ namespace Ledger;
 internal static partial class SharedHolder432
 {
     internal static IElement Get(IGraphNode node) => node.Element;
+
+    internal static IElement Invoke(IGraphNode node) => node.Element;
 }

@@ -1,0 +1,10 @@
+/*
+ * Gap: call proxy; the primary (root) field of a feed, null until one is set (GraphLoader).
+ */
+#nullable enable
+namespace Ledger;
+
+internal static partial class ProtectedHolder05
+{
+    internal static IContractNode? Invoke(IExtractorNode feed) => feed.Primary;
+}

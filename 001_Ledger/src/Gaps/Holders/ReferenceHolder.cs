@@ -1,0 +1,9 @@
+/*
+ * Gap: call proxy; the upper bound of a quota record (GraphLoader).
+ */
+namespace Ledger;
+
+internal static partial class ReferenceHolder
+{
+    internal static long Invoke(IQuotaRecord record) => record.Upper;
+}
