@@ -4,9 +4,9 @@
  * Root the program/element index instructions are applied to and Dispatcher the scheduler
  * progress jobs go to. entries holds the revisions begun here and not yet committed, sorted by
  * Revision's own order and guarded by gate. Client is the peer ledger the remote steps forward
- * to; none is handed in by the constructor, so those steps fail with Forward's null-client
- * incident until one is set. The parts whose construction reads embedded data are made on first
- * use, so building a host does not.
+ * to; the constructor hands in none, so a host serves requests through its local steps until one
+ * is set. The parts whose construction reads embedded data are made on first use, so building a
+ * host does not.
  */
 using System;
 using System.Collections.Generic;
