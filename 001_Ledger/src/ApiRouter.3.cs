@@ -31,7 +31,7 @@ public sealed partial class ApiRouter : IClusterClient
     /// </summary>
     public IStatistics Write(IWriteApi api, CancellationToken token)
     {
-        IContinuum item = Transaction().Conduit(ShortId.CreateRandom(), Acidity.Creation);
+        IContinuum item = Transactor.BeginContinuum(ShortId.CreateRandom(), Acidity.Creation);
 
         try
         {
@@ -42,7 +42,7 @@ public sealed partial class ApiRouter : IClusterClient
             List<IProgramElement> units = [];
             // The reader collects every record written in the first loop; its Encoded summaries
             // are then walked twice, first for validation and then for code building.
-            ReferenceReader induction = new(Context());
+            ReferenceReader induction = new(Serial);
             // English and British English specified with 'en-gb'
             System.Globalization.CultureInfo culture = new("En-gb");
             // Determine if a null character will form the name
@@ -53,24 +53,24 @@ public sealed partial class ApiRouter : IClusterClient
             Dictionary<ShortId, Track> tracker = [];
 
             // Loop PDU info and begin tracking
-            foreach (IWrite unit in api.ContinuumWrite)
+            foreach (IWrite unit in api.Writes)
             {
                 // Determine if we are working with the information we expect
-                if (ordinachron != unit.Ordinality)
+                if (ordinachron != unit.Pcr)
                 {
                     // Get the name
-                    IProgramDescriptor name = Context().Names[unit.Ordinality] ?? throw new IncidentException((ShortId)"5K6FJRIG");
-                    if (!ShortId.TryParse(name.Key, out ShortId idKey)) throw new IncidentException((ShortId)"EFK55F79");
+                    IProgramDescriptor name = Serial.Registry.GetProgram(unit.Pcr) ?? throw new IncidentException((ShortId)"5K6FJRIG");
+                    if (!ShortId.TryParse(name.ProgramId, out ShortId idKey)) throw new IncidentException((ShortId)"EFK55F79");
                     if (!Contains(idKey)) throw new IncidentException((ShortId)"O1OCLZWP");
                     // TryAdd keeps the first track registered for an identifier, so a repeated
                     // identifier at another ordinality does not overwrite it.
-                    _ = tracker.TryAdd(idKey, TryGet(idKey.Key).Type);
+                    _ = tracker.TryAdd(idKey, GetBin(idKey.Key).Track);
                     // Set ordinality
-                    ordinachron = unit.Ordinality;
+                    ordinachron = unit.Pcr;
                 }
 
                 // Pass to data unit
-                induction.Write(unit.Ordinality, unit.Ordinal, culture, nullCharacter);
+                induction.Write(unit.Pcr, unit.Binary, culture, nullCharacter);
             }
 
             foreach (IImportSummary unit in induction.Encoded)
@@ -85,7 +85,7 @@ public sealed partial class ApiRouter : IClusterClient
 
                     InstructionBlock track = new(length, another.Key, new List<IRecordHeader>(), int.MinValue, (string)ShortId.CreateRandom());
 
-                    track.Subject = unit.Errors;
+                    track.Instructions = unit.Errors;
 
                     // Add to our collection
                     units.Add((IProgramElement)track);
@@ -131,24 +131,24 @@ public sealed partial class ApiRouter : IClusterClient
             // Build Csharp Code
             foreach (IImportSummary unit in induction.Encoded)
             {
-                byte[]? codeCs = unit.Source?.CodeFind(Context(), (ShortId)item.Name, identifier);
+                byte[]? codeCs = unit.Source?.CodeFind(Serial, (ShortId)item.RevisionId, identifier);
 
                 // Both a missing Source and a null result from CodeFind end the write here.
                 if (codeCs is null) throw new IncidentException((ShortId)"BHXS2XP1");
 
                 // Concatenation of arrays
-                byte[] codeIn = Permission.Concat(codeCs, pdu, pdu);
+                byte[] codeIn = ChunkMerger.Merge(codeCs, pdu, pdu);
 
                 if (!refers.TryGetValue(unit.Cache, out DepositHandle? refer1))
                 {
-                    if (!ShortId.TryParse(item.Name, out ShortId res)) throw new IncidentException((ShortId)"E9098U74");
-                    refer1 = DepositHandle.Temp(Transaction(), (long)unit.Cache, (long)res, (long)identifier, []);
+                    if (!ShortId.TryParse(item.RevisionId, out ShortId res)) throw new IncidentException((ShortId)"E9098U74");
+                    refer1 = Transactor.DepositApi((long)unit.Cache, (long)res, (long)identifier, []);
                     refers.Add(unit.Cache, refer1);
                 }
 
                 // Encoded is rebuilt as a copy plus the new unit, so a handle with three summaries
                 // ends up holding three code units.
-                refer1.Encoded = new List<IEntrantRecord>(refer1.Encoded) { CodeCsUnit.Temp(Transaction(), (long)unit.Codes, codeIn, Extension.Cs) };
+                refer1.Encoded = new List<IEntrantRecord>(refer1.Encoded) { Transactor.Contain((long)unit.Codes, codeIn, Extension.Content) };
             }
 
             int index = 0;
@@ -161,12 +161,9 @@ public sealed partial class ApiRouter : IClusterClient
                 // Process data unit for value
                 tasks[index++] = Task<Deposit>.Factory.StartNew(() =>
                 {
-                    // Each task compresses its handle with gzip; the shared token lets
-                    // cancellation stop the work.
-                    byte[] k = unit.Value.Compress(Context(), DepositHandle.Encode.Gzip, token);
-
-                    Latin32 data = new(k.Length, unit.Key.Key, []);
-                    return new(data, true);
+                    // Each task zips its handle into the program's archive and pushes it
+                    // (BuildRequest); the shared token lets cancellation stop the work.
+                    return BuildRequest(unit.Value, token);
                 }, token);
             }
 
@@ -181,8 +178,8 @@ public sealed partial class ApiRouter : IClusterClient
             catch (TaskCanceledException)
             {
                 // Update the status
-                item.Status = Acidity.Error;
-                IncidentException exception = new((ShortId)"R4AC3IW3", item.Name);
+                item.Acidity = Acidity.Error;
+                IncidentException exception = new((ShortId)"R4AC3IW3", item.RevisionId);
                 // The report is compiled with CancellationToken.None so it is not cancelled by the
                 // same token.
                 _ = Compile(exception, Compress.None, CancellationToken.None);
@@ -190,18 +187,18 @@ public sealed partial class ApiRouter : IClusterClient
             }
             catch (AggregateException ex)
             {
-                throw new IncidentException((ShortId)"B02YV17V", (ShortId)item.Name, ex);
+                throw new IncidentException((ShortId)"B02YV17V", (ShortId)item.RevisionId, ex);
             }
             catch (Exception ex)
             {
-                throw new IncidentException((ShortId)"K7E7TN7X", (ShortId)item.Name, ex);
+                throw new IncidentException((ShortId)"K7E7TN7X", (ShortId)item.RevisionId, ex);
             }
 
             // This guards against finishing the wait without every deposit completing, before
             // Result is read.
             if (all.Status is not TaskStatus.RanToCompletion)
             {
-                throw new IncidentException((ShortId)"SOYRY0ZF", item.Name, all.Status.ToString());
+                throw new IncidentException((ShortId)"SOYRY0ZF", item.RevisionId, all.Status.ToString());
             }
 
             Collection<Deposit> aucs = [];
@@ -211,28 +208,28 @@ public sealed partial class ApiRouter : IClusterClient
             }
 
             // Produce a report
-            ITransitionHolder transition = Transaction().Produce(identifier, item, units, aucs, []);
+            ITransitionHolder transition = Transactor.BuildSyncApi(identifier, item, units, aucs, []);
             // The continuum returned by processing replaces item, so the statistics reflect the
             // committed state.
-            item = Transaction().ProcessContinuum(transition, token);
+            item = Transactor.ResumeApi(transition, token);
         }
         catch (IncidentException ex)
         {
             // Only the first failure is recorded; a continuum already in Error keeps its earlier
             // code.
-            if (item.Status is not Acidity.Error)
+            if (item.Acidity is not Acidity.Error)
             {
                 // Update the item status
-                item.Status = Acidity.Error;
-                item.ErrorCode = (string)ex.Code;
+                item.Acidity = Acidity.Error;
+                item.ErrorCode = (string)ex.TriggerId;
             }
         }
         catch (Exception)
         {
-            if (item.Status is not Acidity.Error)
+            if (item.Acidity is not Acidity.Error)
             {
                 // Update the item status
-                item.Status = Acidity.Error;
+                item.Acidity = Acidity.Error;
                 item.ErrorCode = "ABCDEFGH";
             }
         }
@@ -258,7 +255,7 @@ public sealed partial class ApiRouter : IClusterClient
         }
         catch (Exception ex)
         {
-            return ForwardingHelper.RequestResponse(Context(), ex.Message, ex, api.Compress);
+            return ForwardingHelper.RequestResponse(Serial, ex.Message, ex, api.Compress);
         }
     }
 }

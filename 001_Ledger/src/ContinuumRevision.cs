@@ -8,7 +8,7 @@ using BelteRia.Reference;
 
 namespace Ledger;
 
-public sealed class ContinuumRevision : IContinuum
+public sealed partial class ContinuumRevision : IContinuum
 {
     private string _revisionId;
     private Acidity _acidity;
