@@ -15,7 +15,7 @@ using BelteRia.Identity;
 namespace Ledger
 {
     
-    internal sealed class Proposal : IImportSummary, IComparable, IComparable<IImportSummary>
+    internal sealed partial class Proposal : IImportSummary, IComparable, IComparable<IImportSummary>
     {
         private readonly ShortId _programId;
         private readonly ShortId _discoveryId;
