@@ -1,13 +1,13 @@
 /*
  * Gap: one page mounted for an appliance, as the id index (ApplianceIsolator) keeps it: the
  * appliance's mounting, flags and culture, the page's title and location, the owner (apparatus),
- * appliance and program ids, and when it was allocated.
+ * appliance and program ids, and when it was allocated; ordered by program id.
  */
 using System;
 
 namespace Ledger;
 
-public sealed partial class MountRecord : IMountRecord
+public sealed partial class MountRecord : IMountRecord, IComparable, IComparable<IMountRecord>
 {
     public MountRecord(int readHash = 0, string linearId8 = "IDENTITY")
     {
@@ -46,4 +46,12 @@ public sealed partial class MountRecord : IMountRecord
     public int ReadHash { get; }
 
     public string LinearId8 { get; }
+
+    /// <summary>
+    /// The id index keeps mount records sorted and lets one that compares equal replace the other,
+    /// so a program is mounted for one appliance: records order by program id.
+    /// </summary>
+    public int CompareTo(IMountRecord? other) => other is null ? 1 : string.CompareOrdinal(ProgramId, other.ProgramId);
+
+    public int CompareTo(object? value) => value is IMountRecord other ? CompareTo(other) : throw new ArgumentException("Argument must implement IMountRecord");
 }
