@@ -30,4 +30,20 @@ public class ApplianceIsolatorTests
     {
         Assert.Throws<IncidentException>(() => new ApplianceIsolator().Find(new ShortId("PROGRAMX").Key));
     }
+
+    [Fact]
+    public void Find_by_program_key_gives_the_appliance_its_mount_record_links_and_a_later_record_replaces()
+    {
+        var isolator = new ApplianceIsolator();
+        ShortId program = new ShortId("PROGRAMA"), first = new ShortId("APPLIAN1"), second = new ShortId("APPLIAN2");
+        isolator.Isolate(first, new IMountRecord[]
+        {
+            new MountRecord { ProgramId = program.ToString(), ApplianceId = first.ToString() },
+            new MountRecord { ProgramId = new ShortId("PROGRAMB").ToString(), ApplianceId = first.ToString() },
+        });
+        Assert.Equal(first.Key, isolator.Find(program.Key));
+
+        isolator.Isolate(second, new IMountRecord[] { new MountRecord { ProgramId = program.ToString(), ApplianceId = second.ToString() } });
+        Assert.Equal(second.Key, isolator.Find(program.Key));
+    }
 }
