@@ -2,7 +2,7 @@
  * Stages a database write and turns invocation requests into binary results. Write opens a
  * transaction continuum, then feeds each incoming record into a reader and looks up each new
  * position's track type. It checks key and temporal settings against that type, then groups the
- * generated code blocks into one deposit handle per cache key. Each handle is compressed in
+ * generated content blocks into one deposit handle per cache key. Each handle is compressed in
  * parallel, and the deposits are committed through the transaction. Failures never leave Write:
  * they mark the continuum as errored, and statistics are still returned.
  */
@@ -128,7 +128,7 @@ public sealed partial class ApiRouter : IClusterClient
 
             byte[] pdu = [];
 
-            // Build Csharp Code
+            // Build the content entry of each summary
             foreach (IImportSummary unit in induction.Encoded)
             {
                 byte[]? codeCs = unit.Source?.CodeFind(Serial, (ShortId)item.RevisionId, identifier);
@@ -147,7 +147,7 @@ public sealed partial class ApiRouter : IClusterClient
                 }
 
                 // Encoded is rebuilt as a copy plus the new unit, so a handle with three summaries
-                // ends up holding three code units.
+                // ends up holding three content entries.
                 refer1.Encoded = new List<IEntrantRecord>(refer1.Encoded) { Transactor.Contain((long)unit.Codes, codeIn, Extension.Content) };
             }
 
