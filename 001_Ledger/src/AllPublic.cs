@@ -134,12 +134,12 @@ namespace Ledger
             level -= EmbeddedData.ReadInt32(516);
             string a = $"{Indent(level, EmbeddedData.ReadInt32(528) != 0)}Depth {level}     '{InstanceHolder66.Invoke(this)}'      {CountHolder.Invoke(this)}{Indent(EmbeddedData.ReadInt32(532), EmbeddedData.ReadInt32(536) != 0)}";
             // With no children, the result is the header prefixed by an indent and a space.
-            // Otherwise each child's ToString, not its Render, is appended, and a null child adds
+            // Otherwise each child's rendered text is appended, and a null child adds
             // PrimitiveMessage.Null.
             if (InstanceHolder243.Invoke(this).Count == 0)
                 return MessageFormatter.Concat(Indent(level, EmbeddedData.ReadInt32(540) != 0), " ", a);
             foreach (ITreeNode k in InstanceHolder243.Invoke(this))
-                a = TextJoiner.Concat(a, k == null ? PrimitiveMessage.Null : k.ToString());
+                a = TextJoiner.Concat(a, k == null ? PrimitiveMessage.Null : k is DepthNode d ? d.Render() : k.ToString());
             return TextJoiner.Concat(a, Indent(EmbeddedData.ReadInt32(544), EmbeddedData.ReadInt32(548) != 0));
         }
 
