@@ -313,6 +313,11 @@ public sealed class ApplianceIsolator : IsolationBase, IIdIndex
         }
         else
         {
+            foreach (IMountRecord stale in ModuleMarkerCI.Get(InsulationList[index]))
+            {
+                SequesterList.Remove(stale);
+            }
+
             InsulationList[index] = insulation;
         }
 

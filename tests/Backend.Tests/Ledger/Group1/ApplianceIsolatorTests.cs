@@ -45,5 +45,8 @@ public class ApplianceIsolatorTests
 
         isolator.Isolate(second, new IMountRecord[] { new MountRecord { ProgramId = program.ToString(), ApplianceId = second.ToString() } });
         Assert.Equal(second.Key, isolator.Find(program.Key));
+
+        isolator.Isolate(second, new IMountRecord[] { new MountRecord { ProgramId = new ShortId("PROGRAMC").ToString(), ApplianceId = second.ToString() } });
+        Assert.Throws<IncidentException>(() => isolator.Find(program.Key));
     }
 }
