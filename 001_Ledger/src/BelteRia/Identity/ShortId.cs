@@ -1,8 +1,8 @@
 /*
  * Packs eight uppercase-or-digit characters into one 64-bit key, one character per byte, and
  * unpacks them again through shift-based accessors. The constructors check each character with
- * char.IsUpper or char.IsNumber, copy each char's low byte into an eight-byte buffer and turn that
- * buffer into Key with BitConverter. The random generators pick bytes under a shared lock and hand
+ * char.IsUpper or char.IsNumber, refuse any char above U+00FF, copy each char's low byte into an
+ * eight-byte buffer and turn that buffer into Key with BitConverter. The random generators pick bytes under a shared lock and hand
  * them to the internal byte-array constructor, which does no checks. Equality, hashing and
  * ordering all work on Key alone, and every text, character-array and IConvertible conversion is
  * rebuilt from the eight character accessors.
@@ -48,17 +48,17 @@ namespace BelteRia.Identity {
 
         /// <summary>
         /// Any char that fails the check throws before Key is set, and each position has its own
-        /// message code. Only the low byte of each char is kept.
+        /// message code. A char above U+00FF fails too, since only the low byte of each char is kept.
         /// </summary>
         public ShortId(char a, char b, char e, char k, char l, char m, char n, char o) {
-            if (!(char.IsUpper(a) || char.IsNumber(a))) throw new Exception("RESC1MSX");
-            if (!(char.IsUpper(b) || char.IsNumber(b))) throw new Exception("RESCI0UM");
-            if (!(char.IsUpper(e) || char.IsNumber(e))) throw new Exception("RESC01WB");
-            if (!(char.IsUpper(k) || char.IsNumber(k))) throw new Exception("RESC1TYP");
-            if (!(char.IsUpper(l) || char.IsNumber(l))) throw new Exception("RESCZU0E");
-            if (!(char.IsUpper(m) || char.IsNumber(m))) throw new Exception("RESC031T");
-            if (!(char.IsUpper(n) || char.IsNumber(n))) throw new Exception("RESCW31I");
-            if (!(char.IsUpper(o) || char.IsNumber(o))) throw new Exception("RESC5MHX");
+            if (a > '\u00FF' || !(char.IsUpper(a) || char.IsNumber(a))) throw new Exception("RESC1MSX");
+            if (b > '\u00FF' || !(char.IsUpper(b) || char.IsNumber(b))) throw new Exception("RESCI0UM");
+            if (e > '\u00FF' || !(char.IsUpper(e) || char.IsNumber(e))) throw new Exception("RESC01WB");
+            if (k > '\u00FF' || !(char.IsUpper(k) || char.IsNumber(k))) throw new Exception("RESC1TYP");
+            if (l > '\u00FF' || !(char.IsUpper(l) || char.IsNumber(l))) throw new Exception("RESCZU0E");
+            if (m > '\u00FF' || !(char.IsUpper(m) || char.IsNumber(m))) throw new Exception("RESC031T");
+            if (n > '\u00FF' || !(char.IsUpper(n) || char.IsNumber(n))) throw new Exception("RESCW31I");
+            if (o > '\u00FF' || !(char.IsUpper(o) || char.IsNumber(o))) throw new Exception("RESC5MHX");
 
             // The buffer order must match the accessors: a goes to byte 0, which FirstCharacter
             // reads with no shift, and o goes to byte 7, which EighthCharacter reads after a
@@ -83,14 +83,14 @@ namespace BelteRia.Identity {
         public ShortId(string a) {
             if (string.IsNullOrWhiteSpace(a)) throw new ApplicationException("RESC6CJL");
             if (a.Length != 8) throw new ApplicationException("RESC41LA");
-            if (!(char.IsUpper(a[0]) || char.IsNumber(a[0]))) throw new Exception("RESC56NO");
-            if (!(char.IsUpper(a[1]) || char.IsNumber(a[1]))) throw new Exception("RESCL6PD");
-            if (!(char.IsUpper(a[2]) || char.IsNumber(a[2]))) throw new Exception("RESCNJRS");
-            if (!(char.IsUpper(a[3]) || char.IsNumber(a[3]))) throw new Exception("RESCIK6H");
-            if (!(char.IsUpper(a[4]) || char.IsNumber(a[4]))) throw new Exception("RESC137W");
-            if (!(char.IsUpper(a[5]) || char.IsNumber(a[5]))) throw new Exception("RESC108K");
-            if (!(char.IsUpper(a[6]) || char.IsNumber(a[6]))) throw new Exception("RESCACZZ");
-            if (!(char.IsUpper(a[7]) || char.IsNumber(a[7]))) throw new Exception("RESC7DBO");
+            if (a[0] > '\u00FF' || !(char.IsUpper(a[0]) || char.IsNumber(a[0]))) throw new Exception("RESC56NO");
+            if (a[1] > '\u00FF' || !(char.IsUpper(a[1]) || char.IsNumber(a[1]))) throw new Exception("RESCL6PD");
+            if (a[2] > '\u00FF' || !(char.IsUpper(a[2]) || char.IsNumber(a[2]))) throw new Exception("RESCNJRS");
+            if (a[3] > '\u00FF' || !(char.IsUpper(a[3]) || char.IsNumber(a[3]))) throw new Exception("RESCIK6H");
+            if (a[4] > '\u00FF' || !(char.IsUpper(a[4]) || char.IsNumber(a[4]))) throw new Exception("RESC137W");
+            if (a[5] > '\u00FF' || !(char.IsUpper(a[5]) || char.IsNumber(a[5]))) throw new Exception("RESC108K");
+            if (a[6] > '\u00FF' || !(char.IsUpper(a[6]) || char.IsNumber(a[6]))) throw new Exception("RESCACZZ");
+            if (a[7] > '\u00FF' || !(char.IsUpper(a[7]) || char.IsNumber(a[7]))) throw new Exception("RESC7DBO");
 
             var i0 = new byte[sizeof(long)];
             i0[0] = (byte)a[0];
