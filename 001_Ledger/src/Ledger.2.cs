@@ -585,7 +585,7 @@ namespace Ledger {
 
         public int GetFieldCount()
         {
-            return this.selectedField.GetChildCount();
+            return this.selectedField != null ? this.selectedField.GetChildCount() : 0;
         }
 
         /// <summary>
