@@ -217,10 +217,10 @@ public sealed class RealmClient2 : BelteRia.Bind.Interfaces.IHyper
             throw new IncidentException(IdentityFactory.FromCode("N51O8BJC"));
         }
         // A type implementing IEnumerable is treated as a collection of its single generic
-        // argument. For List<PcrRecord>, pcrType is PcrRecord and each element becomes its own
-        // write operation. Single() requires exactly one generic argument.
+        // argument, or of its element type for arrays. For List<PcrRecord>, pcrType is PcrRecord
+        // and each element becomes its own write operation. Single() requires exactly one generic argument.
         var twoSteps = (typeof(IEnumerable).GetTypeInfo().IsAssignableFrom(typeof(T).GetTypeInfo()));
-        var pcrType = twoSteps ? typeof(T).GetGenericArguments().Single() : typeof(T);
+        var pcrType = twoSteps ? (typeof(T).IsArray ? typeof(T).GetElementType()! : typeof(T).GetGenericArguments().Single()) : typeof(T);
         var pcrHash = pcrType.GetProperty("PcrHash", BindingFlags.Public | BindingFlags.Static);
         if (pcrHash == null)
         {
