@@ -32,17 +32,25 @@ namespace Ledger
 
         public void Begin(ITransactionScope job)
         {
-            // Contains uses the scope's equality, so enqueuing the same job twice throws an
-            // IncidentException whose single parameter is the job's extracted name.
-            if (jobs.Contains(job))
+            gate.Wait();
+            try
             {
-                ShortId errorId = IdentityFactory.Create(@"T9AJ1F3N");
-                string[] parameters = StringArrayFactory.Create(EmbeddedData.ReadInt32(14944));
-                parameters[EmbeddedData.ReadInt32(14948)] = NameExtractor.Invoke(InstanceHolder87.Invoke(ProtectedHolder35.Invoke(job)));
-                throw new IncidentException(errorId, parameters);
-            }
+                // Contains uses the scope's equality, so enqueuing the same job twice throws an
+                // IncidentException whose single parameter is the job's extracted name.
+                if (jobs.Contains(job))
+                {
+                    ShortId errorId = IdentityFactory.Create(@"T9AJ1F3N");
+                    string[] parameters = StringArrayFactory.Create(EmbeddedData.ReadInt32(14944));
+                    parameters[EmbeddedData.ReadInt32(14948)] = NameExtractor.Invoke(InstanceHolder87.Invoke(ProtectedHolder35.Invoke(job)));
+                    throw new IncidentException(errorId, parameters);
+                }
 
-            jobs.Enqueue(job);
+                jobs.Enqueue(job);
+            }
+            finally
+            {
+                gate.Release();
+            }
         }
 
         public ITransactionScope?
@@ -71,10 +79,10 @@ namespace Ledger
             // decides whether to throw.
             ITransactionScope? scope = ScopeDefaults.None;
             long sequence = EmbeddedData.ReadInt32(14976);
-            Task firstLock = gate.WaitAsync(cancellationToken);
+            gate.Wait();
             try
             {
-                // The search runs between WaitAsync and Release on the shared gate. The first job
+                // The search runs between Wait and Release on the shared gate. The first job
                 // whose name equals the transition's name by ordinal comparison wins.
                 foreach (ITransactionScope candidate in jobs)
                 {
@@ -119,7 +127,7 @@ namespace Ledger
             // caller may call Execute again later.
             if (StateReader.Invoke(scope) != (Acidity)EmbeddedData.ReadInt32(14988) && StateReader.Invoke(scope) != (Acidity)EmbeddedData.ReadInt32(14992) && StateReader.Invoke(scope) != (Acidity)EmbeddedData.ReadInt32(14996)) return scope;
 
-            Task secondLock = gate.WaitAsync(cancellationToken);
+            gate.Wait();
             ITransactionScope dequeued;
             try
             {
@@ -150,7 +158,7 @@ namespace Ledger
 
         public bool TryRollBack(ITransitionState transition)
         {
-            Task lockTask = gate.WaitAsync();
+            gate.Wait();
             try
             {
                 foreach (ITransactionScope job in jobs)
