@@ -3,8 +3,8 @@
  * its overflow limit, moves them into an array of child nodes picked from the bits of each
  * record's key. AddOrSplit and Find first check whether the node has split. Before the split they
  * binary-search the sorted list; after it they route through the selector to a child, which makes
- * the same choice one level deeper. Children receive records through Append, which sorts lazily
- * and splits the same way. Sorting and splitting each run under their own lock, and
+ * the same choice one level deeper. Children receive records through AddOrSplit, so they search
+ * and split the same way. Sorting and splitting each run under their own lock, and
  * ExportStatistics walks the children recursively to total the records.
  */
 namespace Ledger
@@ -138,28 +138,36 @@ namespace Ledger
 				this.Sort();
 			}
 
-			int index = this.start.BinarySearch(item);
-
-			// In a unique node a match is refused with an exception instead of being returned.
-			if (index >= EmbeddedData.ReadInt32(196) && this.Unique)
+			lock (this.lockStart)
 			{
-				throw new IncidentException(IdentityFactory.Get("GYXKV4V4"), Array.Empty<string>());
-			}
+				if (this.initialized)
+				{
+					return this.TreeAdd(item);
+				}
 
-			if (index >= EmbeddedData.ReadInt32(200))
-			{
-				return this.start[index];
-			}
+				int index = this.start.BinarySearch(item);
 
-			// A miss gives the bitwise complement of the insertion point, so ~index is the
-			// position that keeps the list sorted.
-			this.start.Insert(~index, item);
+				// In a unique node a match is refused with an exception instead of being returned.
+				if (index >= EmbeddedData.ReadInt32(196) && this.Unique)
+				{
+					throw new IncidentException(IdentityFactory.Get("GYXKV4V4"), Array.Empty<string>());
+				}
 
-			// The list may exceed Overflow by one before a split is tried; if Init declines at the
-			// depth limit, the list keeps growing and later inserts try again.
-			if (this.start.Count <= this.Overflow)
-			{
-				return item;
+				if (index >= EmbeddedData.ReadInt32(200))
+				{
+					return this.start[index];
+				}
+
+				// A miss gives the bitwise complement of the insertion point, so ~index is the
+				// position that keeps the list sorted.
+				this.start.Insert(~index, item);
+
+				// The list may exceed Overflow by one before a split is tried; if Init declines at the
+				// depth limit, the list keeps growing and later inserts try again.
+				if (this.start.Count <= this.Overflow)
+				{
+					return item;
+				}
 			}
 
 			// Init rechecks initialized under this lock, so two callers that both pass the
@@ -188,8 +196,16 @@ namespace Ledger
 				this.Sort();
 			}
 
-			int index = this.start.BinarySearch(item);
-			return index >= EmbeddedData.ReadInt32(208) ? this.start[index] : null;
+			lock (this.lockStart)
+			{
+				if (this.initialized)
+				{
+					return this.TreeRetrieve(item);
+				}
+
+				int index = this.start.BinarySearch(item);
+				return index >= EmbeddedData.ReadInt32(208) ? this.start[index] : null;
+			}
 		}
 
 		/// <summary>Gets the fill statistics of this node and its child nodes.</summary>
@@ -289,14 +305,17 @@ namespace Ledger
 			// this.nodes.
 			this.nodes = nodes;
 
-			foreach (var item in this.start)
+			lock (this.lockStart)
 			{
-				_ = this.TreeAdd(item);
-			}
+				foreach (var item in this.start)
+				{
+					_ = this.TreeAdd(item);
+				}
 
-			// initialized is set only after every record has moved to a child.
-			this.start.Clear();
-			this.initialized = EmbeddedData.ReadInt32(404) != 0;
+				// initialized is set only after every record has moved to a child.
+				this.start.Clear();
+				this.initialized = EmbeddedData.ReadInt32(404) != 0;
+			}
 		}
 
 		private IBalance TreeAdd(IBalance item)
@@ -308,7 +327,7 @@ namespace Ledger
 				throw new IncidentException(IdentityFactory.Get("PN3J0LQ7"), Array.Empty<string>());
 			}
 
-			return target.Append(item);
+			return target.AddOrSplit(item);
 		}
 
 		/// <summary>
