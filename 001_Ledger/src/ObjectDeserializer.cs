@@ -8,6 +8,7 @@
  * reads, so identified records are registered as they are built.
  */
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using BelteRia.Reference;
@@ -572,7 +573,7 @@ ObjectDeserializer
             case LogState.Locked:
                 // Guid and decimal values are carried as text and parsed only when the declared
                 // primitive code matches. Guid.Parse throws FormatException on bad text, and
-                // decimal.Parse without a format provider follows the current culture.
+                // decimal.Parse reads the invariant-culture text that the serializer writes.
                 into = LookupTables.ReadString(buffer, index, out length);
 
                 if((byte) primitive == EmbeddedData.ReadInt32(32496))
@@ -582,7 +583,7 @@ ObjectDeserializer
 
                 if((byte) primitive == EmbeddedData.ReadInt32(32500))
                 {
-                    into = decimal.Parse(ObjectToStringConverter.Convert(into));
+                    into = decimal.Parse(ObjectToStringConverter.Convert(into), CultureInfo.InvariantCulture);
                 }
 
                 break;

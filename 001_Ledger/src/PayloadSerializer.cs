@@ -8,6 +8,7 @@
  * offset; failures throw IncidentException with a code.
  */
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using BelteRia.Identity;
@@ -238,8 +239,8 @@ internal static class PayloadSerializer
 
     /// <summary>
     /// Routes each primitive kind to its LookupTables writer and returns that writer's byte count.
-    /// DateTime is stored as its Ticks Int64, while Decimal and Guid are stored as their ToString
-    /// text, so a reader must parse them back.
+    /// DateTime is stored as its Ticks Int64, while Decimal and Guid are stored as their invariant
+    /// text, so a reader must parse them back the same way.
     /// </summary>
     private static int WriteValue(ref byte[] buffer, int offset, object v, Primitive primitive)
     {
@@ -293,7 +294,7 @@ internal static class PayloadSerializer
             case Primitive.Decimal:
             case Primitive.Guid:
                 return LookupTables.WriteString(ref buffer, offset,
-                    v.ToString());
+                    Convert.ToString(v, CultureInfo.InvariantCulture));
             // The kinds listed here are recognized but not written, and throw ZBQ6DUO1; any value
             // outside the switch throws YMVYFE14, so the two codes tell unsupported kinds from
             // unknown ones.
