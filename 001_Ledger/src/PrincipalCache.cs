@@ -117,8 +117,8 @@ namespace Ledger
         }
 
         /// <summary>
-        /// Adds keys made of the frame name, a dot and the formatted field identifier, each with an
-        /// empty collection and only when that key is missing. Example: a frame named Doc with an
+        /// Adds keys made of the frame name, a dot and the formatted field identifier, then the same
+        /// with the field's name, each with an empty collection and only when that key is missing. Example: a frame named Doc with an
         /// identifier formatted as X gives the key Doc.X.
         /// </summary>
         private static void IndexManifest(IDictionary<string, ICollection<IReferenceInfo>> manifest, IDocumentNode frame)
@@ -133,7 +133,12 @@ namespace Ledger
                     if (!manifest.ContainsKey(key))
                     {
                         manifest.Add(key, new Collection<IReferenceInfo>());
-                        manifest.Add(StaticHolder07.Get(frame) + "." + ParserHolder.Get(handle), new Collection<IReferenceInfo>());
+                        var parsedKey = StaticHolder07.Get(frame) + "." + ParserHolder.Get(handle);
+
+                        if (!manifest.ContainsKey(parsedKey))
+                        {
+                            manifest.Add(parsedKey, new Collection<IReferenceInfo>());
+                        }
                     }
                 }
             }
