@@ -50,7 +50,7 @@ public sealed class RecordCursor<T> : ICursor, CursorBase, IIdentityWriter
         }
         // The flag is computed before Reference is replaced, because the equality test compares
         // the incoming cursor with the previous reference.
-        thisdirty = (thisdirty || ReferenceEquals(Reference, EmptyMarker.Instance) && cursor != null || cursor == null
+        thisdirty = (thisdirty || ReferenceEquals(Reference, EmptyMarker.Instance) && cursor != null || cursor == null || Reference == null
             ? EmbeddedData.ReadInt32(38124)
             : (Reference!.Equals(cursor) ? 1 : 0) == EmbeddedData.ReadInt32(38120) ? 1 : 0) != 0;
         // A null cursor stores EmptyMarker.Instance rather than null, so GetData still goes on to
