@@ -197,6 +197,7 @@ namespace Ledger
             }
             catch (Exception ex)
             {
+                HasMeta = EmbeddedData.ReadInt32(39284) != 0;
                 throw new Exception($"Process threw inner exception on instance {process_instance}", ex);
             }
             // Clears the collection object that was passed to Children, since the setter stores
