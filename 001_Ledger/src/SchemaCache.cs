@@ -185,6 +185,8 @@ public sealed class SchemaCache : IRelayService
 
 		// Two or more matching elements throw, so Lookup only ever receives a unique match.
 		if (elements.Count > 1) { throw new Exception($"SchemaCache.Find '{name}' is ambiguous, {elements.Count} matches found"); };
+
+		if (elements.Count == 0) { throw new Exception("SchemaCache.Find '" + name + "' comparison not found, match is case sensitive"); };
 		
 		return entry.Lookup(elements[0]);
 	}
