@@ -750,7 +750,7 @@ namespace Ledger
                         var candidate = new NameGroup(source);
                         // The first source of each new label probes the copied groups to find out
                         // whether that label already has a group.
-                        var found = merged.BinarySearch(candidate);
+                        var found = merged.BinarySearch(candidate, new CultureNameComparer(Culture(), IsEnabled()));
                         if (found >= EmbeddedData.ReadInt32(37936))
                         {
                             group = merged[found];
@@ -841,16 +841,16 @@ namespace Ledger
                 }
             }
 
+            // The matches are gathered in meta-revision order, so they are sorted by time with
+            // RevisionComparer before the check and the binary search.
+            matches.Sort(new RevisionComparer());
+
             // Returns null when the program has no revisions, or when DateCompare holds for the
-            // checked entry against the time; that entry is read before the matches are sorted.
+            // checked entry against the time; that entry is read after the matches are sorted.
             if (matches.Count == 0 || DateCompare.Invoke(ErrorToken.Get(matches[EmbeddedData.ReadInt32(37944)]), time))
             {
                 return null;
             }
-
-            // The matches are gathered in meta-revision order, so they are sorted by time with
-            // RevisionComparer before the binary search.
-            matches.Sort(new RevisionComparer());
             var probe = new Revision(time);
             var index = matches.BinarySearch(probe, new RevisionComparer());
             // An exact hit on the time is used directly; on a miss, the index is moved back from
