@@ -332,6 +332,9 @@ public sealed class SqlColumnDescriptor : IModelEntity
 
                 if (!current.IsHidden()) continue;
 
+                if ((int)current.Structure.Fusion == EmbeddedData.ReadInt32(12036) &&
+                    GetNumericSql(current).Length == 0) continue;
+
                 // The comma is appended to the text so far and every expression begins with a
                 // space, so columns A and B give Select [A], [B] when flag is true after the first
                 // column.
