@@ -117,9 +117,8 @@ namespace Ledger
                 return -1;
             }
 
-            // Certificates are compared ordinally, with only the other side's certificate
-            // lowercased first.
-            return string.CompareOrdinal(endpoint!.Certificate, other!.Certificate!.ToLower());
+            // Certificates are compared ordinally, exactly as given on both sides.
+            return string.CompareOrdinal(endpoint!.Certificate, other!.Certificate);
         }
     }
 }
