@@ -326,6 +326,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 				var nodes = new Dictionary<string, IGraphNode>();
 				var references = new Dictionary<string, IReferenceInfo?>();
 				var hydrated = new Collection<ShortId>();
+				_discoveredNodes.Clear();
 				// The named flag is true only when the row's affiliate equals a value read from
 				// embedded data; whether LoadElement also loads associates depends on another
 				// embedded flag.
