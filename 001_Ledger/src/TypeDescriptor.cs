@@ -491,7 +491,7 @@ namespace Ledger
         }
         case 20:
         {
-          return "byte";
+          return "byte[]";
         }
         case 28:
         {
