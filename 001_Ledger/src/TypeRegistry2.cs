@@ -139,15 +139,23 @@ public sealed class TypeRegistry2 : ITypeRegistry
             return null;
         }
 
-        ITypeRegistry2 key = new InterfaceEntry(@interface);
-        int index = _discriminators.BinarySearch(key);
-        if (index < 0)
+        _monitor.Wait();
+        try
         {
-            return null;
-        }
+            ITypeRegistry2 key = new InterfaceEntry(@interface);
+            int index = _discriminators.BinarySearch(key);
+            if (index < 0)
+            {
+                return null;
+            }
 
-        key = _discriminators[index];
-        return key.Find(pcr);
+            key = _discriminators[index];
+            return key.Find(pcr);
+        }
+        finally
+        {
+            _ = _monitor.Release();
+        }
     }
 
     /// <summary>
@@ -158,14 +166,22 @@ public sealed class TypeRegistry2 : ITypeRegistry
     /// <returns>Enum type or null.</returns>
     public Type? Find(int pcr, string fieldName)
     {
-        IFieldRegistry key = new TypeRegistry(pcr);
-        int index = _enumerations.BinarySearch(key);
-        if (index < 0)
+        _monitor.Wait();
+        try
         {
-            return null;
-        }
+            IFieldRegistry key = new TypeRegistry(pcr);
+            int index = _enumerations.BinarySearch(key);
+            if (index < 0)
+            {
+                return null;
+            }
 
-        key = _enumerations[index];
-        return key.Find(fieldName);
+            key = _enumerations[index];
+            return key.Find(fieldName);
+        }
+        finally
+        {
+            _ = _monitor.Release();
+        }
     }
 }
