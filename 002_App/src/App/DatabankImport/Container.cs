@@ -284,6 +284,8 @@ namespace App.DatabankImport
                         return servers;
                     }
 
+                    using RegistryKey sqlServerKeyScope = sqlServerKey;
+
                     string[]? instances = (string[]?)sqlServerKey.GetValue("InstalledInstances");
 
                     if (instances == null)
@@ -395,6 +397,11 @@ namespace App.DatabankImport
         public void Open(CancellationToken cancellationToken)
         {
             bool opened = connection.OpenAsync(cancellationToken).Wait(PayloadReader.ReadInt32(2020));
+
+            if (!opened)
+            {
+                throw new TimeoutException("Connection could not be opened within the configured timeout.");
+            }
         }
     }
 }
