@@ -12,7 +12,7 @@ public sealed class SqlTypeMapper
     {
         // Lowercasing makes the match case-insensitive, e.g. "NVarChar" becomes "nvarchar" and
         // maps to String. A null name throws here before any case is tried.
-        switch (sqlType.ToLower())
+        switch (sqlType.ToLowerInvariant())
         {
             // timestamp sits with the binary types because SQL Server stores it as row-version
             // bytes, not as a date.

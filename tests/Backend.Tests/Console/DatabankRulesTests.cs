@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Globalization;
 using App.DatabankImport;
 using BelteRia.Domain;
 using BelteRia.Reference;
@@ -48,6 +49,25 @@ public sealed class DatabankRulesTests
         var pair = (AssociationDefinition)Assert.Single(associate.Pairs);
         Assert.Equal(order.Features.Single(a => a.Basis is { IsBasis: true }).Fork, pair.SourceFork);
         Assert.Equal(customer.Features[0].Fork, pair.TargetFork);
+        var reference = order.Features.Single(a => a.Fork == pair.SourceFork).BaseData;
+        Assert.Equal((customer.Features[0].BaseData.NativeCode, customer.Features[0].BaseData.MaximumLength), (reference.NativeCode, reference.MaximumLength));
+    }
+
+    [Fact]
+    public void Importer_reads_type_names_the_same_under_a_culture_with_a_dotless_i()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("tr-TR");
+        try
+        {
+            var (item, faults) = Import(TransformTests.Definition().Replace("\"Money\"", "\"Int32\""));
+            Assert.Empty(faults);
+            Assert.Single(item.Models);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -73,12 +73,6 @@ public sealed class DatabankImporter : DataBankMapper
             return false;
         }
 
-        // Ordinal, so case-sensitive. Example: Name "Sales" with file /banks/Sales/bank.json gives
-        // /banks/Sales; Name "Hr" with the same file gives /banks/Sales/Hr.
-        item.Location = string.CompareOrdinal(item.Name, file.Directory.Name) == 0
-            ? file.DirectoryName
-            : Path.Combine(file.DirectoryName, item.Name);
-
         // The same actor count is shown for both models and entities in the progress text.
         var warningCount = data.Actors.Count;
 
@@ -103,6 +97,7 @@ public sealed class DatabankImporter : DataBankMapper
         
         var from = Id8.GetNext();
         var use = ns[^1];
+        var faultCount = faults.Count;
 
         // Derive runs while the constructor arguments are evaluated, so the entities are built
         // before the model exists; its module name is the last namespace segment.
@@ -124,6 +119,9 @@ public sealed class DatabankImporter : DataBankMapper
             Alias: 0,
             Timeline: Id8.GetNext().ToString());
 
+        if (faults.Count != faultCount)
+            return false;
+
         listener.OnProgress(this, "Assigning identifiers");
 
         m.Assign();
@@ -142,6 +140,12 @@ public sealed class DatabankImporter : DataBankMapper
                 break;
             }
         }
+
+        // Ordinal, so case-sensitive. Example: Name "Sales" with file /banks/Sales/bank.json gives
+        // /banks/Sales; Name "Hr" with the same file gives /banks/Sales/Hr.
+        item.Location = string.CompareOrdinal(item.Name, file.Directory.Name) == 0
+            ? file.DirectoryName
+            : Path.Combine(file.DirectoryName, item.Name);
 
         item.Models.Add(m);
         return true;
@@ -450,7 +454,7 @@ public sealed class DatabankImporter : DataBankMapper
         if (typeResolved)
             return Primitive.Object;
 
-        var value = primitiveStr.ToLower();
+        var value = primitiveStr.ToLowerInvariant();
         switch (value)
         {
             case "boolean":
@@ -540,7 +544,8 @@ public sealed class DatabankImporter : DataBankMapper
         switch (primitive)
         {
             case Primitive.Object:
-                nativeCode = BaseDataType.SmallInt;
+                nativeCode = BaseDataType.NVarChar;
+                length = 255;
                 break;
             case Primitive.Boolean:
                 nativeCode = BaseDataType.TinyInt;
@@ -677,7 +682,7 @@ public sealed class DatabankImporter : DataBankMapper
     private static Collective AssessCollective(string text)
     {
         Collective collective;
-        var key = text.ToLower();
+        var key = text.ToLowerInvariant();
         if (key.EqualsOrdinal("none"))
             collective = Collective.Absent;
         else if (key.EqualsOrdinal("enum"))
