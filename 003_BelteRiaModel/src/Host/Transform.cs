@@ -221,9 +221,9 @@ namespace BelteRia.Model.Host
 
             try
             {
-                // Because of the OR, this block also runs for a whitespace-only value, and the Uri
-                // constructor then throws UriFormatException, caught below.
-                if (!string.IsNullOrEmpty(launchOptions.Script_HostExePath) || !string.IsNullOrWhiteSpace(launchOptions.Script_HostExePath))
+                // A whitespace-only value is treated as absent and skips this block; a malformed
+                // value makes the Uri constructor throw UriFormatException, caught below.
+                if (!string.IsNullOrEmpty(launchOptions.Script_HostExePath) && !string.IsNullOrWhiteSpace(launchOptions.Script_HostExePath))
                 {
                     localPath = new Uri(launchOptions.Script_HostExePath);
 

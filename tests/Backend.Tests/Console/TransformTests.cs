@@ -80,6 +80,13 @@ public sealed class TransformTests : IDisposable
     }
 
     [Fact]
+    public void Blank_host_path_is_treated_as_absent()
+    {
+        Assert.True(Compose(Definition(), "-f", "FILE", "-n", "Shop", "-e", " "));
+        Assert.Contains(log, l => l.Contains("Transform complete."));
+    }
+
+    [Fact]
     public void Invalid_namespace_fails_the_map()
     {
         Assert.False(Compose(Definition(ns: "9Shop"), "-f", "FILE", "-n", "Shop"));
