@@ -13,9 +13,12 @@ namespace BelteRia.Model
         {
             // Compose returns false on any failed check or transform; waiting for a key keeps the
             // console open so the logged reasons can be read.
-            if (!Transform.Compose(LoggerFactory.Create(builder => builder.AddConsole()), args))
+            using (var loggerFactory = LoggerFactory.Create(builder => builder.AddConsole()))
             {
-                Console.ReadKey();
+                if (!Transform.Compose(loggerFactory, args))
+                {
+                    Console.ReadKey();
+                }
             }
         }
     }
