@@ -346,7 +346,7 @@ namespace BelteRia.Visual.Transform
 
                 // The network entry opens the dialog with a placeholder server name and the second
                 // argument false. Any other entry passes its own text as the server and true.
-                var connect = new Connect(cboServer.Text == FeedBackSmoNetwork ? "Server\\Instance" : cboServer.Text, cboServer.Text != FeedBackSmoNetwork, _transform) { StartPosition = FormStartPosition.CenterParent };
+                using var connect = new Connect(cboServer.Text == FeedBackSmoNetwork ? "Server\\Instance" : cboServer.Text, cboServer.Text != FeedBackSmoNetwork, _transform) { StartPosition = FormStartPosition.CenterParent };
                 if(connect.ShowDialog(this) == DialogResult.Cancel) 
                 {
                     // A cancelled dialog resets the combo to no selection and restores the prompt
@@ -450,7 +450,10 @@ namespace BelteRia.Visual.Transform
                 entity.Include = include;
                 // Including or excluding a table changes how the associations of the currently
                 // shown entity resolve, so the Associations branch is rebuilt.
-                Associated(entity);
+                if(chkTable.SelectedItem is IEntity shown && tvwGraph.Nodes.Count > 0)
+                {
+                    Associated(shown);
+                }
 
                 btnCompose.InvokeEx(c => c.Enabled = selected > 0);
                 HideReport();
@@ -727,7 +730,7 @@ namespace BelteRia.Visual.Transform
                 // with its own scoped source.
                 _cancel = new CancellationTokenSource();
 
-                var compose = new Compose(mapped) { StartPosition = FormStartPosition.CenterParent };
+                using var compose = new Compose(mapped) { StartPosition = FormStartPosition.CenterParent };
                 // Anything other than OK leaves the model untouched and starts nothing.
                 if(compose.ShowDialog(this) != DialogResult.OK) 
                 {
