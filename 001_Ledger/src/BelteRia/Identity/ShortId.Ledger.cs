@@ -1,5 +1,5 @@
 /*
- * Gap: members of ShortId that the Ledger code calls and ShortId.cs does not hold.
+ * Members of ShortId that the Ledger code calls and ShortId.cs does not hold.
  */
 namespace BelteRia.Identity;
 

@@ -1,0 +1,9 @@
+/*
+ * Call proxy; the status of a push or pull the writer host took over.
+ */
+namespace Ledger;
+
+internal static partial class BackoffTimer
+{
+    internal static int Call() => StatusCode.ACCEPTED.Value;
+}

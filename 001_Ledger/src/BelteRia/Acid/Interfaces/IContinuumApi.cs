@@ -1,0 +1,8 @@
+/*
+ * A contract of the transaction (ACID) API.
+ */
+namespace BelteRia.Acid.Interfaces;
+
+public partial interface IContinuumApi
+{
+}

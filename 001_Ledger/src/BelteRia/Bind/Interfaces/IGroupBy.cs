@@ -1,0 +1,8 @@
+/*
+ * A contract of the bind API (IGroupBy).
+ */
+namespace BelteRia.Bind.Interfaces;
+
+public partial interface IGroupBy
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * An incident raised as an exception.
+ */
+namespace BelteRia.Reference;
+
+public partial interface IIncidentException
+{
+}

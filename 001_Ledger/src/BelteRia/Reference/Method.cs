@@ -1,0 +1,8 @@
+/*
+ * The method that a projection applies; the code names no member.
+ */
+namespace BelteRia.Reference;
+
+public enum Method
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * The base contract of cursors and extractors.
+ */
+namespace Ledger;
+
+public partial interface CursorBase
+{
+}

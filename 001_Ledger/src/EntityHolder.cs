@@ -1,0 +1,9 @@
+/*
+ * Call proxy; reads the origin id of an entity.
+ */
+namespace Ledger;
+
+internal static partial class EntityHolder
+{
+    internal static string Get(IModelEntity entity) => entity.Origin;
+}

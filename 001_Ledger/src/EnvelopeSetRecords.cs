@@ -1,0 +1,11 @@
+/*
+ * Call proxy; binds a contract through the writer host.
+ */
+using System.Threading;
+
+namespace Ledger;
+
+internal static partial class EnvelopeSetRecords
+{
+    internal static IContractBinding Invoke(IWriterHost host, IContractBinding contract, CancellationToken cancellationToken) => host.Contract(contract, cancellationToken);
+}

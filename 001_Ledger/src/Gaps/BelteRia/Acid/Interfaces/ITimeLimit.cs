@@ -1,8 +1,0 @@
-/*
- * Gap: a contract of the transaction (ACID) API.
- */
-namespace BelteRia.Acid.Interfaces;
-
-public partial interface ITimeLimit
-{
-}

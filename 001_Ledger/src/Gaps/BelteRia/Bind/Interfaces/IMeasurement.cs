@@ -1,8 +1,0 @@
-/*
- * Gap: a contract of the bind API (IMeasurement).
- */
-namespace BelteRia.Bind.Interfaces;
-
-public partial interface IMeasurement
-{
-}

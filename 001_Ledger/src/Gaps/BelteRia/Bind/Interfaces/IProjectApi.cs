@@ -1,8 +1,0 @@
-/*
- * Gap: a contract of the bind API (IProjectApi).
- */
-namespace BelteRia.Bind.Interfaces;
-
-public partial interface IProjectApi
-{
-}

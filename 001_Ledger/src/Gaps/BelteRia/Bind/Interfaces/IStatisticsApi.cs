@@ -1,8 +1,0 @@
-/*
- * Gap: a contract of the bind API (IStatisticsApi).
- */
-namespace BelteRia.Bind.Interfaces;
-
-public partial interface IStatisticsApi
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: an incident raised as an exception.
- */
-namespace BelteRia.Reference;
-
-public partial interface IIncidentException
-{
-}

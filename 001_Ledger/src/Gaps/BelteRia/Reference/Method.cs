@@ -1,8 +1,0 @@
-/*
- * Gap: the method that a projection applies; the code names no member.
- */
-namespace BelteRia.Reference;
-
-public enum Method
-{
-}

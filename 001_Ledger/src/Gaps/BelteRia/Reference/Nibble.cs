@@ -1,9 +1,0 @@
-/*
- * Gap: the nibble setting of a read; the members are those the code uses.
- */
-namespace BelteRia.Reference;
-
-public enum Nibble
-{
-    None = 0,
-}

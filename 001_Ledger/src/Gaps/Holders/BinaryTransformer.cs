@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; a Bytes value as its byte array.
- */
-namespace Ledger;
-
-internal static partial class BinaryTransformer
-{
-    internal static byte[] Convert(object value) => (byte[])value;
-}

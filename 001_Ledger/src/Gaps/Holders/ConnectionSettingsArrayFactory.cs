@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; makes an array of connection settings.
- */
-namespace Ledger;
-
-internal static partial class ConnectionSettingsArrayFactory
-{
-    internal static ConnectionSettings[] Create(int length) => new ConnectionSettings[length];
-}

@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; views a feature's cursor as the extractor it is (RecordCursor is both).
- */
-namespace Ledger;
-
-internal static partial class Cursors
-{
-    internal static CursorBase From(ICursor cursor) => (CursorBase)cursor;
-}

@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; the status of a contract (identity) reply.
- */
-namespace Ledger;
-
-internal static partial class EndpointOptions
-{
-    internal static int Call() => StatusCode.OK.Value;
-}

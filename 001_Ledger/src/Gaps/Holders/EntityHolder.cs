@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; reads the origin id of an entity.
- */
-namespace Ledger;
-
-internal static partial class EntityHolder
-{
-    internal static string Get(IModelEntity entity) => entity.Origin;
-}

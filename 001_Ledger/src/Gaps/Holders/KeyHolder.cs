@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; reads the linear id of a program tag.
- */
-namespace Ledger;
-
-internal static partial class KeyHolder
-{
-    internal static string Invoke(IKeyValue pair) => pair.LinearId8;
-}

@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; orders a program element against an element.
- */
-namespace Ledger;
-
-internal static partial class ResultHolder
-{
-    internal static int Invoke(ProgramElement element, IElement other) => element.CompareTo(other);
-}

@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; sets the secrecy of a configuration entry.
- */
-namespace Ledger;
-
-internal static partial class SecrecyHolder
-{
-    internal static void Call(ConfigurationEntry entry, ICryptoSettings value) => entry.Secrecy = value;
-}

@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; the unset transaction record.
- */
-namespace Ledger;
-
-internal static partial class StaticData
-{
-    internal static readonly ITransactionRecord Null = null;
-}

@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; views a value as a field provider, or gives null.
- */
-namespace Ledger;
-
-internal static partial class StructuredConverter
-{
-    internal static IFieldProvider Convert(object value) => value as IFieldProvider;
-}

@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; reads the program key of a sync request.
- */
-namespace Ledger;
-
-internal static partial class SyncKeyReader
-{
-    internal static long Apply(ISyncKeyed request) => request.ProgramKey;
-}

@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; unlocks a sync session.
- */
-namespace Ledger;
-
-internal static partial class TagSetDefaults
-{
-    internal static void Call(ISyncSession session) => session.Unlock();
-}

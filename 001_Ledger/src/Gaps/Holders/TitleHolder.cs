@@ -1,9 +1,0 @@
-/*
- * Gap: call proxy; reads the alias of a record envelope.
- */
-namespace Ledger;
-
-internal static partial class TitleHolder
-{
-    internal static string Invoke(IRecordEnvelope envelope) => envelope.Alias;
-}

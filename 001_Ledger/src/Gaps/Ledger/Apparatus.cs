@@ -1,8 +1,0 @@
-/*
- * Gap: the apparatus kinds; the code only casts 64-bit values to it.
- */
-namespace Ledger;
-
-public enum Apparatus : long
-{
-}

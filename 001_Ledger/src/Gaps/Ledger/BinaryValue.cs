@@ -1,8 +1,0 @@
-/*
- * Gap: a value that a binary reader decodes from a buffer.
- */
-namespace Ledger;
-
-public partial class BinaryValue
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: a bound path, such as a span of keys.
- */
-namespace Ledger;
-
-public partial interface BindPath
-{
-}

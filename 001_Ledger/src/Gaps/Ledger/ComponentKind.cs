@@ -1,8 +1,0 @@
-/*
- * Gap: the kind of a program page; the code only casts byte values to it.
- */
-namespace Ledger;
-
-public enum ComponentKind : byte
-{
-}

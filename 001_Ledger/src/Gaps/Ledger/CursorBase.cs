@@ -1,8 +1,0 @@
-/*
- * Gap: the base contract of cursors and extractors.
- */
-namespace Ledger;
-
-public partial interface CursorBase
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: the handle of a deposit that the host hands out.
- */
-namespace Ledger;
-
-public partial class DepositHandle
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: a rule that compares a left and a right cursor.
- */
-namespace Ledger;
-
-public partial interface IBinaryExpression
-{
-}

@@ -1,9 +1,0 @@
-/*
- * Gap: a payload of bytes.
- */
-namespace Ledger;
-
-public partial interface IBinaryPayload
-{
-    byte[] Binary { get; }
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: a cursor.
- */
-namespace Ledger;
-
-public partial interface ICursor
-{
-}

@@ -1,9 +1,0 @@
-/*
- * Gap: a reader of LookupTables; reads the header of an extension at offset of buffer, reporting the bytes read through readSize.
- */
-namespace Ledger;
-
-internal partial interface IDecoder
-{
-    PayloadHeader ReadHeader(byte[] buffer, int offset, out int readSize);
-}

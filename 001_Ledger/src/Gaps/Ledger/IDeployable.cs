@@ -1,8 +1,0 @@
-/*
- * Gap: a stage that a writer is created for.
- */
-namespace Ledger;
-
-public partial interface IDeployable
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: a descriptor of a ledger element.
- */
-namespace Ledger;
-
-public partial interface IDescriptor
-{
-}

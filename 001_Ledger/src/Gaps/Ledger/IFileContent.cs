@@ -1,8 +1,0 @@
-/*
- * Gap: the content of one file of a package.
- */
-namespace Ledger;
-
-public partial interface IFileContent
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: the service that incidents are reported to.
- */
-namespace Ledger;
-
-public partial interface IIncidentService
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: a source of items grouped under a label.
- */
-namespace Ledger;
-
-public partial interface IItemSource
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: a runner of scheduled jobs.
- */
-namespace Ledger;
-
-public partial interface IJobRunner
-{
-}

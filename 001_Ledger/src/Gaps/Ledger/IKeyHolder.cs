@@ -1,8 +1,0 @@
-/*
- * Gap: a cached record key with its write hash.
- */
-namespace Ledger;
-
-public partial interface IKeyHolder
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: a keyed record, the request and the answer of a pull.
- */
-namespace Ledger;
-
-public partial interface IKeyedRecord
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: the latency limit of a read.
- */
-namespace Ledger;
-
-public partial interface ILatency
-{
-}

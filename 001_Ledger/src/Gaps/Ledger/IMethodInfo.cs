@@ -1,8 +1,0 @@
-/*
- * Gap: the description of a remote program part (IMethodInfo).
- */
-namespace Ledger;
-
-public partial interface IMethodInfo
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: the description of a remote program part (IOperationInfo).
- */
-namespace Ledger;
-
-public partial interface IOperationInfo
-{
-}

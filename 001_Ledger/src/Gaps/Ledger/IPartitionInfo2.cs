@@ -1,8 +1,0 @@
-/*
- * Gap: the memory partition settings of an execution.
- */
-namespace Ledger;
-
-public partial interface IPartitionInfo2
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: the information of a program.
- */
-namespace Ledger;
-
-public partial interface IProgramInfo
-{
-}

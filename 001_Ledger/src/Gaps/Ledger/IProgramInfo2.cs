@@ -1,8 +1,0 @@
-/*
- * Gap: the description of a remote program part (IProgramInfo2).
- */
-namespace Ledger;
-
-public partial interface IProgramInfo2
-{
-}

@@ -1,9 +1,0 @@
-/*
- * Gap: a source of records.
- */
-namespace Ledger;
-
-public partial interface IRecordSource2
-{
-    string GetName();
-}

@@ -1,9 +1,0 @@
-/*
- * Gap: a resource source that a writer or a relation reads from.
- */
-namespace Ledger;
-
-public partial interface IResourceSource
-{
-    System.Collections.Generic.IEnumerable<IRowChange> Instances { get; }
-}

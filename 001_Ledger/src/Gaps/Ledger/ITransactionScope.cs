@@ -1,8 +1,0 @@
-/*
- * Gap: the scope that a transaction runs in.
- */
-namespace Ledger;
-
-public partial interface ITransactionScope
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: a trigger id with its message texts.
- */
-namespace Ledger;
-
-public partial interface ITriggerMessage
-{
-}

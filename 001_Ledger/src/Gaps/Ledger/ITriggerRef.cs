@@ -1,8 +1,0 @@
-/*
- * Gap: a reference to a trigger.
- */
-namespace Ledger;
-
-public partial interface ITriggerRef
-{
-}

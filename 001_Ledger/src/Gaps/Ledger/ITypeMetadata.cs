@@ -1,9 +1,0 @@
-/*
- * Gap: the metadata of a bound type.
- */
-namespace Ledger;
-
-public partial interface ITypeMetadata
-{
-    int Ordinal { get; }
-}

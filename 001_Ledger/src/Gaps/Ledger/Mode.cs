@@ -1,9 +1,0 @@
-/*
- * Gap: the mode that a trigger rule runs in.
- */
-namespace Ledger;
-
-public enum Mode
-{
-    Aes256Cbc = 0,
-}

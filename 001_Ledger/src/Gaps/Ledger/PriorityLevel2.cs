@@ -1,8 +1,0 @@
-/*
- * Gap: a priority level; the code only casts values to it.
- */
-namespace Ledger;
-
-public enum PriorityLevel2
-{
-}

@@ -1,8 +1,0 @@
-/*
- * Gap: the key of a stored, possibly compressed, content.
- */
-namespace Ledger;
-
-public partial interface ZipKey
-{
-}

@@ -1,0 +1,8 @@
+/*
+ * A cursor.
+ */
+namespace Ledger;
+
+public partial interface ICursor
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * A descriptor of a ledger element.
+ */
+namespace Ledger;
+
+public partial interface IDescriptor
+{
+}

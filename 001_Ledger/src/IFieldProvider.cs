@@ -1,0 +1,11 @@
+/*
+ * A provider of fields.
+ */
+namespace Ledger;
+
+public partial interface IFieldProvider
+{
+    IOrdinalEntry CreateField();
+
+    IContractNode Field { get; }
+}

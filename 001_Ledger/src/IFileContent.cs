@@ -1,0 +1,8 @@
+/*
+ * The content of one file of a package.
+ */
+namespace Ledger;
+
+public partial interface IFileContent
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * A runner of scheduled jobs.
+ */
+namespace Ledger;
+
+public partial interface IJobRunner
+{
+}

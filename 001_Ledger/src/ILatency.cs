@@ -1,0 +1,8 @@
+/*
+ * The latency limit of a read.
+ */
+namespace Ledger;
+
+public partial interface ILatency
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * The memory partition settings of an execution.
+ */
+namespace Ledger;
+
+public partial interface IPartitionInfo2
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * The information of a program.
+ */
+namespace Ledger;
+
+public partial interface IProgramInfo
+{
+}

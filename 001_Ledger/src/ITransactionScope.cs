@@ -1,0 +1,8 @@
+/*
+ * The scope that a transaction runs in.
+ */
+namespace Ledger;
+
+public partial interface ITransactionScope
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * A reference to a trigger.
+ */
+namespace Ledger;
+
+public partial interface ITriggerRef
+{
+}

@@ -1,0 +1,9 @@
+/*
+ * The metadata of a bound type.
+ */
+namespace Ledger;
+
+public partial interface ITypeMetadata
+{
+    int Ordinal { get; }
+}

@@ -1,0 +1,11 @@
+/*
+ * Call proxy; renders an id as its eight-character text.
+ */
+namespace Ledger;
+
+internal static partial class Id8Key
+{
+    internal static string Get(global::BelteRia.Identity.ShortId id) => id.ToString();
+
+    internal static string Format(global::BelteRia.Identity.ShortId id) => Get(id);
+}

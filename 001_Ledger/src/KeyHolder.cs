@@ -1,0 +1,9 @@
+/*
+ * Call proxy; reads the linear id of a program tag.
+ */
+namespace Ledger;
+
+internal static partial class KeyHolder
+{
+    internal static string Invoke(IKeyValue pair) => pair.LinearId8;
+}

@@ -1,0 +1,10 @@
+#nullable enable
+/*
+ * Call proxy; the contract field of a Feature built without one: none (null).
+ */
+namespace Ledger;
+
+internal static partial class NoField
+{
+    internal static readonly IContractNode? Value = null;
+}

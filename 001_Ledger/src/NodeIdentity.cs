@@ -1,0 +1,10 @@
+/*
+ * Call proxy; reads the element id of a graph node.
+ */
+#nullable enable
+namespace Ledger;
+
+internal static partial class NodeIdentity
+{
+    internal static global::BelteRia.Identity.ShortId Get(IGraphNode node) => node.DiscoveryId;
+}

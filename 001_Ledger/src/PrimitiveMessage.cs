@@ -1,0 +1,17 @@
+/*
+ * Call proxy; texts that stand for a missing value, and the message of an unknown
+ * compression. Value is the text a primitive Feature is named by, the first label SearchIndex
+ * compares against and the message of an unsupported primitive; null, so no label equals it.
+ */
+namespace Ledger;
+
+internal static partial class PrimitiveMessage
+{
+    internal static readonly string Null = null;
+
+    internal static readonly string? ce7f8f9bdebc18b9868960b4986ce20b5 = null;
+
+    internal static readonly string? Value = null;
+
+    internal static readonly string InvalidCompress = "Unknown compression.";
+}

@@ -1,0 +1,10 @@
+/*
+ * Call proxy; the status of a reply that carries a stored incident's id (a PcrRecord), the
+ * one ForwardingHelper reports as an incident.
+ */
+namespace Ledger;
+
+internal static partial class RequestKeySource
+{
+    internal static int Get() => StatusCode.NOTFOUND.Value;
+}

@@ -1,0 +1,9 @@
+/*
+ * Call proxy; reads the host entity id of an association.
+ */
+namespace Ledger;
+
+internal static partial class SourceIdGetter
+{
+    internal static string Call(IAssociationRecord association) => association.Host;
+}
