@@ -137,10 +137,10 @@ namespace Ledger
             // Otherwise each child's rendered text is appended, and a null child adds
             // PrimitiveMessage.Null.
             if (InstanceHolder243.Invoke(this).Count == 0)
-                return MessageFormatter.Concat(Indent(level, EmbeddedData.ReadInt32(540) != 0), " ", a);
+                return string.Concat(Indent(level, EmbeddedData.ReadInt32(540) != 0), " ", a);
             foreach (ITreeNode k in InstanceHolder243.Invoke(this))
-                a = TextJoiner.Concat(a, k == null ? PrimitiveMessage.Null : k is DepthNode d ? d.Render() : k.ToString());
-            return TextJoiner.Concat(a, Indent(EmbeddedData.ReadInt32(544), EmbeddedData.ReadInt32(548) != 0));
+                a = string.Concat(a, k == null ? PrimitiveMessage.Null : k is DepthNode d ? d.Render() : k.ToString());
+            return string.Concat(a, Indent(EmbeddedData.ReadInt32(544), EmbeddedData.ReadInt32(548) != 0));
         }
 
         /// <summary>
@@ -151,10 +151,10 @@ namespace Ledger
         {
             string e = System.String.Empty;
             for (byte k = (byte)EmbeddedData.ReadInt32(552); k < count; k = (byte)(k + EmbeddedData.ReadInt32(556)))
-                e = TextJoiner.Concat(e, "\t");
+                e = string.Concat(e, "\t");
             if (!newLine) return e;
             // With newLine set, only a carriage return goes before the tabs, not a line feed.
-            return TextJoiner.Concat("\r", e);
+            return string.Concat("\r", e);
         }
     }
 

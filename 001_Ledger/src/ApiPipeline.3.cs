@@ -67,7 +67,7 @@ public sealed partial class ApiPipeline : IWriterHost
                 var fail_faulted = IdentityFactory.From("F6FDS867");
                 // Each incident carries a string array sized from embedded data, with one slot
                 // holding the status text.
-                var permissionsx = StringArrayFactory.Create(EmbeddedData.ReadInt32(17432));
+                var permissionsx = new string[EmbeddedData.ReadInt32(17432)];
                 permissionsx[EmbeddedData.ReadInt32(17436)] = $"{task.Status}";
                 var detailx = new IncidentException(fail_faulted, id, task.Exception, permissionsx);
                 var triggerx = SharedHolder41.Apply(this.Incidents, detailx);
@@ -83,7 +83,7 @@ public sealed partial class ApiPipeline : IWriterHost
                 break;
             case System.Threading.Tasks.TaskStatus.Canceled:
                 var fail_Canceled = IdentityFactory.From("SOYRY0ZF");
-                var permissions2x = StringArrayFactory.Create(EmbeddedData.ReadInt32(17444));
+                var permissions2x = new string[EmbeddedData.ReadInt32(17444)];
                 // Cancellation stores literal text and attaches no inner exception, since a
                 // cancelled task carries none.
                 permissions2x[EmbeddedData.ReadInt32(17448)] = "Cancelled";
@@ -105,7 +105,7 @@ public sealed partial class ApiPipeline : IWriterHost
             // was still unfinished; the status is reported and the method stops.
             default:
                 var fail_x = IdentityFactory.From("S4GK5LA8");
-                var permissions3x = StringArrayFactory.Create(EmbeddedData.ReadInt32(17456));
+                var permissions3x = new string[EmbeddedData.ReadInt32(17456)];
                 permissions3x[EmbeddedData.ReadInt32(17460)] = $"{task.Status}";
                 throw new IncidentException(fail_x, id, permissions3x);
         }
@@ -138,7 +138,7 @@ public sealed partial class ApiPipeline : IWriterHost
             {
                 var fail = IdentityFactory.From("GR4V01D4");
                 var aggregate = new System.AggregateException(exceptions);
-                var permissions4 = StringArrayFactory.Create(EmbeddedData.ReadInt32(17480));
+                var permissions4 = new string[EmbeddedData.ReadInt32(17480)];
                 permissions4[EmbeddedData.ReadInt32(17484)] = $"{task.Status}";
                 var detail4 = new IncidentException(fail, id, aggregate, permissions4);
                 var wrap2 = SharedHolder41.Apply(this.Incidents, detail4);

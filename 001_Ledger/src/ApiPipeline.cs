@@ -333,8 +333,8 @@ namespace Ledger
 
                 // The message array is sized from embedded data, and the status text is placed at
                 // an embedded index.
-                string[] array = StringArrayFactory.Create(
-                    EmbeddedData.ReadInt32(17144));
+                string[] array = new string[
+                    EmbeddedData.ReadInt32(17144)];
                 array[EmbeddedData.ReadInt32(17148)] =
                     task.Status.ToString();
 
@@ -454,7 +454,7 @@ namespace Ledger
             state.transitionApi = costs;
 
             var task =
-                JobFactory.StartNew(state.ApplyTimeLimit,
+                System.Threading.Tasks.Task.Factory.StartNew(state.ApplyTimeLimit,
                     stop);
 
             try {
@@ -481,8 +481,8 @@ namespace Ledger
                 EmbeddedData.ReadInt32(17192)) {
                 var id = IdentityFactory.Create("QKHD5UA9");
 
-                string[] array = StringArrayFactory.Create(
-                    EmbeddedData.ReadInt32(17196));
+                string[] array = new string[
+                    EmbeddedData.ReadInt32(17196)];
                 array[EmbeddedData.ReadInt32(17200)] =
                     task.Status.ToString();
 

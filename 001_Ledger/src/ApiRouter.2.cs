@@ -178,7 +178,7 @@ namespace Ledger
                 var errorId = IdentityFactory.Create("XJ39XW3X");
                 // The incident's arguments array has a stored length. The track name goes at a
                 // stored position.
-                var arguments = StringArrayFactory.Create(EmbeddedData.ReadInt32(13872));
+                var arguments = new string[EmbeddedData.ReadInt32(13872)];
                 arguments[EmbeddedData.ReadInt32(13876)] = track.ToString();
                 throw new IncidentException(errorId, arguments);
             }

@@ -119,7 +119,7 @@ namespace Ledger{
         // parameter array whose size and slot come from embedded data, so the incident reports
         // which code was not recognised.
         ShortId identifier=IdentityFactory.Parse("M70V5G9G");
-        string[] parameters=StringArrayFactory.Create(EmbeddedData.ReadInt32(14128));
+        string[] parameters=new string[EmbeddedData.ReadInt32(14128)];
         parameters[EmbeddedData.ReadInt32(14132)]=ModuleMarkerAO.Invoke(request).ToString();
         throw new IncidentException(identifier, parameters);
       }
@@ -243,7 +243,7 @@ namespace Ledger{
       CodeApi payload=codeInstance;
       if(!ShortId.TryParse(CodeIdAccessor.Invoke(payload), out ShortId programId)){
         ShortId identifier=IdentityFactory.Parse("IY3G3BN2");
-        string[] parameters=StringArrayFactory.Create(EmbeddedData.ReadInt32(14204));
+        string[] parameters=new string[EmbeddedData.ReadInt32(14204)];
         parameters[EmbeddedData.ReadInt32(14208)]=CodeIdAccessor.Invoke(payload);
         throw new IncidentException(identifier, parameters);
       }

@@ -258,7 +258,7 @@ namespace Ledger
                     out id))
             {
                 BelteRia.Identity.ShortId errorCode = IdentityFactory.Resolve("MU14U5PA");
-                string[] arguments = StringArrayFactory.Create(EmbeddedData.ReadInt32(14240));
+                string[] arguments = new string[EmbeddedData.ReadInt32(14240)];
                 arguments[EmbeddedData.ReadInt32(14244)] = BindingKeyReader.Invoke(binding);
                 throw new IncidentException(errorCode, arguments);
             }

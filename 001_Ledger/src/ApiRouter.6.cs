@@ -64,7 +64,7 @@ namespace Ledger
                 if (TryGet(IdentityFactory.Create(SortDefaults.Get(settings)), out IApplianceAllocation existing))
                 {
                     ShortId errorId = IdentityFactory.Create("SZAB95OH");
-                    string[] errorArgs = StringArrayFactory.Create(EmbeddedData.ReadInt32(14608));
+                    string[] errorArgs = new string[EmbeddedData.ReadInt32(14608)];
                     errorArgs[EmbeddedData.ReadInt32(14612)] = SortDefaults.Get(settings);
                     throw new IncidentException(errorId, errorArgs);
                 }
@@ -91,14 +91,14 @@ namespace Ledger
                         if ((int)ArrayMetrics.Count(parts) != EmbeddedData.ReadInt32(14636))
                         {
                             ShortId errorId = IdentityFactory.Create("O9C8NM4M");
-                            string[] errorArgs = StringArrayFactory.Create(EmbeddedData.ReadInt32(14640));
+                            string[] errorArgs = new string[EmbeddedData.ReadInt32(14640)];
                             errorArgs[EmbeddedData.ReadInt32(14644)] = InstanceHolder562.Get(page);
                             throw new IncidentException(errorId, errorArgs);
                         }
                         if (!ShortId.TryParse(EntryKey.Get(page), out ShortId entryId))
                         {
                             ShortId errorId = IdentityFactory.Create("2FH9YEMC");
-                            string[] errorArgs = StringArrayFactory.Create(EmbeddedData.ReadInt32(14648));
+                            string[] errorArgs = new string[EmbeddedData.ReadInt32(14648)];
                             errorArgs[EmbeddedData.ReadInt32(14652)] = parts[EmbeddedData.ReadInt32(14656)];
                             throw new IncidentException(errorId, errorArgs);
                         }
@@ -107,14 +107,14 @@ namespace Ledger
                         if (!ShortId.TryParse(parts[EmbeddedData.ReadInt32(14660)], out ShortId sourceId))
                         {
                             ShortId errorId = IdentityFactory.Create("Z2TQ8K8T");
-                            string[] errorArgs = StringArrayFactory.Create(EmbeddedData.ReadInt32(14664));
+                            string[] errorArgs = new string[EmbeddedData.ReadInt32(14664)];
                             errorArgs[EmbeddedData.ReadInt32(14668)] = parts[EmbeddedData.ReadInt32(14672)];
                             throw new IncidentException(errorId, errorArgs);
                         }
                         if (!ShortId.TryParse(parts[EmbeddedData.ReadInt32(14676)], out ShortId versionId))
                         {
                             ShortId errorId = IdentityFactory.Create("BK0NVYZH");
-                            string[] errorArgs = StringArrayFactory.Create(EmbeddedData.ReadInt32(14680));
+                            string[] errorArgs = new string[EmbeddedData.ReadInt32(14680)];
                             errorArgs[EmbeddedData.ReadInt32(14684)] = parts[EmbeddedData.ReadInt32(14688)];
                             throw new IncidentException(errorId, errorArgs);
                         }
@@ -140,7 +140,7 @@ namespace Ledger
                         if (!Uri.TryCreate(ProtectedHolder21.Get(page), (UriKind)EmbeddedData.ReadInt32(14712), out Uri location))
                         {
                             ShortId errorId = IdentityFactory.Create("SR0X89D0");
-                            string[] errorArgs = StringArrayFactory.Create(EmbeddedData.ReadInt32(14716));
+                            string[] errorArgs = new string[EmbeddedData.ReadInt32(14716)];
                             errorArgs[EmbeddedData.ReadInt32(14720)] = ProtectedHolder21.Get(page);
                             throw new IncidentException(errorId, errorArgs);
                         }
@@ -162,7 +162,7 @@ namespace Ledger
                     {
                         ShortId errorId = IdentityFactory.Create("S7V782L7");
                         Exception inner = ex;
-                        string[] errorArgs = StringArrayFactory.Create(EmbeddedData.ReadInt32(14744));
+                        string[] errorArgs = new string[EmbeddedData.ReadInt32(14744)];
                         errorArgs[EmbeddedData.ReadInt32(14748)] = ProtectedHolder21.Get(page);
                         throw new IncidentException(errorId, inner, errorArgs);
                     }
@@ -180,7 +180,7 @@ namespace Ledger
                 if (!ShortId.TryParse(SortDefaults.Get(settings), out ShortId settingsId))
                 {
                     ShortId errorId = IdentityFactory.Create("HDU8R4P4");
-                    string[] errorArgs = StringArrayFactory.Create(EmbeddedData.ReadInt32(14752));
+                    string[] errorArgs = new string[EmbeddedData.ReadInt32(14752)];
                     errorArgs[EmbeddedData.ReadInt32(14756)] = SortDefaults.Get(settings);
                     throw new IncidentException(errorId, errorArgs);
                 }
@@ -191,14 +191,14 @@ namespace Ledger
                     if (!usesParameters.TryGetValue(EntryKey.Get(page), out bool usesParams))
                     {
                         ShortId errorId = IdentityFactory.Create("IC7NG536");
-                        string[] errorArgs = StringArrayFactory.Create(EmbeddedData.ReadInt32(14760));
+                        string[] errorArgs = new string[EmbeddedData.ReadInt32(14760)];
                         errorArgs[EmbeddedData.ReadInt32(14764)] = EntryKey.Get(page);
                         throw new IncidentException(errorId, errorArgs);
                     }
                     if (!ShortId.TryParse(EntryKey.Get(page), out ShortId entryId))
                     {
                         ShortId errorId = IdentityFactory.Create("L4H1F0KZ");
-                        string[] errorArgs = StringArrayFactory.Create(EmbeddedData.ReadInt32(14768));
+                        string[] errorArgs = new string[EmbeddedData.ReadInt32(14768)];
                         errorArgs[EmbeddedData.ReadInt32(14772)] = EntryKey.Get(page);
                         throw new IncidentException(errorId, errorArgs);
                     }
@@ -212,7 +212,7 @@ namespace Ledger
                             if (archive == null)
                             {
                                 ShortId errorId = IdentityFactory.Create("Q0ZELK0K");
-                                string[] errorArgs = StringArrayFactory.Create(EmbeddedData.ReadInt32(14776));
+                                string[] errorArgs = new string[EmbeddedData.ReadInt32(14776)];
                                 errorArgs[EmbeddedData.ReadInt32(14780)] = EntryKey.Get(page);
                                 throw new IncidentException(errorId, errorArgs);
                             }
@@ -278,7 +278,7 @@ namespace Ledger
             if (string.CompareOrdinal(InstanceHolder434.Get(StaticHolder18.Get(SharedHolder442.Get(reference))), IdFormatter.Format(ItemToken.From(this))) != 0)
             {
                 ShortId errorId = new ShortId("QPWEVGF1");
-                string[] errorArgs = StringArrayFactory.Create(EmbeddedData.ReadInt32(14804));
+                string[] errorArgs = new string[EmbeddedData.ReadInt32(14804)];
                 errorArgs[EmbeddedData.ReadInt32(14808)] = InstanceHolder434.Get(StaticHolder18.Get(SharedHolder442.Get(reference)));
                 errorArgs[EmbeddedData.ReadInt32(14812)] = IdFormatter.Format(ItemToken.From(this));
                 throw new IncidentException(errorId, errorArgs);

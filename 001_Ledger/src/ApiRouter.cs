@@ -236,7 +236,7 @@ public sealed partial class ApiRouter : IClusterClient
                     if (!transactions.TryGetValue(SessionToken.Call(key), out ITransactionRecord? record))
                     {
                         ShortId code = IdentityFactory.Create("MFVOINDQ");
-                        string[] arguments = StringArrayFactory.Create(EmbeddedData.ReadInt32(13720));
+                        string[] arguments = new string[EmbeddedData.ReadInt32(13720)];
                         ShortId keyId = new ShortId(SessionToken.Call(key));
                         arguments[EmbeddedData.ReadInt32(13724)] = StatusBarDefaults.Invoke(ref keyId, CultureInfo.InvariantCulture);
                         throw new IncidentException(code, arguments);
@@ -276,7 +276,7 @@ public sealed partial class ApiRouter : IClusterClient
         if (!Directory.Exists(path))
         {
             ShortId code = IdentityFactory.Create("CT3W6BM6");
-            string[] arguments = StringArrayFactory.Create(EmbeddedData.ReadInt32(13740));
+            string[] arguments = new string[EmbeddedData.ReadInt32(13740)];
             arguments[EmbeddedData.ReadInt32(13744)] = path;
             throw new IncidentException(code, arguments);
         }

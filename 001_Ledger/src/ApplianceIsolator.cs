@@ -282,7 +282,7 @@ public sealed class ApplianceIsolator : IsolationBase, IIdIndex
         // AutoBoot bootstrap profile listening on 5000" for cycleString.
         string messageString = $"{audition} {listening}";
 
-        string libraryName = MessageConcatenator.Concat(" ", audition, " AutoBoot");
+        string libraryName = string.Concat(" ", audition, " AutoBoot");
         string cycleString = $"{audition} AutoBoot bootstrap profile listening on {listening}";
 
         // The endpoint uses the given port. The two entries go into the settings collection in

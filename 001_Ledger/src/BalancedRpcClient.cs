@@ -52,7 +52,7 @@ public sealed class BalancedRpcClient: ISerialProvider
                     {
                         if ((int)rpcException.StatusCode == EmbeddedData.ReadInt32(13236))
                         {
-                            return ForwardingHelper.RequestResponse(InstanceHolder12.GetSerial(this), "B3XC6OB9", new Exception(StringConcatenator.Concat("Service unavailable ", channels[EmbeddedData.ReadInt32(13240)].Target)), compress);
+                            return ForwardingHelper.RequestResponse(InstanceHolder12.GetSerial(this), "B3XC6OB9", new Exception(string.Concat("Service unavailable ", channels[EmbeddedData.ReadInt32(13240)].Target)), compress);
                         }
                     }
 
@@ -62,7 +62,7 @@ public sealed class BalancedRpcClient: ISerialProvider
                     {
                         if ((int)rpcException.StatusCode == EmbeddedData.ReadInt32(13244))
                         {
-                            return ForwardingHelper.RequestResponse(InstanceHolder12.GetSerial(this), "TWDQRQ9S", new Exception(StringConcatenator.Concat("Timeout expired ", channels[EmbeddedData.ReadInt32(13248)].Target)), compress);
+                            return ForwardingHelper.RequestResponse(InstanceHolder12.GetSerial(this), "TWDQRQ9S", new Exception(string.Concat("Timeout expired ", channels[EmbeddedData.ReadInt32(13248)].Target)), compress);
                         }
                     }
                 }

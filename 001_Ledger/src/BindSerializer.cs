@@ -341,7 +341,7 @@ namespace Ledger
                 case Primitive.DateTime:
                     // DateTime values are converted to UTC before writing, so equal instants give
                     // the same output whatever their kind.
-                    length = LookupTables.WriteDateTime(ref m, o, DateConverter.ToDateTime(value).ToUniversalTime());
+                    length = LookupTables.WriteDateTime(ref m, o, System.Convert.ToDateTime(value, System.Globalization.CultureInfo.InvariantCulture).ToUniversalTime());
                     break;
                 case Primitive.String:
                     length = LookupTables.WriteString(ref m, o, value.ToString());

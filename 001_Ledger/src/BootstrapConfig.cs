@@ -120,7 +120,7 @@ public sealed class BootstrapConfig : IBootStrap
                 if (!ShortId.TryParse(PageKeyAccessor.Get(page), out pageId))
                 {
                     ShortId code = IdentityFactory.Apply("W8MV68TY");
-                    string[] details = StringArrayFactory.Allocate(EmbeddedData.ReadInt32(592));
+                    string[] details = new string[EmbeddedData.ReadInt32(592)];
                     details[EmbeddedData.ReadInt32(596)] = PageKeyAccessor.Get(page);
                     throw new IncidentException(code, details);
                 }
@@ -133,7 +133,7 @@ public sealed class BootstrapConfig : IBootStrap
                 if (!Directory.Exists(ValidatorHolder.Get(page)))
                 {
                     ShortId code = IdentityFactory.Apply("EBGJ5PZG");
-                    string[] details = StringArrayFactory.Allocate(EmbeddedData.ReadInt32(600));
+                    string[] details = new string[EmbeddedData.ReadInt32(600)];
                     details[EmbeddedData.ReadInt32(604)] = ValidatorHolder.Get(page);
                     throw new IncidentException(code, details);
                 }
@@ -151,7 +151,7 @@ public sealed class BootstrapConfig : IBootStrap
                         );
                     interpolatedStringHandler.AppendFormatted<char>(Path.DirectorySeparatorChar);
                     interpolatedStringHandler.AppendFormatted<ShortId>(pageId);
-                    string targetPath = TextJoiner.Apply(basePath, interpolatedStringHandler.ToStringAndClear());
+                    string targetPath = string.Concat(basePath, interpolatedStringHandler.ToStringAndClear());
                     // An existing subfolder returns at once; otherwise the folder is created and
                     // the record returned after the try uses a FlagKind read from a different
                     // offset.
@@ -165,7 +165,7 @@ public sealed class BootstrapConfig : IBootStrap
                 catch (Exception ex)
                 {
                     ShortId code = IdentityFactory.Apply("B0U9R81Z");
-                    string[] details = StringArrayFactory.Allocate(EmbeddedData.ReadInt32(620));
+                    string[] details = new string[EmbeddedData.ReadInt32(620)];
                     details[EmbeddedData.ReadInt32(624)] = PageKeyAccessor.Get(page);
                     throw new IncidentException(code, ex, details);
                 }
@@ -181,7 +181,7 @@ public sealed class BootstrapConfig : IBootStrap
             if (!ShortId.TryParse(ThemeDefaults.Get(account), out accountId))
             {
                 ShortId code = IdentityFactory.Apply("I3YIECE5");
-                string[] details = StringArrayFactory.Allocate(EmbeddedData.ReadInt32(632));
+                string[] details = new string[EmbeddedData.ReadInt32(632)];
                 details[EmbeddedData.ReadInt32(636)] = ThemeDefaults.Get(account);
                 throw new IncidentException(code, details);
             }
@@ -193,7 +193,7 @@ public sealed class BootstrapConfig : IBootStrap
         // details.
         string name = apparatus.ToString().ToUpper();
         ShortId missingCode = IdentityFactory.Apply("A5IPBUSN");
-        string[] missingDetails = StringArrayFactory.Allocate(EmbeddedData.ReadInt32(640));
+        string[] missingDetails = new string[EmbeddedData.ReadInt32(640)];
         missingDetails[EmbeddedData.ReadInt32(644)] = name;
         throw new IncidentException(missingCode, missingDetails);
     }

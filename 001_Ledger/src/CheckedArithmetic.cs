@@ -691,7 +691,7 @@ namespace Ledger
 		/// </summary>
 		public static string Add(string left, string right)
 		{
-			return TextJoiner.Concat(left, right);
+			return string.Concat(left, right);
 		}
 	}
 }

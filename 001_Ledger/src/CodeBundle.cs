@@ -77,7 +77,7 @@ public sealed class CodeBundle : IProgramBinder, IComparable, IComparable<IProgr
         // unparsed text is placed in the exception's arguments array at an embedded index.
         if (!Enum.TryParse<LanguageVersion>(BadgeDefaults.Invoke(codeApi), EmbeddedData.ReadInt32(16116) != 0, out result)) {
             ShortId errorId = IdentityFactory.Create("3YCNB28O");
-            string[] arguments = StringArrayFactory.Create(EmbeddedData.ReadInt32(16120));
+            string[] arguments = new string[EmbeddedData.ReadInt32(16120)];
             arguments[EmbeddedData.ReadInt32(16124)] = BadgeDefaults.Invoke(codeApi);
             throw new IncidentException(errorId, arguments);
         }
@@ -146,9 +146,9 @@ public sealed class CodeBundle : IProgramBinder, IComparable, IComparable<IProgr
       str2 = new CSharpEmitter().EmitInterface(NodeNameReader.Invoke(dataLayer), StaticHolder23.Invoke(dataLayer), IdentityDefaults.Invoke(dataLayer), NodeFlagsReader.Invoke(dataLayer), forwarded);
       // Entry names are built from the same node value for both files. For a value `Order`, the
       // class is written to `Classes\Order.cs` and the interface to `Interfaces\IOrder.cs`.
-      using (StreamWriter streamWriter = new StreamWriter(zipArchive.CreateEntry(MessageFormatter.Create("Classes\\", StaticHolder23.Invoke(dataLayer), ".cs")).Open()))
+      using (StreamWriter streamWriter = new StreamWriter(zipArchive.CreateEntry(string.Concat("Classes\\", StaticHolder23.Invoke(dataLayer), ".cs")).Open()))
         streamWriter.Write(str1);
-      using (StreamWriter streamWriter = new StreamWriter(zipArchive.CreateEntry(MessageFormatter.Create("Interfaces\\I", StaticHolder23.Invoke(dataLayer), ".cs")).Open()))
+      using (StreamWriter streamWriter = new StreamWriter(zipArchive.CreateEntry(string.Concat("Interfaces\\I", StaticHolder23.Invoke(dataLayer), ".cs")).Open()))
         streamWriter.Write(str2);
     }
 

@@ -49,7 +49,7 @@ public sealed partial class GraphLoader : IGraphProvider
 		{
 			ShortId code = IdentityFactory.Create("D99OCLDV");
 			ShortId source = this.storeId;
-			string[] details = StringArrayFactory.Create(EmbeddedData.ReadInt32(9640));
+			string[] details = new string[EmbeddedData.ReadInt32(9640)];
 			details[EmbeddedData.ReadInt32(9644)] = IdFormatter.Format(this.nodeId);
 			details[EmbeddedData.ReadInt32(9648)] = this.asOf.ToString("s");
 			throw new IncidentException(code, source, details);
@@ -69,7 +69,7 @@ public sealed partial class GraphLoader : IGraphProvider
 			{
 				ShortId code = IdentityFactory.Create("YB0490M3");
 				ShortId source = this.storeId;
-				string[] details = StringArrayFactory.Create(EmbeddedData.ReadInt32(9416));
+				string[] details = new string[EmbeddedData.ReadInt32(9416)];
 				details[EmbeddedData.ReadInt32(9420)] = IdFormatter.Format(this.nodeId);
 				details[EmbeddedData.ReadInt32(9424)] = this.asOf.ToString("s");
 				throw new IncidentException(code, source, details);
@@ -131,7 +131,7 @@ public sealed partial class GraphLoader : IGraphProvider
 		{
 			ShortId code = IdentityFactory.Create("X29CLU1F");
 			Exception inner = exception;
-			string[] details = StringArrayFactory.Create(EmbeddedData.ReadInt32(9472));
+			string[] details = new string[EmbeddedData.ReadInt32(9472)];
 			details[EmbeddedData.ReadInt32(9476)] = exception.Message;
 			throw new IncidentException(code, inner, details);
 		}
@@ -150,11 +150,11 @@ public sealed partial class GraphLoader : IGraphProvider
 			Collection<InwardLink> links = new Collection<InwardLink>();
 			// The lookup key joins the filter's two name parts with a dot; a key that is not in
 			// the node map aborts with the key, node id and asOf.
-			string key = MessageFormatter.Concat(ClosingToken.Invoke(filter), ".", MirrorSetDefaults.Invoke(filter));
+			string key = string.Concat(ClosingToken.Invoke(filter), ".", MirrorSetDefaults.Invoke(filter));
 			if(!NodeMapHolder.Invoke(this.index).ContainsKey(key))
 			{
 				ShortId code = IdentityFactory.Create("W7667207");
-				string[] details = StringArrayFactory.Create(EmbeddedData.ReadInt32(9480));
+				string[] details = new string[EmbeddedData.ReadInt32(9480)];
 				details[EmbeddedData.ReadInt32(9484)] = key;
 				details[EmbeddedData.ReadInt32(9488)] = IdFormatter.Format(this.nodeId);
 				details[EmbeddedData.ReadInt32(9492)] = this.asOf.ToString("s");
@@ -193,7 +193,7 @@ public sealed partial class GraphLoader : IGraphProvider
 						{
 							names.Add(association.Donor != null ? ReplyHolder.Invoke(ColorToken.Invoke(member)) : ReplyHolder.Invoke(InstanceHolder72.Invoke(member)));
 						}
-						string[] details = StringArrayFactory.Create(EmbeddedData.ReadInt32(9508));
+						string[] details = new string[EmbeddedData.ReadInt32(9508)];
 						throw new Exception("4QN336IU");
 					}
 					else
@@ -286,7 +286,7 @@ public sealed partial class GraphLoader : IGraphProvider
 		if(ProtectedHolder05.Invoke(feed)==null)
 		{
 			ShortId code = IdentityFactory.Create("K9A1JHL6");
-			string[] details = StringArrayFactory.Create(EmbeddedData.ReadInt32(9556));
+			string[] details = new string[EmbeddedData.ReadInt32(9556)];
 			details[EmbeddedData.ReadInt32(9560)] = DragDefaults.Invoke(node);
 			throw new IncidentException(code, details);
 		}

@@ -168,7 +168,7 @@ public sealed partial class GraphSource : IProgramBinding, IComparable, ICompara
 		if ((int)task.Status != EmbeddedData.ReadInt32(15776))
 		{
 			var code = IdentityFactory.Create("A02VBIRA");
-			var arguments = StringArrayFactory.Create(EmbeddedData.ReadInt32(15780));
+			var arguments = new string[EmbeddedData.ReadInt32(15780)];
 			arguments[EmbeddedData.ReadInt32(15784)] = task.Status.ToString();
 			throw new IncidentException(code, arguments);
 		}

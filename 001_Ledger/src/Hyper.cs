@@ -244,7 +244,7 @@ namespace Ledger
                 throw new IncidentException(IdentityFactory.Lookup("BUFR3L4V"), Array.Empty<string>());
 
             var pcrHashValue = pcrHash;
-            var historicArray = InstanceHolder173.Invoke(InstanceHolder264.Invoke(codec), IntUnboxer.Unbox(pcrHashValue));
+            var historicArray = InstanceHolder173.Invoke(InstanceHolder264.Invoke(codec), (int)pcrHashValue);
             if (historicArray == null)
                 throw new IncidentException(IdentityFactory.Lookup("9BMDOKSN"), Array.Empty<string>());
 

@@ -118,7 +118,7 @@ namespace Ledger
             // TextJoiner.Format.
             modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject12, EmbeddedData.ReadInt32(10596) != 0)), CodeHolder.Invoke(envelope), EmbeddedData.ReadInt32(10600), "IDENTITY"));
             modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject13, EmbeddedData.ReadInt32(10604) != 0)), CodeHolder.Invoke(envelope), EmbeddedData.ReadInt32(10608), "IDENTITY"));
-            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject14, EmbeddedData.ReadInt32(10612) != 0)), TextJoiner.Format(CodeHolder.Invoke(envelope), " Model"), EmbeddedData.ReadInt32(10616), "IDENTITY"));
+            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject14, EmbeddedData.ReadInt32(10612) != 0)), string.Concat(CodeHolder.Invoke(envelope), " Model"), EmbeddedData.ReadInt32(10616), "IDENTITY"));
 
             attributes = modelAttributes;
             ModuleMarkerBQ.Invoke(element, attributes);
@@ -215,7 +215,7 @@ namespace Ledger
                     entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityKeyEntry), ProtectedHolder32.Invoke(entity), EmbeddedData.ReadInt32(10768), "IDENTITY"));
                     entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityNameEntry), ProtectedHolder31.Invoke(entity), EmbeddedData.ReadInt32(10772), "IDENTITY"));
                     entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityTypeEntry), entityName, EmbeddedData.ReadInt32(10776), "IDENTITY"));
-                    entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityElementEntry), TextJoiner.Format(entityName, " Element"), EmbeddedData.ReadInt32(10780), "IDENTITY"));
+                    entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityElementEntry), string.Concat(entityName, " Element"), EmbeddedData.ReadInt32(10780), "IDENTITY"));
 
                     attributes = entityAttributes;
                     ModuleMarkerBQ.Invoke(element, attributes);
@@ -408,7 +408,7 @@ namespace Ledger
                             attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributePathEntry), PathHolder.Invoke(column), EmbeddedData.ReadInt32(11028), "IDENTITY"));
                             attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeStoreEntry), SharedHolder53.Invoke(column), EmbeddedData.ReadInt32(11032), "IDENTITY"));
                             attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeNameEntry), attributeName, EmbeddedData.ReadInt32(11036), "IDENTITY"));
-                            attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTypeEntry), TextJoiner.Format(attributeName, " Attribute"), EmbeddedData.ReadInt32(11040), "IDENTITY"));
+                            attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTypeEntry), string.Concat(attributeName, " Attribute"), EmbeddedData.ReadInt32(11040), "IDENTITY"));
 
                             attributes = attributeAttributes;
                             ModuleMarkerBQ.Invoke(element, attributes);
@@ -560,7 +560,7 @@ namespace Ledger
                                     // TokenDefaults2's formal key, a "." and the collection name
                                     // to MessageFormatter.Format.
                                     navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationNameEntry), HookSettingsDefaults.Invoke(association), EmbeddedData.ReadInt32(11240), "IDENTITY"));
-                                    navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationPathEntry), MessageFormatter.Format(TokenDefaults2.Invoke(association).GetFormalKey(), ".", collectionName), EmbeddedData.ReadInt32(11244), "IDENTITY"));
+                                    navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationPathEntry), string.Concat(TokenDefaults2.Invoke(association).GetFormalKey(), ".", collectionName), EmbeddedData.ReadInt32(11244), "IDENTITY"));
                                     navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationCollectionEntry), collectionName, EmbeddedData.ReadInt32(11248), "IDENTITY"));
 
                                     attributes = navigationAttributes;

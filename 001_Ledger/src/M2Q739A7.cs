@@ -40,7 +40,7 @@ namespace Ledger
                 if (jobs.Contains(job))
                 {
                     ShortId errorId = IdentityFactory.Create(@"T9AJ1F3N");
-                    string[] parameters = StringArrayFactory.Create(EmbeddedData.ReadInt32(14944));
+                    string[] parameters = new string[EmbeddedData.ReadInt32(14944)];
                     parameters[EmbeddedData.ReadInt32(14948)] = NameExtractor.Invoke(InstanceHolder87.Invoke(ProtectedHolder35.Invoke(job)));
                     throw new IncidentException(errorId, parameters);
                 }
@@ -69,7 +69,7 @@ namespace Ledger
                 {
                     ShortId errorId = IdentityFactory.Create(@"OQG4S03O");
                     ShortId transitionId = IdentityFactory.Create(NameExtractor.Invoke(SharedHolder352.Invoke(transition)));
-                    string[] parameters = StringArrayFactory.Create(EmbeddedData.ReadInt32(14968));
+                    string[] parameters = new string[EmbeddedData.ReadInt32(14968)];
                     parameters[EmbeddedData.ReadInt32(14972)] = acidity.ToString();
                     throw new IncidentException(errorId, transitionId, parameters);
                 }
@@ -114,7 +114,7 @@ namespace Ledger
             if (scope == null)
             {
                 ShortId errorId = IdentityFactory.Create(@"LBH19P8H");
-                string[] parameters = StringArrayFactory.Create(EmbeddedData.ReadInt32(14980));
+                string[] parameters = new string[EmbeddedData.ReadInt32(14980)];
                 parameters[EmbeddedData.ReadInt32(14984)] = NameExtractor.Invoke(SharedHolder352.Invoke(transition));
                 throw new IncidentException(errorId, parameters);
             }
@@ -136,7 +136,7 @@ namespace Ledger
                 if (!jobs.TryDequeue(out dequeued))
                 {
                     ShortId errorId = IdentityFactory.Create(@"BFZ09F3V");
-                    string[] parameters = StringArrayFactory.Create(EmbeddedData.ReadInt32(15000));
+                    string[] parameters = new string[EmbeddedData.ReadInt32(15000)];
                     parameters[EmbeddedData.ReadInt32(15004)] = NameExtractor.Invoke(SharedHolder352.Invoke(transition));
                     throw new IncidentException(errorId, parameters);
                 }

@@ -80,7 +80,7 @@ ObjectDeserializer
 
         if(pcrHash is null)
         {
-            var args = StringArrayFactory.Create(EmbeddedData.ReadInt32(32284));
+            var args = new string[EmbeddedData.ReadInt32(32284)];
             // The error message names A itself, even when the property was looked up on its
             // element type.
             args[EmbeddedData.ReadInt32(32288)] = typeof(A).Name;
@@ -105,15 +105,15 @@ ObjectDeserializer
             {
                 // IntUnboxer turns the boxed PcrHash value into the int used as the record's pcr
                 // in every nested read.
-                DeserializeSet(data, start, typeof(A), IntUnboxer.Unbox(pcrHashValue), binding, registry, versions, out into);
+                DeserializeSet(data, start, typeof(A), (int)pcrHashValue, binding, registry, versions, out into);
                 return;
             }
 
-            DeserializeList(data, start, typeof(A), IntUnboxer.Unbox(pcrHashValue), binding, registry, versions, out into);
+            DeserializeList(data, start, typeof(A), (int)pcrHashValue, binding, registry, versions, out into);
             return;
         }
 
-        DeserializeComplex(data, start, type, IntUnboxer.Unbox(pcrHashValue), binding, registry, versions, out into);
+        DeserializeComplex(data, start, type, (int)pcrHashValue, binding, registry, versions, out into);
     }
 
     /// <summary>
@@ -168,7 +168,7 @@ ObjectDeserializer
 
         if(descriptor is null)
         {
-            var args = StringArrayFactory.Create(EmbeddedData.ReadInt32(32300));
+            var args = new string[EmbeddedData.ReadInt32(32300)];
             args[EmbeddedData.ReadInt32(32304)] = pcr.ToString();
 
             throw new IncidentException(
@@ -188,7 +188,7 @@ ObjectDeserializer
 
         if(fields.Count + EmbeddedData.ReadInt32(32312) != size)
         {
-            var args = StringArrayFactory.Create(EmbeddedData.ReadInt32(32316));
+            var args = new string[EmbeddedData.ReadInt32(32316)];
             args[EmbeddedData.ReadInt32(32320)] = TableLock.Get(descriptor);
             args[EmbeddedData.ReadInt32(32324)] = fields.Count.ToString();
 
@@ -220,7 +220,7 @@ ObjectDeserializer
 
                 if(propertyInfo is null)
                 {
-                    var args = StringArrayFactory.Create(EmbeddedData.ReadInt32(32340));
+                    var args = new string[EmbeddedData.ReadInt32(32340)];
                     args[EmbeddedData.ReadInt32(32344)] = TableLock.Get(descriptor);
                     args[EmbeddedData.ReadInt32(32348)] = ProbeDefaults.Get(field);
 
@@ -276,7 +276,7 @@ ObjectDeserializer
 
                 if(propertyInfo is null)
                 {
-                    var args = StringArrayFactory.Create(EmbeddedData.ReadInt32(32376));
+                    var args = new string[EmbeddedData.ReadInt32(32376)];
                     args[EmbeddedData.ReadInt32(32380)] = TableLock.Get(descriptor);
                     args[EmbeddedData.ReadInt32(32384)] = ProbeDefaults.Get(field);
 
@@ -356,7 +356,7 @@ ObjectDeserializer
 
                     if(enumType is null)
                     {
-                        var args = StringArrayFactory.Create(EmbeddedData.ReadInt32(32424));
+                        var args = new string[EmbeddedData.ReadInt32(32424)];
                         args[EmbeddedData.ReadInt32(32428)] = TableLock.Get(descriptor);
                         args[EmbeddedData.ReadInt32(32432)] = ProbeDefaults.Get(field);
 
@@ -367,7 +367,7 @@ ObjectDeserializer
 
                     if(!Enum.TryParse(enumType, value.ToString(), EmbeddedData.ReadInt32(32436) != 0, out var converted))
                     {
-                        var args = StringArrayFactory.Create(EmbeddedData.ReadInt32(32440));
+                        var args = new string[EmbeddedData.ReadInt32(32440)];
                         args[EmbeddedData.ReadInt32(32444)] = TableLock.Get(descriptor);
                         args[EmbeddedData.ReadInt32(32448)] = ProbeDefaults.Get(field);
 
@@ -390,7 +390,7 @@ ObjectDeserializer
 
         if(TypeEquality.AreEqual(realType, ObjectTypeProvider.Value))
         {
-            var args = StringArrayFactory.Create(EmbeddedData.ReadInt32(32464));
+            var args = new string[EmbeddedData.ReadInt32(32464)];
             args[EmbeddedData.ReadInt32(32468)] = type.FullName ?? "null";
 
             throw new IncidentException(
@@ -578,12 +578,12 @@ ObjectDeserializer
 
                 if((byte) primitive == EmbeddedData.ReadInt32(32496))
                 {
-                    into = Guid.Parse(ObjectToStringConverter.Convert(into));
+                    into = Guid.Parse(Convert.ToString(into, CultureInfo.InvariantCulture)!);
                 }
 
                 if((byte) primitive == EmbeddedData.ReadInt32(32500))
                 {
-                    into = decimal.Parse(ObjectToStringConverter.Convert(into), CultureInfo.InvariantCulture);
+                    into = decimal.Parse(Convert.ToString(into, CultureInfo.InvariantCulture)!, CultureInfo.InvariantCulture);
                 }
 
                 break;

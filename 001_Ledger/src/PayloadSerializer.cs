@@ -70,7 +70,7 @@ internal static class PayloadSerializer
         // type name as its only argument.
         if (pcrHash == null)
         {
-            var args = StringArrayFactory.Create(EmbeddedData.ReadInt32(34060));
+            var args = new string[EmbeddedData.ReadInt32(34060)];
             args[EmbeddedData.ReadInt32(34064)] = type.Name;
             throw new IncidentException(IdentityFactory.Create("ADY019QC"), args);
         }
@@ -79,12 +79,12 @@ internal static class PayloadSerializer
         if (property == null) throw new IncidentException(IdentityFactory.Create("DSWLCI5J"), Array.Empty<string>());
         var pcr = property;
         // The unboxed PcrHash value keys the descriptor lookup in y, and a miss throws 36XJETMG.
-        var cp = InstanceHolder173.Get(y, IntUnboxer.Unbox(pcr));
+        var cp = InstanceHolder173.Get(y, (int)pcr);
         if (cp == null) throw new IncidentException(IdentityFactory.Create("36XJETMG"), Array.Empty<string>());
         var info = cp;
         // For a collection, WriteCollection looks up the descriptor again by the same key instead
         // of reusing info.
-        return hyper ? WriteCollection(ref buffer, offset, v, IntUnboxer.Unbox(pcr), y) : WriteObject(ref buffer, offset, v, i, info, y);
+        return hyper ? WriteCollection(ref buffer, offset, v, (int)pcr, y) : WriteObject(ref buffer, offset, v, i, info, y);
     }
 
     /// <summary>
@@ -106,7 +106,7 @@ internal static class PayloadSerializer
         if (property == null) throw new IncidentException(IdentityFactory.Create("TO26IA7C"), Array.Empty<string>());
 
         var pcr = property;
-        offset += LookupTables.WriteInt32(ref buffer, offset, IntUnboxer.Unbox(pcr));
+        offset += LookupTables.WriteInt32(ref buffer, offset, (int)pcr);
 
         foreach (var fieldInfo in SyncGate.Get(info))
         {
@@ -124,7 +124,7 @@ internal static class PayloadSerializer
             if (value == null)
                 if (SharedHolder222.Get(fieldInfo))
                 {
-                    var args = StringArrayFactory.Create(EmbeddedData.ReadInt32(34072));
+                    var args = new string[EmbeddedData.ReadInt32(34072)];
                     args[EmbeddedData.ReadInt32(34076)] = ProbeDefaults.Get(fieldInfo);
                     throw new IncidentException(IdentityFactory.Create("ALATMZGV"), args);
                 }
@@ -195,7 +195,7 @@ internal static class PayloadSerializer
         var info = InstanceHolder173.Get(y, pcr);
         if (info == null)
         {
-            var args = StringArrayFactory.Create(EmbeddedData.ReadInt32(34100));
+            var args = new string[EmbeddedData.ReadInt32(34100)];
             args[EmbeddedData.ReadInt32(34104)] = pcr.ToString();
             throw new IncidentException(IdentityFactory.Create("GLXMPZYK"), args);
         }
@@ -248,46 +248,46 @@ internal static class PayloadSerializer
         {
             case Primitive.Boolean:
                 return LookupTables.WriteBoolean(ref buffer, offset,
-                    BooleanUnboxer.Unbox(v));
+                    (bool)v);
             case Primitive.Char:
                 return LookupTables.WriteChar(ref buffer, offset,
-                    CharUnboxer.Unbox(v));
+                    (char)v);
             case Primitive.SByte:
                 return LookupTables.WriteSByte(ref buffer, offset,
-                    SByteUnboxer.Unbox(v));
+                    (sbyte)v);
             case Primitive.Byte:
                 return LookupTables.WriteByte(ref buffer, offset,
-                    ByteUnboxer.Unbox(v));
+                    (byte)v);
             case Primitive.Int16:
                 return LookupTables.WriteInt16(ref buffer, offset,
-                    Int16Unboxer.Unbox(v));
+                    (short)v);
             case Primitive.UInt16:
                 return LookupTables.WriteUInt16(ref buffer, offset,
-                    UInt16Unboxer.Unbox(v));
+                    (ushort)v);
             case Primitive.Int32:
                 return LookupTables.WriteInt32(ref buffer, offset,
-                    IntUnboxer.Unbox(v));
+                    (int)v);
             case Primitive.UInt32:
                 return LookupTables.WriteUInt32(ref buffer, offset,
-                    UInt32Unboxer.Unbox(v));
+                    (uint)v);
             case Primitive.Int64:
                 return LookupTables.WriteInt64(ref buffer, offset,
-                    Int64Unboxer.Unbox(v));
+                    (long)v);
             case Primitive.UInt64:
                 return LookupTables.WriteUInt64(ref buffer, offset,
-                    UInt64Unboxer.Unbox(v));
+                    (ulong)v);
             case Primitive.Single:
                 return LookupTables.WriteSingle(ref buffer, offset,
-                    SingleUnboxer.Unbox(v));
+                    (float)v);
             case Primitive.Double:
                 return LookupTables.WriteDouble(ref buffer, offset,
-                    DoubleUnboxer.Unbox(v));
+                    (double)v);
             case Primitive.DateTime:
                 return LookupTables.WriteInt64(ref buffer, offset,
                     DateTimeUnboxer.Unbox(v).Ticks);
             case Primitive.String:
                 return LookupTables.WriteString(ref buffer, offset,
-                    ObjectToStringConverter.Convert(v));
+                    System.Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture)!);
             case Primitive.Bytes:
                 return LookupTables.WriteBytes(ref buffer, offset,
                     BinaryTransformer.Convert(v));

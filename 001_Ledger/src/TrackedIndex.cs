@@ -94,7 +94,7 @@ namespace Ledger
                     }
                     else
                     {
-                        url = TextJoiner.Build(url, LockHolder.Invoke(entry));
+                        url = string.Concat(url, LockHolder.Invoke(entry));
                     }
                 }
 

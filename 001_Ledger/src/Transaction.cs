@@ -189,7 +189,7 @@ namespace Ledger
                 if (!ShortId.TryParse(ModuleMarkerJ.Call(frag), out ShortId key))
                 {
                     ShortId error = IdentityFactory.From("KI5275O3");
-                    String[] args = StringArrayFactory.Create(EmbeddedData.ReadInt32(40096));
+                    String[] args = new string[EmbeddedData.ReadInt32(40096)];
                     // The unparsed value goes into the argument slot so the IncidentException can
                     // report it.
                     args[EmbeddedData.ReadInt32(40100)] = ModuleMarkerJ.Call(frag);

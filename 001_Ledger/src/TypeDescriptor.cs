@@ -213,7 +213,7 @@ namespace Ledger
           // array instead of a snapshot.
           if (SharedHolder34.Get(ProtectedHolder42.Get(field)))
           {
-            PrincipalCache.IndexManifest(inbound, ProtectedHolder42.Get(field), StringArrayFactory.Create(EmbeddedData.ReadInt32(32556)));
+            PrincipalCache.IndexManifest(inbound, ProtectedHolder42.Get(field), new string[EmbeddedData.ReadInt32(32556)]);
           }
           else
           {
@@ -365,7 +365,7 @@ namespace Ledger
         // placed at 12 with no AccountDefaults name gets REQUIRES_FIELD_NAME_12; the Collective
         // value uses one embedded value only for references with no alias, no ProtectedHolder14
         // and a CommandHolder value outside two embedded values.
-        collection.Add(new ColumnDescriptor(ShortId.CreateRandom(), num = num + EmbeddedData.ReadInt32(32664), (Primitive)EmbeddedData.ReadInt32(32668), ProtectedHolder30.Get(reference), !string.IsNullOrWhiteSpace(AccountDefaults.Get(reference)) ? AccountDefaults.Get(reference)! : TextJoiner.Join("REQUIRES_FIELD_NAME_", num.ToString()), EmbeddedData.ReadInt32(32672) != 0, orphanKind, reference, (Collective)((!reference.Alias && !ProtectedHolder14.Get(reference) && (byte)CommandHolder.Get(reference) != EmbeddedData.ReadInt32(32676) && (byte)CommandHolder.Get(reference) != EmbeddedData.ReadInt32(32680)) ? EmbeddedData.ReadInt32(32684) : EmbeddedData.ReadInt32(32688))));
+        collection.Add(new ColumnDescriptor(ShortId.CreateRandom(), num = num + EmbeddedData.ReadInt32(32664), (Primitive)EmbeddedData.ReadInt32(32668), ProtectedHolder30.Get(reference), !string.IsNullOrWhiteSpace(AccountDefaults.Get(reference)) ? AccountDefaults.Get(reference)! : string.Concat("REQUIRES_FIELD_NAME_", num.ToString()), EmbeddedData.ReadInt32(32672) != 0, orphanKind, reference, (Collective)((!reference.Alias && !ProtectedHolder14.Get(reference) && (byte)CommandHolder.Get(reference) != EmbeddedData.ReadInt32(32676) && (byte)CommandHolder.Get(reference) != EmbeddedData.ReadInt32(32680)) ? EmbeddedData.ReadInt32(32684) : EmbeddedData.ReadInt32(32688))));
       }
       // The snapshot gets the parent path, the MailDefaults name, both formatted ids, an embedded
       // flag, StatusHolder and the columns in the order added.
@@ -604,7 +604,7 @@ namespace Ledger
           {
             // When the reference has no usable AccountDefaults name, the placeholder uses num
             // after this field's own increment, as in CreateSnapshot.
-            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions2)).Identifier()))), IdFormatter.Format(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions2)).Identifier()), num = num + EmbeddedData.ReadInt32(32832), (Primitive)EmbeddedData.ReadInt32(32836), string.IsNullOrWhiteSpace(AccountDefaults.Get(reference)) ? TextJoiner.Join("REQUIRES_FIELD_NAME_", num.ToString()) : AccountDefaults.Get(reference)!, (Collective)EmbeddedData.ReadInt32(32840), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32844), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32848), "IDENTITY"));
+            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions2)).Identifier()))), IdFormatter.Format(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions2)).Identifier()), num = num + EmbeddedData.ReadInt32(32832), (Primitive)EmbeddedData.ReadInt32(32836), string.IsNullOrWhiteSpace(AccountDefaults.Get(reference)) ? string.Concat("REQUIRES_FIELD_NAME_", num.ToString()) : AccountDefaults.Get(reference)!, (Collective)EmbeddedData.ReadInt32(32840), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32844), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32848), "IDENTITY"));
           }
         }
       }
