@@ -130,15 +130,15 @@ namespace Ledger
         {
             // The level is ModuleMarkerAF's result minus a table constant. It sets the leading
             // indent and also appears as the number in the header text.
-            level = ModuleMarkerAF.Invoke(this);
+            level = DepthNodeDepth.Invoke(this);
             level -= EmbeddedData.ReadInt32(516);
-            string a = $"{Indent(level, EmbeddedData.ReadInt32(528) != 0)}Depth {level}     '{InstanceHolder66.Invoke(this)}'      {CountHolder.Invoke(this)}{Indent(EmbeddedData.ReadInt32(532), EmbeddedData.ReadInt32(536) != 0)}";
+            string a = $"{Indent(level, EmbeddedData.ReadInt32(528) != 0)}Depth {level}     '{DepthNodeLetter.Invoke(this)}'      {CountHolder.Invoke(this)}{Indent(EmbeddedData.ReadInt32(532), EmbeddedData.ReadInt32(536) != 0)}";
             // With no children, the result is the header prefixed by an indent and a space.
             // Otherwise each child's rendered text is appended, and a null child adds
             // PrimitiveMessage.Null.
-            if (InstanceHolder243.Invoke(this).Count == 0)
+            if (DepthNodeDense.Invoke(this).Count == 0)
                 return string.Concat(Indent(level, EmbeddedData.ReadInt32(540) != 0), " ", a);
-            foreach (ITreeNode k in InstanceHolder243.Invoke(this))
+            foreach (ITreeNode k in DepthNodeDense.Invoke(this))
                 a = string.Concat(a, k == null ? PrimitiveMessage.Null : k is DepthNode d ? d.Render() : k.ToString());
             return string.Concat(a, Indent(EmbeddedData.ReadInt32(544), EmbeddedData.ReadInt32(548) != 0));
         }
@@ -340,10 +340,10 @@ namespace Ledger
         /// </summary>
         public TriggerRule(string a, string b, System.Collections.Generic.IEnumerable<string> e, Mode k, int l = default, string m = "IDENTITY")
         {
-            InstanceHolder622.Invoke(this, a);
+            TriggerRuleTitleSetter.Invoke(this, a);
             DescriptionHolder.Invoke(this, b);
             ModuleMarkerT.Invoke(this, e);
-            StaticHolder77.Invoke(this, k);
+            TriggerRuleTriggeredSetter.Invoke(this, k);
             readHash = l;
             linearId = m;
         }
@@ -378,7 +378,7 @@ namespace Ledger
         /// </summary>
         public TriggerReference(string a, int b = default, string e = "IDENTITY")
         {
-            HeaderHolder.Invoke(this, a);
+            TriggerReferenceTriggerIdSetter.Invoke(this, a);
             readHash = b;
             linearId = e;
         }

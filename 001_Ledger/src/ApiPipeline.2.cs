@@ -20,30 +20,30 @@ public sealed partial class ApiPipeline : IWriterHost {
 
     /// <summary>
     /// Returns the record ShardMap already knows, otherwise the matching record in entries,
-    /// otherwise a new Revision inserted into entries; only the first path applies FeedSetDefaults.
+    /// otherwise a new Revision inserted into entries; only the first path applies TransactionRecordAciditySetter.
     /// </summary>
     private ITransactionRecord GetOrLoadEntry(IRevisionRef reference, CancellationToken ct) {
-        if (!ShortId.TryParse(StaticHolder29.Invoke(reference), out ShortId entryId))
+        if (!ShortId.TryParse(RevisionRefProgramId.Invoke(reference), out ShortId entryId))
 	    throw new IncidentException(IdentityFactory.Describe("WKF9PT0B"), Array.Empty<string>());
 
 	// This lookup runs without the gate and is repeated after the gate is taken, because another
 	// caller may have produced the record between this check and the wait.
-	ITransactionRecord? entry = ShardMap.Invoke(Writer, entryId.Key);
+	ITransactionRecord? entry = LedgerTrack.Invoke(Writer, entryId.Key);
 	if (entry != null) {
-	    FeedSetDefaults.Invoke(entry, (Acidity)EmbeddedData.ReadInt32(17228));
+	    TransactionRecordAciditySetter.Invoke(entry, (Acidity)EmbeddedData.ReadInt32(17228));
 	    return entry;
 	}
 
 	// The identity id is parsed only when the fast path misses, so an unparsable identity part
 	// still succeeds if ShardMap already holds the entry id.
-	if (!ShortId.TryParse(StaticHolder47.Invoke(reference), out ShortId identityId))
+	if (!ShortId.TryParse(RevisionRefRevisionId.Invoke(reference), out ShortId identityId))
 	    throw new IncidentException(IdentityFactory.Describe("XK439YKR"), Array.Empty<string>());
 
 	// Wait sits outside the try, so a cancellation while waiting escapes unwrapped, and Release is
 	// never called for a gate that was not entered.
 	gate.Wait(ct);
 	try {
-	    entry = ShardMap.Invoke(Writer, entryId.Key);
+	    entry = LedgerTrack.Invoke(Writer, entryId.Key);
 	    if (entry != null)
 		return entry;
 
@@ -123,7 +123,7 @@ public sealed partial class ApiPipeline : IWriterHost {
     private ITransactionDefinition LoadApiContinuum(IContinuumApi endpoint, CancellationToken ct) {
 	// An endpoint value that does parse as a ShortId is rejected, and the parsed id itself is
 	// discarded.
-	if (ShortId.TryParse(InstanceHolder303.Invoke(endpoint), out _))
+	if (ShortId.TryParse(ContinuumApiRevisionId.Invoke(endpoint), out _))
 	    throw new IncidentException(IdentityFactory.Describe("R2F1L179"), Array.Empty<string>());
 
 	// Reads CurrentKey, where GetOrLoadEntry calls NextKey.
@@ -179,7 +179,7 @@ public sealed partial class ApiPipeline : IWriterHost {
 
     private IContinuum AcquireContinuum(ITransitionHolder holder, CancellationToken ct) {
 	// The identity id is reached through the holder's task, then its shared part, then its name.
-	if (!ShortId.TryParse(NameExtractor.Invoke(SharedHolder352.Invoke(TaskHolder.Invoke(holder))), out ShortId identityId))
+	if (!ShortId.TryParse(NameExtractor.Invoke(TransitionStateContinuum.Invoke(TransitionHolderTransition.Invoke(holder))), out ShortId identityId))
 	    throw new IncidentException(IdentityFactory.Describe("W4F03NM8"), Array.Empty<string>());
 
 	// Assigned before the gate is taken so the finally block always has a value to test.
@@ -197,7 +197,7 @@ public sealed partial class ApiPipeline : IWriterHost {
 		throw new IncidentException(IdentityFactory.Describe("RFP7UAIN"), Array.Empty<string>());
 
 	    ITransactionRecord entry = entries[ndx];
-	    FeedSetDefaults.Invoke(entry, (Acidity)EmbeddedData.ReadInt32(17344));
+	    TransactionRecordAciditySetter.Invoke(entry, (Acidity)EmbeddedData.ReadInt32(17344));
 
 	    // The found record becomes the transaction's revision and the holder's task its single
 	    // block.
@@ -210,7 +210,7 @@ public sealed partial class ApiPipeline : IWriterHost {
 		    IdFormatter.Format(ShortId.CreateRandom())),
 		RevisionConverter.Convert(entry),
 		new Collection<Block>{
-		    BlockMapper.Convert(TaskHolder.Invoke(holder))
+		    BlockMapper.Convert(TransitionHolderTransition.Invoke(holder))
 		},
 		null,
 		EmbeddedData.ReadInt32(17364),
@@ -219,7 +219,7 @@ public sealed partial class ApiPipeline : IWriterHost {
 	    // A fresh scheduler is made per call, whereas GetContinuum hands the shared Dispatcher to
 	    // Synchronize2.
 	    var scheduler = new JobScheduler();
-	    StringToken.Invoke(scheduler, new TransactionJob(transaction));
+	    JobSchedulerBegin.Invoke(scheduler, new TransactionJob(transaction));
 	    // Synchronize2 runs while the gate is still held, so GetOrLoadEntry and other acquisitions
 	    // wait until it finishes.
 	    return Synchronize2(scheduler, holder, ct);

@@ -30,7 +30,7 @@ public sealed partial class ApiPipeline : IWriterHost
 
         // The identifier is parsed before any work starts, so a bad name fails without running the
         // job.
-        if (!ShortId.TryParse(NameExtractor.Apply(SharedHolder352.Apply(TaskHolder.Apply(state.transitionApi))), out ShortId id))
+        if (!ShortId.TryParse(NameExtractor.Apply(TransitionStateContinuum.Apply(TransitionHolderTransition.Apply(state.transitionApi))), out ShortId id))
             throw new IncidentException(IdentityFactory.From("W4F03NM8"), System.Array.Empty<string>());
 
         // The same token goes to Task.Run and to Wait; if it is already cancelled, the job may
@@ -51,7 +51,7 @@ public sealed partial class ApiPipeline : IWriterHost
         {
             return new ContinuumRevision(
                 IdFormatter.From(id),
-                (BelteRia.Reference.Acidity)(ScopeChecker.Apply(state.factory, TaskHolder.Apply(state.transitionApi))
+                (BelteRia.Reference.Acidity)(JobRunnerTryRollBack.Apply(state.factory, TransitionHolderTransition.Apply(state.transitionApi))
                     ? EmbeddedData.ReadInt32(17424)
                     : EmbeddedData.ReadInt32(17420)),
                 EmbeddedData.ReadInt32(17428),
@@ -70,7 +70,7 @@ public sealed partial class ApiPipeline : IWriterHost
                 var permissionsx = new string[EmbeddedData.ReadInt32(17432)];
                 permissionsx[EmbeddedData.ReadInt32(17436)] = $"{task.Status}";
                 var detailx = new IncidentException(fail_faulted, id, task.Exception, permissionsx);
-                var triggerx = SharedHolder41.Apply(this.Incidents, detailx);
+                var triggerx = IncidentServiceTrigger.Apply(this.Incidents, detailx);
                 var depositorx = this.incidentDepositor;
                 // An incident cannot be recorded without a depositor, so a missing depositor is
                 // itself raised as an incident.
@@ -79,7 +79,7 @@ public sealed partial class ApiPipeline : IWriterHost
                 // RunTransition records the incident against the scope under the job's id and
                 // token.
                 this.RunTransition(scope, id, triggerx, depositorx, state.cancellation);
-                QuotaToken.Apply(scope, (BelteRia.Reference.Acidity)EmbeddedData.ReadInt32(17440));
+                TransactionScopeAciditySetter.Apply(scope, (BelteRia.Reference.Acidity)EmbeddedData.ReadInt32(17440));
                 break;
             case System.Threading.Tasks.TaskStatus.Canceled:
                 var fail_Canceled = IdentityFactory.From("SOYRY0ZF");
@@ -88,12 +88,12 @@ public sealed partial class ApiPipeline : IWriterHost
                 // cancelled task carries none.
                 permissions2x[EmbeddedData.ReadInt32(17448)] = "Cancelled";
                 var detail2 = new IncidentException(fail_Canceled, id, permissions2x);
-                var trigger2 = SharedHolder41.Apply(this.Incidents, detail2);
+                var trigger2 = IncidentServiceTrigger.Apply(this.Incidents, detail2);
                 var depositor2 = this.incidentDepositor;
                 if (depositor2 == null)
                     throw new IncidentException(IdentityFactory.From("CZFLUZ3X"), System.Array.Empty<string>());
                 this.RunTransition(scope, id, trigger2, depositor2, state.cancellation);
-                QuotaToken.Apply(scope, (BelteRia.Reference.Acidity)EmbeddedData.ReadInt32(17452));
+                TransactionScopeAciditySetter.Apply(scope, (BelteRia.Reference.Acidity)EmbeddedData.ReadInt32(17452));
                 break;
             case System.Threading.Tasks.TaskStatus.RanToCompletion:
                 break;
@@ -112,24 +112,24 @@ public sealed partial class ApiPipeline : IWriterHost
 
         // The scope state is compared with two embedded codes: the first ends the call early with
         // a fixed revision, and the second triggers collection of errors.
-        if ((int)StateReader.Apply(scope) == EmbeddedData.ReadInt32(17464))
+        if ((int)TransactionScopeAcidity.Apply(scope) == EmbeddedData.ReadInt32(17464))
         {
             return new ContinuumRevision(IdFormatter.From(id), (BelteRia.Reference.Acidity)EmbeddedData.ReadInt32(17468), EmbeddedData.ReadInt32(17472), "IDENTITY");
         }
 
-        if ((int)StateReader.Apply(scope) == EmbeddedData.ReadInt32(17476))
+        if ((int)TransactionScopeAcidity.Apply(scope) == EmbeddedData.ReadInt32(17476))
         {
             // Errors from each transition and from the scope as a whole are gathered, skipping
             // nulls, so that one incident reports every failure together.
             var exceptions = new System.Collections.ObjectModel.Collection<IncidentException>();
-            foreach (var transition in SharedHolder28.Apply(ProtectedHolder35.Apply(scope)))
+            foreach (var transition in TransactionDefinitionTransitions.Apply(TransactionScopeTransaction.Apply(scope)))
             {
                 var exception = CounterHolder.Apply(TransitionErrors.Extract(transition));
                 if (exception != null)
                     exceptions.Add(exception);
             }
 
-            var task_exception = ModelDefaults.Apply(ScopeErrors.Extract(ProtectedHolder35.Apply(scope)));
+            var task_exception = ModelDefaults.Apply(ScopeErrors.Extract(TransactionScopeTransaction.Apply(scope)));
             if (task_exception != null)
                 exceptions.Add(task_exception);
             // Failures while recording this aggregate incident, including a missing depositor, are
@@ -141,9 +141,9 @@ public sealed partial class ApiPipeline : IWriterHost
                 var permissions4 = new string[EmbeddedData.ReadInt32(17480)];
                 permissions4[EmbeddedData.ReadInt32(17484)] = $"{task.Status}";
                 var detail4 = new IncidentException(fail, id, aggregate, permissions4);
-                var wrap2 = SharedHolder41.Apply(this.Incidents, detail4);
+                var wrap2 = IncidentServiceTrigger.Apply(this.Incidents, detail4);
                 // The wrapped incident is attached to the scope before it is deposited.
-                ProtectedHolder28.Apply(ProtectedHolder35.Apply(scope), SharedHolder412.Apply(wrap2));
+                TransactionDefinitionIncidentIdSetter.Apply(TransactionScopeTransaction.Apply(scope), TriggerMessageTriggerId.Apply(wrap2));
 
                 var depositor4 = this.incidentDepositor;
                 if (depositor4 == null)
@@ -151,13 +151,13 @@ public sealed partial class ApiPipeline : IWriterHost
                 this.RunTransition(scope, id, wrap2, depositor4, state.cancellation);
             }
             catch {}
-            QuotaToken.Apply(scope, (BelteRia.Reference.Acidity)EmbeddedData.ReadInt32(17488));
+            TransactionScopeAciditySetter.Apply(scope, (BelteRia.Reference.Acidity)EmbeddedData.ReadInt32(17488));
         }
 
         // From here on, the scope is serialized whether it completed or was marked after a
         // failure: first the transaction, then its transitions grouped by key.
-        Transaction transaction = MarkerDefaults.Resolve(ProtectedHolder35.Apply(scope));
-        var groups = PrefixTree.Resolve(SharedHolder28.Apply(ProtectedHolder35.Apply(scope)), EmbeddedData.ReadInt32(17492));
+        Transaction transaction = MarkerDefaults.Resolve(TransactionScopeTransaction.Apply(scope));
+        var groups = PrefixTree.Resolve(TransactionDefinitionTransitions.Apply(TransactionScopeTransaction.Apply(scope)), EmbeddedData.ReadInt32(17492));
         // One shared empty array fills the two trailing parts of every merge.
         byte[] empty = System.Array.Empty<byte>();
         if (Loader == null)
@@ -211,9 +211,9 @@ public sealed partial class ApiPipeline : IWriterHost
         // Only the first item's marker is read, and a parse failure there throws; with no items,
         // id1_ stays ShortId.Max.
         ShortId id1_ = ShortId.Max;
-        foreach (var item in SharedHolder28.Apply(ProtectedHolder35.Apply(scope)))
+        foreach (var item in TransactionDefinitionTransitions.Apply(TransactionScopeTransaction.Apply(scope)))
         {
-            if (ShortId.TryParse(ModuleMarkerCK.Apply(item), out id1_))
+            if (ShortId.TryParse(TransitionStateLinearId8.Apply(item), out id1_))
                 break;
             else
                 throw new IncidentException(IdentityFactory.From("PG9C73E9"), System.Array.Empty<string>());
@@ -221,32 +221,32 @@ public sealed partial class ApiPipeline : IWriterHost
 
         // The program store must be non-null before the record is built; it is resolved again on
         // each use.
-        if (InstanceHolder472.Resolve(this) == null)
+        if (ApiPipelineTransactDepositor.Resolve(this) == null)
             throw new IncidentException(IdentityFactory.From("B24CPOE9"), System.Array.Empty<string>());
         // The record is keyed by the job id and the first item's id and holds all entries;
         // HeaderToken then processes it under the job's token, and ProgramRecord2 is built from
         // the returned record's fields.
-        IProgramKeyed memory_id3x = InstanceHolder662.Apply(InstanceHolder472.Resolve(this), EmbeddedData.ReadInt64(17564), IdentityConverter.From(id), IdentityConverter.From(id1_), entries);
-        memory_id3x = HeaderToken.Apply(InstanceHolder472.Resolve(this), memory_id3x, state.cancellation);
+        IProgramKeyed memory_id3x = ArchiveServiceZip.Apply(ApiPipelineTransactDepositor.Resolve(this), EmbeddedData.ReadInt64(17564), IdentityConverter.From(id), IdentityConverter.From(id1_), entries);
+        memory_id3x = ArchiveServicePush.Apply(ApiPipelineTransactDepositor.Resolve(this), memory_id3x, state.cancellation);
         var result = new ProgramRecord2(
-            AddressDefaults.Apply(memory_id3x),
-            SessionToken.Apply(RecordAccessor.Apply(memory_id3x)),
-            SchemaCache2.Apply(RecordAccessor.Apply(memory_id3x)),
-            StampReader.Apply(RecordAccessor.Apply(memory_id3x)),
+            ProgramKeyedProgramKey.Apply(memory_id3x),
+            ZipKeyRevisionKey.Apply(ProgramKeyedZipKey.Apply(memory_id3x)),
+            ZipKeyTransitionKey.Apply(ProgramKeyedZipKey.Apply(memory_id3x)),
+            ZipKeyZip.Apply(ProgramKeyedZipKey.Apply(memory_id3x)),
             EmbeddedData.ReadInt32(17572),
             "IDENTITY");
         // The program record goes to Writer together with the scope, and the final revision
         // reports the scope's actual state rather than a fixed acidity.
-        TriggerSetDefaults.Apply(Writer, ProtectedHolder35.Apply(scope), result);
-        var changed = StaticHolder44.Apply(Filter, InstanceHolder87.Apply(ProtectedHolder35.Apply(scope)));
-        return new ContinuumRevision(IdFormatter.From(id), StateReader.Apply(scope), EmbeddedData.ReadInt32(17576), "IDENTITY");
+        LedgerAdd.Apply(Writer, TransactionScopeTransaction.Apply(scope), result);
+        var changed = RevisionRegistryRegister.Apply(Filter, TransactionDefinitionRevision.Apply(TransactionScopeTransaction.Apply(scope)));
+        return new ContinuumRevision(IdFormatter.From(id), TransactionScopeAcidity.Apply(scope), EmbeddedData.ReadInt32(17576), "IDENTITY");
     }
 
     /// <summary>
     /// Reads through Writer using the sync key and an embedded flag; the token is not forwarded.
     /// </summary>
     private ISyncSession2 ReadItemAsync(ISyncKeyed a, System.Threading.CancellationToken b)
-        => ErrorHolder.Apply(SharedHolder112.Apply(Writer, SyncKeyReader.Apply(a), EmbeddedData.ReadInt32(17580) != 0), InstanceHolder99.Apply(a));
+        => SyncSession2Synchronize.Apply(LedgerFind.Apply(Writer, SyncKeyReader.Apply(a), EmbeddedData.ReadInt32(17580) != 0), SyncKeyedSyncKey.Apply(a));
     
     /// <summary>
     /// The bool argument is ignored and the call delegates to the two-argument overload.
@@ -284,7 +284,7 @@ public sealed partial class ApiPipeline : IWriterHost
         if (!ShortId.TryParse(BindingNameReader.Apply(a), out ShortId id))
             throw new IncidentException(IdentityFactory.From("TRDEMNV7"), System.Array.Empty<string>());
 
-        return new ContractBundle(BindingNameReader.Apply(a), ScaleToken.Apply(ModuleMarkerCE.Resolve(this).Resolve(id)), PhoneDefaults.Apply(a), EmbeddedData.ReadInt32(17608), "IDENTITY");
+        return new ContractBundle(BindingNameReader.Apply(a), ProgramCatalog2Contracts.Apply(ApiPipelineSchemaCache.Resolve(this).Resolve(id)), ContractBindingTrack.Apply(a), EmbeddedData.ReadInt32(17608), "IDENTITY");
     }
 
     /// <summary>

@@ -14,6 +14,6 @@ public sealed partial class ApiPipeline
         public ApiPipeline owner = null!;
         public ITransitionHolder transitionApi = null!;
 
-        public void ApplyTimeLimit() => owner.PublishProgress(TaskHolder.Invoke(transitionApi).Continuum, new TimeLimitRule(0, Limitation.None));
+        public void ApplyTimeLimit() => owner.PublishProgress(TransitionHolderTransition.Invoke(transitionApi).Continuum, new TimeLimitRule(0, Limitation.None));
     }
 }

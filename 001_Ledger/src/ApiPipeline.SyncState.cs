@@ -20,7 +20,7 @@ public sealed partial class ApiPipeline
         public ITransitionHolder transitionApi = null!;
         public CancellationToken cancellation;
 
-        public ITransactionScope CreateContinuum() => factory.Execute(owner.Root, TaskHolder.Invoke(transitionApi), cancellation)!;
+        public ITransactionScope CreateContinuum() => factory.Execute(owner.Root, TransitionHolderTransition.Invoke(transitionApi), cancellation)!;
     }
 
     private void RunTransition(ITransactionScope scope, ShortId id, ITriggerMessage trigger, IArchiveService depositor, CancellationToken cancellation)

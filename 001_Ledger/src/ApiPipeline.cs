@@ -41,7 +41,7 @@ namespace Ledger
             // Only the first entry whose name ends with ".txn" is used; the break skips any later
             // .txn entries.
             foreach (var compressor in kit) {
-                if (SharedHolder08.Invoke(compressor).EndsWith(".txn")) {
+                if (FileContentFileName.Invoke(compressor).EndsWith(".txn")) {
                     // When Loader is null, the null-conditional call yields null and the same
                     // UE1GFI91 incident is thrown as for a failed deserialize.
                     var mapFile = Loader?.Deserialize<Transaction>(
@@ -69,7 +69,7 @@ namespace Ledger
             // Unlike the .txn search, every ".txf" entry is processed, in list order, and each
             // block's packets are applied in turn.
             foreach (var compressorB in kit) {
-                if (SharedHolder08.Invoke(compressorB).EndsWith(".txf")) {
+                if (FileContentFileName.Invoke(compressorB).EndsWith(".txf")) {
                     var messageMap = Loader?.Deserialize<InstructionBlock>(
                         ChunkMerger.Merge(
                             EntryContent.Invoke(compressorB), not, not),
@@ -83,22 +83,22 @@ namespace Ledger
                     // Each packet gets its own ElementCommit, keyed by the block's EventHolder and
                     // SharedHolder272 values plus the TemplateHolder lookup against Root. Its
                     // RecordOperation pairs the packet with the key taken from current.
-                    foreach (var packet in ModuleMarkerAK.Invoke(map)) {
+                    foreach (var packet in InstructionBlockInstructions.Invoke(map)) {
                         var memory = new ElementCommit(
-                            EventHolder.Invoke(map),
-                            SharedHolder272.Invoke(map),
-                            TemplateHolder.Invoke(Root,
-                                EventHolder.Invoke(map),
-                                SharedHolder272.Invoke(map)));
+                            InstructionBlockProgramKey.Invoke(map),
+                            InstructionBlockElementKey.Invoke(map),
+                            ProgramStoreEnsure.Invoke(Root,
+                                InstructionBlockProgramKey.Invoke(map),
+                                InstructionBlockElementKey.Invoke(map)));
 
                         var messageLine = new RecordOperation(
-                            packet, ProtectedHolder24.Invoke(
-                                InstanceHolder87.Invoke(current)));
+                            packet, TransactionRecordCounter.Invoke(
+                                TransactionDefinitionRevision.Invoke(current)));
 
                         // SharedHolder15 attaches the record to memory before ModuleMarkerAX
                         // receives it, so the commit is handed on with its record in place.
-                        SharedHolder15.Invoke(memory, messageLine);
-                        ModuleMarkerAX.Invoke(memory);
+                        ElementCommitConcurrency.Invoke(memory, messageLine);
+                        ElementCommitFlush.Invoke(memory);
                     }
                 }
             }
@@ -106,7 +106,7 @@ namespace Ledger
             // The transaction's name must parse as a ShortId, because its key becomes the program
             // key of every deposit and of the target record.
             if (!ShortId.TryParse(NameExtractor.Invoke(
-                InstanceHolder87.Invoke(current)), out var id)) {
+                TransactionDefinitionRevision.Invoke(current)), out var id)) {
                 throw new IncidentException(
                     IdentityFactory.Create("MG51XH8F"),
                     Array.Empty<string>());
@@ -121,8 +121,8 @@ namespace Ledger
             var collection2 =
                 new Collection<Deposit>();
 
-            foreach (var e in SharedHolder28.Invoke(current)) {
-                if (!ShortId.TryParse(ModuleMarkerCK.Invoke(e),
+            foreach (var e in TransactionDefinitionTransitions.Invoke(current)) {
+                if (!ShortId.TryParse(TransitionStateLinearId8.Invoke(e),
                     out var id5)) {
                     throw new IncidentException(
                         IdentityFactory.Create("MG51XH8F"),
@@ -142,7 +142,7 @@ namespace Ledger
                 foreach (var item3 in DepositSource.Invoke(e)) {
                     collection2.Add(
                         new ProgramRecord2(
-                            SharedHolder402.Invoke(item3),
+                            DepositDenomination.Invoke(item3),
                             id.Key, ulong3,
                             not, EmbeddedData.ReadInt32(17076),
                             "IDENTITY"));
@@ -153,9 +153,9 @@ namespace Ledger
                 collection.Add(
                     new Block(
                         new ContinuumRevision(NameExtractor.Invoke(
-                            InstanceHolder87.Invoke(current)),
+                            TransactionDefinitionRevision.Invoke(current)),
                             InstanceHolder86.Invoke(
-                                InstanceHolder87.Invoke(current)),
+                                TransactionDefinitionRevision.Invoke(current)),
                             EmbeddedData.ReadInt32(17080),
                             "IDENTITY"),
                         Array.Empty<IProgramElement>(),
@@ -167,11 +167,11 @@ namespace Ledger
             // The rebuilt transaction keeps current's own parts but replaces its blocks with the
             // collection built above.
             var messageList = new Transaction(
-                SharedHolder262.Invoke(current),
+                TransactionDefinitionAcidity.Invoke(current),
                 TransactionRootReader.Invoke(current),
-                InstanceHolder87.Invoke(current),
+                TransactionDefinitionRevision.Invoke(current),
                 collection,
-                SharedHolder332.Invoke(current),
+                TransactionDefinitionIncidentId.Invoke(current),
                 EmbeddedData.ReadInt32(17088),
                 "IDENTITY");
 
@@ -185,18 +185,18 @@ namespace Ledger
                         EmbeddedData.ReadInt32(17100), "IDENTITY");
 
             // Writer receives the transaction and target before Filter and Clock are updated.
-            TriggerSetDefaults.Invoke(Writer, messageList,
+            LedgerAdd.Invoke(Writer, messageList,
                 target);
 
-            StaticHolder44.Invoke(Filter,
-                InstanceHolder87.Invoke(current));
+            RevisionRegistryRegister.Invoke(Filter,
+                TransactionDefinitionRevision.Invoke(current));
 
             // The clock only moves forward. For example, at 10 with a key of 25 it is set to 25,
             // while at 30 it stays 30.
             if (Clock.CurrentKey() <
-                ProtectedHolder24.Invoke(InstanceHolder87.Invoke(current))) {
+                TransactionRecordCounter.Invoke(TransactionDefinitionRevision.Invoke(current))) {
                 Clock.SetCounter(
-                    ProtectedHolder24.Invoke(InstanceHolder87.Invoke(current)));
+                    TransactionRecordCounter.Invoke(TransactionDefinitionRevision.Invoke(current)));
             }
         }
 
@@ -222,7 +222,7 @@ namespace Ledger
                 blockTree,
                 containers);
 
-            MarkToken.Invoke(
+            BlockDepositsSetter.Invoke(
                 blockTree,
                 treeMessages);
 
@@ -361,7 +361,7 @@ namespace Ledger
             var id8 = ForwardingHelper
                 .Forward<BeginRequest, ContinuumRevision>(
                     Client,
-                    IdentityFactory2.Convert(
+                    BeginApiTimeLimit.Convert(
                         token),
                     EmbeddedData.ReadInt32(17152),
                     EmbeddedData.ReadInt32(17156) != 0,
@@ -394,7 +394,7 @@ namespace Ledger
             var id8 = ForwardingHelper
                 .Forward<BeginRequest, ContinuumRevision>(
                     Client,
-                    IdentityFactory2.Convert(
+                    BeginApiTimeLimit.Convert(
                         token),
                     EmbeddedData.ReadInt32(17164),
                     EmbeddedData.ReadInt32(17168) != 0,
@@ -426,7 +426,7 @@ namespace Ledger
                 ShortId.CreateRandom()));
 
             // The progress transaction carries no blocks and a null in place of the value that
-            // Prime took from SharedHolder332.
+            // Prime took from TransactionDefinitionIncidentId.
             var transaction =
                 new Transaction(
                     InstanceHolder86.Invoke(current),
@@ -438,7 +438,7 @@ namespace Ledger
                     IdFormatter.Format(
                     ShortId.CreateRandom()));
 
-            Dispatch.Invoke(Dispatcher,
+            JobRunnerBegin.Invoke(Dispatcher,
                 new TransactionJob(transaction));
         }
 

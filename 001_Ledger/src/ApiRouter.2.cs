@@ -25,11 +25,11 @@ namespace Ledger
         /// </summary>
         private IProgramBinding GetSchema(IReadApi api)
         {
-            var descriptor = InstanceHolder173.Get(InstanceHolder264.Get(InstanceHolder56.Resolve(this)), ApiReader.Get(api));
+            var descriptor = BindingBaseFind.Get(BinaryCodecContracts.Get(ClusterClientSerial.Resolve(this)), ApiReader.Get(api));
             if (descriptor == null) throw new IncidentException(IdentityFactory.Create("9RQGOMGF"), Array.Empty<string>());
-            if (ShortId.TryParse(SharedHolder032.Get(descriptor), out var programId) == false) throw new IncidentException(IdentityFactory.Create("A91CAFHA"), Array.Empty<string>());
-            if (ShortId.TryParse(SharedHolder192.Get(descriptor), out var checkId) == false) throw new IncidentException(IdentityFactory.Create("C74834X9"), Array.Empty<string>());
-            if (ShortId.TryParse(ChangeFeed.Get(descriptor), out checkId) == false) throw new IncidentException(IdentityFactory.Create("J18B270T"), Array.Empty<string>());
+            if (ShortId.TryParse(ProgramDescriptorProgramId.Get(descriptor), out var programId) == false) throw new IncidentException(IdentityFactory.Create("A91CAFHA"), Array.Empty<string>());
+            if (ShortId.TryParse(ProgramDescriptorClassId.Get(descriptor), out var checkId) == false) throw new IncidentException(IdentityFactory.Create("C74834X9"), Array.Empty<string>());
+            if (ShortId.TryParse(ProgramDescriptorRevisionId.Get(descriptor), out checkId) == false) throw new IncidentException(IdentityFactory.Create("J18B270T"), Array.Empty<string>());
             var probe = new GraphSource(programId);
             var index = assetEntries.BinarySearch(probe);
             // A search result below the stored bound means no binding matches programId and raises
@@ -42,15 +42,15 @@ namespace Ledger
             // The base cost is taken from the request's limits. Below a stored bound it is scaled
             // by a stored multiplier; otherwise it is used as is. With a base b under the bound
             // and multiplier m, cost is b·m.
-            long cost = PanDefaults.Get(DiffApplier.Get(api)) < EmbeddedData.ReadInt32(13776)
-                ? PanDefaults.Get(DiffApplier.Get(api)) * EmbeddedData.ReadInt32(13780)
-                : PanDefaults.Get(DiffApplier.Get(api));
+            long cost = LatencyLimit.Get(ReadApiLatency.Get(api)) < EmbeddedData.ReadInt32(13776)
+                ? LatencyLimit.Get(ReadApiLatency.Get(api)) * EmbeddedData.ReadInt32(13780)
+                : LatencyLimit.Get(ReadApiLatency.Get(api));
             var charge = cost;
             // Only charges at or above the stored bound are scaled again by the request's
             // limitation tier. Smaller charges pass through unchanged.
             if (charge >= EmbeddedData.ReadInt32(13784))
             {
-                switch (RouteSetDefaults.Get(DiffApplier.Get(api)))
+                switch (LatencyLimitation.Get(ReadApiLatency.Get(api)))
                 {
                     case Limitation.None:
                         charge = cost * EmbeddedData.ReadInt32(13788);
@@ -85,9 +85,9 @@ namespace Ledger
         {
             // Takes the same path as GetSchema, but keys the descriptor by the write's offset. The
             // parsed program id is then turned into the key used by the long overload.
-            var descriptor = InstanceHolder173.Get(InstanceHolder264.Get(InstanceHolder56.Resolve(this)), OffsetReader.ReadOffset(write));
+            var descriptor = BindingBaseFind.Get(BinaryCodecContracts.Get(ClusterClientSerial.Resolve(this)), WritePcr.ReadOffset(write));
             if (descriptor == null) throw new IncidentException(IdentityFactory.Create("Z6JV053K"), Array.Empty<string>());
-            if (ShortId.TryParse(SharedHolder032.Get(descriptor), out var programId) == false) throw new IncidentException(IdentityFactory.Create("Z17U813Z"), Array.Empty<string>());
+            if (ShortId.TryParse(ProgramDescriptorProgramId.Get(descriptor), out var programId) == false) throw new IncidentException(IdentityFactory.Create("Z17U813Z"), Array.Empty<string>());
             return GetBin(IdentityConverter.ToKey(programId));
         }
 
@@ -116,8 +116,8 @@ namespace Ledger
             // An empty sequence, or one with no match, raises an incident.
             foreach (var partition in partitions)
             {
-                var partitionId = OptionHolder.Get(partition);
-                if (MapperToken.Compare(ref partitionId, id) == 0) return partition;
+                var partitionId = PartitionInfoConfigurationId.Get(partition);
+                if (ShortIdCompareTo.Compare(ref partitionId, id) == 0) return partition;
             }
 
             throw new IncidentException(IdentityFactory.Create("WB9E10XY"), Array.Empty<string>());
@@ -155,9 +155,9 @@ namespace Ledger
 
         public IGraph Read(IReadApi api, CancellationToken cancellationToken)
         {
-            var descriptor = InstanceHolder173.Get(InstanceHolder264.Get(InstanceHolder56.Resolve(this)), ApiReader.Get(api));
+            var descriptor = BindingBaseFind.Get(BinaryCodecContracts.Get(ClusterClientSerial.Resolve(this)), ApiReader.Get(api));
             if (descriptor == null) throw new IncidentException(IdentityFactory.Create("M24RW6RQ"), Array.Empty<string>());
-            if (ShortId.TryParse(SharedHolder032.Get(descriptor), out var programId) == false) throw new IncidentException(IdentityFactory.Create("EFK55F79"), Array.Empty<string>());
+            if (ShortId.TryParse(ProgramDescriptorProgramId.Get(descriptor), out var programId) == false) throw new IncidentException(IdentityFactory.Create("EFK55F79"), Array.Empty<string>());
             // Programs that are not registered are rejected before any archive lookup or charge.
             if (!Contains(programId)) throw new IncidentException(IdentityFactory.Create("AZ0TGZEH"), Array.Empty<string>());
             var track = TrackConverter.Get(GetBin(programId.Key));
@@ -187,7 +187,7 @@ namespace Ledger
             var graph = GetSchema(api).Bind(api, cancellationToken);
             // The graph's link is attached to a resolver built from the router's context and the
             // request's cache policy.
-            ProtectedHolder38.Get(GraphWrapper.GetLink(graph), new ProductResolver(InstanceHolder56.Resolve(this), ApiCachePolicy.Get(api)));
+            GraphSource2ResolverSetter.Get(GraphWrapper.GetLink(graph), new ProductResolver(ClusterClientSerial.Resolve(this), ApiCachePolicy.Get(api)));
             return graph;
         }
 
@@ -195,11 +195,11 @@ namespace Ledger
         {
             // The payload is decoded with the caller's compression setting. The reply is encoded
             // with that same setting.
-            var decoded = InstanceHolder56.Resolve(this).Deserialize<ReadQuery>(payload, compress);
+            var decoded = ClusterClientSerial.Resolve(this).Deserialize<ReadQuery>(payload, compress);
             if (decoded == null) throw new IncidentException(IdentityFactory.Create("9GWDZJXY"), Array.Empty<string>());
             var query = decoded;
             var graph = Read(query, cancellationToken);
-            return InstanceHolder56.Resolve(this).Serialize<GraphSource2>(GraphWrapper.GetLink(graph), compress);
+            return ClusterClientSerial.Resolve(this).Serialize<GraphSource2>(GraphWrapper.GetLink(graph), compress);
         }
     }
 }

@@ -30,88 +30,88 @@ namespace Ledger{
     public byte[] RouteRequest(IInvokeApi request, out int status, ShortId apiKey, CancellationToken cancellationToken){
       // The same Compress value decodes the request payload and encodes the reply, so the reply
       // uses the request's compression.
-      Compress compress=RequestAccessor.Invoke(request);
+      Compress compress=InvokeApiCompress.Invoke(request);
       byte[] buffer;
-      int action=ModuleMarkerAO.Invoke(request);
+      int action=InvokeApiPmr.Invoke(request);
       // Branches are tested in order, so if two embedded constants were equal, only the earlier
       // branch could run.
       if(action==EmbeddedData.ReadInt32(14036)){
-        buffer=ProcessIdentity(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=ProcessIdentity(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=EndpointOptions.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14040)){
-        buffer=HandleRegistryDump(SelectionDefaults.Invoke(request), compress, cancellationToken);
+        buffer=HandleRegistryDump(InvokeApiBinary.Invoke(request), compress, cancellationToken);
         status=StaticHolder33.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14044)){
-        buffer=TrackDeserialize(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=TrackDeserialize(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=RevisionApi.Status;
       }
       else if(action==EmbeddedData.ReadInt32(14048)){
-        buffer=HandleCode(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=HandleCode(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=CropDefaults.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14056)){
-        buffer=ProcessContinuum(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=ProcessContinuum(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=NavigationDefaults.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14060)){
-        buffer=ProcessRead(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=ProcessRead(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=RevisionApi.Status;
       }
       else if(action==EmbeddedData.ReadInt32(14064)){
         // Only this branch passes apiKey on, and no other handler receives the caller's key.
-        buffer=BuildBundleBytes(SelectionDefaults.Invoke(request), compress, apiKey, cancellationToken);
+        buffer=BuildBundleBytes(InvokeApiBinary.Invoke(request), compress, apiKey, cancellationToken);
         status=InstanceHolder474.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14068)){
-        buffer=ProcessDelete(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=ProcessDelete(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=MarkerHolder.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14072)){
-        buffer=ProcessUpdate(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=ProcessUpdate(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=UpdateDefaults.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14084)){
-        buffer=ProcessSnapshot(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=ProcessSnapshot(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=InstanceHolder352.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14088)){
-        buffer=HandlePing(SelectionDefaults.Invoke(request), compress);
+        buffer=HandlePing(InvokeApiBinary.Invoke(request), compress);
         status=StaticHolder65.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14092)){
         // This branch, ProcessWrite and ProcessQuery all report the GridDefaults status and take
         // no isMappedTrail flag.
-        buffer=SerializeGraph(SelectionDefaults.Invoke(request), compress, cancellationToken);
+        buffer=SerializeGraph(InvokeApiBinary.Invoke(request), compress, cancellationToken);
         status=GridDefaults.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14096)){
-        buffer=ProcessWrite(SelectionDefaults.Invoke(request), compress, cancellationToken);
+        buffer=ProcessWrite(InvokeApiBinary.Invoke(request), compress, cancellationToken);
         status=GridDefaults.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14100)){
-        buffer=ProcessContinuumApi(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=ProcessContinuumApi(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=ModuleMarkerAP.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14108)){
-        buffer=ProcessRemove(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=ProcessRemove(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=BackoffTimer.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14112)){
-        buffer=ProcessCommit(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=ProcessCommit(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=BackoffTimer.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14116)){
-        buffer=ProcessQuery(SelectionDefaults.Invoke(request), compress, cancellationToken);
+        buffer=ProcessQuery(InvokeApiBinary.Invoke(request), compress, cancellationToken);
         status=GridDefaults.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14120)){
-        buffer=ProcessTransaction(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=ProcessTransaction(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=ModuleMarkerCG.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14124)){
-        buffer=HandleBegin(SelectionDefaults.Invoke(request), compress, StaticHolder71.Invoke(request), cancellationToken);
+        buffer=HandleBegin(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
         status=NavigationDefaults.Call();
       }
       else{
@@ -120,7 +120,7 @@ namespace Ledger{
         // which code was not recognised.
         ShortId identifier=IdentityFactory.Parse("M70V5G9G");
         string[] parameters=new string[EmbeddedData.ReadInt32(14128)];
-        parameters[EmbeddedData.ReadInt32(14132)]=ModuleMarkerAO.Invoke(request).ToString();
+        parameters[EmbeddedData.ReadInt32(14132)]=InvokeApiPmr.Invoke(request).ToString();
         throw new IncidentException(identifier, parameters);
       }
       return buffer;
@@ -137,7 +137,7 @@ namespace Ledger{
       IInvokeApi request,
       CancellationToken cancellationToken){
       // A null result means the bytes gave no PingApi, and the call stops before anything is sent.
-      PingApi? pingInstance=codec.Deserialize<PingApi>(SelectionDefaults.Invoke(request), RequestAccessor.Invoke(request));
+      PingApi? pingInstance=codec.Deserialize<PingApi>(InvokeApiBinary.Invoke(request), InvokeApiCompress.Invoke(request));
       if(pingInstance is null){
         throw new IncidentException(IdentityFactory.Parse("5OG5VFWA"), Array.Empty<string>());
       }
@@ -147,14 +147,14 @@ namespace Ledger{
       // The array length and the slot that is filled both come from embedded data. The one
       // ConnectionSettings takes two values from the payload and null as its third argument.
       ConnectionSettings[] connections=ConnectionSettingsArrayFactory.Create(EmbeddedData.ReadInt32(14140));
-      connections[EmbeddedData.ReadInt32(14144)]=new ConnectionSettings(ProtectedHolder33.Invoke(payload), InstanceHolder503.Invoke(payload), null, EmbeddedData.ReadInt32(14148), "IDENTITY");
+      connections[EmbeddedData.ReadInt32(14144)]=new ConnectionSettings(PingApiUri.Invoke(payload), PingApiPort.Invoke(payload), null, EmbeddedData.ReadInt32(14148), "IDENTITY");
       // The format integer is narrowed to a byte before the cast to ExportFormat, so only its low
       // eight bits reach the enum.
       ResourceBundle bundle=new ResourceBundle(registry, (ExportFormat)(byte)format, connections, EmbeddedData.ReadInt32(14152), "IDENTITY");
       // The bundle is cast to IAccountRecord for the resolver. The boolean argument is true
       // whenever its embedded value is nonzero.
       return ForwardingHelper.Forward<PingApi, Pong>(resolver.ResolveRecord(codec, (IAccountRecord)bundle), payload,
-        EmbeddedData.ReadInt32(14156), EmbeddedData.ReadInt32(14160)!=0, null, null, RequestAccessor.Invoke(request), cancellationToken);
+        EmbeddedData.ReadInt32(14156), EmbeddedData.ReadInt32(14160)!=0, null, null, InvokeApiCompress.Invoke(request), cancellationToken);
     }
 
     /// <summary>
@@ -166,29 +166,29 @@ namespace Ledger{
     private byte[] HandlePing(
       byte[] bytes,
       Compress compress){
-      PingApi? pingInstance=InstanceHolder56.Call(this).Deserialize<PingApi>(bytes, compress);
+      PingApi? pingInstance=ClusterClientSerial.Call(this).Deserialize<PingApi>(bytes, compress);
       if(pingInstance is null){
         throw new IncidentException(IdentityFactory.Parse("0G0I9F2H"), Array.Empty<string>());
       }
       PingApi payload=pingInstance;
-      Pong pong=InstanceHolder204.Call(InstanceHolder52.Call(this), IdFormatter.Parse(ItemToken.Call(this)), DateTime.UtcNow.Ticks,
+      Pong pong=InstanceHolder204.Call(ClusterClientRealm.Call(this), IdFormatter.Parse(ClusterClientRealmId.Call(this)), DateTime.UtcNow.Ticks,
         (Track)EmbeddedData.ReadInt32(14164), EmbeddedData.ReadInt32(14168), "IDENTITY");
-      if(SharedHolder042.Invoke(payload)==0){
-        return InstanceHolder56.Call(this).Serialize<Pong>(pong, compress);
+      if(PingApiPcr.Invoke(payload)==0){
+        return ClusterClientSerial.Call(this).Serialize<Pong>(pong, compress);
       }
-      IProgramDescriptor? descriptor=InstanceHolder173.Invoke(InstanceHolder264.Invoke(InstanceHolder56.Call(this)), SharedHolder042.Invoke(payload));
+      IProgramDescriptor? descriptor=BindingBaseFind.Invoke(BinaryCodecContracts.Invoke(ClusterClientSerial.Call(this)), PingApiPcr.Invoke(payload));
       // The order of the short-circuit tests matters: descriptor is checked for null before its id
       // is read, and Contains only sees an id that parsed. Each of these failures returns the
       // default Pong rather than raising an error.
-      if(descriptor==null || !ShortId.TryParse(SharedHolder032.Invoke(descriptor), out ShortId programId) || !Contains(programId)){
-        return InstanceHolder56.Call(this).Serialize<Pong>(pong, compress);
+      if(descriptor==null || !ShortId.TryParse(ProgramDescriptorProgramId.Invoke(descriptor), out ShortId programId) || !Contains(programId)){
+        return ClusterClientSerial.Call(this).Serialize<Pong>(pong, compress);
       }
       IArchiveService archive=GetBin(programId.Key);
       // The Pong is built again rather than changed, so its timestamp is taken a second time,
       // after the archive lookup.
-      pong=InstanceHolder204.Call(InstanceHolder52.Call(this), IdFormatter.Parse(ItemToken.Call(this)), DateTime.UtcNow.Ticks,
+      pong=InstanceHolder204.Call(ClusterClientRealm.Call(this), IdFormatter.Parse(ClusterClientRealmId.Call(this)), DateTime.UtcNow.Ticks,
         TrackConverter.Invoke(archive), EmbeddedData.ReadInt32(14172), "IDENTITY");
-      return InstanceHolder56.Call(this).Serialize<Pong>(pong, compress);
+      return ClusterClientSerial.Call(this).Serialize<Pong>(pong, compress);
     }
 
     /// <summary>
@@ -201,7 +201,7 @@ namespace Ledger{
       byte[] bytes,
       Compress compress,
       CancellationToken cancellationToken){
-      RegistrySet? registryInstance=InstanceHolder56.Call(this).Deserialize<RegistrySet>(bytes, compress);
+      RegistrySet? registryInstance=ClusterClientSerial.Call(this).Deserialize<RegistrySet>(bytes, compress);
       if(registryInstance == null){
         throw new IncidentException(IdentityFactory.Parse("0G0I9F2H"), Array.Empty<string>());
       }
@@ -210,12 +210,12 @@ namespace Ledger{
       // An empty set still produces a batch with no writes.
       var writes=new Collection<IWrite>();
       IStatistics statistics;
-      foreach(BelteRia.Registry.Interfaces.IBootStrap bootstrap in StaticHolder72.Invoke(registry)){
-        byte[] bootstrapBytes=InstanceHolder56.Call(this).Serialize<BootstrapConfig>(BootstrapConverter.Convert(bootstrap), (Compress)EmbeddedData.ReadInt32(14176));
+      foreach(BelteRia.Registry.Interfaces.IBootStrap bootstrap in BootProfileSetBootStraps.Invoke(registry)){
+        byte[] bootstrapBytes=ClusterClientSerial.Call(this).Serialize<BootstrapConfig>(BootstrapConverter.Convert(bootstrap), (Compress)EmbeddedData.ReadInt32(14176));
         writes.Add((IWrite)new WriteOperation(BootstrapSetTokens.Call(), bootstrapBytes, EmbeddedData.ReadInt32(14180), "IDENTITY"));
       }
-      foreach(BelteRia.Registry.Interfaces.IProfile profile in EntryDefaults.Invoke(registry)){
-        byte[] profileBytes=InstanceHolder56.Call(this).Serialize<StoredProfile>(ProfileConverter.Convert(profile), (Compress)EmbeddedData.ReadInt32(14184));
+      foreach(BelteRia.Registry.Interfaces.IProfile profile in BootProfileSetProfiles.Invoke(registry)){
+        byte[] profileBytes=ClusterClientSerial.Call(this).Serialize<StoredProfile>(ProfileConverter.Convert(profile), (Compress)EmbeddedData.ReadInt32(14184));
         writes.Add((IWrite)new WriteOperation(ProbeSetTokens.Call(), profileBytes, EmbeddedData.ReadInt32(14188), "IDENTITY"));
       }
       // One Write call sends the bootstraps and the profiles together in one batch instead of
@@ -223,7 +223,7 @@ namespace Ledger{
       statistics=Write(new WriteBatch(writes, new Collection<IDelete>(),
         new ContinuumRevision("", (Acidity)EmbeddedData.ReadInt32(14192), EmbeddedData.ReadInt32(14196), "IDENTITY"),
         EmbeddedData.ReadInt32(14200), "IDENTITY"), cancellationToken);
-      return InstanceHolder56.Call(this).Serialize<StatisticsGroup>(StatisticsConverter.Convert(statistics), compress);
+      return ClusterClientSerial.Call(this).Serialize<StatisticsGroup>(StatisticsConverter.Convert(statistics), compress);
     }
 
     /// <summary>
@@ -236,7 +236,7 @@ namespace Ledger{
       Compress compress,
       bool isMappedTrail,
       CancellationToken cancellationToken){
-      CodeApi? codeInstance=InstanceHolder56.Call(this).Deserialize<CodeApi>(bytes, compress);
+      CodeApi? codeInstance=ClusterClientSerial.Call(this).Deserialize<CodeApi>(bytes, compress);
       if(codeInstance is null){
         throw new IncidentException(IdentityFactory.Parse("0G0I9F2H"), Array.Empty<string>());
       }
@@ -248,7 +248,7 @@ namespace Ledger{
         throw new IncidentException(identifier, parameters);
       }
       ICode code=GetSpread((IProgramBinder)new CodeBundle(programId)).Bind(payload, isMappedTrail, cancellationToken);
-      return InstanceHolder56.Call(this).Serialize<Code>(CodeConverter.Convert(code), compress);
+      return ClusterClientSerial.Call(this).Serialize<Code>(CodeConverter.Convert(code), compress);
     }
 
     /// <summary>
@@ -259,15 +259,15 @@ namespace Ledger{
     private Deposit BuildRequest(
       DepositHandle handle,
       CancellationToken cancellationToken){
-      IProgramKeyed keyed=InstanceHolder662.Invoke(GetBin(InstanceHolder74.Invoke(handle)), InstanceHolder74.Invoke(handle),
-        ModuleMarkerAC.Invoke(handle), StaticHolder27.Invoke(handle), AudioDefaults.Invoke(handle));
+      IProgramKeyed keyed=ArchiveServiceZip.Invoke(GetBin(DepositHandleProgramKey.Invoke(handle)), DepositHandleProgramKey.Invoke(handle),
+        DepositHandleRevisionKey.Invoke(handle), DepositHandleTransitionKey.Invoke(handle), DepositHandleEncoded.Invoke(handle));
       // All later fields are read from what Forward returns, so the record reflects the forwarded
       // state and not the object that was built.
       keyed=Forward(keyed, cancellationToken);
-      return new ProgramRecord2(AddressDefaults.Invoke(keyed),
-        SessionToken.Invoke(ProgramStateAccessor.Invoke(keyed)),
-        SchemaCache2.Invoke(ProgramStateAccessor.Invoke(keyed)),
-        StateFlagAccessor.Invoke(ProgramStateAccessor.Invoke(keyed)),
+      return new ProgramRecord2(ProgramKeyedProgramKey.Invoke(keyed),
+        ZipKeyRevisionKey.Invoke(ProgramStateAccessor.Invoke(keyed)),
+        ZipKeyTransitionKey.Invoke(ProgramStateAccessor.Invoke(keyed)),
+        ZipKeyZip.Invoke(ProgramStateAccessor.Invoke(keyed)),
         EmbeddedData.ReadInt32(14212), "IDENTITY");
     }
 
@@ -281,13 +281,13 @@ namespace Ledger{
       Compress compress,
       bool isMappedTrail,
       CancellationToken cancellationToken){
-      BeginRequest? beginInstance=InstanceHolder56.Call(this).Deserialize<BeginRequest>(bytes, compress);
+      BeginRequest? beginInstance=ClusterClientSerial.Call(this).Deserialize<BeginRequest>(bytes, compress);
       if(beginInstance == null){
         throw new IncidentException(IdentityFactory.Parse("5M3U3WAH"), Array.Empty<string>());
       }
       BeginRequest payload=beginInstance;
-      IContinuum continuum=InstanceHolder29.Call(this).StartApi((IBeginApi)payload, isMappedTrail, cancellationToken);
-      return InstanceHolder56.Call(this).Serialize<ContinuumRevision>(ContinuumConverter.Convert(continuum), compress);
+      IContinuum continuum=ClusterClientTransactor.Call(this).StartApi((IBeginApi)payload, isMappedTrail, cancellationToken);
+      return ClusterClientSerial.Call(this).Serialize<ContinuumRevision>(ContinuumConverter.Convert(continuum), compress);
     }
   }
 }

@@ -1,8 +1,8 @@
 /*
  * Routes serialized requests for the ApiRouter partial class. Each private Process method decodes
- * its byte payload with the serializer from InstanceHolder56.Get(this) and rejects a null result
+ * its byte payload with the serializer from ClusterClientSerial.Get(this) and rejects a null result
  * with an IncidentException. It then hands the request to the transactor from
- * InstanceHolder29.Get(this), or to an archive chosen by GetArchive. It converts the handler's
+ * ClusterClientTransactor.Get(this), or to an archive chosen by GetArchive. It converts the handler's
  * interface result to a concrete type and encodes it with the same compress setting it used to
  * decode. Forward, Pull and Fetch work on interface objects instead of bytes. Compile stores an
  * IncidentException as a one-item WriteBatch and answers with the new incident id, or with a
@@ -21,16 +21,16 @@ namespace Ledger
         private byte[] ProcessContinuum(
             byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
         {
-            TransitionHolder? request = InstanceHolder56.Get(this).Deserialize<TransitionHolder>(data, compress);
+            TransitionHolder? request = ClusterClientSerial.Get(this).Deserialize<TransitionHolder>(data, compress);
             // A payload that decodes to null becomes an IncidentException with code 5M3U3WAH and
             // no arguments; most handlers below repeat this check with the same code.
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             TransitionHolder transition = request;
-            BelteRia.Acid.Interfaces.IContinuum continuum = InstanceHolder29.Get(this).ConnectApi(transition, validate, cancellationToken);
+            BelteRia.Acid.Interfaces.IContinuum continuum = ClusterClientTransactor.Get(this).ConnectApi(transition, validate, cancellationToken);
             // The reply uses the caller's compress value, so a request sent compressed gets a
             // compressed answer.
-            return InstanceHolder56.Get(this).Serialize<ContinuumRevision>(
+            return ClusterClientSerial.Get(this).Serialize<ContinuumRevision>(
                 ContinuumConverter.Convert(continuum), compress);
         }
 
@@ -42,12 +42,12 @@ namespace Ledger
         private byte[] ProcessTransaction(
             byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
         {
-            ProgramStamp? request = InstanceHolder56.Get(this).Deserialize<ProgramStamp>(data, compress);
+            ProgramStamp? request = ClusterClientSerial.Get(this).Deserialize<ProgramStamp>(data, compress);
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             ProgramStamp stamp = request;
-            ITransactionRecord record = ModuleMarkerCC.Invoke(InstanceHolder29.Get(this), stamp, validate, cancellationToken);
-            return InstanceHolder56.Get(this).Serialize<Revision>(
+            ITransactionRecord record = WriterHostBeginTrack.Invoke(ClusterClientTransactor.Get(this), stamp, validate, cancellationToken);
+            return ClusterClientSerial.Get(this).Serialize<Revision>(
                 RevisionConverter.Convert(record), compress);
 
         }
@@ -60,12 +60,12 @@ namespace Ledger
         private byte[] ProcessContinuumApi(
             byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
         {
-            RevisionApi? request = InstanceHolder56.Get(this).Deserialize<RevisionApi>(data, compress);
+            RevisionApi? request = ClusterClientSerial.Get(this).Deserialize<RevisionApi>(data, compress);
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             RevisionApi revisionApi = request;
-            ITransactionDefinition definition = InstanceHolder29.Get(this).AttachContinuumApi(revisionApi, validate, cancellationToken);
-            return InstanceHolder56.Get(this).Serialize<Transaction>(TransactionConverter.Convert(definition), compress);
+            ITransactionDefinition definition = ClusterClientTransactor.Get(this).AttachContinuumApi(revisionApi, validate, cancellationToken);
+            return ClusterClientSerial.Get(this).Serialize<Transaction>(TransactionConverter.Convert(definition), compress);
         }
 
         /// <summary>
@@ -78,13 +78,13 @@ namespace Ledger
         {
             this.logger.LogInformation("Tracked Deserialize");
             TransitionHolder? request =
-                InstanceHolder56.Get(this).Deserialize<TransitionHolder>(data, compress);
+                ClusterClientSerial.Get(this).Deserialize<TransitionHolder>(data, compress);
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             TransitionHolder transition = request;
             this.logger.LogInformation("Tracked Transactor.Track");
-            BelteRia.Acid.Interfaces.IContinuum continuum = InstanceHolder29.Get(this).SuspendApi(transition, validate, cancellationToken);
-            return InstanceHolder56.Get(this).Serialize<ContinuumRevision>(ContinuumConverter.Convert(continuum), compress);
+            BelteRia.Acid.Interfaces.IContinuum continuum = ClusterClientTransactor.Get(this).SuspendApi(transition, validate, cancellationToken);
+            return ClusterClientSerial.Get(this).Serialize<ContinuumRevision>(ContinuumConverter.Convert(continuum), compress);
         }
 
         /// <summary>
@@ -93,12 +93,12 @@ namespace Ledger
         /// </summary>
         private byte[] ProcessRead(byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
         {
-            TransitionHolder? request = InstanceHolder56.Get(this).Deserialize<TransitionHolder>(data, compress);
+            TransitionHolder? request = ClusterClientSerial.Get(this).Deserialize<TransitionHolder>(data, compress);
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             TransitionHolder transition = request;
-            BelteRia.Acid.Interfaces.IContinuum continuum = InstanceHolder29.Get(this).ResumeApi(transition, validate, cancellationToken);
-            return InstanceHolder56.Get(this).Serialize<ContinuumRevision>(
+            BelteRia.Acid.Interfaces.IContinuum continuum = ClusterClientTransactor.Get(this).ResumeApi(transition, validate, cancellationToken);
+            return ClusterClientSerial.Get(this).Serialize<ContinuumRevision>(
                 ContinuumConverter.Convert(continuum), compress);
         }
 
@@ -109,13 +109,13 @@ namespace Ledger
         private byte[] ProcessDelete(
             byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
         {
-            SyncRecord? request = InstanceHolder56.Get(this).Deserialize<SyncRecord>(data, compress);
+            SyncRecord? request = ClusterClientSerial.Get(this).Deserialize<SyncRecord>(data, compress);
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             SyncRecord record = request;
             ISyncSession2 session = SyncSessionFactory.Invoke(
-                InstanceHolder29.Get(this), record, validate, cancellationToken);
-            return InstanceHolder56.Get(this).Serialize<SyncProgram>(
+                ClusterClientTransactor.Get(this), record, validate, cancellationToken);
+            return ClusterClientSerial.Get(this).Serialize<SyncProgram>(
                 SyncProgramConverter.Convert(session), compress);
         }
 
@@ -127,9 +127,9 @@ namespace Ledger
         public IProgramKeyed Forward(IProgramKeyed keyed, System.Threading.CancellationToken cancellationToken)
         {
             BelteRia.Identity.ShortId id;
-            if (!BelteRia.Identity.ShortId.TryParse(AddressDefaults.Invoke(keyed), out id))
+            if (!BelteRia.Identity.ShortId.TryParse(ProgramKeyedProgramKey.Invoke(keyed), out id))
                 throw new IncidentException(IdentityFactory.Resolve("WVJZF80P"), System.Array.Empty<string>());
-            return HeaderToken.Invoke(
+            return ArchiveServicePush.Invoke(
                 GetBin(IdentityConverter.Resolve(id)), keyed, cancellationToken);
         }
 
@@ -141,15 +141,15 @@ namespace Ledger
         private byte[] ProcessUpdate(
             byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
         {
-            ZipKeyRecord? request = InstanceHolder56.Get(this).Deserialize<ZipKeyRecord>(data, compress);
+            ZipKeyRecord? request = ClusterClientSerial.Get(this).Deserialize<ZipKeyRecord>(data, compress);
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("HVS2UQCR"), System.Array.Empty<string>());
             ZipKeyRecord record = request;
             // record is replaced by the converted result of ModuleMarkerBB, so the reply carries
             // that result rather than the record that was sent.
-            record = ZipKeyRecordConverter.Convert(ModuleMarkerBB.Invoke
-                (GetBin(SharedHolder502.Invoke(record)), record, validate, cancellationToken));
-            return InstanceHolder56.Get(this).Serialize(record, compress);
+            record = ZipKeyRecordConverter.Convert(ArchiveServicePush.Invoke
+                (GetBin(ProgramKeyedProgramKey.Invoke(record)), record, validate, cancellationToken));
+            return ClusterClientSerial.Get(this).Serialize(record, compress);
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace Ledger
         /// </summary>
         public IKeyedRecord Pull(IKeyedRecord record, System.Threading.CancellationToken cancellationToken)
         {
-            return ParserDefaults.Invoke(
+            return ArchiveServicePull.Invoke(
                 GetBin(
                     EmbeddedData.ReadInt64(14216)), record, cancellationToken);
         }
@@ -172,14 +172,14 @@ namespace Ledger
             byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
         {
             ZipKeyList? request =
-                InstanceHolder56.Get(this).Deserialize<ZipKeyList>(
+                ClusterClientSerial.Get(this).Deserialize<ZipKeyList>(
                     data, compress);
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("0RM04O58"), System.Array.Empty<string>());
             ZipKeyList list = request;
-            list = ZipKeyListConverter.Convert(InstanceHolder98.Invoke(
+            list = ZipKeyListConverter.Convert(ArchiveServicePull.Invoke(
                 GetBin(EmbeddedData.ReadInt64(14224)), list, validate, cancellationToken));
-            return InstanceHolder56.Get(this).Serialize(list, compress);
+            return ClusterClientSerial.Get(this).Serialize(list, compress);
         }
 
         /// <summary>
@@ -189,13 +189,13 @@ namespace Ledger
         private byte[] ProcessRemove(
             byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
         {
-            ZipKeyRecord? request = InstanceHolder56.Get(this).Deserialize<ZipKeyRecord>(data, compress);
+            ZipKeyRecord? request = ClusterClientSerial.Get(this).Deserialize<ZipKeyRecord>(data, compress);
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("HVS2UQCR"), System.Array.Empty<string>());
             ZipKeyRecord record = request;
-            record = ZipKeyRecordConverter.Convert(RecordRemover.Invoke(
-                InstanceHolder29.Get(this), record, validate, cancellationToken));
-            return InstanceHolder56.Get(this).Serialize(record, compress);
+            record = ZipKeyRecordConverter.Convert(WriterHostPush.Invoke(
+                ClusterClientTransactor.Get(this), record, validate, cancellationToken));
+            return ClusterClientSerial.Get(this).Serialize(record, compress);
         }
 
         /// <summary>
@@ -205,20 +205,20 @@ namespace Ledger
         private byte[] ProcessCommit(byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
         {
             ZipKeyList? request =
-                InstanceHolder56.Get(this).Deserialize<ZipKeyList>(
+                ClusterClientSerial.Get(this).Deserialize<ZipKeyList>(
                     data, compress);
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("0RM04O58"), System.Array.Empty<string>());
             ZipKeyList list = request;
-            list = ZipKeyListConverter.Convert(JournalWriter.Invoke(
-                InstanceHolder29.Get(this), list, validate, cancellationToken));
-            return InstanceHolder56.Get(this).Serialize(list, compress);
+            list = ZipKeyListConverter.Convert(WriterHostPull.Invoke(
+                ClusterClientTransactor.Get(this), list, validate, cancellationToken));
+            return ClusterClientSerial.Get(this).Serialize(list, compress);
         }
 
         /// <summary>
         /// Builds a new ContractBundle for the id with an empty descriptor collection, and with a
         /// Track and numbers read from EmbeddedData. EnvelopeSetRecords then processes it through
-        /// the transactor, and StaticHolder53 receives the result via DecimalToken. The returned
+        /// the transactor, and StaticHolder53 receives the result via ContractBindingContracts. The returned
         /// binding is the one from EnvelopeSetRecords, not the freshly built bundle.
         /// </summary>
         public IContractBinding Fetch(BelteRia.Identity.ShortId id, System.Threading.CancellationToken cancellationToken)
@@ -226,9 +226,9 @@ namespace Ledger
             IContractBinding binding = new ContractBundle(IdFormatter.Resolve(id),
                 new System.Collections.ObjectModel.Collection<IProgramDescriptor>(), (BelteRia.Reference.Track)EmbeddedData.ReadInt32(14232),
                 EmbeddedData.ReadInt32(14236), "IDENTITY");
-            binding = EnvelopeSetRecords.Invoke(InstanceHolder29.Get(this), binding, cancellationToken);
-            StaticHolder53.Invoke(InstanceHolder264.Invoke(
-                InstanceHolder56.Get(this)), DecimalToken.Invoke(binding));
+            binding = WriterHostContract.Invoke(ClusterClientTransactor.Get(this), binding, cancellationToken);
+            BindingBaseAppend.Invoke(BinaryCodecContracts.Invoke(
+                ClusterClientSerial.Get(this)), ContractBindingContracts.Invoke(binding));
             return binding;
         }
 
@@ -238,16 +238,16 @@ namespace Ledger
             // Identity request: the decoded ContractBundle is passed first to SharedHolder13
             // through the transactor, and the rest works on the binding that call returns.
             ContractBundle? request =
-                InstanceHolder56.Get(this).Deserialize<ContractBundle>(
+                ClusterClientSerial.Get(this).Deserialize<ContractBundle>(
                     data, compress);
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             IContractBinding binding = request;
-            binding = SharedHolder13.Invoke(InstanceHolder29.Get(this), binding, validate, cancellationToken);
+            binding = WriterHostContract.Invoke(ClusterClientTransactor.Get(this), binding, validate, cancellationToken);
             // A Track other than the default from PhoneDefaults returns the binding at once, with
             // no archive lookup; only a default Track goes on to the key parsing below.
-            if (PhoneDefaults.Invoke(binding) != default(BelteRia.Reference.Track))
-                return InstanceHolder56.Get(this)
+            if (ContractBindingTrack.Invoke(binding) != default(BelteRia.Reference.Track))
+                return ClusterClientSerial.Get(this)
                     .Serialize<ContractBundle>(
                         ContractBundleConverter.Convert(binding), compress);
             BelteRia.Identity.ShortId id;
@@ -265,8 +265,8 @@ namespace Ledger
             // The archive for the parsed key yields a Track through TrackConverter. LedgerDefaults
             // receives it with the binding before the binding is converted and encoded.
             IArchiveService archive = GetBin(id.Key);
-            LedgerDefaults.Invoke(binding, TrackConverter.Invoke(archive));
-            return InstanceHolder56.Get(this).Serialize<ContractBundle>(
+            ContractBindingTrackSetter.Invoke(binding, TrackConverter.Invoke(archive));
+            return ClusterClientSerial.Get(this).Serialize<ContractBundle>(
                 ContractBundleConverter.Convert(binding), compress);
         }
 
@@ -278,22 +278,22 @@ namespace Ledger
         public IRecordBinary Compile(IncidentException incident, BelteRia.Reference.Compress compress, System.Threading.CancellationToken cancellationToken)
         {
             BelteRia.Identity.ShortId incidentId = BelteRia.Identity.ShortId.CreateRandom();
-            IRecordBinary payload = GuardHolder.Invoke(this.context, incidentId, incident, System.Array.Empty<IProgramInfo>(),
+            IRecordBinary payload = IncidentServiceRecord.Invoke(this.context, incidentId, incident, System.Array.Empty<IProgramInfo>(),
                 (BelteRia.Reference.Compress)EmbeddedData.ReadInt32(14248));
-            WriteOperation operation = new WriteOperation(ModuleMarkerBY.Invoke(payload),
-                SharedHolder40.Invoke(payload), EmbeddedData.ReadInt32(14252), "IDENTITY");
+            WriteOperation operation = new WriteOperation(RecordBinaryPcr.Invoke(payload),
+                RecordBinaryBinary.Invoke(payload), EmbeddedData.ReadInt32(14252), "IDENTITY");
             string revisionKey = string.Empty;
             // A revision key is set only when FlushQueue gives a non-null string that differs
             // ordinally from the formatted ShortId.Empty; null or that empty form leave
             // revisionKey empty. A different string that fails to parse throws YE3I5328, passing
             // the original incident along.
-            if (FlushQueue.Invoke(incident) != null && string.CompareOrdinal(
-                    FlushQueue.Invoke(incident),
+            if (IncidentExceptionTransactionId.Invoke(incident) != null && string.CompareOrdinal(
+                    IncidentExceptionTransactionId.Invoke(incident),
                     IdFormatter.Resolve(BelteRia.Identity.ShortId.Empty)) !=
                 0)
             {
                 BelteRia.Identity.ShortId parsedId;
-                if (!BelteRia.Identity.ShortId.TryParse(FlushQueue.Invoke(incident), out parsedId))
+                if (!BelteRia.Identity.ShortId.TryParse(IncidentExceptionTransactionId.Invoke(incident), out parsedId))
                     throw new IncidentException(IdentityFactory.Resolve("YE3I5328"), incident,
                         System.Array.Empty<string>());
                 // Formatting the parsed id again through IdFormatter gives the key in the form
@@ -318,7 +318,7 @@ namespace Ledger
                 PcrRecord record = new PcrRecord(
                     IdFormatter.Resolve(incidentId),
                     EmbeddedData.ReadInt32(14268), "IDENTITY");
-                byte[] serialized = InstanceHolder56.Get(this)
+                byte[] serialized = ClusterClientSerial.Get(this)
                     .Serialize<PcrRecord>(
                         record, compress);
                 return new SchemaRequest(RequestKeySource.Get(), serialized,
@@ -328,7 +328,7 @@ namespace Ledger
             {
                 // Any exception from the write or encoding becomes an error reply with code
                 // P7M90Y2R instead of being thrown, so a failed store still yields an answer.
-                return ForwardingHelper.RequestResponse(InstanceHolder56.Get(this), "P7M90Y2R", ex, compress);
+                return ForwardingHelper.RequestResponse(ClusterClientSerial.Get(this), "P7M90Y2R", ex, compress);
             }
         }
 
@@ -339,12 +339,12 @@ namespace Ledger
         /// </summary>
         private byte[] ProcessQuery(byte[] data, BelteRia.Reference.Compress compress, System.Threading.CancellationToken cancellationToken)
         {
-            ReadQuery? request = InstanceHolder56.Get(this).Deserialize<ReadQuery>(data, compress);
+            ReadQuery? request = ClusterClientSerial.Get(this).Deserialize<ReadQuery>(data, compress);
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("IT4TW8QI"), System.Array.Empty<string>());
             ReadQuery query = request;
             BelteRia.Bind.Interfaces.IGraph graph = this.Read(query, cancellationToken);
-            return InstanceHolder56.Get(this).Serialize<GraphSource2>(
+            return ClusterClientSerial.Get(this).Serialize<GraphSource2>(
                 GraphWrapper.Convert(graph), compress);
         }
     }

@@ -34,68 +34,68 @@ namespace Ledger
         {
             // The same dictionary drives the first and last passes, so both see the same set of
             // programs.
-            Dictionary<ShortId, IProgramRef> programs = WalReader.Get(profile);
+            Dictionary<ShortId, IProgramRef> programs = ProfileLoad.Get(profile);
             foreach (IProgramRef program in programs.Values)
             {
                 // The duplicate check runs per program before that program is registered, so
                 // earlier programs in this loop have already been handled when a later one is
                 // rejected.
-                if (Contains(StatsCollector.Get(program)))
+                if (Contains(ProgramRefId.Get(program)))
                 {
-                    throw new IncidentException(IdentityFactory.Create("P28021IE"), StatsCollector.Get(program), Array.Empty<string>());
+                    throw new IncidentException(IdentityFactory.Create("P28021IE"), ProgramRefId.Get(program), Array.Empty<string>());
                 }
-                if ((byte)SharedHolder14.Get(program) == EmbeddedData.ReadInt32(14600))
+                if ((byte)ProgramRefKind.Get(program) == EmbeddedData.ReadInt32(14600))
                 {
                     // Only programs whose byte matches the embedded value reach Fetch, and the
                     // cancellation token is passed through to it.
-                    IContractBinding contract = Fetch(StatsCollector.Get(program), cancellationToken);
-                    RegisterAsset(resolver.ResolveRecord(InstanceHolder56.From(this), HeaderDefaults.Get(program)), context, StatsCollector.Get(program), PhoneDefaults.Get(contract), EmbeddedData.ReadInt32(14604) != 0);
+                    IContractBinding contract = Fetch(ProgramRefId.Get(program), cancellationToken);
+                    RegisterAsset(resolver.ResolveRecord(ClusterClientSerial.From(this), ProgramRefAccount.Get(program)), context, ProgramRefId.Get(program), ContractBindingTrack.Get(contract), EmbeddedData.ReadInt32(14604) != 0);
                 }
             }
             // Maps each page's EntryKey to whether it took the parameter path; the third pass
             // reads it back, and Add throws ArgumentException if the same key appears twice, even
             // under different settings.
             Dictionary<string, bool> usesParameters = new Dictionary<string, bool>();
-            foreach (IExecutionSettings settings in InstanceHolder093.Get(profile))
+            foreach (IExecutionSettings settings in ProfileConfigurations.Get(profile))
             {
                 // Rejects settings whose id already has an appliance allocation; the id is built
                 // from the SortDefaults string here, but the third pass must parse that same
                 // string.
-                if (TryGet(IdentityFactory.Create(SortDefaults.Get(settings)), out IApplianceAllocation existing))
+                if (TryGet(IdentityFactory.Create(ExecutionSettingsLinearId8.Get(settings)), out IApplianceAllocation existing))
                 {
                     ShortId errorId = IdentityFactory.Create("SZAB95OH");
                     string[] errorArgs = new string[EmbeddedData.ReadInt32(14608)];
-                    errorArgs[EmbeddedData.ReadInt32(14612)] = SortDefaults.Get(settings);
+                    errorArgs[EmbeddedData.ReadInt32(14612)] = ExecutionSettingsLinearId8.Get(settings);
                     throw new IncidentException(errorId, errorArgs);
                 }
                 // Allocations are gathered per settings entry and handed to one background import
                 // below.
                 Collection<IAllocationRecord> allocations = new Collection<IAllocationRecord>();
-                foreach (IPageRecord page in LogDefaults.Get(settings))
+                foreach (IPageRecord page in ExecutionSettingsPrograms.Get(settings))
                 {
                     // A non-blank location is compared with "$usePars" using the embedded
                     // comparison mode; a blank one takes an embedded default flag.
-                    bool usesParams = !string.IsNullOrWhiteSpace(ProtectedHolder21.Get(page)) && ProtectedHolder21.Get(page).Length != 0
-                        ? string.Compare(ProtectedHolder21.Get(page), "$usePars", (StringComparison)EmbeddedData.ReadInt32(14616)) == EmbeddedData.ReadInt32(14620)
+                    bool usesParams = !string.IsNullOrWhiteSpace(PageRecordLocation.Get(page)) && PageRecordLocation.Get(page).Length != 0
+                        ? string.Compare(PageRecordLocation.Get(page), "$usePars", (StringComparison)EmbeddedData.ReadInt32(14616)) == EmbeddedData.ReadInt32(14620)
                         : EmbeddedData.ReadInt32(14624) != 0;
                     List<IFileContent> files = new List<IFileContent>();
                     // The flag is recorded before any file is read, so a duplicate key fails
                     // before I/O.
-                    usesParameters.Add(EntryKey.Get(page), usesParams);
+                    usesParameters.Add(PageRecordLinearId8.Get(page), usesParams);
                     if (usesParams)
                     {
                         // The page name is split with a separator and options read from embedded
                         // data, and the part count must equal an embedded value or the raw name is
                         // reported.
-                        string[] parts = InstanceHolder562.Get(page).Split((char)EmbeddedData.ReadInt32(14628), (StringSplitOptions)EmbeddedData.ReadInt32(14632));
-                        if ((int)ArrayMetrics.Count(parts) != EmbeddedData.ReadInt32(14636))
+                        string[] parts = PageRecordName.Get(page).Split((char)EmbeddedData.ReadInt32(14628), (StringSplitOptions)EmbeddedData.ReadInt32(14632));
+                        if ((int)StringArrayLongLength.Count(parts) != EmbeddedData.ReadInt32(14636))
                         {
                             ShortId errorId = IdentityFactory.Create("O9C8NM4M");
                             string[] errorArgs = new string[EmbeddedData.ReadInt32(14640)];
-                            errorArgs[EmbeddedData.ReadInt32(14644)] = InstanceHolder562.Get(page);
+                            errorArgs[EmbeddedData.ReadInt32(14644)] = PageRecordName.Get(page);
                             throw new IncidentException(errorId, errorArgs);
                         }
-                        if (!ShortId.TryParse(EntryKey.Get(page), out ShortId entryId))
+                        if (!ShortId.TryParse(PageRecordLinearId8.Get(page), out ShortId entryId))
                         {
                             ShortId errorId = IdentityFactory.Create("2FH9YEMC");
                             string[] errorArgs = new string[EmbeddedData.ReadInt32(14648)];
@@ -128,7 +128,7 @@ namespace Ledger
                         // The key list is resolved through InstanceHolder424, and every returned
                         // key's payload is unpacked as an archive and appended to this page's
                         // files.
-                        foreach (ZipKey key in AliasHolder.Get(InstanceHolder424.Get(InstanceHolder29.From(this), keyList, cancellationToken)))
+                        foreach (ZipKey key in KeyedRecordCollection.Get(WriterHostPull.Get(ClusterClientTransactor.From(this), keyList, cancellationToken)))
                         {
                             files.AddRange(ZipArchives.ReadArchiveBytes(ZipKeyPayload.Get(key)));
                         }
@@ -137,18 +137,18 @@ namespace Ledger
                     {
                         // The location must form a Uri of the embedded kind before any file is
                         // read.
-                        if (!Uri.TryCreate(ProtectedHolder21.Get(page), (UriKind)EmbeddedData.ReadInt32(14712), out Uri location))
+                        if (!Uri.TryCreate(PageRecordLocation.Get(page), (UriKind)EmbeddedData.ReadInt32(14712), out Uri location))
                         {
                             ShortId errorId = IdentityFactory.Create("SR0X89D0");
                             string[] errorArgs = new string[EmbeddedData.ReadInt32(14716)];
-                            errorArgs[EmbeddedData.ReadInt32(14720)] = ProtectedHolder21.Get(page);
+                            errorArgs[EmbeddedData.ReadInt32(14720)] = PageRecordLocation.Get(page);
                             throw new IncidentException(errorId, errorArgs);
                         }
                         // Example on Unix: location "/srv/data", entry key "A1" and name "page"
                         // give "/srv/data/A1/page.data"; a rooted entry key would replace the
                         // location entirely in Path.Combine.
-                        string folder = Path.Combine(ProtectedHolder21.Get(page), EntryKey.Get(page));
-                        string dataPath = $"{folder}{Path.DirectorySeparatorChar}{InstanceHolder562.Get(page)}.data";
+                        string folder = Path.Combine(PageRecordLocation.Get(page), PageRecordLinearId8.Get(page));
+                        string dataPath = $"{folder}{Path.DirectorySeparatorChar}{PageRecordName.Get(page)}.data";
                         files.AddRange(ZipArchives.ReadArchive(dataPath));
                     }
                     try
@@ -156,14 +156,14 @@ namespace Ledger
                         // Each page gets a fresh random id. The last argument is an embedded flag
                         // when NamingHolder equals one embedded value, and otherwise is true only
                         // when it equals a second one.
-                        allocations.Add(ApplianceIsolator.CreateIsolationRecord(ownerId, ShortId.CreateRandom(), settings, page, InstanceHolder562.Get(page), files, (int)NamingHolder.Get(settings) == EmbeddedData.ReadInt32(14732) ? EmbeddedData.ReadInt32(14740) != 0 : (int)NamingHolder.Get(settings) == EmbeddedData.ReadInt32(14736)));
+                        allocations.Add(ApplianceIsolator.CreateIsolationRecord(ownerId, ShortId.CreateRandom(), settings, page, PageRecordName.Get(page), files, (int)ExecutionSettingsTrack.Get(settings) == EmbeddedData.ReadInt32(14732) ? EmbeddedData.ReadInt32(14740) != 0 : (int)ExecutionSettingsTrack.Get(settings) == EmbeddedData.ReadInt32(14736)));
                     }
                     catch (Exception ex)
                     {
                         ShortId errorId = IdentityFactory.Create("S7V782L7");
                         Exception inner = ex;
                         string[] errorArgs = new string[EmbeddedData.ReadInt32(14744)];
-                        errorArgs[EmbeddedData.ReadInt32(14748)] = ProtectedHolder21.Get(page);
+                        errorArgs[EmbeddedData.ReadInt32(14748)] = PageRecordLocation.Get(page);
                         throw new IncidentException(errorId, inner, errorArgs);
                     }
                 }
@@ -171,35 +171,35 @@ namespace Ledger
                 // CultureNotFoundException for an unknown culture name.
                 if (allocations.Count != 0)
                 {
-                    ImportInBackground(this, new ApplianceProfile(IdentityFactory.Create(SortDefaults.Get(settings)), new CultureInfo(InstanceHolder712.Get(settings)), TreeToken.Get(settings), WriterHolder.Get(settings), NamingHolder.Get(settings), SharedHolder39.Get(SharedHolder09.Get(settings)), allocations), SharedHolder132.Get(settings), cancellationToken);
+                    ImportInBackground(this, new ApplianceProfile(IdentityFactory.Create(ExecutionSettingsLinearId8.Get(settings)), new CultureInfo(ExecutionSettingsCulture.Get(settings)), ExecutionSettingsCsMeta.Get(settings), ExecutionSettingsCsContent.Get(settings), ExecutionSettingsTrack.Get(settings), PartitionInfo2Mounting.Get(ExecutionSettingsMemory.Get(settings)), allocations), ExecutionSettingsWait.Get(settings), cancellationToken);
                 }
             }
             // Registration runs only after every settings entry has been allocated without error.
-            foreach (IExecutionSettings settings in InstanceHolder093.Get(profile))
+            foreach (IExecutionSettings settings in ProfileConfigurations.Get(profile))
             {
-                if (!ShortId.TryParse(SortDefaults.Get(settings), out ShortId settingsId))
+                if (!ShortId.TryParse(ExecutionSettingsLinearId8.Get(settings), out ShortId settingsId))
                 {
                     ShortId errorId = IdentityFactory.Create("HDU8R4P4");
                     string[] errorArgs = new string[EmbeddedData.ReadInt32(14752)];
-                    errorArgs[EmbeddedData.ReadInt32(14756)] = SortDefaults.Get(settings);
+                    errorArgs[EmbeddedData.ReadInt32(14756)] = ExecutionSettingsLinearId8.Get(settings);
                     throw new IncidentException(errorId, errorArgs);
                 }
-                foreach (IPageRecord page in LogDefaults.Get(settings))
+                foreach (IPageRecord page in ExecutionSettingsPrograms.Get(settings))
                 {
                     // A page missing from the recorded flags throws instead of defaulting to
                     // either path.
-                    if (!usesParameters.TryGetValue(EntryKey.Get(page), out bool usesParams))
+                    if (!usesParameters.TryGetValue(PageRecordLinearId8.Get(page), out bool usesParams))
                     {
                         ShortId errorId = IdentityFactory.Create("IC7NG536");
                         string[] errorArgs = new string[EmbeddedData.ReadInt32(14760)];
-                        errorArgs[EmbeddedData.ReadInt32(14764)] = EntryKey.Get(page);
+                        errorArgs[EmbeddedData.ReadInt32(14764)] = PageRecordLinearId8.Get(page);
                         throw new IncidentException(errorId, errorArgs);
                     }
-                    if (!ShortId.TryParse(EntryKey.Get(page), out ShortId entryId))
+                    if (!ShortId.TryParse(PageRecordLinearId8.Get(page), out ShortId entryId))
                     {
                         ShortId errorId = IdentityFactory.Create("L4H1F0KZ");
                         string[] errorArgs = new string[EmbeddedData.ReadInt32(14768)];
-                        errorArgs[EmbeddedData.ReadInt32(14772)] = EntryKey.Get(page);
+                        errorArgs[EmbeddedData.ReadInt32(14772)] = PageRecordLinearId8.Get(page);
                         throw new IncidentException(errorId, errorArgs);
                     }
                     if (usesParams)
@@ -208,30 +208,30 @@ namespace Ledger
                         // it, and the archive service is not consulted.
                         if (fallbackSource == null)
                         {
-                            IArchiveService archive = StaticHolder70.Get(InstanceHolder29.From(this));
+                            IArchiveService archive = WriterHostTransactDepositor.Get(ClusterClientTransactor.From(this));
                             if (archive == null)
                             {
                                 ShortId errorId = IdentityFactory.Create("Q0ZELK0K");
                                 string[] errorArgs = new string[EmbeddedData.ReadInt32(14776)];
-                                errorArgs[EmbeddedData.ReadInt32(14780)] = EntryKey.Get(page);
+                                errorArgs[EmbeddedData.ReadInt32(14780)] = PageRecordLinearId8.Get(page);
                                 throw new IncidentException(errorId, errorArgs);
                             }
                             // Remove cuts an embedded-length run starting an embedded offset back
                             // from the end of the archive string, and throws
                             // ArgumentOutOfRangeException if the string is shorter than that
                             // offset.
-                            string project = FreeList.Get(archive);
-                            RegisterAsset(InstanceHolder56.From(this), entryId, settingsId, project.Remove(project.Length - EmbeddedData.ReadInt32(14784), EmbeddedData.ReadInt32(14788)), NamingHolder.Get(settings), CreateUriEntries(settingsId, page));
+                            string project = ArchiveServiceWritePath.Get(archive);
+                            RegisterAsset(ClusterClientSerial.From(this), entryId, settingsId, project.Remove(project.Length - EmbeddedData.ReadInt32(14784), EmbeddedData.ReadInt32(14788)), ExecutionSettingsTrack.Get(settings), CreateUriEntries(settingsId, page));
                         }
                         else
                         {
-                            RegisterAsset(InstanceHolder56.From(this), entryId, settingsId, fallbackSource, NamingHolder.Get(settings), EmbeddedData.ReadInt32(14792) != 0);
+                            RegisterAsset(ClusterClientSerial.From(this), entryId, settingsId, fallbackSource, ExecutionSettingsTrack.Get(settings), EmbeddedData.ReadInt32(14792) != 0);
                         }
                     }
                     else
                     {
                         // Non-parameter pages register against their own location string.
-                        RegisterAsset(InstanceHolder56.From(this), entryId, settingsId, ProtectedHolder21.Get(page), NamingHolder.Get(settings), CreateUriEntries(settingsId, page));
+                        RegisterAsset(ClusterClientSerial.From(this), entryId, settingsId, PageRecordLocation.Get(page), ExecutionSettingsTrack.Get(settings), CreateUriEntries(settingsId, page));
                     }
                 }
             }
@@ -239,9 +239,9 @@ namespace Ledger
             // byte matches a second embedded value.
             foreach (IProgramRef program in programs.Values)
             {
-                if ((byte)SharedHolder14.Get(program) == EmbeddedData.ReadInt32(14796))
+                if ((byte)ProgramRefKind.Get(program) == EmbeddedData.ReadInt32(14796))
                 {
-                    ShortId programId = StatsCollector.Get(program);
+                    ShortId programId = ProgramRefId.Get(program);
                     Advance(programId.Key, EmbeddedData.ReadInt32(14800));
                 }
             }
@@ -253,13 +253,13 @@ namespace Ledger
         /// </summary>
         private byte[] SerializeGraph(byte[] data, Compress compression, CancellationToken cancellationToken)
         {
-            ReadQuery query = InstanceHolder56.From(this).Deserialize<ReadQuery>(data, compression);
+            ReadQuery query = ClusterClientSerial.From(this).Deserialize<ReadQuery>(data, compression);
             if (query == null)
             {
                 throw new IncidentException(IdentityFactory.Create("IT4TW8QI"), Array.Empty<string>());
             }
             IGraph graph = Read(query, cancellationToken);
-            return InstanceHolder56.From(this).Serialize<GraphSource2>(GraphWrapper.Wrap(graph), compression);
+            return ClusterClientSerial.From(this).Serialize<GraphSource2>(GraphWrapper.Wrap(graph), compression);
         }
 
         /// <summary>
@@ -268,23 +268,23 @@ namespace Ledger
         /// </summary>
         private byte[] BuildBundleBytes(byte[] data, Compress compression, ShortId applianceId, CancellationToken cancellationToken)
         {
-            ProfileReference reference = InstanceHolder56.From(this).Deserialize<ProfileReference>(data, compression);
+            ProfileReference reference = ClusterClientSerial.From(this).Deserialize<ProfileReference>(data, compression);
             if (reference == null)
             {
                 throw new IncidentException(new ShortId("1ZDYCBAC"), Array.Empty<string>());
             }
             // The reference's string must equal this router's formatted ItemToken ordinally, and a
             // mismatch reports both values.
-            if (string.CompareOrdinal(InstanceHolder434.Get(StaticHolder18.Get(SharedHolder442.Get(reference))), IdFormatter.Format(ItemToken.From(this))) != 0)
+            if (string.CompareOrdinal(RealmLocationRealmId.Get(ProfileBoot.Get(ProfileBindingProfile.Get(reference))), IdFormatter.Format(ClusterClientRealmId.From(this))) != 0)
             {
                 ShortId errorId = new ShortId("QPWEVGF1");
                 string[] errorArgs = new string[EmbeddedData.ReadInt32(14804)];
-                errorArgs[EmbeddedData.ReadInt32(14808)] = InstanceHolder434.Get(StaticHolder18.Get(SharedHolder442.Get(reference)));
-                errorArgs[EmbeddedData.ReadInt32(14812)] = IdFormatter.Format(ItemToken.From(this));
+                errorArgs[EmbeddedData.ReadInt32(14808)] = RealmLocationRealmId.Get(ProfileBoot.Get(ProfileBindingProfile.Get(reference)));
+                errorArgs[EmbeddedData.ReadInt32(14812)] = IdFormatter.Format(ClusterClientRealmId.From(this));
                 throw new IncidentException(errorId, errorArgs);
             }
             // applianceId becomes the owner id of every isolation record created by Configure.
-            Configure(SharedHolder442.Get(reference), applianceId, cancellationToken);
+            Configure(ProfileBindingProfile.Get(reference), applianceId, cancellationToken);
             return Array.Empty<byte>();
         }
     }

@@ -27,7 +27,7 @@ public sealed partial class ApiRouter
         {
             foreach (IArchiveService bundle in bundleEntries)
             {
-                ISyncSession session = InstanceHolder29.Invoke(this).Parity(bundle.ProgramKey, bundle.Track, 0L, 0L, 0L);
+                ISyncSession session = ClusterClientTransactor.Invoke(this).Parity(bundle.ProgramKey, bundle.Track, 0L, 0L, 0L);
                 int index = fileRecords.BinarySearch(session);
                 if (index < 0)
                 {

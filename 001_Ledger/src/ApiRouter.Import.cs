@@ -31,16 +31,16 @@ public sealed partial class ApiRouter
                 Culture = profile.Culture.Name,
                 Title = allocation.Context,
                 Meta = allocation.Type.Location,
-                ApparatusId = Id8Key.Format(allocation.Requester),
-                ApplianceId = Id8Key.Format(profile.ApplianceId),
+                ApparatusId = ShortIdToString.Format(allocation.Requester),
+                ApplianceId = ShortIdToString.Format(profile.ApplianceId),
                 // The index matches program keys against the formatted id.
-                ProgramId = ShortId.TryParse(programId, out ShortId id) ? Id8Key.Format(id) : programId,
+                ProgramId = ShortId.TryParse(programId, out ShortId id) ? ShortIdToString.Format(id) : programId,
                 Allocated = DateTime.UtcNow,
             });
         }
         router.idIndex.Isolate(profile.ApplianceId, mounts);
 
-        IWriterHost host = InstanceHolder29.Invoke(router);
+        IWriterHost host = ClusterClientTransactor.Invoke(router);
         Task import = Task.Run(() =>
         {
             foreach (IAllocationRecord allocation in profile.Allocations)

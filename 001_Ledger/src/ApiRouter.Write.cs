@@ -13,11 +13,11 @@ public sealed partial class ApiRouter
 {
     private byte[] ProcessWrite(byte[] bytes, Compress compress, CancellationToken cancellationToken)
     {
-        WriteBatch? batch = InstanceHolder56.Call(this).Deserialize<WriteBatch>(bytes, compress);
+        WriteBatch? batch = ClusterClientSerial.Call(this).Deserialize<WriteBatch>(bytes, compress);
         if (batch is null)
         {
             throw new IncidentException(IdentityFactory.Parse("0G0I9F2H"), Array.Empty<string>());
         }
-        return InstanceHolder56.Call(this).Serialize<StatisticsGroup>(StatisticsConverter.Convert(Write(batch, cancellationToken)), compress);
+        return ClusterClientSerial.Call(this).Serialize<StatisticsGroup>(StatisticsConverter.Convert(Write(batch, cancellationToken)), compress);
     }
 }

@@ -54,7 +54,7 @@ public sealed partial class ApiRouter : IClusterClient
     private readonly SemaphoreSlim gate = new SemaphoreSlim(EmbeddedData.ReadInt32(14936), EmbeddedData.ReadInt32(14940));
 
     /// <summary>
-    /// The writer host is not kept in a field; it is passed to EventDefaults.Invoke together with
+    /// The writer host is not kept in a field; it is passed to ApiRouterTransactorSetter.Invoke together with
     /// this instance.
     /// </summary>
     public ApiRouter(ILoggerFactory loggerFactory, ShortId ownerId, string bundlePath, ShortId parentId, IBinaryCodec codec, IWriterHost writerHost, IIncidentService incidents, IRecordResolver resolver)
@@ -66,7 +66,7 @@ public sealed partial class ApiRouter : IClusterClient
         this.bundlePath = bundlePath;
         this.parentId = parentId;
         context2 = codec;
-        EventDefaults.Invoke(this, writerHost);
+        ApiRouterTransactorSetter.Invoke(this, writerHost);
         context = incidents;
         this.resolver = resolver;
     }
@@ -78,22 +78,22 @@ public sealed partial class ApiRouter : IClusterClient
     {
         // An entry that compares equal to an existing one replaces it, so registering the same
         // asset again leaves one entry per list rather than a duplicate.
-        InsertSortedAsset(new GraphSource(codec, RouterHolder.Call(InstanceHolder29.Invoke(this)), id, track));
+        InsertSortedAsset(new GraphSource(codec, WriterHostSchemaCache.Call(ClusterClientTransactor.Invoke(this)), id, track));
         SyncPackage package = new(id, organization, primaryDeployment, track, partitions);
         InsertSortedBundle(package);
         // The two key checks are independent, so a package can go to DeltaLog, PatchToken, both or
         // neither.
         if (id.Key.CompareTo(EmbeddedData.ReadInt64(13632)) == 0)
         {
-            DeltaLog.Call(InstanceHolder29.Invoke(this), package);
+            WriterHostTransactDepositorSetter.Call(ClusterClientTransactor.Invoke(this), package);
         }
         if (id.Key.CompareTo(EmbeddedData.ReadInt64(13640)) == 0)
         {
-            PatchToken.Call(InstanceHolder29.Invoke(this), package);
+            WriterHostIncidentDepositorSetter.Call(ClusterClientTransactor.Invoke(this), package);
         }
-        InsertSortedDependency(new CodeBundle(id, RouterHolder.Call(InstanceHolder29.Invoke(this))));
+        InsertSortedDependency(new CodeBundle(id, WriterHostSchemaCache.Call(ClusterClientTransactor.Invoke(this))));
         // Block is registered on the codec on every call, after all three lists have been updated.
-        TagToken.Call(codec).RegisterAssembly<Block>();
+        BinaryCodecInstances.Call(codec).RegisterAssembly<Block>();
     }
 
     /// <summary>
@@ -101,21 +101,21 @@ public sealed partial class ApiRouter : IClusterClient
     /// </summary>
     public void RegisterAsset(IBinaryCodec codec, ShortId id, ShortId organization, ISerialProvider provider, Track track, bool limited)
     {
-        InsertSortedAsset(new GraphSource(codec, RouterHolder.Call(InstanceHolder29.Invoke(this)), id, track));
+        InsertSortedAsset(new GraphSource(codec, WriterHostSchemaCache.Call(ClusterClientTransactor.Invoke(this)), id, track));
         // In this overload the package is built from the provider and the limited flag, while the
         // asset binding still uses the codec that was passed in.
         SyncPackage package = new(provider, id, track, limited);
         InsertSortedBundle(package);
         if (id.Key.CompareTo(EmbeddedData.ReadInt64(13648)) == 0)
         {
-            DeltaLog.Call(InstanceHolder29.Invoke(this), package);
+            WriterHostTransactDepositorSetter.Call(ClusterClientTransactor.Invoke(this), package);
         }
         if (id.Key.CompareTo(EmbeddedData.ReadInt64(13656)) == 0)
         {
-            PatchToken.Call(InstanceHolder29.Invoke(this), package);
+            WriterHostIncidentDepositorSetter.Call(ClusterClientTransactor.Invoke(this), package);
         }
-        InsertSortedDependency(new CodeBundle(id, RouterHolder.Call(InstanceHolder29.Invoke(this))));
-        TagToken.Call(codec).RegisterAssembly<Block>();
+        InsertSortedDependency(new CodeBundle(id, WriterHostSchemaCache.Call(ClusterClientTransactor.Invoke(this))));
+        BinaryCodecInstances.Call(codec).RegisterAssembly<Block>();
     }
 
     /// <summary>
@@ -123,21 +123,21 @@ public sealed partial class ApiRouter : IClusterClient
     /// </summary>
     public void RegisterAsset(ISerialProvider provider, IIncidentService incidents, ShortId id, Track track, bool limited)
     {
-        // The binding's codec comes from BufferDefaults.Call(provider), and that same codec
+        // The binding's codec comes from SerialProviderSerial.Call(provider), and that same codec
         // receives the Block registration at the end.
-        InsertSortedAsset(new GraphSource(provider, BufferDefaults.Call(provider), id, track));
+        InsertSortedAsset(new GraphSource(provider, SerialProviderSerial.Call(provider), id, track));
         SyncPackage package = new(provider, id, track, limited);
         InsertSortedBundle(package);
         if (id.Key.CompareTo(EmbeddedData.ReadInt64(13664)) == 0)
         {
-            DeltaLog.Call(InstanceHolder29.Invoke(this), package);
+            WriterHostTransactDepositorSetter.Call(ClusterClientTransactor.Invoke(this), package);
         }
         if (id.Key.CompareTo(EmbeddedData.ReadInt64(13672)) == 0)
         {
-            PatchToken.Call(InstanceHolder29.Invoke(this), package);
+            WriterHostIncidentDepositorSetter.Call(ClusterClientTransactor.Invoke(this), package);
         }
-        InsertSortedDependency(new CodeBundle(id, RouterHolder.Call(InstanceHolder29.Invoke(this))));
-        TagToken.Call(BufferDefaults.Call(provider)).RegisterAssembly<Block>();
+        InsertSortedDependency(new CodeBundle(id, WriterHostSchemaCache.Call(ClusterClientTransactor.Invoke(this))));
+        BinaryCodecInstances.Call(SerialProviderSerial.Call(provider)).RegisterAssembly<Block>();
     }
 
     /// <summary>
@@ -159,7 +159,7 @@ public sealed partial class ApiRouter : IClusterClient
     {
         // The probe session built for the serial is used only for the search; once found, the
         // registered instance replaces it.
-        ISyncSession session = ModelToken.Call(InstanceHolder29.Invoke(this), serial);
+        ISyncSession session = WriterHostParity.Call(ClusterClientTransactor.Invoke(this), serial);
         int index = fileRecords.BinarySearch(session);
         if (index < EmbeddedData.ReadInt32(13688))
         {
@@ -168,7 +168,7 @@ public sealed partial class ApiRouter : IClusterClient
         session = fileRecords[index];
         // A session whose state reads as the stored value is refused before ZoomDefaults runs, so
         // the finally block is not reached in that case.
-        if ((int)SpinnerDefaults.Call(session) == EmbeddedData.ReadInt32(13692))
+        if ((int)SyncSessionTrack.Call(session) == EmbeddedData.ReadInt32(13692))
         {
             throw new IncidentException(IdentityFactory.Create("IQ7BQWY6"), Array.Empty<string>());
         }
@@ -176,20 +176,20 @@ public sealed partial class ApiRouter : IClusterClient
         // return when the session is not due, on completion, and when a pull or lookup throws.
         try
         {
-            ZoomDefaults.Call(session);
+            SyncSessionLock.Call(session);
             // An interval equal to the stored value decides the due flag directly; otherwise an
             // interval of zero falls back to the session's own interval.
             bool due = interval == EmbeddedData.ReadInt32(13696);
             if (!due && interval == 0L)
             {
-                interval = IntervalDefaults.Call(session);
+                interval = SyncSessionLatency.Call(session);
             }
             if (!due)
             {
                 // For example, recorded ticks of 1,000 plus an interval of 500 give 1,500, which
                 // is compared with DateTime.UtcNow.Ticks; the 1-or-0 result is then matched
                 // against a stored value.
-                due = (FrameToken.Call(session) + interval < DateTime.UtcNow.Ticks ? 1 : 0) == EmbeddedData.ReadInt32(13700);
+                due = (SyncSessionSynced.Call(session) + interval < DateTime.UtcNow.Ticks ? 1 : 0) == EmbeddedData.ReadInt32(13700);
             }
             if (!due)
             {
@@ -201,8 +201,8 @@ public sealed partial class ApiRouter : IClusterClient
             bool done = (byte)EmbeddedData.ReadInt32(13704) != 0;
             int round = EmbeddedData.ReadInt32(13708);
             long position = IndexPosition.Call(idIndex, serial);
-            IDependencyNode node = SharedHolder202.Call(InstanceHolder29.Invoke(this), position);
-            QueueDefaults.Call(session, DateTime.UtcNow.Ticks);
+            IDependencyNode node = WriterHostCreateAppendWriter.Call(ClusterClientTransactor.Invoke(this), position);
+            SyncSessionSyncedSetter.Call(session, DateTime.UtcNow.Ticks);
             // The loop stops when the session's marker equals the marker of the last batch, or
             // when the round count reaches the stored limit. The limit bounds the loop even if the
             // markers never meet.
@@ -210,35 +210,35 @@ public sealed partial class ApiRouter : IClusterClient
             {
                 // Each batch is requested from the session's current marker, and the marker the
                 // batch reports is passed back to the session at once.
-                ISyncSession2 batch = InstanceHolder60.Call(InstanceHolder29.Invoke(this), ProtectedHolder18.Call(InstanceHolder29.Invoke(this), RowBatch.Call(session), serial), CancellationToken.None);
-                InstanceHolder80.Call(session, SharedHolder142.Call(batch));
+                ISyncSession2 batch = WriterHostSynchronize.Call(ClusterClientTransactor.Invoke(this), WriterHostSyncApi.Call(ClusterClientTransactor.Invoke(this), SyncSessionSyncKey.Call(session), serial), CancellationToken.None);
+                SyncSessionSyncKeySetter.Call(session, SyncSession2SyncKey.Call(batch));
                 // Transactions are keyed by identifier in a SortedList, so Add throws an
                 // ArgumentException if one batch repeats an identifier.
                 SortedList<long, ITransactionRecord> transactions = new SortedList<long, ITransactionRecord>();
                 Collection<ZipKey> keys = new Collection<ZipKey>();
-                foreach (ISyncTransaction transaction in ViewDefaults.Call(batch))
+                foreach (ISyncTransaction transaction in SyncSession2SyncTransactions.Call(batch))
                 {
-                    InstanceHolder80.Call(session, TagSetSettingsDefaults.Call(transaction));
-                    transactions.Add(StaticHolder62.Call(transaction), SliderDefaults.Call(InstanceHolder29.Invoke(this), new ShortId(StaticHolder62.Call(transaction)), SharedHolder092.Call(transaction), new DateTime(EndpointSetOptionDefaults.Call(transaction)), TagSetSettingsDefaults.Call(transaction)));
-                    foreach (ITransitionCheckpoint checkpoint in ProtectedHolder20.Call(transaction))
+                    SyncSessionSyncKeySetter.Call(session, SyncTransactionTransactionKey.Call(transaction));
+                    transactions.Add(SyncTransactionRevisionKey.Call(transaction), WriterHostRevision.Call(ClusterClientTransactor.Invoke(this), new ShortId(SyncTransactionRevisionKey.Call(transaction)), SyncTransactionAcidity.Call(transaction), new DateTime(SyncTransactionTicks.Call(transaction)), SyncTransactionTransactionKey.Call(transaction)));
+                    foreach (ITransitionCheckpoint checkpoint in SyncTransactionSyncDeposits.Call(transaction))
                     {
                         // Each checkpoint becomes a key carrying its transaction's identifier, so
                         // pulled keys can be matched back to their transactions below.
-                        keys.Add(new RevisionRecord(StaticHolder62.Call(transaction), CheckpointToken.Call(checkpoint), null, Array.Empty<byte>(), EmbeddedData.ReadInt32(13712), "IDENTITY"));
+                        keys.Add(new RevisionRecord(SyncTransactionRevisionKey.Call(transaction), CheckpointToken.Call(checkpoint), null, Array.Empty<byte>(), EmbeddedData.ReadInt32(13712), "IDENTITY"));
                     }
                 }
-                ZipKeyList keyList = new ZipKeyList(BatchToken.Call(batch), keys, EmbeddedData.ReadInt32(13716), "IDENTITY");
+                ZipKeyList keyList = new ZipKeyList(SyncSession2ProgramKey.Call(batch), keys, EmbeddedData.ReadInt32(13716), "IDENTITY");
                 // Every key returned by Pull must belong to a transaction in this batch. An
                 // unknown key aborts the advance with an incident whose argument is the key's
                 // identifier, formatted with the invariant culture.
-                foreach (ZipKey key in AliasHolder.Call(Pull(keyList, CancellationToken.None)))
+                foreach (ZipKey key in KeyedRecordCollection.Call(Pull(keyList, CancellationToken.None)))
                 {
-                    if (!transactions.TryGetValue(SessionToken.Call(key), out ITransactionRecord? record))
+                    if (!transactions.TryGetValue(ZipKeyRevisionKey.Call(key), out ITransactionRecord? record))
                     {
                         ShortId code = IdentityFactory.Create("MFVOINDQ");
                         string[] arguments = new string[EmbeddedData.ReadInt32(13720)];
-                        ShortId keyId = new ShortId(SessionToken.Call(key));
-                        arguments[EmbeddedData.ReadInt32(13724)] = StatusBarDefaults.Invoke(ref keyId, CultureInfo.InvariantCulture);
+                        ShortId keyId = new ShortId(ZipKeyRevisionKey.Call(key));
+                        arguments[EmbeddedData.ReadInt32(13724)] = ShortIdToString.Invoke(ref keyId, CultureInfo.InvariantCulture);
                         throw new IncidentException(code, arguments);
                     }
                     foreach (IFileContent file in ArchiveEntries.Call(bundle, key))
@@ -248,22 +248,22 @@ public sealed partial class ApiRouter : IClusterClient
                         // merged with two empty buffers, deserialized as Transaction2, set as the
                         // node's owner and closed against the matching record, so a later file
                         // replaces the owner set by an earlier one.
-                        if (SharedHolder08.Call(file).EndsWith(".meta") || SharedHolder08.Call(file).EndsWith(".content"))
+                        if (FileContentFileName.Call(file).EndsWith(".meta") || FileContentFileName.Call(file).EndsWith(".content"))
                         {
-                            Transaction2 entry = InstanceHolder56.Invoke(this).Deserialize<Transaction2>(ChunkMerger.Merge(EntryContent.Call(file), empty, empty), (Compress)EmbeddedData.ReadInt32(13728));
+                            Transaction2 entry = ClusterClientSerial.Invoke(this).Deserialize<Transaction2>(ChunkMerger.Merge(EntryContent.Call(file), empty, empty), (Compress)EmbeddedData.ReadInt32(13728));
                             node.Owner = entry;
-                            CloseToken.Call(node, record);
+                            DependencyNodeProcess.Call(node, record);
                         }
                     }
                 }
                 // The round counter grows by a stored step after each batch.
                 round += EmbeddedData.ReadInt32(13732);
-                done = RowBatch.Call(session) == SharedHolder142.Call(batch);
+                done = SyncSessionSyncKey.Call(session) == SyncSession2SyncKey.Call(batch);
             }
         }
         finally
         {
-            TagSetDefaults.Call(session);
+            SyncSessionUnlock.Call(session);
         }
     }
 
@@ -292,7 +292,7 @@ public sealed partial class ApiRouter : IClusterClient
         {
             // Each archive is handed on as soon as it is read, so a file that fails to read stops
             // the loop after the earlier files have already been passed on.
-            ReaderGroup.Call(InstanceHolder29.Invoke(this), ZipArchives.ReadArchive(file));
+            WriterHostPrime.Call(ClusterClientTransactor.Invoke(this), ZipArchives.ReadArchive(file));
         }
     }
 

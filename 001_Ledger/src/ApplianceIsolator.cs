@@ -72,11 +72,11 @@ public sealed class ApplianceIsolator : IsolationBase, IIdIndex
 
             // Uses an ordinal, case-sensitive comparison of the formatted provider key with the
             // record's key. The first record that matches decides the result.
-            if (string.CompareOrdinal(Id8Key.Format(provider), KeyAccessor.Get(sequester)) == 0)
+            if (string.CompareOrdinal(ShortIdToString.Format(provider), MountRecordProgramId.Get(sequester)) == 0)
             {
                 // A matching record whose linked key does not parse throws rather than being
                 // skipped, so later records are never tried.
-                if (!ShortId.TryParse(KeyReader.Get(sequester), out ShortId link))
+                if (!ShortId.TryParse(MountRecordApplianceId.Get(sequester), out ShortId link))
                 {
                     throw new IncidentException(ErrorCatalog.Get("GLBM2ZBY"), Array.Empty<string>());
                 }
@@ -130,7 +130,7 @@ public sealed class ApplianceIsolator : IsolationBase, IIdIndex
             null,
             null,
             EmbeddedData.ReadInt32(15840),
-            Id8Key.Format(ShortId.CreateRandom()));
+            ShortIdToString.Format(ShortId.CreateRandom()));
 
         // The transaction entry has a single page, and the resolve directory is passed for both of
         // its path arguments.
@@ -167,14 +167,14 @@ public sealed class ApplianceIsolator : IsolationBase, IIdIndex
             EmbeddedData.ReadInt32(15868) != 0,
             transactionPages,
             EmbeddedData.ReadInt32(15896),
-            Id8Key.Format(ShortId.CreateRandom()));
+            ShortIdToString.Format(ShortId.CreateRandom()));
 
         PartitionMount registryMount = new(
             (ArityKind)(byte)EmbeddedData.ReadInt32(15900),
             null,
             null,
             EmbeddedData.ReadInt32(15904),
-            Id8Key.Format(ShortId.CreateRandom()));
+            ShortIdToString.Format(ShortId.CreateRandom()));
 
         // Six pages, all rooted in the same directory and built with the same argument order as
         // the transaction page, differing only in name, descriptions and the values read.
@@ -276,7 +276,7 @@ public sealed class ApplianceIsolator : IsolationBase, IIdIndex
             EmbeddedData.ReadInt32(15932) != 0,
             registryPages,
             EmbeddedData.ReadInt32(16080),
-            Id8Key.Format(ShortId.CreateRandom()));
+            ShortIdToString.Format(ShortId.CreateRandom()));
 
         // For example, audition "Node" and listening 5000 give "Node 5000" here, and "Node
         // AutoBoot bootstrap profile listening on 5000" for cycleString.
@@ -289,7 +289,7 @@ public sealed class ApplianceIsolator : IsolationBase, IIdIndex
         // transaction-then-registry order, and the account collection starts empty.
         return new BootstrapConfig(
             audition,
-            Id8Key.Format(participant),
+            ShortIdToString.Format(participant),
             messageString,
             libraryName,
             cycleString,
@@ -313,7 +313,7 @@ public sealed class ApplianceIsolator : IsolationBase, IIdIndex
         }
         else
         {
-            foreach (IMountRecord stale in ModuleMarkerCI.Get(InsulationList[index]))
+            foreach (IMountRecord stale in ApplianceAllocationAllocations.Get(InsulationList[index]))
             {
                 SequesterList.Remove(stale);
             }
@@ -323,7 +323,7 @@ public sealed class ApplianceIsolator : IsolationBase, IIdIndex
 
         // Each mount record is merged on its own. A record that compares equal to one already
         // stored, even one from another allocation, overwrites it.
-        foreach (IMountRecord sequester in ModuleMarkerCI.Get(insulation))
+        foreach (IMountRecord sequester in ApplianceAllocationAllocations.Get(insulation))
         {
             index = SequesterList.BinarySearch(sequester);
 

@@ -81,10 +81,10 @@ public sealed class AssociationPair : IPeerPair, IComparable, IComparable<IPeerP
     {
         if (other != null)
         {
-            var hostId = StaticHolder55.caed5297cf7f08853e5af9b88b6141788(InstanceHolder412.ccca58b1f345d09b72471992311a39554(this)).c7ba7b7e63332fcc72ccd7814e3e0d4f2();
+            var hostId = TypeMetadataField.caed5297cf7f08853e5af9b88b6141788(PeerPairHost.ccca58b1f345d09b72471992311a39554(this)).c7ba7b7e63332fcc72ccd7814e3e0d4f2();
             // Binds this side's key by readonly reference, which avoids copying the key value.
             ref readonly var key = ref hostId.Key;
-            var otherId = StaticHolder55.caed5297cf7f08853e5af9b88b6141788(InstanceHolder72.caed5297cf7f08853e5af9b88b6141788(other)).c7ba7b7e63332fcc72ccd7814e3e0d4f2();
+            var otherId = TypeMetadataField.caed5297cf7f08853e5af9b88b6141788(PeerPairHost.caed5297cf7f08853e5af9b88b6141788(other)).c7ba7b7e63332fcc72ccd7814e3e0d4f2();
             // The ordering comes entirely from the key type's CompareTo; host, donor and forward
             // are not compared directly here.
             return key.CompareTo(otherId.Key);

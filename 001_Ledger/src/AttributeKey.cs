@@ -50,7 +50,7 @@ namespace Ledger
             {
                 // Both the comparison mode and the result that counts as a match are read from
                 // embedded data, so changing those values changes which keys report true.
-                return String.Compare("SyleBex.MetaBase.Attribute.ProgramId", IdentityRecords.Invoke(InstanceHolder01.Run(this)), (StringComparison)EmbeddedData.ReadInt32(39184)) == EmbeddedData.ReadInt32(39188);
+                return String.Compare("SyleBex.MetaBase.Attribute.ProgramId", OrdinalEntrySubject.Invoke(KeyDescriptorSymbol.Run(this)), (StringComparison)EmbeddedData.ReadInt32(39184)) == EmbeddedData.ReadInt32(39188);
             }
         }
     }

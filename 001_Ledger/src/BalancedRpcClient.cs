@@ -28,11 +28,11 @@ public sealed class BalancedRpcClient: ISerialProvider
     {
         try
         {
-            byte[] bs = InstanceHolder12.GetSerial(this).Serialize(value, compress);
+            byte[] bs = SerialProviderSerial.GetSerial(this).Serialize(value, compress);
             InvocationReply p = SendAsync(bs, page, compressed, key ?? string.Empty, label ?? string.Empty, token).Result;
             // A null decoded reply raises an IncidentException, which the catch below forwards
             // like any other error.
-            SchemaRequest r = InstanceHolder12.GetSerial(this).Deserialize<SchemaRequest>(p.Payload.ToByteArray(), (BelteRia.Reference.Compress)EmbeddedData.ReadInt32(13232)) ?? throw new IncidentException(ErrorCatalog.Get("U9YR670G"), Array.Empty<string>());
+            SchemaRequest r = SerialProviderSerial.GetSerial(this).Deserialize<SchemaRequest>(p.Payload.ToByteArray(), (BelteRia.Reference.Compress)EmbeddedData.ReadInt32(13232)) ?? throw new IncidentException(ErrorCatalog.Get("U9YR670G"), Array.Empty<string>());
 
             return r;
         }
@@ -52,7 +52,7 @@ public sealed class BalancedRpcClient: ISerialProvider
                     {
                         if ((int)rpcException.StatusCode == EmbeddedData.ReadInt32(13236))
                         {
-                            return ForwardingHelper.RequestResponse(InstanceHolder12.GetSerial(this), "B3XC6OB9", new Exception(string.Concat("Service unavailable ", channels[EmbeddedData.ReadInt32(13240)].Target)), compress);
+                            return ForwardingHelper.RequestResponse(SerialProviderSerial.GetSerial(this), "B3XC6OB9", new Exception(string.Concat("Service unavailable ", channels[EmbeddedData.ReadInt32(13240)].Target)), compress);
                         }
                     }
 
@@ -62,17 +62,17 @@ public sealed class BalancedRpcClient: ISerialProvider
                     {
                         if ((int)rpcException.StatusCode == EmbeddedData.ReadInt32(13244))
                         {
-                            return ForwardingHelper.RequestResponse(InstanceHolder12.GetSerial(this), "TWDQRQ9S", new Exception(string.Concat("Timeout expired ", channels[EmbeddedData.ReadInt32(13248)].Target)), compress);
+                            return ForwardingHelper.RequestResponse(SerialProviderSerial.GetSerial(this), "TWDQRQ9S", new Exception(string.Concat("Timeout expired ", channels[EmbeddedData.ReadInt32(13248)].Target)), compress);
                         }
                     }
                 }
 
-                return ForwardingHelper.RequestResponse(InstanceHolder12.GetSerial(this), "VIX0EQG3", aggregate, compress);
+                return ForwardingHelper.RequestResponse(SerialProviderSerial.GetSerial(this), "VIX0EQG3", aggregate, compress);
             }
 
             // Exceptions the resolver does not map to an aggregate are forwarded unchanged under a
             // fourth code.
-            return ForwardingHelper.RequestResponse(InstanceHolder12.GetSerial(this), "CTHRA7CN", ex, compress);
+            return ForwardingHelper.RequestResponse(SerialProviderSerial.GetSerial(this), "CTHRA7CN", ex, compress);
         }
     }
 
@@ -113,9 +113,9 @@ public sealed class BalancedRpcClient: ISerialProvider
 
         // A non-null LockTable value selects an https address, otherwise http. The host part is
         // lower-cased.
-        string ra = LockTable.Get(endpoint) is not null ?
-            $"https://{SharedHolder392.Get(endpoint).ToLower()}:{InstanceHolder94.Get(endpoint)}" :
-            $"http://{SharedHolder392.Get(endpoint).ToLower()}:{InstanceHolder94.Get(endpoint)}";
+        string ra = EndpointCertificate.Get(endpoint) is not null ?
+            $"https://{EndpointUri.Get(endpoint).ToLower()}:{EndpointPort.Get(endpoint)}" :
+            $"http://{EndpointUri.Get(endpoint).ToLower()}:{EndpointPort.Get(endpoint)}";
 
         GrpcChannel r = GrpcChannel.ForAddress(
             ra,

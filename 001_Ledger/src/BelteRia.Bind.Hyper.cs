@@ -62,7 +62,7 @@ namespace Ledger
             this.pendingItems = new List<IOrdinalEntry>(EmbeddedData.ReadInt32(10120));
             // This must run before Operations is reassigned on the next line, because afterwards
             // the old operations are no longer reachable from this object.
-            foreach (var id in this.Operations) DescriptorDefaults.Invoke(id, new Collection<IKeyValueEntry>());
+            foreach (var id in this.Operations) RowChangeCellsSetter.Invoke(id, new Collection<IKeyValueEntry>());
             this.Operations = new List<IRowChange>(EmbeddedData.ReadInt32(10124));
             GC.Collect();
         }
@@ -94,7 +94,7 @@ namespace Ledger
         {
             Collection<IKeyValueEntry> list = new();
             foreach (var (key, value) in combos) list.Add(new RegisterEntry(KeyOf.Invoke(this.ResolveOrdinal(this.FindSubject(key), caseSensitive)), value, EmbeddedData.ReadInt32(10132), ("IDENTITY")));
-            var Delete = new Instance(InstanceHolder024.Invoke(this.ResolveEntry(this.FindSubject(subjectId), caseSensitive)), operation.ToString(), list, EmbeddedData.ReadInt32(10136), ("IDENTITY"));
+            var Delete = new Instance(KeyValueEntryKey.Invoke(this.ResolveEntry(this.FindSubject(subjectId), caseSensitive)), operation.ToString(), list, EmbeddedData.ReadInt32(10136), ("IDENTITY"));
             this.Operations.Add(Delete);
         }
 
@@ -108,8 +108,8 @@ namespace Ledger
             IColumnDefinition attribute)
         {
             var subject = new Subject(programId, elementId,
-                PathHolder.Invoke(attribute),
-                IdentityFactory.Apply(LabelToken.Invoke(attribute)),
+                ColumnDefinitionNs.Invoke(attribute),
+                IdentityFactory.Apply(ColumnDefinitionOrigin.Invoke(attribute)),
                 EmbeddedData.ReadInt32(10140) != 0,
                 EmbeddedData.ReadInt32(10144));
             this.AddSubject(subject);
@@ -136,7 +136,7 @@ namespace Ledger
         /// token before each one. The automatic flag starts from an embedded value. While it is
         /// false, the next registered entry is passed to InstanceHolder702 with the entity, and the
         /// flag is then re-read from embedded data. Each registered attribute receives its entry's
-        /// key through CodecHolder.
+        /// key through ColumnDefinitionKeySetter.
         /// </summary>
         public void Register(
             global::BelteRia.Identity.ShortId programId,
@@ -145,14 +145,14 @@ namespace Ledger
             global::System.Threading.CancellationToken cancel)
         {
             var automatic = (byte)EmbeddedData.ReadInt32(10152) != 0;
-            foreach (var attribute in StaticHolder17.Invoke(entity))
+            foreach (var attribute in ModelEntityAttributes.Invoke(entity))
             {
                 if (attribute.IsOrigin())
                 {
                     cancel.ThrowIfCancellationRequested();
-                    IOrdinalEntry entry = SummaryToken.Register(this, programId, elementId, attribute);
-                    if (!automatic) { InstanceHolder702.Invoke(entity, IconToken.Invoke(entry)); automatic = (byte)EmbeddedData.ReadInt32(10156) != 0; }
-                    CodecHolder.Invoke(attribute, KeyOf.Invoke(entry));
+                    IOrdinalEntry entry = ElementRegistryRegister.Register(this, programId, elementId, attribute);
+                    if (!automatic) { ModelEntityOriginOrdinalSetter.Invoke(entity, OrdinalEntryOrigin.Invoke(entry)); automatic = (byte)EmbeddedData.ReadInt32(10156) != 0; }
+                    ColumnDefinitionKeySetter.Invoke(attribute, KeyOf.Invoke(entry));
                 }
             }
         }
@@ -193,21 +193,21 @@ namespace Ledger
         private IOrdinalEntry ResolveOrdinal(global::BelteRia.Protocol.Interfaces.ISubject subject, bool caseSensitive)
         {
             var entry = this.ResolveEntry(subject, caseSensitive);
-            var entryKey = InstanceHolder024.Invoke(entry);
+            var entryKey = KeyValueEntryKey.Invoke(entry);
             string label = this.allowFallback ?
-                StaticHolder73.Invoke(FrameAllocator.Invoke(subject, (ToggleState)EmbeddedData.ReadInt32(10176))) :
-                StaticHolder73.Invoke(TypeNameHolder.Invoke(subject));
+                VarianceSubject.Invoke(SubjectFieldFqn.Invoke(subject, (ToggleState)EmbeddedData.ReadInt32(10176))) :
+                VarianceSubject.Invoke(SubjectField.Invoke(subject));
             IOrdinalEntry Instance = new Symbol(entryKey, label);
             var ndx = caseSensitive ? this.pendingItems.BinarySearch(Instance, this.numberFormatter) : this.pendingItems.BinarySearch(Instance, this.collator);
             if (ndx < EmbeddedData.ReadInt32(10180))
             {
                 Instance = new Symbol(
                     Interlocked.Increment(ref this.retryCount),
-                    InstanceHolder024.Invoke(entry),
+                    KeyValueEntryKey.Invoke(entry),
                     this.allowFallback ?
-                        StaticHolder73.Invoke(FrameAllocator.Invoke(subject, (ToggleState)EmbeddedData.ReadInt32(10184))) :
-                        StaticHolder73.Invoke(TypeNameHolder.Invoke(subject)),
-                    OffsetToken.Invoke(subject));
+                        VarianceSubject.Invoke(SubjectFieldFqn.Invoke(subject, (ToggleState)EmbeddedData.ReadInt32(10184))) :
+                        VarianceSubject.Invoke(SubjectField.Invoke(subject)),
+                    SubjectOrdinal.Invoke(subject));
                 // BinarySearch returns the bitwise complement of the insertion point on a miss, so
                 // inserting at ~ndx keeps the list sorted. For example, a miss that belongs at
                 // index 2 returns -3, and ~(-3) is 2.
@@ -224,11 +224,11 @@ namespace Ledger
         /// </summary>
         private IKeyValueEntry ResolveEntry(global::BelteRia.Protocol.Interfaces.ISubject subject, bool caseSensitive)
         {
-            IKeyValueEntry Instance = new RegisterEntry(EmbeddedData.ReadInt32(10188), StaticHolder73.Invoke(EntryNameHolder.Invoke(subject, (ToggleState)EmbeddedData.ReadInt32(10192))), EmbeddedData.ReadInt32(10196), ("IDENTITY"));
+            IKeyValueEntry Instance = new RegisterEntry(EmbeddedData.ReadInt32(10188), VarianceSubject.Invoke(SubjectElementFqn.Invoke(subject, (ToggleState)EmbeddedData.ReadInt32(10192))), EmbeddedData.ReadInt32(10196), ("IDENTITY"));
             var ndx = caseSensitive ? this.itemRecords.BinarySearch(Instance, this.dateFormatter) : this.itemRecords.BinarySearch(Instance, this.messageFormatter);
             if (ndx < EmbeddedData.ReadInt32(10200))
             {
-                Instance = new RegisterEntry(Interlocked.Increment(ref this.pageSize), StaticHolder73.Invoke(EntryNameHolder.Invoke(subject, (ToggleState)EmbeddedData.ReadInt32(10204))), EmbeddedData.ReadInt32(10208), ("IDENTITY"));
+                Instance = new RegisterEntry(Interlocked.Increment(ref this.pageSize), VarianceSubject.Invoke(SubjectElementFqn.Invoke(subject, (ToggleState)EmbeddedData.ReadInt32(10204))), EmbeddedData.ReadInt32(10208), ("IDENTITY"));
                 this.itemRecords.Insert(~ndx, Instance);
             } else Instance = this.itemRecords[ndx];
             return Instance;
@@ -242,7 +242,7 @@ namespace Ledger
         {
             int ndx = this.subjects.BinarySearch(subject);
             if (ndx >= EmbeddedData.ReadInt32(10212))
-                throw new Exception("ISubject with SubjectId " + LabelDefaults.Invoke(subject) + " already exists");
+                throw new Exception("ISubject with SubjectId " + SubjectSubjectId.Invoke(subject) + " already exists");
             this.subjects.Insert(~ndx, subject);
         }
         

@@ -16,10 +16,10 @@ namespace Ledger
         /// </summary>
         public Block(BelteRia.Acid.Interfaces.IContinuum continuum, IEnumerable<IProgramElement> fragments, IEnumerable<Deposit> deposits, Byte[] writeApi, Int32 readHash = 0, String linearId8 = "IDENTITY")
         {
-            InstanceHolder413.Invoke(this, continuum);
+            BlockContinuumSetter.Invoke(this, continuum);
             FragmentsBinder.Invoke(this, fragments);
-            MarkToken.Invoke(this, deposits);
-            StaticHolder16.Invoke(this, writeApi);
+            BlockDepositsSetter.Invoke(this, deposits);
+            BlockWriteApiSetter.Invoke(this, writeApi);
             this.readHash = readHash;
             this.linearId8 = linearId8;
         }

@@ -93,14 +93,14 @@ public sealed class BootstrapConfig : IBootStrap
         string linearId8 = "IDENTITY"
     )
     {
-        TableStats.Call(this, realm);
-        QuotaHolder.Call(this, realmId);
-        InstanceHolder03.Call(this, alias);
-        InstanceHolder033.Call(this, title);
-        InstanceHolder354.Call(this, dictionary);
-        InternalHolder16.Call(this, listen);
-        IdentityCache.Call(this, configurations);
-        InstanceHolder35.Call(this, locations);
+        BootstrapConfigRealmSetter.Call(this, realm);
+        BootstrapConfigRealmIdSetter.Call(this, realmId);
+        BootstrapConfigAliasSetter.Call(this, alias);
+        BootstrapConfigTitleSetter.Call(this, title);
+        BootstrapConfigDictionarySetter.Call(this, dictionary);
+        BootstrapConfigListenSetter.Call(this, listen);
+        BootstrapConfigConfigurationsSetter.Call(this, configurations);
+        BootstrapConfigLocationsSetter.Call(this, locations);
         this.readHash = readHash;
         this.linearId8 = linearId8;
     }
@@ -112,9 +112,9 @@ public sealed class BootstrapConfig : IBootStrap
     /// </summary>
     public IProgramRef Load(Apparatus apparatus)
     {
-        foreach (IExecutionSettings settings in ModuleMarkerW.Call(this))
+        foreach (IExecutionSettings settings in BootstrapConfigConfigurations.Call(this))
         {
-            foreach (IPageRecord page in LogDefaults.Get(settings))
+            foreach (IPageRecord page in ExecutionSettingsPrograms.Get(settings))
             {
                 ShortId pageId;
                 if (!ShortId.TryParse(PageKeyAccessor.Get(page), out pageId))
@@ -130,16 +130,16 @@ public sealed class BootstrapConfig : IBootStrap
                     continue;
                 // The base folder must already exist; only the per-identifier subfolder beneath it
                 // is ever created.
-                if (!Directory.Exists(ValidatorHolder.Get(page)))
+                if (!Directory.Exists(PageRecordFolder.Get(page)))
                 {
                     ShortId code = IdentityFactory.Apply("EBGJ5PZG");
                     string[] details = new string[EmbeddedData.ReadInt32(600)];
-                    details[EmbeddedData.ReadInt32(604)] = ValidatorHolder.Get(page);
+                    details[EmbeddedData.ReadInt32(604)] = PageRecordFolder.Get(page);
                     throw new IncidentException(code, details);
                 }
                 try
                 {
-                    string basePath = ValidatorHolder.Get(page);
+                    string basePath = PageRecordFolder.Get(page);
                     // The two constructor arguments only size the handler's buffer; the text comes
                     // from the two appends, the platform separator (for example '/' on Linux)
                     // followed by the formatted pageId, which TextJoiner.Apply then combines with
@@ -175,14 +175,14 @@ public sealed class BootstrapConfig : IBootStrap
                 );
             }
         }
-        foreach (IAccountRecord account in InstanceHolder582.Call(this))
+        foreach (IAccountRecord account in BootstrapConfigLocations.Call(this))
         {
             ShortId accountId;
-            if (!ShortId.TryParse(ThemeDefaults.Get(account), out accountId))
+            if (!ShortId.TryParse(AccountRecordName.Get(account), out accountId))
             {
                 ShortId code = IdentityFactory.Apply("I3YIECE5");
                 string[] details = new string[EmbeddedData.ReadInt32(632)];
-                details[EmbeddedData.ReadInt32(636)] = ThemeDefaults.Get(account);
+                details[EmbeddedData.ReadInt32(636)] = AccountRecordName.Get(account);
                 throw new IncidentException(code, details);
             }
             // An account match returns the account record itself instead of a FlagKind.

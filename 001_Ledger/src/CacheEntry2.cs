@@ -32,14 +32,14 @@ namespace Ledger
             // ordering.
             if (keyHolder == null)
                 throw new ArgumentException("Argument must implement ICache");
-            return StaticHolder64.Compare(this, keyHolder);
+            return ComparableCompareTo.Compare(this, keyHolder);
         }
 
         public int CompareTo(IKeyHolder other)
         {
             // The StringComparison mode is read from embedded data.
             if (other != null)
-                return string.Compare(StaticHolder66.GetPrimaryKey(this), EndpointSetSettingsDefaults.GetPrimaryKey(other), (StringComparison)EmbeddedData.ReadInt32(4752));
+                return string.Compare(KeyHolderPrimaryKey.GetPrimaryKey(this), KeyHolderPrimaryKey.GetPrimaryKey(other), (StringComparison)EmbeddedData.ReadInt32(4752));
             return EmbeddedData.ReadInt32(4756);
         }
     }

@@ -23,12 +23,12 @@ public sealed class ClientFactory: IRecordResolver
             record;
 
         Collection<IEndpoint> ret = new Collection<IEndpoint>();
-        foreach (IEndpoint2 source in ModuleMarkerBS.Get(account))
+        foreach (IEndpoint2 source in AccountRecordEndpoints.Get(account))
         {
             IEndpoint endpoint = new ServerEndpoint(
-                CursorSetSettingsDefaults.Get(source).ToLower(),
-                SpillFile.Get(source),
-                NameReader.Get(source)?.ToLower() ?? Defaults.DefaultName
+                Endpoint2Uri.Get(source).ToLower(),
+                Endpoint2Port.Get(source),
+                Endpoint2Certificate.Get(source)?.ToLower() ?? Defaults.DefaultName
             );
 
             ret.Add(endpoint);
@@ -36,7 +36,7 @@ public sealed class ClientFactory: IRecordResolver
 
         return new BalancedRpcClient(
             codec,
-            ProtectedHolder17.Get(account),
+            AccountRecordBalance.Get(account),
             ret);
     }
 

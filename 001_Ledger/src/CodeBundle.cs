@@ -68,17 +68,17 @@ public sealed class CodeBundle : IProgramBinder, IComparable, IComparable<IProgr
         IRelayService? relayService = this.relayService;
         IProgramEntry? resolved = null;
         if (relayService != null)
-            resolved = relayService.Resolve(DropDefaults.Call(this), ImageToken.Invoke(codeApi));
+            resolved = relayService.Resolve(CodeBundleProgramId.Call(this), CodeApiTransactionId.Invoke(codeApi));
         if (resolved == null)
             throw new IncidentException(IdentityFactory.Create("G0ZTP8WN"), Array.Empty<string>());
         IProgramEntry entry = resolved;
         LanguageVersion result;
         // The badge text from `codeApi` must parse as a `LanguageVersion`. If it does not, the
         // unparsed text is placed in the exception's arguments array at an embedded index.
-        if (!Enum.TryParse<LanguageVersion>(BadgeDefaults.Invoke(codeApi), EmbeddedData.ReadInt32(16116) != 0, out result)) {
+        if (!Enum.TryParse<LanguageVersion>(CodeApiLanguage.Invoke(codeApi), EmbeddedData.ReadInt32(16116) != 0, out result)) {
             ShortId errorId = IdentityFactory.Create("3YCNB28O");
             string[] arguments = new string[EmbeddedData.ReadInt32(16120)];
-            arguments[EmbeddedData.ReadInt32(16124)] = BadgeDefaults.Invoke(codeApi);
+            arguments[EmbeddedData.ReadInt32(16124)] = CodeApiLanguage.Invoke(codeApi);
             throw new IncidentException(errorId, arguments);
         }
         // These stay empty when no document passes the marker check. When several documents pass,
@@ -94,11 +94,11 @@ public sealed class CodeBundle : IProgramBinder, IComparable, IComparable<IProgr
                 try {
                     while (enumerator.MoveNext()) {
                         IDocumentIndex index = enumerator.Current;
-                        if (ModuleMarkerBI.Invoke(InstanceHolder454.Invoke(index))) {
-                            primaryName = NodeNameReader.Invoke(InstanceHolder454.Invoke(index).BuildSnapshot());
-                            primaryDetail = MailDefaults.Invoke(InstanceHolder454.Invoke(index));
+                        if (GraphNodePrincipal.Invoke(DocumentIndexElementCache.Invoke(index))) {
+                            primaryName = NodeNameReader.Invoke(DocumentIndexElementCache.Invoke(index).BuildSnapshot());
+                            primaryDetail = GraphNodeFormal.Invoke(DocumentIndexElementCache.Invoke(index));
                         }
-                        WriteSources(archive, DropDefaults.Call(this), InstanceHolder454.Invoke(index).BuildSnapshot(), result, TagDefaults.Invoke(codeApi));
+                        WriteSources(archive, CodeBundleProgramId.Call(this), DocumentIndexElementCache.Invoke(index).BuildSnapshot(), result, CodeApiForwarded.Invoke(codeApi));
                     }
                 }
                 finally {
@@ -141,14 +141,14 @@ public sealed class CodeBundle : IProgramBinder, IComparable, IComparable<IProgr
         throw new ArgumentOutOfRangeException("language", languageVersion, "Language not supported");
       // The hash combines the program id with two keys read from the node. The emitted class and
       // the node's identity therefore depend on all three.
-      int hash = ByteHelper.Combine(IdentityConverter.Create(programId), new ShortId(StaticHolder07.Invoke(dataLayer)).Key, new ShortId(ThreadToken.Invoke(dataLayer)).Key);
-      str1 = new CSharpEmitter().EmitClass(NodeNameReader.Invoke(dataLayer), hash, StaticHolder23.Invoke(dataLayer), IdentityDefaults.Invoke(dataLayer), NodeFlagsReader.Invoke(dataLayer), forwarded);
-      str2 = new CSharpEmitter().EmitInterface(NodeNameReader.Invoke(dataLayer), StaticHolder23.Invoke(dataLayer), IdentityDefaults.Invoke(dataLayer), NodeFlagsReader.Invoke(dataLayer), forwarded);
+      int hash = ByteHelper.Combine(IdentityConverter.Create(programId), new ShortId(DocumentNodeClassId.Invoke(dataLayer)).Key, new ShortId(DocumentNodeTransactionId.Invoke(dataLayer)).Key);
+      str1 = new CSharpEmitter().EmitClass(NodeNameReader.Invoke(dataLayer), hash, DocumentNodePrincipal.Invoke(dataLayer), DocumentNodeAttributes.Invoke(dataLayer), NodeFlagsReader.Invoke(dataLayer), forwarded);
+      str2 = new CSharpEmitter().EmitInterface(NodeNameReader.Invoke(dataLayer), DocumentNodePrincipal.Invoke(dataLayer), DocumentNodeAttributes.Invoke(dataLayer), NodeFlagsReader.Invoke(dataLayer), forwarded);
       // Entry names are built from the same node value for both files. For a value `Order`, the
       // class is written to `Classes\Order.cs` and the interface to `Interfaces\IOrder.cs`.
-      using (StreamWriter streamWriter = new StreamWriter(zipArchive.CreateEntry(string.Concat("Classes\\", StaticHolder23.Invoke(dataLayer), ".cs")).Open()))
+      using (StreamWriter streamWriter = new StreamWriter(zipArchive.CreateEntry(string.Concat("Classes\\", DocumentNodePrincipal.Invoke(dataLayer), ".cs")).Open()))
         streamWriter.Write(str1);
-      using (StreamWriter streamWriter = new StreamWriter(zipArchive.CreateEntry(string.Concat("Interfaces\\I", StaticHolder23.Invoke(dataLayer), ".cs")).Open()))
+      using (StreamWriter streamWriter = new StreamWriter(zipArchive.CreateEntry(string.Concat("Interfaces\\I", DocumentNodePrincipal.Invoke(dataLayer), ".cs")).Open()))
         streamWriter.Write(str2);
     }
 
@@ -161,14 +161,14 @@ public sealed class CodeBundle : IProgramBinder, IComparable, IComparable<IProgr
       if (value == null)
         return EmbeddedData.ReadInt32(16160);
       IProgramBinder? schema = BinderCaster.Cast(value);
-      return schema != null ? ModuleMarkerZ.Call(this, schema) : throw new ArgumentException("Argument must implement ISchema");
+      return schema != null ? CodeBundleCompareTo.Call(this, schema) : throw new ArgumentException("Argument must implement ISchema");
     }
 
     public int CompareTo(IProgramBinder? other)
     {
       // Non-null binders are ordered by comparing the keys of their ids, so binders that share a
       // key compare as equal.
-      return other == null ? EmbeddedData.ReadInt32(16164) : DropDefaults.Call(this).Key.CompareTo(InstanceHolder114.Invoke(other).Key);
+      return other == null ? EmbeddedData.ReadInt32(16164) : CodeBundleProgramId.Call(this).Key.CompareTo(ProgramBinderProgramId.Invoke(other).Key);
     }
 
     /// <summary>

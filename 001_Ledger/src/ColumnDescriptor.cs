@@ -93,8 +93,8 @@ namespace Ledger
         /// is tested for equality with one embedded value, and that 1 or 0 is compared with a
         /// second embedded value.
         /// </summary>
-        public bool Unique => (byte)InstanceHolder39.PrimitiveOf(this) != 0
-            ? ((byte)InstanceHolder39.PrimitiveOf(this) == EmbeddedData.ReadInt32(18072) ? 1 : 0) == EmbeddedData.ReadInt32(18076)
+        public bool Unique => (byte)ColumnDescriptorPrimitive.PrimitiveOf(this) != 0
+            ? ((byte)ColumnDescriptorPrimitive.PrimitiveOf(this) == EmbeddedData.ReadInt32(18072) ? 1 : 0) == EmbeddedData.ReadInt32(18076)
             : EmbeddedData.ReadInt32(18080) != 0;
         public bool Reference => _reference;
         public bool Required => _required;

@@ -39,7 +39,7 @@ public sealed class CompressedBootStrap : IBootConfig
     {
         // Both values go through helper Call methods that receive the instance, rather than being
         // assigned to the fields directly.
-        UserDefaults.Call(this, bootStrap);
+        CompressedBootStrapBootStrapSetter.Call(this, bootStrap);
         CompressHolder.Call(this, compress);
         this.readHash = readHash;
         this.linearId8 = linearId8;

@@ -95,14 +95,14 @@ public sealed class ConfigurationEntry : IExecutionSettings
     {
         // Each argument goes, with the instance, to its own helper Call; readHash and linearId8
         // are assigned directly and default to 0 and "IDENTITY".
-        InstanceHolder363.Call(this, memory);
-        InstanceHolder322.Call(this, track);
-        SchemaStore.Call(this, scope);
-        ContextHolder.Call(this, csMeta);
-        InstanceHolder58.Call(this, csContent);
-        NoteToken.Call(this, culture);
+        ConfigurationEntryMemorySetter.Call(this, memory);
+        ConfigurationEntryTrackSetter.Call(this, track);
+        ConfigurationEntryScopeSetter.Call(this, scope);
+        ConfigurationEntryCsMetaSetter.Call(this, csMeta);
+        ConfigurationEntryCsContentSetter.Call(this, csContent);
+        ConfigurationEntryCultureSetter.Call(this, culture);
         SecrecyHolder.Call(this, secrecy);
-        InstanceHolder100.Call(this, wait);
+        ConfigurationEntryWaitSetter.Call(this, wait);
         ProgramsHolder.Call(this, programs);
         this.readHash = readHash;
         this.linearId8 = linearId8;

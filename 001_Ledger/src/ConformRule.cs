@@ -28,15 +28,15 @@ public sealed class ConformRule : IBinaryExpression
 
         // Certain pairs of primitive kinds, given by stored constants, get a fixed comparison type
         // instead of the larger of the two.
-        if ((byte)FeedDefaults.GetPrimitive(a) == EmbeddedData.ReadInt32(4488) && (byte)FeedDefaults.GetPrimitive(b) == EmbeddedData.ReadInt32(4492)
-            || (byte)FeedDefaults.GetPrimitive(a) == EmbeddedData.ReadInt32(4496) && (byte)FeedDefaults.GetPrimitive(b) == EmbeddedData.ReadInt32(4500))
+        if ((byte)CursorWidest.GetPrimitive(a) == EmbeddedData.ReadInt32(4488) && (byte)CursorWidest.GetPrimitive(b) == EmbeddedData.ReadInt32(4492)
+            || (byte)CursorWidest.GetPrimitive(a) == EmbeddedData.ReadInt32(4496) && (byte)CursorWidest.GetPrimitive(b) == EmbeddedData.ReadInt32(4500))
         {
             widest = (BelteRia.Reference.Primitive)EmbeddedData.ReadInt32(4504);
             return;
         }
 
         // In all other cases the kind with the higher enum value is used.
-        widest = FeedDefaults.GetPrimitive(a) > FeedDefaults.GetPrimitive(b) ? FeedDefaults.GetPrimitive(a) : FeedDefaults.GetPrimitive(b);
+        widest = CursorWidest.GetPrimitive(a) > CursorWidest.GetPrimitive(b) ? CursorWidest.GetPrimitive(a) : CursorWidest.GetPrimitive(b);
     }
 
     public ICursor Left => _left;

@@ -18,8 +18,8 @@ public sealed class ConnectionSettings
 
     public ConnectionSettings(string uri, ushort port, string? certificate, int readHash = 0, string linearId8 = "IDENTITY")
     {
-        ReadToken.Invoke(this, uri);
-        TooltipDefaults.Invoke(this, port);
+        ConnectionSettingsUriSetter.Invoke(this, uri);
+        ConnectionSettingsPortSetter.Invoke(this, port);
         CertificateValidator.Invoke(this, certificate);
         this.readHash = readHash;
         this.linearId8 = linearId8;

@@ -18,9 +18,9 @@ public sealed class EncryptionSettings
 
     public EncryptionSettings(ToggleState2 crypto, byte[] key, byte[] vector, int readHash = 0, string linearId8 = "IDENTITY")
     {
-        InstanceHolder383.Invoke(this, crypto);
+        EncryptionSettingsCryptoSetter.Invoke(this, crypto);
         KeyValidator.Invoke(this, key);
-        PoolOptions.Invoke(this, vector);
+        EncryptionSettingsVectorSetter.Invoke(this, vector);
         this.readHash = readHash;
         this.linearId8 = linearId8;
     }

@@ -1,7 +1,7 @@
 /*
  * Keeps descriptors in a list sorted by their default comparison, so Append and Find both use
  * binary search; the constructor first hands this log and four initialized sets to
- * InstanceHolder012.
+ * EventLogAppend.
  */
 using System;
 using System.Collections.Generic;
@@ -13,10 +13,10 @@ public sealed partial class EventLog : BindingBase
     private readonly List<IProgramDescriptor> entries = new List<IProgramDescriptor>();
     public EventLog()
     {
-        InstanceHolder012.Initialize(this, FirmwareEventSet.Initialize());
-        InstanceHolder012.Initialize(this, InstanceHolder532.Initialize());
-        InstanceHolder012.Initialize(this, SourceHolder.Initialize());
-        InstanceHolder012.Initialize(this, BootServiceSet.Initialize());
+        EventLogAppend.Initialize(this, FirmwareEventSet.Initialize());
+        EventLogAppend.Initialize(this, InstanceHolder532.Initialize());
+        EventLogAppend.Initialize(this, SourceHolder.Initialize());
+        EventLogAppend.Initialize(this, BootServiceSet.Initialize());
     }
     public void Append(IEnumerable<IProgramDescriptor> contracts)
     {

@@ -70,7 +70,7 @@ public sealed class RecordIndex2<T> : IRecordSource, IValueSource<T>
         var records = new Collection<IOperationBatch>();
         foreach (var records_item in intersect_records)
         {
-            if (records_item.Record2().CanRun(records_item, ProtectedHolder24.Invoke(mapping)))
+            if (records_item.Record2().CanRun(records_item, TransactionRecordCounter.Invoke(mapping)))
             {
                 records.Add(records_item);
             }
@@ -95,9 +95,9 @@ public sealed class RecordIndex2<T> : IRecordSource, IValueSource<T>
     {
         // The out value is assigned first, so it is set on every return path, including the early
         // true and the throws.
-        mapping = new RecordBound(record, WindowToken.Invoke(value));
+        mapping = new RecordBound(record, BindPathOuter.Invoke(value));
         var records_count = intersect_records.Count;
-        var record_long = ProtectedHolder24.Invoke(record.Owner());
+        var record_long = TransactionRecordCounter.Invoke(record.Owner());
         // A record with this operation byte succeeds before the membership check, so it need not
         // be in the list.
         if ((byte)record.Operation() == EmbeddedData.ReadInt32(38336)) return true;
@@ -114,70 +114,70 @@ public sealed class RecordIndex2<T> : IRecordSource, IValueSource<T>
         // Within this branch StaticHolder52 selects one of three sub-cases, each deciding from the
         // record's position: the only or last record compares its own owner value, any other
         // defers to a neighbour. With three records and record_index 1, the following-record check
-        // asks whether record 2's owner value exceeds SharedHolder21.
-        if (SharedHolder21.Invoke(value) > EmbeddedData.ReadInt32(38356))
+        // asks whether record 2's owner value exceeds BindPathLower.
+        if (BindPathLower.Invoke(value) > EmbeddedData.ReadInt32(38356))
         {
-            if (StaticHolder52.Invoke(value) < EmbeddedData.ReadInt32(38360))
+            if (BindPathUpper.Invoke(value) < EmbeddedData.ReadInt32(38360))
             {
                 // if has exactly one record, then other field only can intersect to this record
                 if (records_count == 1)
                 {
-                    return record_long > SharedHolder21.Invoke(value);
+                    return record_long > BindPathLower.Invoke(value);
                 }
                 // if is exactly the last record, then other field also only can intersect to this record
                 else if (record_index == (records_count - 1))
                 {
-                    return record_long > SharedHolder21.Invoke(value);
+                    return record_long > BindPathLower.Invoke(value);
                 }
                 // then other field only can intersect with the following record
-                else return ProtectedHolder24.Invoke(intersect_records[record_index + 1].Owner()) > SharedHolder21.Invoke(value);
+                else return TransactionRecordCounter.Invoke(intersect_records[record_index + 1].Owner()) > BindPathLower.Invoke(value);
             }
-            else if (StaticHolder52.Invoke(value) > EmbeddedData.ReadInt32(38384))
+            else if (BindPathUpper.Invoke(value) > EmbeddedData.ReadInt32(38384))
             {
                 // if is inclusive
-                if (ConnectionPool.Invoke(value))
+                if (BindPathAsWas.Invoke(value))
                 {
                     // if has exactly one record, then other field only can intersect to this record
                     if (records_count == 1)
                     {
-                        return record_long < StaticHolder52.Invoke(value);
+                        return record_long < BindPathUpper.Invoke(value);
                     }
                     // if is exactly the first record, then other field also only can intersect to this record
                     else if (record_index == 0)
                     {
-                        return record_long < StaticHolder52.Invoke(value);
+                        return record_long < BindPathUpper.Invoke(value);
                     }
                     // then other field only can intersect with the previous record
-                    else return ProtectedHolder24.Invoke(intersect_records[record_index - 1].Owner()) < StaticHolder52.Invoke(value);
+                    else return TransactionRecordCounter.Invoke(intersect_records[record_index - 1].Owner()) < BindPathUpper.Invoke(value);
                 }
                 // if is exactly the last record, then other field also only can intersect to this record
                 if (record_index == records_count - 1)
                 {
                     // Without the inclusive flag only the last record can succeed, compared
-                    // against WindowToken rather than StaticHolder52.
-                    return record_long > WindowToken.Invoke(value);
+                    // against WindowToken rather than BindPathUpper.
+                    return record_long > BindPathOuter.Invoke(value);
                 }
                 return false;
             }
             else
             {
-                if (!ConnectionPool.Invoke(value))
+                if (!BindPathAsWas.Invoke(value))
                 {
                     // if is exactly the last record, then other field also only can intersect to this record
                     if (record_index == records_count - 1)
                     {
-                        return record_long > SharedHolder21.Invoke(value);
+                        return record_long > BindPathLower.Invoke(value);
                     }
                     return false;
                 }
-                return record_long > SharedHolder21.Invoke(value);
+                return record_long > BindPathLower.Invoke(value);
             }
         }
 
-        if (ConnectionPool.Invoke(value))
+        if (BindPathAsWas.Invoke(value))
         {
             // if has exactly one record, then other field only can intersect to this record
-            if (records_count == 1) return record_long > WindowToken.Invoke(value);
+            if (records_count == 1) return record_long > BindPathOuter.Invoke(value);
             // then other field only can intersect with that record or following to record end
             for (var index = 0; index < records_count; index++)
             {
@@ -186,7 +186,7 @@ public sealed class RecordIndex2<T> : IRecordSource, IValueSource<T>
                 // values 10, 20, 30 and StaticHolder52 of 25, index 0 fails because 20 is not
                 // above 25, index 1 matches, so the result is record_index == 1. If nothing
                 // matches, control falls through to the last-record check.
-                if (ProtectedHolder24.Invoke(intersect_records[index].Owner()) <= StaticHolder52.Invoke(value))
+                if (TransactionRecordCounter.Invoke(intersect_records[index].Owner()) <= BindPathUpper.Invoke(value))
                 {
                     if (index == (records_count - 1))
                     {
@@ -194,7 +194,7 @@ public sealed class RecordIndex2<T> : IRecordSource, IValueSource<T>
                     }
                     else
                     {
-                        if (ProtectedHolder24.Invoke(intersect_records[index + 1].Owner()) > StaticHolder52.Invoke(value))
+                        if (TransactionRecordCounter.Invoke(intersect_records[index + 1].Owner()) > BindPathUpper.Invoke(value))
                         {
                             return index == record_index;
                         }
@@ -205,7 +205,7 @@ public sealed class RecordIndex2<T> : IRecordSource, IValueSource<T>
         // exactly the last record
         if (record_index == records_count - 1)
         {
-            return record_long > WindowToken.Invoke(value);
+            return record_long > BindPathOuter.Invoke(value);
         }
         return false;
     }
@@ -227,7 +227,7 @@ public sealed class RecordIndex2<T> : IRecordSource, IValueSource<T>
         // if is exactly the last record, then other field value can only intersect to this record
         else if (record_index == (intersect_records.Count - 1))
         {
-            return ProtectedHolder24.Invoke(record.Owner()) > value;
+            return TransactionRecordCounter.Invoke(record.Owner()) > value;
         }
         else return false;
     }
@@ -260,7 +260,7 @@ public sealed class RecordIndex2<T> : IRecordSource, IValueSource<T>
     {
         // With no records there is nothing to search, so membership is not required and only the
         // owner value is compared.
-        if (intersect_records.Count == 0) return ProtectedHolder24.Invoke(intersect_record.Owner()) > value;
+        if (intersect_records.Count == 0) return TransactionRecordCounter.Invoke(intersect_record.Owner()) > value;
         var record_index = intersect_records.BinarySearch(intersect_record);
         // record not exist in records
         if (record_index < 0)
@@ -274,13 +274,13 @@ public sealed class RecordIndex2<T> : IRecordSource, IValueSource<T>
         {
             // The last record runs only once its owner value has reached the position and its
             // operation byte matches a stored constant.
-            if (ProtectedHolder24.Invoke(intersect_record.Owner()) <= value)
+            if (TransactionRecordCounter.Invoke(intersect_record.Owner()) <= value)
             {
                 return (byte)intersect_record.Operation() == EmbeddedData.ReadInt32(38520);
             }
             return false;
         }
-        else if (ProtectedHolder24.Invoke(intersect_records[record_index + 1].Owner()) > value)
+        else if (TransactionRecordCounter.Invoke(intersect_records[record_index + 1].Owner()) > value)
         {
             // A non-last record runs only while the next record's owner value is still above the
             // position, and then only for another stored operation byte.

@@ -17,14 +17,14 @@ public sealed partial class GraphLoader
 {
 	InwardLink BuildFlatFeed(Feed parent, IReferenceInfo reference)
 	{
-		IGraphNode host = InstanceHolder154.Invoke(reference);
-		Feed feed = new Feed(IdFormatter.Format(this.nodeId), DragDefaults.Invoke(host), MailDefaults.Invoke(host), RevisionHolder.Invoke(host), InstanceHolder54.Invoke(this.index).GetProgram().GetCollation(), SharedHolder432.Invoke(host));
+		IGraphNode host = ReferenceInfoHost.Invoke(reference);
+		Feed feed = new Feed(IdFormatter.Format(this.nodeId), GraphNodeNamespace.Invoke(host), GraphNodeFormal.Invoke(host), GraphNodeOrdinal.Invoke(host), DocumentIndexPrincipal.Invoke(this.index).GetProgram().GetCollation(), GraphNodeElement.Invoke(host));
 		return new InwardLink(feed, JoinFilters(parent, host, reference), reference.Circular, true);
 	}
 
 	IFieldDescriptor3 BuildNestedFeed(Feed parent, bool collection, IReferenceInfo reference)
 	{
-		IGraphNode host = InstanceHolder154.Invoke(reference);
+		IGraphNode host = ReferenceInfoHost.Invoke(reference);
 		IExtractorNode feed = BuildNestedFeed(host);
 		return new OutwardLink(feed, JoinFilters(parent, host, reference), new Collection<IAccessRecord>(), collection, reference.Circular, reference.Remote, true);
 	}
@@ -39,15 +39,15 @@ public sealed partial class GraphLoader
 		Collection<IAccessRecord> filters = new Collection<IAccessRecord>();
 		foreach (IPeerPair member in reference.Attributes)
 		{
-			IContractNode donor = StaticHolder55.Invoke(ColorToken.Invoke(member));
+			IContractNode donor = TypeMetadataField.Invoke(PeerPairDonor.Invoke(member));
 			int? position = donor.GetParent().FindFieldIndex(donor);
 			if (!position.HasValue)
 			{
-				throw new Exception($"Join field '{InstanceHolder313.Invoke(ColorToken.Invoke(member))}' is not in its element");
+				throw new Exception($"Join field '{TypeMetadataFormal.Invoke(PeerPairDonor.Invoke(member))}' is not in its element");
 			}
 			ICursor method = donor.CreateCursor(position.GetValueOrDefault());
-			SharedHolder122.Get(parent).Add(Cursors.From(method));
-			filters.Add(new Association(Union.And, NodeIdHolder.Invoke(host), InstanceHolder313.Invoke(InstanceHolder72.Invoke(member)), Equate.In, method));
+			ExtractorNodeExtractors.Get(parent).Add(Cursors.From(method));
+			filters.Add(new Association(Union.And, NodeIdHolder.Invoke(host), TypeMetadataFormal.Invoke(PeerPairHost.Invoke(member)), Equate.In, method));
 		}
 		return filters;
 	}

@@ -64,7 +64,7 @@ public sealed partial class GraphLoader : IGraphProvider
 		{
 			// Finds the transaction in force at asOf; if there is none, nothing is queried and an
 			// incident names the node and time.
-			ITransactionRecord found = InstanceHolder023.Invoke(SharedHolder06.Invoke(ModuleMarkerAV.Invoke(this.index))).CreateRevision(this.asOf);
+			ITransactionRecord found = ProgramCatalog2Appliance.Invoke(ProgramEntryProgramCache.Invoke(DocumentIndexTemporalCache.Invoke(this.index))).CreateRevision(this.asOf);
 			if(found==null)
 			{
 				ShortId code = IdentityFactory.Create("YB0490M3");
@@ -77,7 +77,7 @@ public sealed partial class GraphLoader : IGraphProvider
 			ITransactionRecord transaction = found;
 			// The nested feed is built before any records are selected, because both the
 			// restriction in the no-filter branch and the final serialization use it.
-			IExtractorNode extractor = BuildNestedFeed(InstanceHolder454.Invoke(this.index));
+			IExtractorNode extractor = BuildNestedFeed(DocumentIndexElementCache.Invoke(this.index));
 			List<IQuotaRecord> records = new List<IQuotaRecord>();
 			IPaging paging;
 			Dictionary<IWhere, Collection<InwardLink>> groups = Create();
@@ -87,7 +87,7 @@ public sealed partial class GraphLoader : IGraphProvider
 			// matches.
 			if(groups.Count==0)
 			{
-				records = new List<IQuotaRecord>(SignalHolder.Invoke(extractor).Filter(InstanceHolder023.Invoke(SharedHolder06.Invoke(ModuleMarkerAV.Invoke(this.index))).Schedule(EmbeddedData.ReadInt32(9428), ProtectedHolder24.Invoke(transaction), ProtectedHolder24.Invoke(transaction), EmbeddedData.ReadInt32(9432)!=0)));
+				records = new List<IQuotaRecord>(SignalHolder.Invoke(extractor).Filter(ProgramCatalog2Appliance.Invoke(ProgramEntryProgramCache.Invoke(DocumentIndexTemporalCache.Invoke(this.index))).Schedule(EmbeddedData.ReadInt32(9428), TransactionRecordCounter.Invoke(transaction), TransactionRecordCounter.Invoke(transaction), EmbeddedData.ReadInt32(9432)!=0)));
 				paging = GetPaging(ref records);
 			}
 			else
@@ -100,7 +100,7 @@ public sealed partial class GraphLoader : IGraphProvider
 					pair.Deconstruct(out IWhere filter, out Collection<InwardLink> links);
 					foreach(InwardLink link in links)
 					{
-						List<IQuotaRecord> matches = new List<IQuotaRecord>(BindSerializer.CollectMatches(BindSerializer.InwardRestrict((FilterLinkBase)link, InstanceHolder023.Invoke(SharedHolder06.Invoke(ModuleMarkerAV.Invoke(this.index))).Schedule(EmbeddedData.ReadInt32(9440), ProtectedHolder24.Invoke(transaction), ProtectedHolder24.Invoke(transaction), this.inclusive)), ProtectedHolder24.Invoke(transaction), this.inclusive, ColumnDefaults.Invoke(link), RestrictionDefaults.Default));
+						List<IQuotaRecord> matches = new List<IQuotaRecord>(BindSerializer.CollectMatches(BindSerializer.InwardRestrict((FilterLinkBase)link, ProgramCatalog2Appliance.Invoke(ProgramEntryProgramCache.Invoke(DocumentIndexTemporalCache.Invoke(this.index))).Schedule(EmbeddedData.ReadInt32(9440), TransactionRecordCounter.Invoke(transaction), TransactionRecordCounter.Invoke(transaction), this.inclusive)), TransactionRecordCounter.Invoke(transaction), this.inclusive, InwardLinkOver.Invoke(link), RestrictionDefaults.Default));
 						// Matches that the record's own options reject are dropped before merging,
 						// so they can never reach the intersection.
 						matches = NodeFilter(matches);
@@ -112,7 +112,7 @@ public sealed partial class GraphLoader : IGraphProvider
 						// DialogDefaults value with a stored code.
 						if(previous > EmbeddedData.ReadInt32(9452))
 						{
-							strict = (int)DialogDefaults.Invoke(filter) == EmbeddedData.ReadInt32(9456);
+							strict = (int)WhereUnion.Invoke(filter) == EmbeddedData.ReadInt32(9456);
 						}
 						// The shorter list is always passed first; on the first link records is
 						// still empty (count 0 is at most matches.Count), so the call is
@@ -124,7 +124,7 @@ public sealed partial class GraphLoader : IGraphProvider
 			}
 			// Uses pageSize after GetPaging has adjusted it; when JournalIndex reports zero for
 			// the paging, only a flag is serialized instead of the node records.
-			payload = JournalIndex.Invoke(paging) == 0 ? BindSerializer.SerializeFlag(this.pageSize > EmbeddedData.ReadInt32(9464)) : BindSerializer.SerializeNodes(records, extractor, this.pageSize > EmbeddedData.ReadInt32(9460), this.inclusive);
+			payload = PagingCount.Invoke(paging) == 0 ? BindSerializer.SerializeFlag(this.pageSize > EmbeddedData.ReadInt32(9464)) : BindSerializer.SerializeNodes(records, extractor, this.pageSize > EmbeddedData.ReadInt32(9460), this.inclusive);
 			result = new GraphSource2(NameExtractor.Invoke(transaction), payload, paging, EmbeddedData.ReadInt32(9468), "IDENTITY");
 		}
 		catch(Exception exception)
@@ -150,8 +150,8 @@ public sealed partial class GraphLoader : IGraphProvider
 			Collection<InwardLink> links = new Collection<InwardLink>();
 			// The lookup key joins the filter's two name parts with a dot; a key that is not in
 			// the node map aborts with the key, node id and asOf.
-			string key = string.Concat(ClosingToken.Invoke(filter), ".", MirrorSetDefaults.Invoke(filter));
-			if(!NodeMapHolder.Invoke(this.index).ContainsKey(key))
+			string key = string.Concat(WhereClassId.Invoke(filter), ".", WhereField.Invoke(filter));
+			if(!DocumentIndexManifest.Invoke(this.index).ContainsKey(key))
 			{
 				ShortId code = IdentityFactory.Create("W7667207");
 				string[] details = new string[EmbeddedData.ReadInt32(9480)];
@@ -160,18 +160,18 @@ public sealed partial class GraphLoader : IGraphProvider
 				details[EmbeddedData.ReadInt32(9492)] = this.asOf.ToString("s");
 				throw new IncidentException(code, details);
 			}
-			List<IReferenceInfo> references = new List<IReferenceInfo>((IEnumerable<IReferenceInfo>)NodeMapHolder.Invoke(this.index)[key]);
+			List<IReferenceInfo> references = new List<IReferenceInfo>((IEnumerable<IReferenceInfo>)DocumentIndexManifest.Invoke(this.index)[key]);
 			// A key with no references is evaluated against the index's own node as a single link.
 			if(references.Count==0)
 			{
-				links.Add(PredicateProcessor(InstanceHolder454.Invoke(this.index), filter));
+				links.Add(PredicateProcessor(DocumentIndexElementCache.Invoke(this.index), filter));
 				groups.Add(filter, links);
 			}
 			else
 			{
 				foreach(IReferenceInfo reference in references)
 				{
-					IReferenceInfo found = InstanceHolder154.Invoke(reference).FindChild(EdgeHolder.Invoke(reference));
+					IReferenceInfo found = ReferenceInfoHost.Invoke(reference).FindChild(ReferenceInfoInverse.Invoke(reference));
 					if(found==null)
 					{
 						throw new IncidentException(IdentityFactory.Create("HWR36M2G"), Array.Empty<string>());
@@ -183,22 +183,22 @@ public sealed partial class GraphLoader : IGraphProvider
 					// link.
 					if(members.Count > EmbeddedData.ReadInt32(9496))
 					{
-						string message = $"Language.Read.Process filter on '{key}' references composite association with {DragDefaults.Invoke(ReaderHolder.Invoke(association))}. Reference Donor field directly.";
+						string message = $"Language.Read.Process filter on '{key}' references composite association with {GraphNodeNamespace.Invoke(ReferenceInfoDonor.Invoke(association))}. Reference Donor field directly.";
 						throw new Exception("2FY701WS");
 					}
-					if(SharedHolder34.Invoke(association))
+					if(ReferenceInfoRemote.Invoke(association))
 					{
 						Collection<string> names = new Collection<string>();
 						foreach(IPeerPair member in association.Attributes)
 						{
-							names.Add(association.Donor != null ? ReplyHolder.Invoke(ColorToken.Invoke(member)) : ReplyHolder.Invoke(InstanceHolder72.Invoke(member)));
+							names.Add(association.Donor != null ? TypeMetadataFormal.Invoke(PeerPairDonor.Invoke(member)) : TypeMetadataFormal.Invoke(PeerPairHost.Invoke(member)));
 						}
 						string[] details = new string[EmbeddedData.ReadInt32(9508)];
 						throw new Exception("4QN336IU");
 					}
 					else
 					{
-						links.Add(PredicateProcessor(ReaderHolder.Invoke(association), filter));
+						links.Add(PredicateProcessor(ReferenceInfoDonor.Invoke(association), filter));
 					}
 				}
 				groups.Add(filter, links);
@@ -218,7 +218,7 @@ public sealed partial class GraphLoader : IGraphProvider
 		IWhere condition = WhereDefaults.Default;
 		foreach(IPeerPair member in members)
 		{
-			condition = new WhereCondition(DialogDefaults.Invoke(filter), IdFormatter.Format(NodeIdHolder.Invoke(node)), InstanceHolder313.Invoke(InstanceHolder72.Invoke(member)), FilterDefaults.Invoke(filter), StreamHolder.Invoke(filter), EmbeddedData.ReadInt32(9516), "IDENTITY");
+			condition = new WhereCondition(WhereUnion.Invoke(filter), IdFormatter.Format(NodeIdHolder.Invoke(node)), TypeMetadataFormal.Invoke(PeerPairHost.Invoke(member)), WhereEquate.Invoke(filter), WhereCriteria.Invoke(filter), EmbeddedData.ReadInt32(9516), "IDENTITY");
 			count += EmbeddedData.ReadInt32(9520);
 		}
 		if(count != EmbeddedData.ReadInt32(9524))
@@ -240,7 +240,7 @@ public sealed partial class GraphLoader : IGraphProvider
 	/// </summary>
 	InwardLink PredicateProcessor(IGraphNode node, IWhere filter)
 	{
-		return new InwardLink(BuildFlatFeed(node), new WhereCondition(DialogDefaults.Invoke(filter), ClosingToken.Invoke(filter), MirrorSetDefaults.Invoke(filter), FilterDefaults.Invoke(filter), StreamHolder.Invoke(filter), EmbeddedData.ReadInt32(9536), "IDENTITY"));
+		return new InwardLink(BuildFlatFeed(node), new WhereCondition(WhereUnion.Invoke(filter), WhereClassId.Invoke(filter), WhereField.Invoke(filter), WhereEquate.Invoke(filter), WhereCriteria.Invoke(filter), EmbeddedData.ReadInt32(9536), "IDENTITY"));
 	}
 
 	/// <summary>
@@ -249,37 +249,37 @@ public sealed partial class GraphLoader : IGraphProvider
 	/// </summary>
 	IExtractorNode BuildFlatFeed(IGraphNode node)
 	{
-		Feed feed = new Feed(IdFormatter.Format(this.nodeId), DragDefaults.Invoke(node), MailDefaults.Invoke(node), RevisionHolder.Invoke(node), InstanceHolder54.Invoke(this.index).GetProgram().GetCollation(), SharedHolder432.Invoke(node));
-		foreach(IReferenceInfo reference in SharedHolder462.Invoke(node))
+		Feed feed = new Feed(IdFormatter.Format(this.nodeId), GraphNodeNamespace.Invoke(node), GraphNodeFormal.Invoke(node), GraphNodeOrdinal.Invoke(node), DocumentIndexPrincipal.Invoke(this.index).GetProgram().GetCollation(), GraphNodeElement.Invoke(node));
+		foreach(IReferenceInfo reference in GraphNodeInbound.Invoke(node))
 		{
 			foreach(IPeerPair member in reference.Attributes)
 			{
 				// IndexOf yields null when the column is absent from its layout, which aborts the
 				// load instead of attaching a feature at a wrong ordinal.
-				int? position = StaticHolder55.Invoke(ColorToken.Invoke(member)).GetParent().FindFieldIndex(StaticHolder55.Invoke(ColorToken.Invoke(member)));
+				int? position = TypeMetadataField.Invoke(PeerPairDonor.Invoke(member)).GetParent().FindFieldIndex(TypeMetadataField.Invoke(PeerPairDonor.Invoke(member)));
 				if(!position.HasValue)
 				{
 					throw new IncidentException(IdentityFactory.Create("HS169UB5"), Array.Empty<string>());
 				}
 				int ordinal = position.GetValueOrDefault();
-				Feature feature = new Feature(feed, ordinal, StaticHolder55.Invoke(ColorToken.Invoke(member)).GetPrimitive(), StaticHolder55.Invoke(ColorToken.Invoke(member)).CreateCursor(ordinal));
+				Feature feature = new Feature(feed, ordinal, TypeMetadataField.Invoke(PeerPairDonor.Invoke(member)).GetPrimitive(), TypeMetadataField.Invoke(PeerPairDonor.Invoke(member)).CreateCursor(ordinal));
 				feed.Attach(feature);
 			}
-			BranchesHolder.Invoke(feed).Add(BuildFlatFeed(feed, reference));
+			ExtractorNodeInwards.Invoke(feed).Add(BuildFlatFeed(feed, reference));
 		}
 		return feed;
 	}
 
 	IExtractorNode BuildNestedFeed(IGraphNode node)
 	{
-		Feed feed = new Feed(IdFormatter.Format(this.nodeId), DragDefaults.Invoke(node), MailDefaults.Invoke(node), RevisionHolder.Invoke(node), InstanceHolder54.Invoke(this.index).GetProgram().GetCollation(), SharedHolder432.Invoke(node));
+		Feed feed = new Feed(IdFormatter.Format(this.nodeId), GraphNodeNamespace.Invoke(node), GraphNodeFormal.Invoke(node), GraphNodeOrdinal.Invoke(node), DocumentIndexPrincipal.Invoke(this.index).GetProgram().GetCollation(), GraphNodeElement.Invoke(node));
 		// Only the first root type is applied; if none is root, the feed stays without one and the
 		// next check aborts with the node's name.
 		foreach(ITypeMetadata type in node.Links)
 		{
-			if(StaticHolder55.Invoke(type).IsRoot())
+			if(TypeMetadataField.Invoke(type).IsRoot())
 			{
-				GraphToken.Invoke(feed, StaticHolder55.Invoke(type));
+				ExtractorNodePrimarySetter.Invoke(feed, TypeMetadataField.Invoke(type));
 				break;
 			}
 		}
@@ -287,36 +287,36 @@ public sealed partial class GraphLoader : IGraphProvider
 		{
 			ShortId code = IdentityFactory.Create("K9A1JHL6");
 			string[] details = new string[EmbeddedData.ReadInt32(9556)];
-			details[EmbeddedData.ReadInt32(9560)] = DragDefaults.Invoke(node);
+			details[EmbeddedData.ReadInt32(9560)] = GraphNodeNamespace.Invoke(node);
 			throw new IncidentException(code, details);
 		}
 		Dictionary<IFieldDescriptor2, IReferenceInfo> pending = new Dictionary<IFieldDescriptor2, IReferenceInfo>();
-		foreach(IFieldDescriptor field in IdentityDefaults.Invoke(node.BuildSnapshot()))
+		foreach(IFieldDescriptor field in DocumentNodeAttributes.Invoke(node.BuildSnapshot()))
 		{
 			// Fields for which ProtectedHolder03 is true become placeholder features whose
 			// reference is remembered; all other fields are placed at their column ordinal.
-			if(ProtectedHolder03.Invoke(field))
+			if(FieldDescriptorReference.Invoke(field))
 			{
-				Feature feature = new Feature(feed, SharedHolder54.Invoke(field), (BelteRia.Reference.Primitive)EmbeddedData.ReadInt32(9564), ParserHolder.Invoke(field), ProtectedHolder03.Invoke(field), field.Unique, AcquireToken.Invoke(field));
+				Feature feature = new Feature(feed, FieldDescriptorOrdinal.Invoke(field), (BelteRia.Reference.Primitive)EmbeddedData.ReadInt32(9564), FieldDescriptorName.Invoke(field), FieldDescriptorReference.Invoke(field), field.Unique, FieldDescriptorRequired.Invoke(field));
 				feed.Attach(feature);
-				pending.Add(feature, ProtectedHolder42.Invoke(field));
+				pending.Add(feature, FieldDescriptorAssociate.Invoke(field));
 			}
 			else
 			{
-				int? position = StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)).GetParent().FindFieldIndex(StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)));
+				int? position = TypeMetadataField.Invoke(FieldDescriptorFieldCache.Invoke(field)).GetParent().FindFieldIndex(TypeMetadataField.Invoke(FieldDescriptorFieldCache.Invoke(field)));
 				if(!position.HasValue)
 				{
 					throw new IncidentException(IdentityFactory.Create("O6YJ32WI"), Array.Empty<string>());
 				}
 				int ordinal = position.GetValueOrDefault();
-				feed.Attach(new Feature(feed, StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)), SharedHolder54.Invoke(field), StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)).GetPrimitive(), ParserHolder.Invoke(field), ProtectedHolder03.Invoke(field), field.Unique, AcquireToken.Invoke(field), StaticHolder55.Invoke(ModuleMarkerY.Invoke(field)).CreateCursor(ordinal)));
+				feed.Attach(new Feature(feed, TypeMetadataField.Invoke(FieldDescriptorFieldCache.Invoke(field)), FieldDescriptorOrdinal.Invoke(field), TypeMetadataField.Invoke(FieldDescriptorFieldCache.Invoke(field)).GetPrimitive(), FieldDescriptorName.Invoke(field), FieldDescriptorReference.Invoke(field), field.Unique, FieldDescriptorRequired.Invoke(field), TypeMetadataField.Invoke(FieldDescriptorFieldCache.Invoke(field)).CreateCursor(ordinal)));
 			}
 		}
 		// Child feeds are built only after every field of this level has been attached, and each
 		// one is linked through the feature's Next.
 		foreach(KeyValuePair<IFieldDescriptor2, IReferenceInfo> entry in pending)
 		{
-			entry.Key.Owner = BuildNestedFeed(feed, ModuleMarkerBG.Invoke(entry.Key), entry.Value);
+			entry.Key.Owner = BuildNestedFeed(feed, FieldDescriptor2Collection.Invoke(entry.Key), entry.Value);
 		}
 		return feed;
 	}
@@ -387,7 +387,7 @@ public sealed partial class GraphLoader : IGraphProvider
 		List<IQuotaRecord> accepted = new List<IQuotaRecord>();
 		foreach(IQuotaRecord record in records)
 		{
-			if(IntToken.Invoke(record).Record2().CanRun(IntToken.Invoke(record), ReferenceHolder.Invoke(record)))
+			if(QuotaRecordRecord.Invoke(record).Record2().CanRun(QuotaRecordRecord.Invoke(record), QuotaRecordUpper.Invoke(record)))
 			{
 				accepted.Add(record);
 			}

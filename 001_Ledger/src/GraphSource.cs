@@ -108,25 +108,25 @@ public sealed partial class GraphSource : IProgramBinding, IComparable, ICompara
 
 		// Any of the null results below, and each of the three id parses, throws its own code, so
 		// the failing step can be told from the incident.
-		var descriptor = InstanceHolder173.Invoke(InstanceHolder264.Invoke(_graphCache), ApiReader.Invoke(readApi));
+		var descriptor = BindingBaseFind.Invoke(BinaryCodecContracts.Invoke(_graphCache), ApiReader.Invoke(readApi));
 		if (descriptor is null)
 			throw new IncidentException(IdentityFactory.Create("W50F1FBI"), Array.Empty<string>());
-		if (!ShortId.TryParse(SharedHolder032.Invoke(descriptor), out var firstId))
+		if (!ShortId.TryParse(ProgramDescriptorProgramId.Invoke(descriptor), out var firstId))
 			throw new IncidentException(IdentityFactory.Create("1LEDTDVF"), Array.Empty<string>());
-		if (!ShortId.TryParse(SharedHolder192.Invoke(descriptor), out var secondId))
+		if (!ShortId.TryParse(ProgramDescriptorClassId.Invoke(descriptor), out var secondId))
 			throw new IncidentException(IdentityFactory.Create("RBRZOTMU"), Array.Empty<string>());
-		if (!ShortId.TryParse(ChangeFeed.Invoke(descriptor), out var thirdId))
+		if (!ShortId.TryParse(ProgramDescriptorRevisionId.Invoke(descriptor), out var thirdId))
 			throw new IncidentException(IdentityFactory.Create("PSA8VBYA"), Array.Empty<string>());
 
 		var loader = new GraphLoader(
 			firstId,
 			secondId,
 			thirdId,
-			LatchPool.Invoke(readApi),
-			SharedHolder012.Invoke(readApi),
-			SharedHolder082.Invoke(readApi),
+			ReadApiWhere.Invoke(readApi),
+			ReadApiTimeSlice.Invoke(readApi),
+			ReadApiOffset.Invoke(readApi),
 			ApiCachePolicy.Invoke(readApi),
-			((int)ProbeToken.Invoke(readApi) == EmbeddedData.ReadInt32(15744) ? 1 : 0) == EmbeddedData.ReadInt32(15748),
+			((int)ReadApiConsistency.Invoke(readApi) == EmbeddedData.ReadInt32(15744) ? 1 : 0) == EmbeddedData.ReadInt32(15748),
 			_graphReader);
 
 		var task = Task.Run(() => loader.GetGraph(), cancellationToken);
@@ -192,7 +192,7 @@ public sealed partial class GraphSource : IProgramBinding, IComparable, ICompara
 		// from stored values.
 		var graph = ForwardingHelper.Forward<ReadQuery, GraphSource2>(
 			_graphRegistry,
-			RequestFactory.Create(readApi),
+			ReadApiPcr.Create(readApi),
 			EmbeddedData.ReadInt32(15788),
 			EmbeddedData.ReadInt32(15792) != 0,
 			null,
@@ -214,7 +214,7 @@ public sealed partial class GraphSource : IProgramBinding, IComparable, ICompara
 			throw new IncidentException(IdentityFactory.Create("Q81PFLGV"), Array.Empty<string>());
 		var graph = ForwardingHelper.Forward<ReadQuery, GraphSource2>(
 			_graphRegistry,
-			RequestFactory.Create(readApi),
+			ReadApiPcr.Create(readApi),
 			EmbeddedData.ReadInt32(15800),
 			EmbeddedData.ReadInt32(15804) != 0,
 			null,
@@ -236,7 +236,7 @@ public sealed partial class GraphSource : IProgramBinding, IComparable, ICompara
 		var reader = NodeConverter.Cast(value);
 		if (reader is null)
 			throw new ArgumentException("Argument must implement IReader");
-		return OptionToken.Compare(this, reader);
+		return GraphSourceCompareTo.Compare(this, reader);
 	}
 
 	public int CompareTo(
@@ -246,9 +246,9 @@ public sealed partial class GraphSource : IProgramBinding, IComparable, ICompara
 		{
 			// Ordering uses only the identity keys of the two bindings, not the program id or
 			// track.
-			var me = IdentityAccessor.Identify(this);
+			var me = ProgramBindingProgramId.Identify(this);
 			ref readonly var source = ref me.Key;
-			var destination = CommitToken.Invoke(other);
+			var destination = ProgramBindingProgramId.Invoke(other);
 			return source.CompareTo(destination.Key);
 		}
 		return EmbeddedData.ReadInt32(15816);

@@ -244,12 +244,12 @@ namespace Ledger
                 throw new IncidentException(IdentityFactory.Lookup("BUFR3L4V"), Array.Empty<string>());
 
             var pcrHashValue = pcrHash;
-            var historicArray = InstanceHolder173.Invoke(InstanceHolder264.Invoke(codec), (int)pcrHashValue);
+            var historicArray = BindingBaseFind.Invoke(BinaryCodecContracts.Invoke(codec), (int)pcrHashValue);
             if (historicArray == null)
                 throw new IncidentException(IdentityFactory.Lookup("9BMDOKSN"), Array.Empty<string>());
 
             var hArray = historicArray;
-            var fieldProperty = ProtectedHolder06.Invoke(hArray, fieldName);
+            var fieldProperty = ProgramDescriptorFind.Invoke(hArray, fieldName);
             if (fieldProperty == null)
                 throw new IncidentException(IdentityFactory.Lookup("MO9ZADFP"), Array.Empty<string>());
 
@@ -257,7 +257,7 @@ namespace Ledger
             // The class id and field name come from the resolved descriptor and field, not from
             // the caller's fieldName string; the comparison and the criteria both come from the
             // filter.
-            clause.Add(new WhereCondition(union, SharedHolder192.Invoke(hArray), FieldNameOf.Invoke(fprop), InstanceHolder75.Invoke(filter), TokenKeyHolder.Invoke(filter), EmbeddedData.ReadInt32(35480), "IDENTITY"));
+            clause.Add(new WhereCondition(union, ProgramDescriptorClassId.Invoke(hArray), FieldNameOf.Invoke(fprop), FilterEquate.Invoke(filter), FilterCriteria.Invoke(filter), EmbeddedData.ReadInt32(35480), "IDENTITY"));
         }
     }
 

@@ -64,7 +64,7 @@ namespace Ledger
       this.Owner = NoOwner.Value;
       // Adds this feature's cursor to the collection SharedHolder122 keeps for the feed; two
       // features built on one feed add two entries.
-      SharedHolder122.Get(feed).Add(Cursors.From(method));
+      ExtractorNodeExtractors.Get(feed).Add(Cursors.From(method));
     }
 
     public Feature(IExtractorNode feed, IContractNode field, int ordinal, BelteRia.Reference.Primitive primitive, string name, bool reference, bool collection, bool required, ICursor method) {
@@ -78,12 +78,12 @@ namespace Ledger
       this.required = required;
       this.method = method;
       this.Owner = NoOwner.Value;
-      SharedHolder122.Get(feed).Add(Cursors.From(method));
+      ExtractorNodeExtractors.Get(feed).Add(Cursors.From(method));
     }
 
     /// <summary>
     /// Sets field to NoField.Value and method to NoCursor.Value, leaves Owner null and registers
-    /// nothing with SharedHolder122.
+    /// nothing with ExtractorNodeExtractors.
     /// </summary>
     public Feature(IExtractorNode feed, int ordinal, BelteRia.Reference.Primitive primitive, string name, bool reference, bool collection, bool required) {
       this.feed = feed;
@@ -161,7 +161,7 @@ namespace Ledger
 
         // Every assignment appends, so setting Owner twice leaves both values in the registry,
         // even when they are the same.
-        MirrorDefaults.Get(FeatureKeys.Invoke(this)).Add(this.owner);
+        ExtractorNodeOutwards.Get(FieldDescriptor2Feed.Invoke(this)).Add(this.owner);
       }
     }
 
@@ -177,21 +177,21 @@ namespace Ledger
       }
 
       // Objects that DescriptorCasts cannot convert raise ArgumentException; the actual comparison
-      // is done by BloomFilter.Invoke.
+      // is done by FeatureCompareTo.Invoke.
       var other = DescriptorCasts.TryCast(value);
       if(other == null) {
         throw new System.ArgumentException("Argument must implement IFeature");
       }
 
-      return BloomFilter.Invoke(this, other);
+      return FeatureCompareTo.Invoke(this, other);
     }
 
     public int CompareTo(IFieldDescriptor2? other) {
       if(other != null) {
         // Order rests only on the int that InternalHolder14 gives for this versus the one
         // SharedHolder162 gives for other.
-        int ownOrdinal = InternalHolder14.Invoke(this);
-        return ownOrdinal.CompareTo(SharedHolder162.Get(other));
+        int ownOrdinal = FeatureOrdinal.Invoke(this);
+        return ownOrdinal.CompareTo(FieldDescriptor2Ordinal.Get(other));
       }
 
       return EmbeddedData.ReadInt32(9216);
@@ -353,7 +353,7 @@ namespace Ledger
     public bool IsRoot() {
       // The ResultBuffer value is truncated to its low byte before it is compared with the
       // EmbeddedData value.
-      return (byte)ResultBuffer.Invoke(this) == EmbeddedData.ReadInt32(9232);
+      return (byte)FeedProximity.Invoke(this) == EmbeddedData.ReadInt32(9232);
     }
 
     public string? NibbleUri {
@@ -403,8 +403,8 @@ namespace Ledger
       this.union = union;
       // classId and field are set through InstanceHolder314 and InstanceHolder33 rather than
       // directly; both stay settable later through ClassId and Field.
-      InstanceHolder314.Invoke(this, classId);
-      InstanceHolder33.Invoke(this, field);
+      AssociationClassIdSetter.Invoke(this, classId);
+      AssociationFieldSetter.Invoke(this, field);
       this.equate = equate;
       this.method = method;
     }
@@ -466,8 +466,8 @@ namespace Ledger
       }
 
       if(y != null) {
-        int key = InstanceHolder552.Get(x);
-        return key.CompareTo(InstanceHolder552.Get(y));
+        int key = KeyHolderHash.Get(x);
+        return key.CompareTo(KeyHolderHash.Get(y));
       }
 
       return EmbeddedData.ReadInt32(9260);

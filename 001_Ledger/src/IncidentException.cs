@@ -38,7 +38,7 @@ public sealed class IncidentException
     {
         // transactionId is passed by ref, so the value formatted below is whatever the check
         // leaves in it.
-        if (!RangeOptions.Invoke(ref transactionId)) throw new IncidentException(IdentityFactory.Apply("D1218126"));
+        if (!ShortIdEquals.Invoke(ref transactionId)) throw new IncidentException(IdentityFactory.Apply("D1218126"));
         this.triggerId = triggerId;
         this.transactionId = IdFormatter.Apply(transactionId);
         this.arguments = arguments;
@@ -62,7 +62,7 @@ public sealed class IncidentException
             inner
         )
     {
-        if (!RangeOptions.Invoke(ref transactionId)) throw new IncidentException(IdentityFactory.Apply("S5QWC5N7"));
+        if (!ShortIdEquals.Invoke(ref transactionId)) throw new IncidentException(IdentityFactory.Apply("S5QWC5N7"));
         this.triggerId = triggerId;
         this.transactionId = IdFormatter.Apply(transactionId);
         this.arguments = arguments;
@@ -73,7 +73,7 @@ public sealed class IncidentException
     /// </summary>
     public string
         Trigger => IdFormatter.Apply(
-            InstanceHolder403.Invoke(this)
+            IncidentExceptionTriggerId.Invoke(this)
         );
 
     public global::BelteRia.Identity.ShortId TriggerId => triggerId;

@@ -39,7 +39,7 @@ internal static class PayloadReader
         if ((byte)LookupTables.ReadVersion(buffer.Array!, buffer.Offset) == EmbeddedData.ReadInt32(33328))
         {
             PayloadHeader header = LookupTables.ReadHeader(buffer.Array!, buffer.Offset, out int length);
-            if (InstanceHolder034.Invoke(ref header) == EmbeddedData.ReadInt32(33332))
+            if (PayloadHeaderTypeCode.Invoke(ref header) == EmbeddedData.ReadInt32(33332))
             {
                 int position = buffer.Offset + length;
                 int size = LookupTables.ReadVarInt(buffer.Array!, position, out length);

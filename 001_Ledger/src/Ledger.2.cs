@@ -90,14 +90,14 @@ namespace Ledger {
 
         /// <summary>
         /// Recomputed on each access by passing this bound through RecordBoundAccess, taking
-        /// Owner() and applying ProtectedHolder24. Because of that, Lower can change if the
+        /// Owner() and applying TransactionRecordCounter. Because of that, Lower can change if the
         /// underlying record does, while Upper is fixed at construction.
         /// </summary>
         public long Lower
         {
             get
             {
-                return ProtectedHolder24.Apply(RecordBoundAccess.Invoke(in this).Owner());
+                return TransactionRecordCounter.Apply(RecordBoundAccess.Invoke(in this).Owner());
             }
         }
 
@@ -127,7 +127,7 @@ namespace Ledger {
                 throw new System.ArgumentException("Argument must be an IBound");
             }
 
-            return ModuleMarkerBM.Invoke(in this, bound);
+            return RecordBoundCompareTo.Invoke(in this, bound);
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace Ledger {
             if (other != null)
             {
                 long sequence = RecordBoundAccess.Invoke(in this).Sequence();
-                return sequence.CompareTo(IntToken.Apply(other).Sequence());
+                return sequence.CompareTo(QuotaRecordRecord.Apply(other).Sequence());
             }
 
             return EmbeddedData.ReadInt32(38012);
@@ -250,7 +250,7 @@ namespace Ledger {
             IBinaryPayload? payload = PayloadCast.TryCast(value);
             if (payload != null)
             {
-                return InstanceHolder222.Invoke(this, payload);
+                return BinaryBlobCompareTo.Invoke(this, payload);
             }
 
             throw new System.ArgumentException("Argument must be a IBytes");
@@ -263,13 +263,13 @@ namespace Ledger {
         /// </summary>
         public int CompareTo(IBinaryPayload? other)
         {
-            if ((other != null ? SidebarDefaults.Apply(other) : null) == null)
+            if ((other != null ? BinaryPayloadBinary.Apply(other) : null) == null)
             {
                 return EmbeddedData.ReadInt32(38020);
             }
 
             int ownLength = (int)ByteArrayUtility.GetLength(BlobAccess.Invoke(this));
-            int otherLength = (int)ByteArrayUtility.GetLength(SidebarDefaults.Apply(other));
+            int otherLength = (int)ByteArrayUtility.GetLength(BinaryPayloadBinary.Apply(other));
             if (ownLength == 0 && otherLength == 0)
             {
                 return EmbeddedData.ReadInt32(38024);
@@ -299,7 +299,7 @@ namespace Ledger {
                 // Reads the byte through a ref into the array that BlobAccess returns, so no
                 // separate copy of the array is made for each step.
                 ref byte current = ref BlobAccess.Invoke(this)[index];
-                int result = current.CompareTo(SidebarDefaults.Apply(other)[index]);
+                int result = current.CompareTo(BinaryPayloadBinary.Apply(other)[index]);
                 if (result != 0)
                 {
                     return result;
@@ -362,7 +362,7 @@ namespace Ledger {
             IFragmentSource? source = FragmentSourceCast.TryCast(value);
             if (source != null)
             {
-                return ReplicaLog.Invoke(this, source);
+                return FragmentBlockCompareTo.Invoke(this, source);
             }
 
             throw new System.Exception("Argument must implement ICommission");
@@ -381,12 +381,12 @@ namespace Ledger {
             }
 
             int result;
-            long position = FragmentStartReader.Apply(FragmentBlockAccess.Invoke(this));
-            result = position.CompareTo(FragmentStartReader.Apply(InstanceHolder044.Apply(other)));
+            long position = ProgramElementProgramKey.Apply(FragmentBlockAccess.Invoke(this));
+            result = position.CompareTo(ProgramElementProgramKey.Apply(FragmentSourceFragment.Apply(other)));
             if (result == 0)
             {
-                position = SharedHolder102.Apply(FragmentBlockAccess.Invoke(this));
-                return position.CompareTo(SharedHolder102.Apply(InstanceHolder044.Apply(other)));
+                position = ProgramElementElementKey.Apply(FragmentBlockAccess.Invoke(this));
+                return position.CompareTo(ProgramElementElementKey.Apply(FragmentSourceFragment.Apply(other)));
             }
 
             return result;
@@ -643,14 +643,14 @@ namespace Ledger {
             IElement? element = ElementCast.TryCast(value);
             if (element != null)
             {
-                return ResultHolder.Invoke(this, element);
+                return ProgramElementCompareTo.Invoke(this, element);
             }
 
             throw new System.ArgumentException("Argument must implement IElement");
         }
 
         /// <summary>
-        /// Orders elements only by identifier, through MapperToken. The label and fields play no
+        /// Orders elements only by identifier, through ShortIdCompareTo. The label and fields play no
         /// part, so elements with the same identifier compare as equal.
         /// </summary>
         public int CompareTo(IElement? other)
@@ -658,7 +658,7 @@ namespace Ledger {
             if (other != null)
             {
                 ShortId id = Identifier();
-                return MapperToken.Invoke(ref id, other.Identifier());
+                return ShortIdCompareTo.Invoke(ref id, other.Identifier());
             }
 
             return EmbeddedData.ReadInt32(38092);
@@ -736,7 +736,7 @@ namespace Ledger {
                 throw new System.ArgumentException("Argument must be an IElementVariant");
             }
 
-            return InternalHolder04.Invoke(this, variant);
+            return ElementVariantCompareTo.Invoke(this, variant);
         }
 
         /// <summary>
@@ -793,7 +793,7 @@ namespace Ledger {
                 throw new System.ArgumentException("Argument must be an IEntrant");
             }
 
-            return InstanceHolder182.Invoke(this, catalog);
+            return EntrantCompareTo.Invoke(this, catalog);
         }
 
         /// <summary>

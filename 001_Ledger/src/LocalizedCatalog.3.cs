@@ -37,7 +37,7 @@ namespace Ledger
             // would select value 2. Enum.ToString returns the member name, or plain digits when no
             // member has that value.
             var element = new Instance(
-                InstanceHolder024.Invoke(ResolveEntry(subject01, EmbeddedData.ReadInt32(10460) != 0)),
+                KeyValueEntryKey.Invoke(ResolveEntry(subject01, EmbeddedData.ReadInt32(10460) != 0)),
                 ((OperationType)(byte)EmbeddedData.ReadInt32(10464)).ToString(),
                 new Collection<IKeyValueEntry>(),
                 EmbeddedData.ReadInt32(10468),
@@ -48,13 +48,13 @@ namespace Ledger
             // embedded integer into a bool, so any nonzero value means true.
             var attributes = new Collection<IKeyValueEntry>
             {
-                new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject01, EmbeddedData.ReadInt32(10472) != 0)), NameHolder.Invoke(envelope), EmbeddedData.ReadInt32(10476), "IDENTITY"),
-                new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject02, EmbeddedData.ReadInt32(10480) != 0)), TitleHolder.Invoke(envelope), EmbeddedData.ReadInt32(10484), "IDENTITY"),
+                new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject01, EmbeddedData.ReadInt32(10472) != 0)), RecordEnvelopeProgramId.Invoke(envelope), EmbeddedData.ReadInt32(10476), "IDENTITY"),
+                new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject02, EmbeddedData.ReadInt32(10480) != 0)), RecordEnvelopeAlias.Invoke(envelope), EmbeddedData.ReadInt32(10484), "IDENTITY"),
             };
 
             // Every phase below keeps this order: the element goes to ModuleMarkerBQ together with
             // its attribute collection first, and only then is it added to Operations.
-            ModuleMarkerBQ.Invoke(element, attributes);
+            RowChangeCellsSetter.Invoke(element, attributes);
             // Nothing in this method removes or reorders Operations entries. The identity entry
             // therefore always comes before every setting, hook, entity, column and association
             // entry from the same call.
@@ -62,10 +62,10 @@ namespace Ledger
 
             // One entry per key/value pair yielded for the envelope. An empty sequence emits
             // nothing and control goes straight on to the model details.
-            foreach (IKeyValue pair in InstanceHolder77.Invoke(envelope))
+            foreach (IKeyValue pair in RecordEnvelopeProgramTags.Invoke(envelope))
             {
                 element = new Instance(
-                    InstanceHolder024.Invoke(ResolveEntry(subject03, EmbeddedData.ReadInt32(10488) != 0)),
+                    KeyValueEntryKey.Invoke(ResolveEntry(subject03, EmbeddedData.ReadInt32(10488) != 0)),
                     ((OperationType)(byte)EmbeddedData.ReadInt32(10492)).ToString(),
                     new Collection<IKeyValueEntry>(),
                     EmbeddedData.ReadInt32(10496),
@@ -75,11 +75,11 @@ namespace Ledger
                 // pair's value and the InstanceHolder493 value. Each sits under the key of a
                 // different subject, subject03 to subject06.
                 attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject03, EmbeddedData.ReadInt32(10500) != 0)), KeyHolder.Invoke(pair), EmbeddedData.ReadInt32(10504), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject04, EmbeddedData.ReadInt32(10508) != 0)), NameHolder.Invoke(envelope), EmbeddedData.ReadInt32(10512), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject05, EmbeddedData.ReadInt32(10516) != 0)), ValueHolder.Invoke(pair), EmbeddedData.ReadInt32(10520), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject06, EmbeddedData.ReadInt32(10524) != 0)), InstanceHolder493.Invoke(pair), EmbeddedData.ReadInt32(10528), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject04, EmbeddedData.ReadInt32(10508) != 0)), RecordEnvelopeProgramId.Invoke(envelope), EmbeddedData.ReadInt32(10512), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject05, EmbeddedData.ReadInt32(10516) != 0)), KeyValueTag.Invoke(pair), EmbeddedData.ReadInt32(10520), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject06, EmbeddedData.ReadInt32(10524) != 0)), KeyValueValue.Invoke(pair), EmbeddedData.ReadInt32(10528), "IDENTITY"));
 
-                ModuleMarkerBQ.Invoke(element, attributes);
+                RowChangeCellsSetter.Invoke(element, attributes);
                 Operations.Add(element);
             }
 
@@ -87,7 +87,7 @@ namespace Ledger
             // is keyed by subject07's entry as well, so the element and that attribute share a
             // subject.
             element = new Instance(
-                InstanceHolder024.Invoke(ResolveEntry(subject07, EmbeddedData.ReadInt32(10532) != 0)),
+                KeyValueEntryKey.Invoke(ResolveEntry(subject07, EmbeddedData.ReadInt32(10532) != 0)),
                 ((OperationType)(byte)EmbeddedData.ReadInt32(10536)).ToString(),
                 new Collection<IKeyValueEntry>(),
                 EmbeddedData.ReadInt32(10540),
@@ -97,13 +97,13 @@ namespace Ledger
             // subject11, so both forms appear on the model entry.
             var modelAttributes = new Collection<IKeyValueEntry>
             {
-                new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject07, EmbeddedData.ReadInt32(10544) != 0)), Aliases[SharedHolder22.Invoke(envelope)], EmbeddedData.ReadInt32(10548), "IDENTITY"),
-                new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject08, EmbeddedData.ReadInt32(10552) != 0)), NameHolder.Invoke(envelope), EmbeddedData.ReadInt32(10556), "IDENTITY"),
+                new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject07, EmbeddedData.ReadInt32(10544) != 0)), Aliases[RecordEnvelopeNs.Invoke(envelope)], EmbeddedData.ReadInt32(10548), "IDENTITY"),
+                new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject08, EmbeddedData.ReadInt32(10552) != 0)), RecordEnvelopeProgramId.Invoke(envelope), EmbeddedData.ReadInt32(10556), "IDENTITY"),
             };
 
             // ReleaseToken's result is written as text here. The same result later decides which
             // mapper turns each column's type string into a Primitive.
-            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject09, EmbeddedData.ReadInt32(10560) != 0)), ReleaseToken.Invoke(envelope).ToString(), EmbeddedData.ReadInt32(10564), "IDENTITY"));
+            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject09, EmbeddedData.ReadInt32(10560) != 0)), RecordEnvelopeProtocol.Invoke(envelope).ToString(), EmbeddedData.ReadInt32(10564), "IDENTITY"));
 
             // The key is read before maxDepth changes. maxDepth is a field, not a local, so each
             // call adds the embedded step again. With a step of 1 and a field starting at 0, the
@@ -112,36 +112,36 @@ namespace Ledger
             maxDepth += EmbeddedData.ReadInt32(10580);
             modelAttributes.Add(new RegisterEntry(depthKey, $"{maxDepth}", EmbeddedData.ReadInt32(10584), "IDENTITY"));
 
-            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject11, EmbeddedData.ReadInt32(10588) != 0)), SharedHolder22.Invoke(envelope), EmbeddedData.ReadInt32(10592), "IDENTITY"));
+            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject11, EmbeddedData.ReadInt32(10588) != 0)), RecordEnvelopeNs.Invoke(envelope), EmbeddedData.ReadInt32(10592), "IDENTITY"));
             // CodeHolder's value is written under subject12 and subject13 with identical text. It
             // is written a third time under subject14 with " Model" joined on by
             // TextJoiner.Format.
-            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject12, EmbeddedData.ReadInt32(10596) != 0)), CodeHolder.Invoke(envelope), EmbeddedData.ReadInt32(10600), "IDENTITY"));
-            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject13, EmbeddedData.ReadInt32(10604) != 0)), CodeHolder.Invoke(envelope), EmbeddedData.ReadInt32(10608), "IDENTITY"));
-            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject14, EmbeddedData.ReadInt32(10612) != 0)), string.Concat(CodeHolder.Invoke(envelope), " Model"), EmbeddedData.ReadInt32(10616), "IDENTITY"));
+            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject12, EmbeddedData.ReadInt32(10596) != 0)), RecordEnvelopeFormal.Invoke(envelope), EmbeddedData.ReadInt32(10600), "IDENTITY"));
+            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject13, EmbeddedData.ReadInt32(10604) != 0)), RecordEnvelopeFormal.Invoke(envelope), EmbeddedData.ReadInt32(10608), "IDENTITY"));
+            modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject14, EmbeddedData.ReadInt32(10612) != 0)), string.Concat(RecordEnvelopeFormal.Invoke(envelope), " Model"), EmbeddedData.ReadInt32(10616), "IDENTITY"));
 
             attributes = modelAttributes;
-            ModuleMarkerBQ.Invoke(element, attributes);
+            RowChangeCellsSetter.Invoke(element, attributes);
             Operations.Add(element);
 
             // One entry per hook yielded for the envelope. Each records the hook's SharedHolder43,
             // EndpointDefaults and HookHolder values, plus the envelope's FilterHolder value,
             // which is the same for every hook.
-            foreach (ITagValue2 hook in HookSetDefaults.Invoke(envelope))
+            foreach (ITagValue2 hook in RecordEnvelopeModelTags.Invoke(envelope))
             {
                 element = new Instance(
-                    InstanceHolder024.Invoke(ResolveEntry(subject15, EmbeddedData.ReadInt32(10620) != 0)),
+                    KeyValueEntryKey.Invoke(ResolveEntry(subject15, EmbeddedData.ReadInt32(10620) != 0)),
                     ((OperationType)(byte)EmbeddedData.ReadInt32(10624)).ToString(),
                     new Collection<IKeyValueEntry>(),
                     EmbeddedData.ReadInt32(10628),
                     "IDENTITY");
 
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject15, EmbeddedData.ReadInt32(10632) != 0)), SharedHolder43.Invoke(hook), EmbeddedData.ReadInt32(10636), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject16, EmbeddedData.ReadInt32(10640) != 0)), FilterHolder.Invoke(envelope), EmbeddedData.ReadInt32(10644), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject17, EmbeddedData.ReadInt32(10648) != 0)), EndpointDefaults.Invoke(hook), EmbeddedData.ReadInt32(10652), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject18, EmbeddedData.ReadInt32(10656) != 0)), HookHolder.Invoke(hook), EmbeddedData.ReadInt32(10660), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject15, EmbeddedData.ReadInt32(10632) != 0)), TagValue2LinearId8.Invoke(hook), EmbeddedData.ReadInt32(10636), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject16, EmbeddedData.ReadInt32(10640) != 0)), RecordEnvelopeOrigin.Invoke(envelope), EmbeddedData.ReadInt32(10644), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject17, EmbeddedData.ReadInt32(10648) != 0)), TagValue2Tag.Invoke(hook), EmbeddedData.ReadInt32(10652), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject18, EmbeddedData.ReadInt32(10656) != 0)), TagValue2Value.Invoke(hook), EmbeddedData.ReadInt32(10660), "IDENTITY"));
 
-                ModuleMarkerBQ.Invoke(element, attributes);
+                RowChangeCellsSetter.Invoke(element, attributes);
                 Operations.Add(element);
             }
 
@@ -169,9 +169,9 @@ namespace Ledger
             // This is the first of four passes over the entity sequence, and ChannelDefaults is
             // invoked afresh for each pass. All four apply the same FieldToken test, so an entity
             // skipped here is also skipped in the column, attribute and association passes.
-            foreach (IModelEntity entity in ChannelDefaults.Invoke(envelope))
+            foreach (IModelEntity entity in RecordEnvelopeEntities.Invoke(envelope))
             {
-                if (FieldToken.Invoke(entity))
+                if (ModelEntityInclude.Invoke(entity))
                 {
                     // Cancellation is checked only here in this pass, before an entity's entry is
                     // built. An entity's entry and all of its tag entries are therefore either
@@ -182,7 +182,7 @@ namespace Ledger
                     // IconToken over a pre-resolved ordinal entry. The one-off and tag elements
                     // instead call InstanceHolder024 over a fresh SlotOf.
                     element = new Instance(
-                        IconToken.Invoke(entityEntry),
+                        OrdinalEntryOrigin.Invoke(entityEntry),
                         ((OperationType)(byte)EmbeddedData.ReadInt32(10720)).ToString(),
                         new Collection<IKeyValueEntry>(),
                         EmbeddedData.ReadInt32(10724),
@@ -193,12 +193,12 @@ namespace Ledger
                     // character is absent. The raw name is still written under entityNameEntry,
                     // and this derived name goes under the type entry and, with " Element" joined
                     // on, under the element entry.
-                    string entityName = ProtectedHolder31.Invoke(entity).Replace((char)EmbeddedData.ReadInt32(10728), (char)EmbeddedData.ReadInt32(10732));
+                    string entityName = ModelEntityFormal.Invoke(entity).Replace((char)EmbeddedData.ReadInt32(10728), (char)EmbeddedData.ReadInt32(10732));
 
                     var entityAttributes = new Collection<IKeyValueEntry>
                     {
-                        new RegisterEntry(KeyOf.Invoke(entityEntry), Aliases[ProtectedHolder32.Invoke(entity)], EmbeddedData.ReadInt32(10736), "IDENTITY"),
-                        new RegisterEntry(KeyOf.Invoke(envelopeAliasEntry), Aliases[SharedHolder22.Invoke(envelope)], EmbeddedData.ReadInt32(10740), "IDENTITY"),
+                        new RegisterEntry(KeyOf.Invoke(entityEntry), Aliases[ModelEntityNs.Invoke(entity)], EmbeddedData.ReadInt32(10736), "IDENTITY"),
+                        new RegisterEntry(KeyOf.Invoke(envelopeAliasEntry), Aliases[RecordEnvelopeNs.Invoke(envelope)], EmbeddedData.ReadInt32(10740), "IDENTITY"),
                     };
 
                     // The ordinal works as a post-increment: this entity records the value before
@@ -210,38 +210,38 @@ namespace Ledger
 
                     // bool.ToString writes "True" or "False". The kind is cast to byte, so it is
                     // written as a number rather than as its member name.
-                    entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityLockedEntry), InstanceHolder692.Invoke(entity).ToString(), EmbeddedData.ReadInt32(10760), "IDENTITY"));
-                    entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityKindEntry), ((byte)ModuleMarkerR.Invoke(entity)).ToString(), EmbeddedData.ReadInt32(10764), "IDENTITY"));
-                    entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityKeyEntry), ProtectedHolder32.Invoke(entity), EmbeddedData.ReadInt32(10768), "IDENTITY"));
-                    entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityNameEntry), ProtectedHolder31.Invoke(entity), EmbeddedData.ReadInt32(10772), "IDENTITY"));
+                    entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityLockedEntry), ModelEntityPartial.Invoke(entity).ToString(), EmbeddedData.ReadInt32(10760), "IDENTITY"));
+                    entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityKindEntry), ((byte)ModelEntityAffiliate.Invoke(entity)).ToString(), EmbeddedData.ReadInt32(10764), "IDENTITY"));
+                    entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityKeyEntry), ModelEntityNs.Invoke(entity), EmbeddedData.ReadInt32(10768), "IDENTITY"));
+                    entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityNameEntry), ModelEntityFormal.Invoke(entity), EmbeddedData.ReadInt32(10772), "IDENTITY"));
                     entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityTypeEntry), entityName, EmbeddedData.ReadInt32(10776), "IDENTITY"));
                     entityAttributes.Add(new RegisterEntry(KeyOf.Invoke(entityElementEntry), string.Concat(entityName, " Element"), EmbeddedData.ReadInt32(10780), "IDENTITY"));
 
                     attributes = entityAttributes;
-                    ModuleMarkerBQ.Invoke(element, attributes);
+                    RowChangeCellsSetter.Invoke(element, attributes);
                     Operations.Add(element);
 
                     // An entity's tag entries follow its own entry directly in Operations. Each
                     // tag records its LogToken, SharedHolder47 and SharedHolder12 values, plus the
                     // envelope's alias, which is repeated on every tag.
-                    foreach (ITagPair tag in StaticHolder46.Invoke(entity))
+                    foreach (ITagPair tag in ModelEntityElementTags.Invoke(entity))
                     {
                         // The tag element's slot is built from subject28, the same subject whose
                         // entry became entityTagEntry. The element and its first attribute
                         // therefore share a subject.
                         element = new Instance(
-                            InstanceHolder024.Invoke(ResolveEntry(subject28, EmbeddedData.ReadInt32(10784) != 0)),
+                            KeyValueEntryKey.Invoke(ResolveEntry(subject28, EmbeddedData.ReadInt32(10784) != 0)),
                             ((OperationType)(byte)EmbeddedData.ReadInt32(10788)).ToString(),
                             new Collection<IKeyValueEntry>(),
                             EmbeddedData.ReadInt32(10792),
                             "IDENTITY");
 
-                        attributes.Add(new RegisterEntry(KeyOf.Invoke(entityTagEntry), LogToken.Invoke(tag), EmbeddedData.ReadInt32(10796), "IDENTITY"));
-                        attributes.Add(new RegisterEntry(KeyOf.Invoke(entityTagAliasEntry), Aliases[SharedHolder22.Invoke(envelope)], EmbeddedData.ReadInt32(10800), "IDENTITY"));
-                        attributes.Add(new RegisterEntry(KeyOf.Invoke(entityTagNameEntry), SharedHolder47.Invoke(tag), EmbeddedData.ReadInt32(10804), "IDENTITY"));
-                        attributes.Add(new RegisterEntry(KeyOf.Invoke(entityTagValueEntry), SharedHolder12.Invoke(tag), EmbeddedData.ReadInt32(10808), "IDENTITY"));
+                        attributes.Add(new RegisterEntry(KeyOf.Invoke(entityTagEntry), TagPairLinearId8.Invoke(tag), EmbeddedData.ReadInt32(10796), "IDENTITY"));
+                        attributes.Add(new RegisterEntry(KeyOf.Invoke(entityTagAliasEntry), Aliases[RecordEnvelopeNs.Invoke(envelope)], EmbeddedData.ReadInt32(10800), "IDENTITY"));
+                        attributes.Add(new RegisterEntry(KeyOf.Invoke(entityTagNameEntry), TagPairTag.Invoke(tag), EmbeddedData.ReadInt32(10804), "IDENTITY"));
+                        attributes.Add(new RegisterEntry(KeyOf.Invoke(entityTagValueEntry), TagPairValue.Invoke(tag), EmbeddedData.ReadInt32(10808), "IDENTITY"));
 
-                        ModuleMarkerBQ.Invoke(element, attributes);
+                        RowChangeCellsSetter.Invoke(element, attributes);
                         Operations.Add(element);
                     }
                 }
@@ -264,11 +264,11 @@ namespace Ledger
             // In the second pass, only columns whose IsOrigin returns true produce an entry. This
             // pass never checks the token, so once it starts it emits every origin column before
             // the next check in the attribute pass.
-            foreach (IModelEntity entity in ChannelDefaults.Invoke(envelope))
+            foreach (IModelEntity entity in RecordEnvelopeEntities.Invoke(envelope))
             {
-                if (FieldToken.Invoke(entity))
+                if (ModelEntityInclude.Invoke(entity))
                 {
-                    foreach (IColumnDefinition column in StaticHolder17.Invoke(entity))
+                    foreach (IColumnDefinition column in ModelEntityAttributes.Invoke(entity))
                     {
                         if (column.IsOrigin())
                         {
@@ -276,7 +276,7 @@ namespace Ledger
                             // same entry whose KeyOf key carries the aliased column path on the
                             // first attribute.
                             element = new Instance(
-                                IconToken.Invoke(columnEntry),
+                                OrdinalEntryOrigin.Invoke(columnEntry),
                                 ((OperationType)(byte)EmbeddedData.ReadInt32(10856)).ToString(),
                                 new Collection<IKeyValueEntry>(),
                                 EmbeddedData.ReadInt32(10860),
@@ -286,50 +286,50 @@ namespace Ledger
                             // ReleaseToken is invoked twice for this test. If it differs from both
                             // embedded values, SqlTypeMapper maps the type string; if it equals
                             // either value, ParsePrimitive parses the same string instead.
-                            if (ReleaseToken.Invoke(envelope) != EmbeddedData.ReadInt32(10864) && ReleaseToken.Invoke(envelope) != EmbeddedData.ReadInt32(10868))
+                            if (RecordEnvelopeProtocol.Invoke(envelope) != EmbeddedData.ReadInt32(10864) && RecordEnvelopeProtocol.Invoke(envelope) != EmbeddedData.ReadInt32(10868))
                             {
-                                primitive = SqlTypeMapper.MapSqlType(StaticHolder40.Invoke(SharedHolder152.Invoke(column)));
+                                primitive = SqlTypeMapper.MapSqlType(ColumnInfoSystemType.Invoke(ColumnDefinitionBaseData.Invoke(column)));
                             }
                             else
                             {
                                 // Both branches read the same type string from the column's
                                 // SharedHolder152 object, so only the parser differs between the
                                 // two cases.
-                                primitive = ParsePrimitive(StaticHolder40.Invoke(SharedHolder152.Invoke(column)));
+                                primitive = ParsePrimitive(ColumnInfoSystemType.Invoke(ColumnDefinitionBaseData.Invoke(column)));
                             }
 
                             // The column path is run through Aliases for the first attribute. The
                             // attribute pass below looks up the same path the same way.
                             var columnAttributes = new Collection<IKeyValueEntry>
                             {
-                                new RegisterEntry(KeyOf.Invoke(columnEntry), Aliases[PathHolder.Invoke(column)], EmbeddedData.ReadInt32(10872), "IDENTITY"),
+                                new RegisterEntry(KeyOf.Invoke(columnEntry), Aliases[ColumnDefinitionNs.Invoke(column)], EmbeddedData.ReadInt32(10872), "IDENTITY"),
                             };
 
                             // Values from the column's InstanceHolder504 object are cast to byte
                             // and written as digits. The embedded value under columnNameEntry is
                             // the same for every column.
-                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(friendlyEntry), ((byte)SharedHolder362.Invoke(InstanceHolder504.Invoke(column))).ToString(), EmbeddedData.ReadInt32(10876), "IDENTITY"));
-                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(dictionaryEntry), ((byte)SharedHolder44.Invoke(InstanceHolder504.Invoke(column))).ToString(), EmbeddedData.ReadInt32(10880), "IDENTITY"));
+                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(friendlyEntry), ((byte)ColumnSpecFusion.Invoke(ColumnDefinitionStructure.Invoke(column))).ToString(), EmbeddedData.ReadInt32(10876), "IDENTITY"));
+                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(dictionaryEntry), ((byte)ColumnSpecInterpret.Invoke(ColumnDefinitionStructure.Invoke(column))).ToString(), EmbeddedData.ReadInt32(10880), "IDENTITY"));
                             columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(columnNameEntry), ((byte)EmbeddedData.ReadInt32(10884)).ToString(), EmbeddedData.ReadInt32(10888), "IDENTITY"));
-                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(parentEntry), ((byte)BuildToken.Invoke(InstanceHolder504.Invoke(column))).ToString(), EmbeddedData.ReadInt32(10892), "IDENTITY"));
-                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(childEntry), ((byte)SyncDefaults.Invoke(InstanceHolder504.Invoke(column))).ToString(), EmbeddedData.ReadInt32(10896), "IDENTITY"));
+                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(parentEntry), ((byte)ColumnSpecRestriction.Invoke(ColumnDefinitionStructure.Invoke(column))).ToString(), EmbeddedData.ReadInt32(10892), "IDENTITY"));
+                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(childEntry), ((byte)ColumnSpecCardinality.Invoke(ColumnDefinitionStructure.Invoke(column))).ToString(), EmbeddedData.ReadInt32(10896), "IDENTITY"));
                             // A null, empty or whitespace-only type string is written as
                             // "Undefined". The primitive above was still computed from the
                             // original string, not from "Undefined".
                             columnAttributes.Add(new RegisterEntry(
                                 KeyOf.Invoke(valueEntry),
-                                string.IsNullOrWhiteSpace(StaticHolder40.Invoke(SharedHolder152.Invoke(column))) ? "Undefined" : StaticHolder40.Invoke(SharedHolder152.Invoke(column)),
+                                string.IsNullOrWhiteSpace(ColumnInfoSystemType.Invoke(ColumnDefinitionBaseData.Invoke(column))) ? "Undefined" : ColumnInfoSystemType.Invoke(ColumnDefinitionBaseData.Invoke(column)),
                                 EmbeddedData.ReadInt32(10900),
                                 "IDENTITY"));
                             // The primitive is written as its byte value, so the digits depend on
                             // which of the two mappers the release test chose.
                             columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(lengthEntry), ((byte)primitive).ToString(), EmbeddedData.ReadInt32(10904), "IDENTITY"));
-                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(offsetEntry), LengthHolder.Invoke(SharedHolder152.Invoke(column)).ToString(), EmbeddedData.ReadInt32(10908), "IDENTITY"));
-                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(flagEntry), SharedHolder48.Invoke(SharedHolder152.Invoke(column)).ToString(), EmbeddedData.ReadInt32(10912), "IDENTITY"));
-                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(extraEntry), ProtectedHolder13.Invoke(SharedHolder152.Invoke(column)).ToString(), EmbeddedData.ReadInt32(10916), "IDENTITY"));
+                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(offsetEntry), LengthHolder.Invoke(ColumnDefinitionBaseData.Invoke(column)).ToString(), EmbeddedData.ReadInt32(10908), "IDENTITY"));
+                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(flagEntry), ColumnInfoNumericScale.Invoke(ColumnDefinitionBaseData.Invoke(column)).ToString(), EmbeddedData.ReadInt32(10912), "IDENTITY"));
+                            columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(extraEntry), ColumnInfoNumericPrecision.Invoke(ColumnDefinitionBaseData.Invoke(column)).ToString(), EmbeddedData.ReadInt32(10916), "IDENTITY"));
 
                             attributes = columnAttributes;
-                            ModuleMarkerBQ.Invoke(element, attributes);
+                            RowChangeCellsSetter.Invoke(element, attributes);
                             Operations.Add(element);
                         }
                     }
@@ -354,16 +354,16 @@ namespace Ledger
             // The third pass walks the same accepted entities and origin columns as the column
             // pass. Each origin column therefore has one column entry above and one attribute
             // entry here, followed by its tags.
-            foreach (IModelEntity entity in ChannelDefaults.Invoke(envelope))
+            foreach (IModelEntity entity in RecordEnvelopeEntities.Invoke(envelope))
             {
-                if (FieldToken.Invoke(entity))
+                if (ModelEntityInclude.Invoke(entity))
                 {
                     // The ordinal is reset for each accepted entity. Attribute ordinals therefore
                     // restart per entity instead of continuing from the entity ordinals, which
                     // used the same variable.
                     ordinal = EmbeddedData.ReadInt32(10972);
 
-                    foreach (IColumnDefinition column in StaticHolder17.Invoke(entity))
+                    foreach (IColumnDefinition column in ModelEntityAttributes.Invoke(entity))
                     {
                         if (column.IsOrigin())
                         {
@@ -375,10 +375,10 @@ namespace Ledger
                             // The same kind of character replacement as for entity names, applied
                             // to the column path with its own pair of embedded characters. The raw
                             // path is still written under attributePathEntry.
-                            string attributeName = PathHolder.Invoke(column).Replace((char)EmbeddedData.ReadInt32(10976), (char)EmbeddedData.ReadInt32(10980));
+                            string attributeName = ColumnDefinitionNs.Invoke(column).Replace((char)EmbeddedData.ReadInt32(10976), (char)EmbeddedData.ReadInt32(10980));
 
                             element = new Instance(
-                                IconToken.Invoke(attributeEntry),
+                                OrdinalEntryOrigin.Invoke(attributeEntry),
                                 ((OperationType)(byte)EmbeddedData.ReadInt32(10984)).ToString(),
                                 new Collection<IKeyValueEntry>(),
                                 EmbeddedData.ReadInt32(10988),
@@ -389,8 +389,8 @@ namespace Ledger
                             // entity's own entry.
                             var attributeAttributes = new Collection<IKeyValueEntry>
                             {
-                                new RegisterEntry(KeyOf.Invoke(attributeEntry), Aliases[PathHolder.Invoke(column)], EmbeddedData.ReadInt32(10992), "IDENTITY"),
-                                new RegisterEntry(KeyOf.Invoke(attributeOwnerEntry), Aliases[ProtectedHolder32.Invoke(entity)], EmbeddedData.ReadInt32(10996), "IDENTITY"),
+                                new RegisterEntry(KeyOf.Invoke(attributeEntry), Aliases[ColumnDefinitionNs.Invoke(column)], EmbeddedData.ReadInt32(10992), "IDENTITY"),
+                                new RegisterEntry(KeyOf.Invoke(attributeOwnerEntry), Aliases[ModelEntityNs.Invoke(entity)], EmbeddedData.ReadInt32(10996), "IDENTITY"),
                             };
 
                             // Unlike the entity ordinal, this works as a pre-increment: the step
@@ -404,34 +404,34 @@ namespace Ledger
                             // ChecksumTable's result for the column is cast to byte and written as
                             // digits.
                             attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeModeEntry), ((byte)EmbeddedData.ReadInt32(11016)).ToString(), EmbeddedData.ReadInt32(11020), "IDENTITY"));
-                            attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeChecksumEntry), ((byte)ChecksumTable.Invoke(column)).ToString(), EmbeddedData.ReadInt32(11024), "IDENTITY"));
-                            attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributePathEntry), PathHolder.Invoke(column), EmbeddedData.ReadInt32(11028), "IDENTITY"));
-                            attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeStoreEntry), SharedHolder53.Invoke(column), EmbeddedData.ReadInt32(11032), "IDENTITY"));
+                            attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeChecksumEntry), ((byte)ColumnDefinitionCollective.Invoke(column)).ToString(), EmbeddedData.ReadInt32(11024), "IDENTITY"));
+                            attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributePathEntry), ColumnDefinitionNs.Invoke(column), EmbeddedData.ReadInt32(11028), "IDENTITY"));
+                            attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeStoreEntry), ColumnDefinitionFormal.Invoke(column), EmbeddedData.ReadInt32(11032), "IDENTITY"));
                             attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeNameEntry), attributeName, EmbeddedData.ReadInt32(11036), "IDENTITY"));
                             attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTypeEntry), string.Concat(attributeName, " Attribute"), EmbeddedData.ReadInt32(11040), "IDENTITY"));
 
                             attributes = attributeAttributes;
-                            ModuleMarkerBQ.Invoke(element, attributes);
+                            RowChangeCellsSetter.Invoke(element, attributes);
                             Operations.Add(element);
 
                             // The column's tag entries follow its attribute entry. Each records
                             // the tag's StaticHolder26, SharedHolder302 and TagHolder values, plus
                             // the column path run through Aliases.
-                            foreach (ITaggedValue tagged in PoolHolder.Invoke(column))
+                            foreach (ITaggedValue tagged in ColumnDefinitionAttributeTags.Invoke(column))
                             {
                                 element = new Instance(
-                                    InstanceHolder024.Invoke(ResolveEntry(subject72, EmbeddedData.ReadInt32(11044) != 0)),
+                                    KeyValueEntryKey.Invoke(ResolveEntry(subject72, EmbeddedData.ReadInt32(11044) != 0)),
                                     ((OperationType)(byte)EmbeddedData.ReadInt32(11048)).ToString(),
                                     new Collection<IKeyValueEntry>(),
                                     EmbeddedData.ReadInt32(11052),
                                     "IDENTITY");
 
-                                attributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTagEntry), StaticHolder26.Invoke(tagged), EmbeddedData.ReadInt32(11056), "IDENTITY"));
-                                attributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTagAliasEntry), Aliases[PathHolder.Invoke(column)], EmbeddedData.ReadInt32(11060), "IDENTITY"));
-                                attributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTagNameEntry), SharedHolder302.Invoke(tagged), EmbeddedData.ReadInt32(11064), "IDENTITY"));
+                                attributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTagEntry), TaggedValueLinearId8.Invoke(tagged), EmbeddedData.ReadInt32(11056), "IDENTITY"));
+                                attributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTagAliasEntry), Aliases[ColumnDefinitionNs.Invoke(column)], EmbeddedData.ReadInt32(11060), "IDENTITY"));
+                                attributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTagNameEntry), TaggedValueTag.Invoke(tagged), EmbeddedData.ReadInt32(11064), "IDENTITY"));
                                 attributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTagValueEntry), TagHolder.Invoke(tagged), EmbeddedData.ReadInt32(11068), "IDENTITY"));
 
-                                ModuleMarkerBQ.Invoke(element, attributes);
+                                RowChangeCellsSetter.Invoke(element, attributes);
                                 Operations.Add(element);
                             }
                         }
@@ -460,13 +460,13 @@ namespace Ledger
             IOrdinalEntry peerFormatEntry = ResolveOrdinal(subject48, EmbeddedData.ReadInt32(11136) != 0);
             IOrdinalEntry peerBufferEntry = ResolveOrdinal(subject49, EmbeddedData.ReadInt32(11140) != 0);
 
-            foreach (IModelEntity entity in ChannelDefaults.Invoke(envelope))
+            foreach (IModelEntity entity in RecordEnvelopeEntities.Invoke(envelope))
             {
-                if (FieldToken.Invoke(entity))
+                if (ModelEntityInclude.Invoke(entity))
                 {
                     // Only associations whose IsLocked returns true are considered. Cancellation
                     // is checked once for each of them, before any of its entries is emitted.
-                    foreach (IAssociationRecord association in InstanceHolder203.Invoke(entity))
+                    foreach (IAssociationRecord association in ModelEntityAssociates.Invoke(entity))
                     {
                         if (association.IsLocked())
                         {
@@ -478,7 +478,7 @@ namespace Ledger
                             // no tags and no peer entries.
                             bool described = (byte)EmbeddedData.ReadInt32(11144) != 0;
 
-                            foreach (IPeerInfo peer in PeerListHolder.Invoke(association))
+                            foreach (IPeerInfo peer in AssociationRecordAssociations.Invoke(association))
                             {
                                 // This block runs for a peer while described is false. At its end,
                                 // described is set from embedded data, and that value decides
@@ -486,33 +486,33 @@ namespace Ledger
                                 if (!described)
                                 {
                                     element = new Instance(
-                                        IconToken.Invoke(associationEntry),
+                                        OrdinalEntryOrigin.Invoke(associationEntry),
                                         ((OperationType)(byte)EmbeddedData.ReadInt32(11148)).ToString(),
                                         new Collection<IKeyValueEntry>(),
                                         EmbeddedData.ReadInt32(11152),
                                         "IDENTITY");
 
                                     // The association entry takes its target from TargetHolder and
-                                    // its source from InstanceHolder193. The navigation entry
+                                    // its source from AssociationRecordDonor. The navigation entry
                                     // below writes them the other way round.
                                     var associationAttributes = new Collection<IKeyValueEntry>
                                     {
-                                        new RegisterEntry(KeyOf.Invoke(associationEntry), Aliases[SharedHolder342.Invoke(association)], EmbeddedData.ReadInt32(11156), "IDENTITY"),
-                                        new RegisterEntry(KeyOf.Invoke(associationTargetEntry), TargetHolder.Invoke(association), EmbeddedData.ReadInt32(11160), "IDENTITY"),
-                                        new RegisterEntry(KeyOf.Invoke(associationLinkEntry), LinkToken.Invoke(association), EmbeddedData.ReadInt32(11164), "IDENTITY"),
-                                        new RegisterEntry(KeyOf.Invoke(associationSourceEntry), InstanceHolder193.Invoke(association), EmbeddedData.ReadInt32(11168), "IDENTITY"),
-                                        new RegisterEntry(KeyOf.Invoke(associationInverseEntry), ProtectedHolder25.Invoke(association), EmbeddedData.ReadInt32(11172), "IDENTITY"),
+                                        new RegisterEntry(KeyOf.Invoke(associationEntry), Aliases[AssociationRecordInversionId.Invoke(association)], EmbeddedData.ReadInt32(11156), "IDENTITY"),
+                                        new RegisterEntry(KeyOf.Invoke(associationTargetEntry), AssociationRecordHost.Invoke(association), EmbeddedData.ReadInt32(11160), "IDENTITY"),
+                                        new RegisterEntry(KeyOf.Invoke(associationLinkEntry), AssociationRecordProgramId.Invoke(association), EmbeddedData.ReadInt32(11164), "IDENTITY"),
+                                        new RegisterEntry(KeyOf.Invoke(associationSourceEntry), AssociationRecordDonor.Invoke(association), EmbeddedData.ReadInt32(11168), "IDENTITY"),
+                                        new RegisterEntry(KeyOf.Invoke(associationInverseEntry), AssociationRecordRevisionId.Invoke(association), EmbeddedData.ReadInt32(11172), "IDENTITY"),
                                     };
 
                                     // Kind and multiplicity are written as byte digits.
                                     // Multiplicity passes through int and then byte, so only its
                                     // low eight bits appear in the text.
-                                    associationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationKindEntry), ((byte)EventBus.Invoke(association)).ToString(), EmbeddedData.ReadInt32(11176), "IDENTITY"));
-                                    associationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationMultiplicityEntry), ((byte)(int)MultiplicityHolder.Invoke(association)).ToString(), EmbeddedData.ReadInt32(11180), "IDENTITY"));
-                                    associationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationNameEntry), SharedHolder342.Invoke(association), EmbeddedData.ReadInt32(11184), "IDENTITY"));
+                                    associationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationKindEntry), ((byte)AssociationRecordCardinality.Invoke(association)).ToString(), EmbeddedData.ReadInt32(11176), "IDENTITY"));
+                                    associationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationMultiplicityEntry), ((byte)(int)AssociationRecordAggLock.Invoke(association)).ToString(), EmbeddedData.ReadInt32(11180), "IDENTITY"));
+                                    associationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationNameEntry), AssociationRecordInversionId.Invoke(association), EmbeddedData.ReadInt32(11184), "IDENTITY"));
 
                                     attributes = associationAttributes;
-                                    ModuleMarkerBQ.Invoke(element, attributes);
+                                    RowChangeCellsSetter.Invoke(element, attributes);
                                     Operations.Add(element);
 
                                     // The collection name is the target's ProtectedHolder31 name,
@@ -521,8 +521,8 @@ namespace Ledger
                                     // "Order" becomes "Orders". Pluralize's bool says whether the
                                     // input is known to be singular. When it is false, Humanizer
                                     // leaves a word it already treats as plural unchanged.
-                                    string targetName = ProtectedHolder31.Invoke(ScanCursor.Invoke(association));
-                                    string collectionName = (byte)EventBus.Invoke(association) == EmbeddedData.ReadInt32(11188)
+                                    string targetName = ModelEntityFormal.Invoke(AssociationRecordHostEntity.Invoke(association));
+                                    string collectionName = (byte)AssociationRecordCardinality.Invoke(association) == EmbeddedData.ReadInt32(11188)
                                         ? targetName
                                         : targetName.Pluralize(EmbeddedData.ReadInt32(11192) != 0);
 
@@ -531,7 +531,7 @@ namespace Ledger
                                     // their operation name, their embedded integer and their
                                     // attributes.
                                     element = new Instance(
-                                        IconToken.Invoke(associationEntry),
+                                        OrdinalEntryOrigin.Invoke(associationEntry),
                                         ((OperationType)(byte)EmbeddedData.ReadInt32(11196)).ToString(),
                                         new Collection<IKeyValueEntry>(),
                                         EmbeddedData.ReadInt32(11200),
@@ -539,41 +539,41 @@ namespace Ledger
 
                                     var navigationAttributes = new Collection<IKeyValueEntry>
                                     {
-                                        new RegisterEntry(KeyOf.Invoke(associationEntry), SharedHolder342.Invoke(association), EmbeddedData.ReadInt32(11204), "IDENTITY"),
-                                        new RegisterEntry(KeyOf.Invoke(associationTargetEntry), InstanceHolder193.Invoke(association), EmbeddedData.ReadInt32(11208), "IDENTITY"),
-                                        new RegisterEntry(KeyOf.Invoke(associationLinkEntry), LinkToken.Invoke(association), EmbeddedData.ReadInt32(11212), "IDENTITY"),
-                                        new RegisterEntry(KeyOf.Invoke(associationSourceEntry), TargetHolder.Invoke(association), EmbeddedData.ReadInt32(11216), "IDENTITY"),
+                                        new RegisterEntry(KeyOf.Invoke(associationEntry), AssociationRecordInversionId.Invoke(association), EmbeddedData.ReadInt32(11204), "IDENTITY"),
+                                        new RegisterEntry(KeyOf.Invoke(associationTargetEntry), AssociationRecordDonor.Invoke(association), EmbeddedData.ReadInt32(11208), "IDENTITY"),
+                                        new RegisterEntry(KeyOf.Invoke(associationLinkEntry), AssociationRecordProgramId.Invoke(association), EmbeddedData.ReadInt32(11212), "IDENTITY"),
+                                        new RegisterEntry(KeyOf.Invoke(associationSourceEntry), AssociationRecordHost.Invoke(association), EmbeddedData.ReadInt32(11216), "IDENTITY"),
                                     };
 
                                     // The navigation kind is not copied from the association. It
                                     // is one of two embedded byte values, picked by whether the
                                     // association's kind byte differs from another embedded value.
                                     int kindKey = KeyOf.Invoke(associationKindEntry);
-                                    string kind = (byte)EventBus.Invoke(association) != EmbeddedData.ReadInt32(11220)
+                                    string kind = (byte)AssociationRecordCardinality.Invoke(association) != EmbeddedData.ReadInt32(11220)
                                         ? ((byte)EmbeddedData.ReadInt32(11224)).ToString()
                                         : ((byte)EmbeddedData.ReadInt32(11228)).ToString();
                                     navigationAttributes.Add(new RegisterEntry(kindKey, kind, EmbeddedData.ReadInt32(11232), "IDENTITY"));
 
-                                    navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationMultiplicityEntry), ((byte)(int)MultiplicityHolder.Invoke(association)).ToString(), EmbeddedData.ReadInt32(11236), "IDENTITY"));
+                                    navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationMultiplicityEntry), ((byte)(int)AssociationRecordAggLock.Invoke(association)).ToString(), EmbeddedData.ReadInt32(11236), "IDENTITY"));
                                     // The navigation name comes from HookSettingsDefaults, where
-                                    // the association entry used SharedHolder342. The path passes
+                                    // the association entry used AssociationRecordInversionId. The path passes
                                     // TokenDefaults2's formal key, a "." and the collection name
                                     // to MessageFormatter.Format.
-                                    navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationNameEntry), HookSettingsDefaults.Invoke(association), EmbeddedData.ReadInt32(11240), "IDENTITY"));
-                                    navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationPathEntry), string.Concat(TokenDefaults2.Invoke(association).GetFormalKey(), ".", collectionName), EmbeddedData.ReadInt32(11244), "IDENTITY"));
+                                    navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationNameEntry), AssociationRecordLinearId8.Invoke(association), EmbeddedData.ReadInt32(11240), "IDENTITY"));
+                                    navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationPathEntry), string.Concat(AssociationRecordDonorEntity.Invoke(association).GetFormalKey(), ".", collectionName), EmbeddedData.ReadInt32(11244), "IDENTITY"));
                                     navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationCollectionEntry), collectionName, EmbeddedData.ReadInt32(11248), "IDENTITY"));
 
                                     attributes = navigationAttributes;
-                                    ModuleMarkerBQ.Invoke(element, attributes);
+                                    RowChangeCellsSetter.Invoke(element, attributes);
                                     Operations.Add(element);
 
                                     // Tags are read from the association, not from the peer. They
                                     // are emitted each time the description block runs, right
                                     // after the navigation entry.
-                                    foreach (ITagValue tag in FilterToken.Invoke(association))
+                                    foreach (ITagValue tag in AssociationRecordAssociateTags.Invoke(association))
                                     {
                                         element = new Instance(
-                                            InstanceHolder024.Invoke(ResolveEntry(subject42, EmbeddedData.ReadInt32(11252) != 0)),
+                                            KeyValueEntryKey.Invoke(ResolveEntry(subject42, EmbeddedData.ReadInt32(11252) != 0)),
                                             ((OperationType)(byte)EmbeddedData.ReadInt32(11256)).ToString(),
                                             new Collection<IKeyValueEntry>(),
                                             EmbeddedData.ReadInt32(11260),
@@ -581,12 +581,12 @@ namespace Ledger
 
                                         // Every tag attribute is added to attributes, which at
                                         // this point is the navigation collection.
-                                        attributes.Add(new RegisterEntry(KeyOf.Invoke(associationTagEntry), Checkpointer.Invoke(tag), EmbeddedData.ReadInt32(11264), "IDENTITY"));
-                                        attributes.Add(new RegisterEntry(KeyOf.Invoke(associationTagAliasEntry), Aliases[SharedHolder342.Invoke(association)], EmbeddedData.ReadInt32(11268), "IDENTITY"));
-                                        attributes.Add(new RegisterEntry(KeyOf.Invoke(associationTagNameEntry), SharedHolder46.Invoke(tag), EmbeddedData.ReadInt32(11272), "IDENTITY"));
-                                        attributes.Add(new RegisterEntry(KeyOf.Invoke(associationTagValueEntry), StaticHolder69.Invoke(tag), EmbeddedData.ReadInt32(11276), "IDENTITY"));
+                                        attributes.Add(new RegisterEntry(KeyOf.Invoke(associationTagEntry), TagValueLinearId8.Invoke(tag), EmbeddedData.ReadInt32(11264), "IDENTITY"));
+                                        attributes.Add(new RegisterEntry(KeyOf.Invoke(associationTagAliasEntry), Aliases[AssociationRecordInversionId.Invoke(association)], EmbeddedData.ReadInt32(11268), "IDENTITY"));
+                                        attributes.Add(new RegisterEntry(KeyOf.Invoke(associationTagNameEntry), TagValueTag.Invoke(tag), EmbeddedData.ReadInt32(11272), "IDENTITY"));
+                                        attributes.Add(new RegisterEntry(KeyOf.Invoke(associationTagValueEntry), TagValueValue.Invoke(tag), EmbeddedData.ReadInt32(11276), "IDENTITY"));
 
-                                        ModuleMarkerBQ.Invoke(element, attributes);
+                                        RowChangeCellsSetter.Invoke(element, attributes);
                                         Operations.Add(element);
                                     }
 
@@ -597,7 +597,7 @@ namespace Ledger
                                 // identity ResolveIdentity derives from the peer's ModuleMarkerAQ
                                 // value and is owned by the HookSettingsDefaults name.
                                 element = new Instance(
-                                    IconToken.Invoke(peerEntry),
+                                    OrdinalEntryOrigin.Invoke(peerEntry),
                                     ((OperationType)(byte)EmbeddedData.ReadInt32(11284)).ToString(),
                                     new Collection<IKeyValueEntry>(),
                                     EmbeddedData.ReadInt32(11288),
@@ -608,20 +608,20 @@ namespace Ledger
                                 // tag entries.
                                 attributes = new Collection<IKeyValueEntry>
                                 {
-                                    new RegisterEntry(KeyOf.Invoke(peerEntry), ResolveIdentity(ModuleMarkerAQ.Invoke(peer)), EmbeddedData.ReadInt32(11292), "IDENTITY"),
-                                    new RegisterEntry(KeyOf.Invoke(peerOwnerEntry), HookSettingsDefaults.Invoke(association), EmbeddedData.ReadInt32(11296), "IDENTITY"),
-                                    new RegisterEntry(KeyOf.Invoke(peerFormatEntry), FormatHolder.Invoke(peer), EmbeddedData.ReadInt32(11300), "IDENTITY"),
-                                    new RegisterEntry(KeyOf.Invoke(peerBufferEntry), BufferPool.Invoke(peer), EmbeddedData.ReadInt32(11304), "IDENTITY"),
+                                    new RegisterEntry(KeyOf.Invoke(peerEntry), ResolveIdentity(PeerInfoLinearId8.Invoke(peer)), EmbeddedData.ReadInt32(11292), "IDENTITY"),
+                                    new RegisterEntry(KeyOf.Invoke(peerOwnerEntry), AssociationRecordLinearId8.Invoke(association), EmbeddedData.ReadInt32(11296), "IDENTITY"),
+                                    new RegisterEntry(KeyOf.Invoke(peerFormatEntry), PeerInfoHost.Invoke(peer), EmbeddedData.ReadInt32(11300), "IDENTITY"),
+                                    new RegisterEntry(KeyOf.Invoke(peerBufferEntry), PeerInfoDonor.Invoke(peer), EmbeddedData.ReadInt32(11304), "IDENTITY"),
                                 };
 
-                                ModuleMarkerBQ.Invoke(element, attributes);
+                                RowChangeCellsSetter.Invoke(element, attributes);
                                 Operations.Add(element);
 
                                 // The second peer entry mirrors the first. Its format and buffer
                                 // values are swapped and its owner is the SharedHolder342 name
                                 // instead of the HookSettingsDefaults name.
                                 element = new Instance(
-                                    IconToken.Invoke(peerEntry),
+                                    OrdinalEntryOrigin.Invoke(peerEntry),
                                     ((OperationType)(byte)EmbeddedData.ReadInt32(11308)).ToString(),
                                     new Collection<IKeyValueEntry>(),
                                     EmbeddedData.ReadInt32(11312),
@@ -630,12 +630,12 @@ namespace Ledger
                                 attributes = new Collection<IKeyValueEntry>
                                 {
                                     new RegisterEntry(KeyOf.Invoke(peerEntry), IdFormatter.Format(ShortId.CreateRandom()), EmbeddedData.ReadInt32(11316), "IDENTITY"),
-                                    new RegisterEntry(KeyOf.Invoke(peerOwnerEntry), SharedHolder342.Invoke(association), EmbeddedData.ReadInt32(11320), "IDENTITY"),
-                                    new RegisterEntry(KeyOf.Invoke(peerFormatEntry), BufferPool.Invoke(peer), EmbeddedData.ReadInt32(11324), "IDENTITY"),
-                                    new RegisterEntry(KeyOf.Invoke(peerBufferEntry), FormatHolder.Invoke(peer), EmbeddedData.ReadInt32(11328), "IDENTITY"),
+                                    new RegisterEntry(KeyOf.Invoke(peerOwnerEntry), AssociationRecordInversionId.Invoke(association), EmbeddedData.ReadInt32(11320), "IDENTITY"),
+                                    new RegisterEntry(KeyOf.Invoke(peerFormatEntry), PeerInfoDonor.Invoke(peer), EmbeddedData.ReadInt32(11324), "IDENTITY"),
+                                    new RegisterEntry(KeyOf.Invoke(peerBufferEntry), PeerInfoHost.Invoke(peer), EmbeddedData.ReadInt32(11328), "IDENTITY"),
                                 };
 
-                                ModuleMarkerBQ.Invoke(element, attributes);
+                                RowChangeCellsSetter.Invoke(element, attributes);
                                 Operations.Add(element);
                             }
                         }

@@ -26,19 +26,19 @@ namespace Ledger
                 return;
             }
 
-            Aliases.Add(SharedHolder22.Get(envelope), ResolveIdentity(FilterHolder.Get(envelope)));
-            foreach (var entity in ChannelDefaults.Get(envelope))
+            Aliases.Add(RecordEnvelopeNs.Get(envelope), ResolveIdentity(RecordEnvelopeOrigin.Get(envelope)));
+            foreach (var entity in RecordEnvelopeEntities.Get(envelope))
             {
-                Aliases.Add(ProtectedHolder32.Get(entity), ResolveIdentity(EntityHolder.Get(entity)));
+                Aliases.Add(ModelEntityNs.Get(entity), ResolveIdentity(EntityHolder.Get(entity)));
 
-                foreach (var column in StaticHolder17.Get(entity))
+                foreach (var column in ModelEntityAttributes.Get(entity))
                 {
-                    Aliases.Add(PathHolder.Get(column), ResolveIdentity(LabelToken.Get(column)));
+                    Aliases.Add(ColumnDefinitionNs.Get(column), ResolveIdentity(ColumnDefinitionOrigin.Get(column)));
                 }
 
-                foreach (var association in InstanceHolder203.Get(entity))
+                foreach (var association in ModelEntityAssociates.Get(entity))
                 {
-                    Aliases.Add(SharedHolder342.Get(association), ResolveIdentity(HookSettingsDefaults.Get(association)));
+                    Aliases.Add(AssociationRecordInversionId.Get(association), ResolveIdentity(AssociationRecordLinearId8.Get(association)));
                 }
             }
         }

@@ -18,13 +18,13 @@ public sealed partial class LocalizedCatalog
 
     private void BuildDiscoverOperations(IRecordEnvelope envelope, CancellationToken cancellationToken)
     {
-        var programId = IdentityFactory.Apply(NameHolder.Invoke(envelope));
-        foreach (IModelEntity entity in ChannelDefaults.Invoke(envelope))
+        var programId = IdentityFactory.Apply(RecordEnvelopeProgramId.Invoke(envelope));
+        foreach (IModelEntity entity in RecordEnvelopeEntities.Invoke(envelope))
         {
-            if (FieldToken.Invoke(entity))
+            if (ModelEntityInclude.Invoke(entity))
             {
                 cancellationToken.ThrowIfCancellationRequested();
-                Register(programId, IdentityFactory.Apply(Aliases[ProtectedHolder32.Invoke(entity)]), entity, cancellationToken);
+                Register(programId, IdentityFactory.Apply(Aliases[ModelEntityNs.Invoke(entity)]), entity, cancellationToken);
             }
         }
     }

@@ -2,7 +2,7 @@
  * Keeps transactional scopes in a first-in, first-out queue and runs them one at a time. Begin
  * registers a job and rejects duplicates. Execute checks the transition's acidity, finds the
  * queued scope whose name matches the transition, runs it through ScopeHolder and, when the scope
- * ends in one of three states, dequeues the head and passes the new head to InstanceHolder90.
+ * ends in one of three states, dequeues the head and passes the new head to TransactionScopeRelease.
  * TryRollBack marks a matching job and drops it only when it shares the head's sequence.
  * ZipArchives converts IFileContent sets to zip archives on disk or in byte arrays and back, and
  * StatisticsCollector groups writes and deletes per cluster client into one batch each.
@@ -41,7 +41,7 @@ namespace Ledger
                 {
                     ShortId errorId = IdentityFactory.Create(@"T9AJ1F3N");
                     string[] parameters = new string[EmbeddedData.ReadInt32(14944)];
-                    parameters[EmbeddedData.ReadInt32(14948)] = NameExtractor.Invoke(InstanceHolder87.Invoke(ProtectedHolder35.Invoke(job)));
+                    parameters[EmbeddedData.ReadInt32(14948)] = NameExtractor.Invoke(TransactionDefinitionRevision.Invoke(TransactionScopeTransaction.Invoke(job)));
                     throw new IncidentException(errorId, parameters);
                 }
 
@@ -56,7 +56,7 @@ namespace Ledger
         public ITransactionScope?
         Execute(IProgramStore store, ITransitionState transition, CancellationToken cancellationToken)
         {
-            Acidity acidity = InstanceHolder86.Invoke(SharedHolder352.Invoke(transition));
+            Acidity acidity = InstanceHolder86.Invoke(TransitionStateContinuum.Invoke(transition));
             // One acidity value is accepted at once; any other must match one of the three values
             // checked next.
             if (acidity != (Acidity)EmbeddedData.ReadInt32(14952))
@@ -68,7 +68,7 @@ namespace Ledger
                      && acidity != (Acidity)EmbeddedData.ReadInt32(14964))
                 {
                     ShortId errorId = IdentityFactory.Create(@"OQG4S03O");
-                    ShortId transitionId = IdentityFactory.Create(NameExtractor.Invoke(SharedHolder352.Invoke(transition)));
+                    ShortId transitionId = IdentityFactory.Create(NameExtractor.Invoke(TransitionStateContinuum.Invoke(transition)));
                     string[] parameters = new string[EmbeddedData.ReadInt32(14968)];
                     parameters[EmbeddedData.ReadInt32(14972)] = acidity.ToString();
                     throw new IncidentException(errorId, transitionId, parameters);
@@ -88,7 +88,7 @@ namespace Ledger
                 {
                     if (cancellationToken.IsCancellationRequested) break;
 
-                    if (string.CompareOrdinal(NameExtractor.Invoke(InstanceHolder87.Invoke(ProtectedHolder35.Invoke(candidate))), NameExtractor.Invoke(SharedHolder352.Invoke(transition))) == 0)
+                    if (string.CompareOrdinal(NameExtractor.Invoke(TransactionDefinitionRevision.Invoke(TransactionScopeTransaction.Invoke(candidate))), NameExtractor.Invoke(TransitionStateContinuum.Invoke(transition))) == 0)
                     {
                         scope = candidate;
 
@@ -96,7 +96,7 @@ namespace Ledger
 
                         // The sequence comes from the queue head, not from the matched candidate,
                         // so a job further back still runs with the head's sequence.
-                        sequence = ProtectedHolder24.Invoke(InstanceHolder87.Invoke(ProtectedHolder35.Invoke(head)));
+                        sequence = TransactionRecordCounter.Invoke(TransactionDefinitionRevision.Invoke(TransactionScopeTransaction.Invoke(head)));
 
                         break;
                     }
@@ -115,7 +115,7 @@ namespace Ledger
             {
                 ShortId errorId = IdentityFactory.Create(@"LBH19P8H");
                 string[] parameters = new string[EmbeddedData.ReadInt32(14980)];
-                parameters[EmbeddedData.ReadInt32(14984)] = NameExtractor.Invoke(SharedHolder352.Invoke(transition));
+                parameters[EmbeddedData.ReadInt32(14984)] = NameExtractor.Invoke(TransitionStateContinuum.Invoke(transition));
                 throw new IncidentException(errorId, parameters);
             }
 
@@ -125,7 +125,7 @@ namespace Ledger
 
             // Any state outside the three listed leaves the job queued and returns it, so the
             // caller may call Execute again later.
-            if (StateReader.Invoke(scope) != (Acidity)EmbeddedData.ReadInt32(14988) && StateReader.Invoke(scope) != (Acidity)EmbeddedData.ReadInt32(14992) && StateReader.Invoke(scope) != (Acidity)EmbeddedData.ReadInt32(14996)) return scope;
+            if (TransactionScopeAcidity.Invoke(scope) != (Acidity)EmbeddedData.ReadInt32(14988) && TransactionScopeAcidity.Invoke(scope) != (Acidity)EmbeddedData.ReadInt32(14992) && TransactionScopeAcidity.Invoke(scope) != (Acidity)EmbeddedData.ReadInt32(14996)) return scope;
 
             gate.Wait();
             ITransactionScope dequeued;
@@ -137,7 +137,7 @@ namespace Ledger
                 {
                     ShortId errorId = IdentityFactory.Create(@"BFZ09F3V");
                     string[] parameters = new string[EmbeddedData.ReadInt32(15000)];
-                    parameters[EmbeddedData.ReadInt32(15004)] = NameExtractor.Invoke(SharedHolder352.Invoke(transition));
+                    parameters[EmbeddedData.ReadInt32(15004)] = NameExtractor.Invoke(TransitionStateContinuum.Invoke(transition));
                     throw new IncidentException(errorId, parameters);
                 }
 
@@ -148,7 +148,7 @@ namespace Ledger
             {
                 // Because this runs in finally, the new head is passed to InstanceHolder90 even
                 // when dequeuing threw, unless cancellation was requested.
-                if (!cancellationToken.IsCancellationRequested && jobs.TryPeek(out ITransactionScope? next)) InstanceHolder90.Invoke(next);
+                if (!cancellationToken.IsCancellationRequested && jobs.TryPeek(out ITransactionScope? next)) TransactionScopeRelease.Invoke(next);
 
                 int previousCount = gate.Release();
             }
@@ -165,11 +165,11 @@ namespace Ledger
                 {
                     // Start by finding the job (duh...) to declare a rollback for.
 
-                    if (string.CompareOrdinal(NameExtractor.Invoke(InstanceHolder87.Invoke(ProtectedHolder35.Invoke(job))), NameExtractor.Invoke(SharedHolder352.Invoke(transition))) != 0) continue;
+                    if (string.CompareOrdinal(NameExtractor.Invoke(TransactionDefinitionRevision.Invoke(TransactionScopeTransaction.Invoke(job))), NameExtractor.Invoke(TransitionStateContinuum.Invoke(transition))) != 0) continue;
 
                     // The matched job gets a fixed acidity before any check of its place in the
                     // queue, so it is marked even when it is not removed.
-                    QuotaToken.Invoke(job, (Acidity)EmbeddedData.ReadInt32(15008));
+                    TransactionScopeAciditySetter.Invoke(job, (Acidity)EmbeddedData.ReadInt32(15008));
 
                     // Then check if this job is the job finishing right now.
 
@@ -180,18 +180,18 @@ namespace Ledger
                         return(EmbeddedData.ReadInt32(15012) != 0);
                     }
 
-                    long sequence = ProtectedHolder24.Invoke(InstanceHolder87.Invoke(ProtectedHolder35.Invoke(job)));
+                    long sequence = TransactionRecordCounter.Invoke(TransactionDefinitionRevision.Invoke(TransactionScopeTransaction.Invoke(job)));
 
                     // Jobs share the head's sequence only when they are the head's, so a job
                     // further back stays queued, marked but not removed.
-                    if (sequence.CompareTo(ProtectedHolder24.Invoke(InstanceHolder87.Invoke(ProtectedHolder35.Invoke(head)))) != 0)
+                    if (sequence.CompareTo(TransactionRecordCounter.Invoke(TransactionDefinitionRevision.Invoke(TransactionScopeTransaction.Invoke(head)))) != 0)
                     {
                         return(EmbeddedData.ReadInt32(15016) != 0);
                     }
 
                     // The head is dequeued and the next job, if any, is passed to
-                    // InstanceHolder90.
-                    if (jobs.TryDequeue(out ITransactionScope? dequeued)) if (jobs.TryPeek(out ITransactionScope? next)) InstanceHolder90.Invoke(next);
+                    // TransactionScopeRelease.
+                    if (jobs.TryDequeue(out ITransactionScope? dequeued)) if (jobs.TryPeek(out ITransactionScope? next)) TransactionScopeRelease.Invoke(next);
 
                     return(EmbeddedData.ReadInt32(15020) != 0);
                 }
@@ -220,7 +220,7 @@ namespace Ledger
             {
                 // The entry name comes from SharedHolder08, and the bytes from EntryContent are
                 // copied into the entry.
-                ZipArchiveEntry entry = archive.CreateEntry(SharedHolder08.Invoke(file));
+                ZipArchiveEntry entry = archive.CreateEntry(FileContentFileName.Invoke(file));
                 using MemoryStream source = new(EntryContent.Invoke(file));
                 using Stream target = entry.Open();
                 source.CopyTo(target);
@@ -277,7 +277,7 @@ namespace Ledger
             {
                 foreach (IFileContent file in files)
                 {
-                    ZipArchiveEntry entry = archive.CreateEntry(SharedHolder08.Invoke(file));
+                    ZipArchiveEntry entry = archive.CreateEntry(FileContentFileName.Invoke(file));
                     using MemoryStream source = new(EntryContent.Invoke(file));
                     using Stream target = entry.Open();
                     source.CopyTo(target);
@@ -317,8 +317,8 @@ namespace Ledger
 
         public ArchiveFile(string name, byte[] content)
         {
-            SliceToken.Assign(this, name);
-            InstanceHolder443.Assign(this, content);
+            FileContentFileNameSetter.Assign(this, name);
+            FileContentDataSetter.Assign(this, content);
         }
 
         public string FileName
@@ -405,7 +405,7 @@ namespace Ledger
             {
                 // Each client gets one WriteBatch built from its change set's two derived values,
                 // the shared continuum, an embedded number and the literal "IDENTITY".
-                WriteBatch batch = new(StaticHolder57.Invoke(pair.Value), TotalToken.Invoke(pair.Value), continuum, EmbeddedData.ReadInt32(15072), @"IDENTITY");
+                WriteBatch batch = new(ChangeSetWrites.Invoke(pair.Value), ChangeSetDeletes.Invoke(pair.Value), continuum, EmbeddedData.ReadInt32(15072), @"IDENTITY");
                 statistics.Add(pair.Key.Write(batch, cancellationToken));
             }
 

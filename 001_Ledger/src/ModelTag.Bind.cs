@@ -22,9 +22,9 @@ namespace Ledger
 		)
 		{
 			
-			global::Ledger.StaticHolder15.Invoke(this, tag);
+			global::Ledger.ModelTagTagSetter.Invoke(this, tag);
 			
-			global::Ledger.InstanceHolder09.Invoke(this, value);
+			global::Ledger.ModelTagValueSetter.Invoke(this, value);
 			
 			this.readHash = readHash;
 			

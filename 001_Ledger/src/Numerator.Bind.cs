@@ -31,9 +31,9 @@ namespace Ledger
 			
 			global::Ledger.RangeKeySetter.Invoke(this, rangeKey);
 			
-			global::Ledger.ViewToken.Invoke(this, formal);
+			global::Ledger.NumeratorFormalSetter.Invoke(this, formal);
 			
-			global::Ledger.InstanceHolder42.Invoke(this, friendly);
+			global::Ledger.NumeratorFriendlySetter.Invoke(this, friendly);
 			
 			// The signature accepts a null dictionary and passes it on to DictionarySetter as is.
 			global::Ledger.DictionarySetter.Invoke(this, dictionary);

@@ -164,7 +164,7 @@ ObjectDeserializer
 
         // The descriptor is found from the binding and the pcr passed in by the caller, not from
         // anything in the bytes, so the caller decides which schema the data is read against.
-        var descriptor = InstanceHolder173.Get(binding, pcr);
+        var descriptor = BindingBaseFind.Get(binding, pcr);
 
         if(descriptor is null)
         {
@@ -184,12 +184,12 @@ ObjectDeserializer
             );
         }
 
-        var fields = SyncGate.Get(descriptor);
+        var fields = ProgramDescriptorSignatures.Get(descriptor);
 
         if(fields.Count + EmbeddedData.ReadInt32(32312) != size)
         {
             var args = new string[EmbeddedData.ReadInt32(32316)];
-            args[EmbeddedData.ReadInt32(32320)] = TableLock.Get(descriptor);
+            args[EmbeddedData.ReadInt32(32320)] = ProgramDescriptorName.Get(descriptor);
             args[EmbeddedData.ReadInt32(32324)] = fields.Count.ToString();
 
             throw new IncidentException(
@@ -213,16 +213,16 @@ ObjectDeserializer
 
             // A field with a nonzero ProtectedHolder16 value and a StreamReader kind of zero holds
             // a nested record. Its type comes from the property of the same name, and its pcr from
-            // ProtectedHolder16.
-            if(ProtectedHolder16.Get(field) != 0 && (byte) StreamReader.Get(field) == 0)
+            // FieldDescriptor4Pcr.
+            if(FieldDescriptor4Pcr.Get(field) != 0 && (byte) FieldDescriptor4Collective.Get(field) == 0)
             {
-                var propertyInfo = type.GetProperty(ProbeDefaults.Get(field));
+                var propertyInfo = type.GetProperty(FieldDescriptor4Name.Get(field));
 
                 if(propertyInfo is null)
                 {
                     var args = new string[EmbeddedData.ReadInt32(32340)];
-                    args[EmbeddedData.ReadInt32(32344)] = TableLock.Get(descriptor);
-                    args[EmbeddedData.ReadInt32(32348)] = ProbeDefaults.Get(field);
+                    args[EmbeddedData.ReadInt32(32344)] = ProgramDescriptorName.Get(descriptor);
+                    args[EmbeddedData.ReadInt32(32348)] = FieldDescriptor4Name.Get(field);
 
                     throw new IncidentException(
                         IdentityFactory.Parse("SZYF87AP"), args
@@ -235,7 +235,7 @@ ObjectDeserializer
                 // and leave the null placeholder. The SharedHolder222 flag only decides which of
                 // the two lengths applies. A non-empty slot recurses with the property's declared
                 // type.
-                if(!SharedHolder222.Get(field) && LookupTables.IsEmpty(buffer, index))
+                if(!FieldDescriptor4Required.Get(field) && LookupTables.IsEmpty(buffer, index))
                 {
                     length = EmbeddedData.ReadInt32(32352);
                 }
@@ -245,7 +245,7 @@ ObjectDeserializer
                 }
                 else
                 {
-                    length = DeserializeComplex(buffer, index, propertyInfo.PropertyType, ProtectedHolder16.Get(field), binding, registry,
+                    length = DeserializeComplex(buffer, index, propertyInfo.PropertyType, FieldDescriptor4Pcr.Get(field), binding, registry,
                         versions, out complexValue);
                 }
 
@@ -258,7 +258,7 @@ ObjectDeserializer
 
             // The StreamReader kind, compared against an embedded threshold, separates single
             // values from lists and sets.
-            var collective = StreamReader.Get(field);
+            var collective = FieldDescriptor4Collective.Get(field);
             bool single;
 
             if((byte) collective <= (uint) EmbeddedData.ReadInt32(32364))
@@ -272,13 +272,13 @@ ObjectDeserializer
 
             if(!single)
             {
-                var propertyInfo = type.GetProperty(ProbeDefaults.Get(field));
+                var propertyInfo = type.GetProperty(FieldDescriptor4Name.Get(field));
 
                 if(propertyInfo is null)
                 {
                     var args = new string[EmbeddedData.ReadInt32(32376)];
-                    args[EmbeddedData.ReadInt32(32380)] = TableLock.Get(descriptor);
-                    args[EmbeddedData.ReadInt32(32384)] = ProbeDefaults.Get(field);
+                    args[EmbeddedData.ReadInt32(32380)] = ProgramDescriptorName.Get(descriptor);
+                    args[EmbeddedData.ReadInt32(32384)] = FieldDescriptor4Name.Get(field);
 
                     throw new IncidentException(
                         IdentityFactory.Parse("K6ELOG16"), args
@@ -287,17 +287,17 @@ ObjectDeserializer
 
                 // One kind code selects a list and every other collection kind a set. Both are
                 // decoded against the property's declared type with the field's own pcr.
-                if((byte) StreamReader.Get(field) == EmbeddedData.ReadInt32(32388))
+                if((byte) FieldDescriptor4Collective.Get(field) == EmbeddedData.ReadInt32(32388))
                 {
                     object? listValue = NullValueHolder.Value;
 
-                    if(!SharedHolder222.Get(field) && LookupTables.IsEmpty(buffer, index))
+                    if(!FieldDescriptor4Required.Get(field) && LookupTables.IsEmpty(buffer, index))
                     {
                         length = EmbeddedData.ReadInt32(32392);
                     }
                     else
                     {
-                        length = DeserializeList(buffer, index, propertyInfo.PropertyType, ProtectedHolder16.Get(field), binding, registry, versions, out listValue);
+                        length = DeserializeList(buffer, index, propertyInfo.PropertyType, FieldDescriptor4Pcr.Get(field), binding, registry, versions, out listValue);
                     }
 
                     index += length;
@@ -306,7 +306,7 @@ ObjectDeserializer
                 }
                 else
                 {
-                    length = DeserializeSet(buffer, index, propertyInfo.PropertyType, ProtectedHolder16.Get(field), binding, registry, versions, out var setValue);
+                    length = DeserializeSet(buffer, index, propertyInfo.PropertyType, FieldDescriptor4Pcr.Get(field), binding, registry, versions, out var setValue);
                     index += length;
                     total += length;
                     values[i - EmbeddedData.ReadInt32(32400)] = setValue;
@@ -317,19 +317,19 @@ ObjectDeserializer
                 // A field of this kind holds a primitive array, except for the one element
                 // primitive excluded here, which falls through to the scalar read below. A
                 // non-empty slot goes to DeserializeSmall using the field's element primitive from
-                // OrderIndex.
-                if((byte) StreamReader.Get(field) == EmbeddedData.ReadInt32(32404)
-                   && (byte) OrderIndex.Get(field) != EmbeddedData.ReadInt32(32408))
+                // FieldDescriptor4Primitive.
+                if((byte) FieldDescriptor4Collective.Get(field) == EmbeddedData.ReadInt32(32404)
+                   && (byte) FieldDescriptor4Primitive.Get(field) != EmbeddedData.ReadInt32(32408))
                 {
                     object? arrayValue = NullValueHolder.Value;
 
-                    if(!SharedHolder222.Get(field) && LookupTables.IsEmpty(buffer, index))
+                    if(!FieldDescriptor4Required.Get(field) && LookupTables.IsEmpty(buffer, index))
                     {
                         length = EmbeddedData.ReadInt32(32412);
                     }
                     else
                     {
-                        length = DeserializeSmall(buffer, index, OrderIndex.Get(field), out arrayValue);
+                        length = DeserializeSmall(buffer, index, FieldDescriptor4Primitive.Get(field), out arrayValue);
                     }
 
                     index += length;
@@ -341,7 +341,7 @@ ObjectDeserializer
 
                 // Plain scalar: OrderIndex gives the primitive kind that ReadValue narrows the raw
                 // number or text to.
-                length = ReadValue(buffer, index, OrderIndex.Get(field), out var value);
+                length = ReadValue(buffer, index, FieldDescriptor4Primitive.Get(field), out var value);
                 index += length;
                 total += length;
 
@@ -350,15 +350,15 @@ ObjectDeserializer
                 // accepts numeric text, so a stored 2 becomes the member whose value is 2, and an
                 // undefined number such as 99 still parses. Whether case is ignored comes from
                 // embedded data. A null value skips the conversion and is stored as null.
-                if((byte) StreamReader.Get(field) == EmbeddedData.ReadInt32(32420) && value is not null)
+                if((byte) FieldDescriptor4Collective.Get(field) == EmbeddedData.ReadInt32(32420) && value is not null)
                 {
-                    var enumType = MemberTypeResolver.Get(registry, pcr, ProbeDefaults.Get(field));
+                    var enumType = MemberTypeResolver.Get(registry, pcr, FieldDescriptor4Name.Get(field));
 
                     if(enumType is null)
                     {
                         var args = new string[EmbeddedData.ReadInt32(32424)];
-                        args[EmbeddedData.ReadInt32(32428)] = TableLock.Get(descriptor);
-                        args[EmbeddedData.ReadInt32(32432)] = ProbeDefaults.Get(field);
+                        args[EmbeddedData.ReadInt32(32428)] = ProgramDescriptorName.Get(descriptor);
+                        args[EmbeddedData.ReadInt32(32432)] = FieldDescriptor4Name.Get(field);
 
                         throw new IncidentException(
                             IdentityFactory.Parse("LI7ZWTD7"), args
@@ -368,8 +368,8 @@ ObjectDeserializer
                     if(!Enum.TryParse(enumType, value.ToString(), EmbeddedData.ReadInt32(32436) != 0, out var converted))
                     {
                         var args = new string[EmbeddedData.ReadInt32(32440)];
-                        args[EmbeddedData.ReadInt32(32444)] = TableLock.Get(descriptor);
-                        args[EmbeddedData.ReadInt32(32448)] = ProbeDefaults.Get(field);
+                        args[EmbeddedData.ReadInt32(32444)] = ProgramDescriptorName.Get(descriptor);
+                        args[EmbeddedData.ReadInt32(32448)] = FieldDescriptor4Name.Get(field);
 
                         throw new IncidentException(
                             IdentityFactory.Parse("5TDY9R6W"), args
@@ -386,7 +386,7 @@ ObjectDeserializer
         // Only an interface type is resolved to a concrete type, through the registry by its full
         // name and pcr. A resolution to object means no concrete type is known, and the record is
         // refused.
-        var realType = type.IsInterface ? StaticHolder32.Get(registry, type.FullName, pcr) : type;
+        var realType = type.IsInterface ? TypeRegistryFind.Get(registry, type.FullName, pcr) : type;
 
         if(TypeEquality.AreEqual(realType, ObjectTypeProvider.Value))
         {
@@ -415,7 +415,7 @@ ObjectDeserializer
         // caller receives.
         var id = Convert.ToInt32(pcrHash);
 
-        into = id == 0 ? instance : ResultUnwrapper.Get(versions.AddEntry(pcr, new VersionEntry(id, instance)));
+        into = id == 0 ? instance : VersionEntryInstance.Get(versions.AddEntry(pcr, new VersionEntry(id, instance)));
 
         // total covers the header, identity, version and every field, which is how the parent call
         // knows where the next value begins.
@@ -601,7 +601,7 @@ ObjectDeserializer
                 // An extension value is read as a timestamp only when its header code matches.
                 var header = LookupTables.ReadExtension(buffer, index, out length);
 
-                if(InstanceHolder034.Code(ref header) == EmbeddedData.ReadInt32(32504))
+                if(PayloadHeaderTypeCode.Code(ref header) == EmbeddedData.ReadInt32(32504))
                 {
                     into = LookupTables.ReadTimestamp(buffer, index, out length);
                 }

@@ -34,7 +34,7 @@ namespace Ledger
 
         /// <summary>
         /// A non-null value is first converted to an IFieldProvider and then passed to
-        /// StructuredComparer.Run. If the converter returns null, an ArgumentException is thrown
+        /// OrderedKeyCompareTo.Run. If the converter returns null, an ArgumentException is thrown
         /// instead.
         /// </summary>
         public int CompareTo(object value)
@@ -42,7 +42,7 @@ namespace Ledger
             if (value == null) return EmbeddedData.ReadInt32(39176);
             IFieldProvider that = StructuredConverter.Convert(value);
             if (that == null) throw new ArgumentException("Argument must be an IStructured");
-            return StructuredComparer.Run(this, that);
+            return OrderedKeyCompareTo.Run(this, that);
         }
 
         /// <summary>

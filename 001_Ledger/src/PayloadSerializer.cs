@@ -79,7 +79,7 @@ internal static class PayloadSerializer
         if (property == null) throw new IncidentException(IdentityFactory.Create("DSWLCI5J"), Array.Empty<string>());
         var pcr = property;
         // The unboxed PcrHash value keys the descriptor lookup in y, and a miss throws 36XJETMG.
-        var cp = InstanceHolder173.Get(y, (int)pcr);
+        var cp = BindingBaseFind.Get(y, (int)pcr);
         if (cp == null) throw new IncidentException(IdentityFactory.Create("36XJETMG"), Array.Empty<string>());
         var info = cp;
         // For a collection, WriteCollection looks up the descriptor again by the same key instead
@@ -97,7 +97,7 @@ internal static class PayloadSerializer
         var offset1 = offset;
         // The count is the descriptor's field count plus a fixed number read from EmbeddedData,
         // not a byte length.
-        offset += LookupTables.WriteCount(ref buffer, offset, SyncGate.Get(info).Count + EmbeddedData.ReadInt32(34068));
+        offset += LookupTables.WriteCount(ref buffer, offset, ProgramDescriptorSignatures.Get(info).Count + EmbeddedData.ReadInt32(34068));
 
         //get the ReadHash property
         var prop = i.GetProperty("ReadHash");
@@ -108,10 +108,10 @@ internal static class PayloadSerializer
         var pcr = property;
         offset += LookupTables.WriteInt32(ref buffer, offset, (int)pcr);
 
-        foreach (var fieldInfo in SyncGate.Get(info))
+        foreach (var fieldInfo in ProgramDescriptorSignatures.Get(info))
         {
             //Each field is read by name
-            var property1 = i.GetProperty(ProbeDefaults.Get(fieldInfo));
+            var property1 = i.GetProperty(FieldDescriptor4Name.Get(fieldInfo));
 
             // A field with no matching property on the type takes NullValueHolder.Value instead of
             // failing.
@@ -122,18 +122,18 @@ internal static class PayloadSerializer
             // serialization with ALATMZGV naming the field; otherwise the null is written as a
             // null marker.
             if (value == null)
-                if (SharedHolder222.Get(fieldInfo))
+                if (FieldDescriptor4Required.Get(fieldInfo))
                 {
                     var args = new string[EmbeddedData.ReadInt32(34072)];
-                    args[EmbeddedData.ReadInt32(34076)] = ProbeDefaults.Get(fieldInfo);
+                    args[EmbeddedData.ReadInt32(34076)] = FieldDescriptor4Name.Get(fieldInfo);
                     throw new IncidentException(IdentityFactory.Create("ALATMZGV"), args);
                 }
             if (value == null)
             {
                 offset += LookupTables.WriteNull(ref buffer, offset);
             }
-            else if (ProtectedHolder16.Get(fieldInfo) != 0 &&
-                     StreamReader.Get(fieldInfo) == 0)
+            else if (FieldDescriptor4Pcr.Get(fieldInfo) != 0 &&
+                     FieldDescriptor4Collective.Get(fieldInfo) == 0)
             {
                 // A nonzero ProtectedHolder16 key with a zero StreamReader kind marks a nested
                 // record. Write re-derives the type from the value itself, so the value's own
@@ -145,7 +145,7 @@ internal static class PayloadSerializer
             {
                 // The flag depends only on whether the kind byte is at or below a fixed threshold,
                 // and it picks between the list path and the single-value path.
-                var collective = StreamReader.Get(fieldInfo);
+                var collective = FieldDescriptor4Collective.Get(fieldInfo);
                 var flag = (byte)collective <= EmbeddedData.ReadInt32(34080)
                     ? EmbeddedData.ReadInt32(34084) != 0
                     : EmbeddedData.ReadInt32(34088) != 0;
@@ -155,25 +155,25 @@ internal static class PayloadSerializer
                     // Without the flag, a zero ProtectedHolder16 key writes a list of values of
                     // the field's primitive kind; any other key writes a list of records under
                     // that key.
-                    offset += ProtectedHolder16.Get(fieldInfo) == 0
-                        ? WriteValues(ref buffer, offset, value, OrderIndex.Get(fieldInfo))
-                        : WriteCollection(ref buffer, offset, value, ProtectedHolder16.Get(fieldInfo), y);
+                    offset += FieldDescriptor4Pcr.Get(fieldInfo) == 0
+                        ? WriteValues(ref buffer, offset, value, FieldDescriptor4Primitive.Get(fieldInfo))
+                        : WriteCollection(ref buffer, offset, value, FieldDescriptor4Pcr.Get(fieldInfo), y);
                 }
                 else
                 {
                     // With the flag, one kind/primitive pairing is still written as a value list,
                     // but a generic value such as a List<int> is first rejected with DJTUSOZ5.
                     // Every other case writes a single value.
-                    if ((byte)StreamReader.Get(fieldInfo) == EmbeddedData.ReadInt32(34092) &&
-                        (byte)OrderIndex.Get(fieldInfo) != EmbeddedData.ReadInt32(34096))
+                    if ((byte)FieldDescriptor4Collective.Get(fieldInfo) == EmbeddedData.ReadInt32(34092) &&
+                        (byte)FieldDescriptor4Primitive.Get(fieldInfo) != EmbeddedData.ReadInt32(34096))
                     {
                         if (value.GetType().IsGenericType) throw new IncidentException(IdentityFactory.Create("DJTUSOZ5"), Array.Empty<string>());
 
-                        offset += WriteValues(ref buffer, offset, value, OrderIndex.Get(fieldInfo));
+                        offset += WriteValues(ref buffer, offset, value, FieldDescriptor4Primitive.Get(fieldInfo));
                     }
                     else
                     {
-                        offset += WriteValue(ref buffer, offset, value, OrderIndex.Get(fieldInfo));
+                        offset += WriteValue(ref buffer, offset, value, FieldDescriptor4Primitive.Get(fieldInfo));
                     }
                 }
             }
@@ -192,7 +192,7 @@ internal static class PayloadSerializer
     /// </summary>
     private static int WriteCollection(ref byte[] buffer, int offset, object? v, int pcr, BindingBase y)
     {
-        var info = InstanceHolder173.Get(y, pcr);
+        var info = BindingBaseFind.Get(y, pcr);
         if (info == null)
         {
             var args = new string[EmbeddedData.ReadInt32(34100)];

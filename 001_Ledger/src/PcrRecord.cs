@@ -16,7 +16,7 @@ public sealed class PcrRecord : IIncidentRecord
     {
         // Ignite receives this instance before the fields below are assigned, so during that call
         // timeout is 0 and linearId8 is still null.
-        PolicyHolder.Ignite(this, solutionDirectoryPath);
+        PcrRecordIncidentIdSetter.Ignite(this, solutionDirectoryPath);
         this.timeout = timeout;
         this.linearId8 = linearId8;
     }

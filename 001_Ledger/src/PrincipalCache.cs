@@ -72,7 +72,7 @@ namespace Ledger
         public PrincipalCache(IProgramEntry temporalCache, IGraphNode elementCache)
         {
             this.temporalCache = temporalCache;
-            principal = SharedHolder432.Get(elementCache);
+            principal = GraphNodeElement.Get(elementCache);
             this.elementCache = elementCache;
         }
 
@@ -110,8 +110,8 @@ namespace Ledger
         {
             if (other != null)
             {
-                var handle = InstanceHolder202.Invoke(this).Identifier();
-                return handle.Key.CompareTo(InstanceHolder54.Get(other).Identifier().Key);
+                var handle = PrincipalCachePrincipal.Invoke(this).Identifier();
+                return handle.Key.CompareTo(DocumentIndexPrincipal.Get(other).Identifier().Key);
             }
             return EmbeddedData.ReadInt32(33488);
         }
@@ -123,17 +123,17 @@ namespace Ledger
         /// </summary>
         private static void IndexManifest(IDictionary<string, ICollection<IReferenceInfo>> manifest, IDocumentNode frame)
         {
-            using (var latch = IdentityDefaults.Get(frame).GetEnumerator())
+            using (var latch = DocumentNodeAttributes.Get(frame).GetEnumerator())
             {
                 while (latch.MoveNext())
                 {
                     var handle = latch.Current;
-                    var key = StaticHolder07.Get(frame) + "." + IdFormatter.Convert(BlockHolder.Get(handle));
+                    var key = DocumentNodeClassId.Get(frame) + "." + IdFormatter.Convert(FieldDescriptorId.Get(handle));
 
                     if (!manifest.ContainsKey(key))
                     {
                         manifest.Add(key, new Collection<IReferenceInfo>());
-                        var parsedKey = StaticHolder07.Get(frame) + "." + ParserHolder.Get(handle);
+                        var parsedKey = DocumentNodeClassId.Get(frame) + "." + FieldDescriptorName.Get(handle);
 
                         if (!manifest.ContainsKey(parsedKey))
                         {
@@ -151,12 +151,12 @@ namespace Ledger
         internal static void IndexManifest(IDictionary<string, ICollection<IReferenceInfo>> manifest,
             IReferenceInfo position, IDocumentNode frame)
         {
-            using (var latch = IdentityDefaults.Get(frame).GetEnumerator())
+            using (var latch = DocumentNodeAttributes.Get(frame).GetEnumerator())
             {
                 while (latch.MoveNext())
                 {
                     var handle = latch.Current;
-                    var key = StaticHolder07.Get(frame) + "." + IdFormatter.Convert(BlockHolder.Get(handle));
+                    var key = DocumentNodeClassId.Get(frame) + "." + IdFormatter.Convert(FieldDescriptorId.Get(handle));
 
                     if (manifest.ContainsKey(key))
                     {

@@ -85,7 +85,7 @@ public sealed class ProgramEntry(ShortId a): IProgramCatalog2, IComparable, ICom
     public void Apply(IEnumerable<IRevisionedProgram> a) {
         foreach (IRevisionedProgram item in a) {
             ShortId currentId = ProgramId;
-            if (MapperToken.Invoke(ref currentId, SharedHolder482.Call(item)) is not 0) {
+            if (ShortIdCompareTo.Invoke(ref currentId, RevisionedProgramProgramId.Call(item)) is not 0) {
                 continue;
             }
 
@@ -104,7 +104,7 @@ public sealed class ProgramEntry(ShortId a): IProgramCatalog2, IComparable, ICom
             // The scan doesn't stop at the first match; a match anywhere in the list rejects the
             // item.
             foreach (IProgramEntry existing in bindings) {
-                if (ModuleMarkerAR.Call(existing) == ProtectedHolder24.Call(MetaRevisionConverter.Call(item))) {
+                if (ProgramEntryRevised.Call(existing) == TransactionRecordCounter.Call(MetaRevisionConverter.Call(item))) {
                     isNew = false;
                 }
             }
@@ -115,7 +115,7 @@ public sealed class ProgramEntry(ShortId a): IProgramCatalog2, IComparable, ICom
 
             // ~num is the sorted insert position, e.g. a search result of -3 gives index 2.
             bindings.Insert(~num, entry);
-            revisions.Add(ProjectionRecordFactory.Call(entry));
+            revisions.Add(ProgramEntryRevision.Call(entry));
         }
     }
 
@@ -140,7 +140,7 @@ public sealed class ProgramEntry(ShortId a): IProgramCatalog2, IComparable, ICom
     public int CompareTo(IProgramCatalog2? other) {
         if (other != null) {
             ShortId id = ProgramId;
-            ShortId id2 = InputDefaults.Call(other);
+            ShortId id2 = ProgramCatalog2ProgramId.Call(other);
             return id.Key.CompareTo(id2.Key);
         }
 

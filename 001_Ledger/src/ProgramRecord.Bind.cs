@@ -63,35 +63,35 @@ namespace Ledger
 			// Each argument goes with this to a separate Ledger helper rather than straight into a
 			// field, so keep each argument paired with its helper when adding or reordering
 			// parameters.
-			global::Ledger.ModuleMarkerAL.Invoke(this, effective);
+			global::Ledger.ProgramRecordEffectiveSetter.Invoke(this, effective);
 			
-			global::Ledger.InstanceHolder71.Invoke(this, programId);
+			global::Ledger.ProgramRecordProgramIdSetter.Invoke(this, programId);
 			
-			global::Ledger.SlotTable.Invoke(this, alias);
+			global::Ledger.ProgramRecordAliasSetter.Invoke(this, alias);
 			
-			global::Ledger.WriteBuffer.Invoke(this, protocol);
+			global::Ledger.ProgramRecordProtocolSetter.Invoke(this, protocol);
 			
-			global::Ledger.StaticHolder12.Invoke(this, transactionId);
+			global::Ledger.ProgramRecordTransactionIdSetter.Invoke(this, transactionId);
 			
-			global::Ledger.CellDefaults.Invoke(this, company);
+			global::Ledger.ProgramRecordCompanySetter.Invoke(this, company);
 			
 			global::Ledger.OriginSetter.Invoke(this, origin);
 			
-			global::Ledger.TimerWheel.Invoke(this, formal);
+			global::Ledger.ProgramRecordFormalSetter.Invoke(this, formal);
 			
 			global::Ledger.NsSetter.Invoke(this, ns);
 			
-			global::Ledger.TimerToken.Invoke(this, meta);
+			global::Ledger.ProgramRecordMetaSetter.Invoke(this, meta);
 			
-			global::Ledger.EnvelopeTokens.Invoke(this, content);
+			global::Ledger.ProgramRecordContentSetter.Invoke(this, content);
 			
-			global::Ledger.InstanceHolder402.Invoke(this, entities);
+			global::Ledger.ProgramRecordEntitiesSetter.Invoke(this, entities);
 			
-			global::Ledger.InstanceHolder083.Invoke(this, ranges);
+			global::Ledger.ProgramRecordRangesSetter.Invoke(this, ranges);
 			
-			global::Ledger.InstanceHolder85.Invoke(this, programTags);
+			global::Ledger.ProgramRecordProgramTagsSetter.Invoke(this, programTags);
 			
-			global::Ledger.EndpointSettings.Invoke(this, modelTags);
+			global::Ledger.ProgramRecordModelTagsSetter.Invoke(this, modelTags);
 			
 			this.readHash = readHash;
 			
@@ -339,20 +339,20 @@ namespace Ledger
 		/// </summary>
 		public void Flush()
 		{
-			foreach (var entity in global::Ledger.InstanceHolder103.Invoke(this))
+			foreach (var entity in global::Ledger.ProgramRecordEntities.Invoke(this))
 			{
-				foreach (var association in global::Ledger.InstanceHolder203.Call(entity))
+				foreach (var association in global::Ledger.ModelEntityAssociates.Call(entity))
 				{
 					// The id from SourceIdGetter is resolved and handed to SourceSetter; the next
-					// line does the same for the id from InstanceHolder193 via SharedHolder232.
-					global::Ledger.SourceSetter.Call(association, this.FindEntity(global::Ledger.SourceIdGetter.Call(association)));
-					global::Ledger.SharedHolder232.Call(association, this.FindEntity(global::Ledger.InstanceHolder193.Call(association)));
-					foreach (var peer in global::Ledger.PeerListGetter.Call(association))
+					// line does the same for the id from InstanceHolder193 via AssociationRecordDonorEntitySetter.
+					global::Ledger.AssociationRecordHostEntitySetter.Call(association, this.FindEntity(global::Ledger.AssociationRecordHost.Call(association)));
+					global::Ledger.AssociationRecordDonorEntitySetter.Call(association, this.FindEntity(global::Ledger.AssociationRecordDonor.Call(association)));
+					foreach (var peer in global::Ledger.AssociationRecordAssociations.Call(association))
 					{
 						// Peer ids from FormatHolder and BufferPool are matched against the
 						// columns of every entity, not only the two entities linked above.
-						global::Ledger.SharedHolder512.Call(peer, this.FindColumn(global::Ledger.FormatHolder.Call(peer)));
-						global::Ledger.SharedHolder11.Call(peer, this.FindColumn(global::Ledger.BufferPool.Call(peer)));
+						global::Ledger.PeerInfoHostAttributeSetter.Call(peer, this.FindColumn(global::Ledger.PeerInfoHost.Call(peer)));
+						global::Ledger.PeerInfoDonorAttributeSetter.Call(peer, this.FindColumn(global::Ledger.PeerInfoDonor.Call(peer)));
 					}
 				}
 			}
@@ -365,7 +365,7 @@ namespace Ledger
 		/// </summary>
 		private global::Ledger.IModelEntity FindEntity(string id)
 		{
-			foreach (var entity in global::Ledger.InstanceHolder103.Invoke(this))
+			foreach (var entity in global::Ledger.ProgramRecordEntities.Invoke(this))
 			{
 				if (0 == string.CompareOrdinal(global::Ledger.EntityIdGetter.Call(entity), id))
 				{
@@ -383,11 +383,11 @@ namespace Ledger
 		/// </summary>
 		private global::Ledger.IColumnDefinition FindColumn(string id)
 		{
-			foreach (var entity in global::Ledger.InstanceHolder103.Invoke(this))
+			foreach (var entity in global::Ledger.ProgramRecordEntities.Invoke(this))
 			{
-				foreach (var column in global::Ledger.StaticHolder17.Call(entity))
+				foreach (var column in global::Ledger.ModelEntityAttributes.Call(entity))
 				{
-					if (0 == string.CompareOrdinal(global::Ledger.LabelToken.Call(column), id))
+					if (0 == string.CompareOrdinal(global::Ledger.ColumnDefinitionOrigin.Call(column), id))
 					{
 						return column;
 					}

@@ -12,8 +12,8 @@ namespace Ledger
     {
         public ProgramStamp(String programId, String revisionId, Int32 readHash = 0, String linearId8 = "IDENTITY")
         {
-            InstanceHolder51.Invoke(this, programId);
-            StaticHolder67.Invoke(this, revisionId);
+            ProgramStampProgramIdSetter.Invoke(this, programId);
+            ProgramStampRevisionIdSetter.Invoke(this, revisionId);
             this.readHash = readHash;
             this.linearId8 = linearId8;
         }

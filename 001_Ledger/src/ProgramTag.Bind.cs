@@ -21,7 +21,7 @@ namespace Ledger
 		)
 		{
 			
-			global::Ledger.InstanceHolder423.Invoke(this, tag);
+			global::Ledger.ProgramTagTagSetter.Invoke(this, tag);
 			
 			global::Ledger.ProgramTagValueSetter.Invoke(this, value);
 			

@@ -187,16 +187,16 @@ namespace Ledger
 
             if (num1 < EmbeddedData.ReadInt32(9400))
             {
-                var contract = InstanceHolder79.Invoke(this);
+                var contract = ProposalContract.Invoke(this);
             
-    // The object from InstanceHolder79.Invoke must exist before its flag can be read; a null
+    // The object from ProposalContract.Invoke must exist before its flag can be read; a null
     // result is reported as an incident instead of a null dereference.
     if (contract == null) { throw new IncidentException(IdentityFactory.Format("IA8160LQ"), Array.Empty<string>()); }
     // The flag read from that object chooses between returning the key held by the hashed-list
     // entry at num2 and recording the entry in the sorted list only.
-    if ((ProtectedHolder26.Read(contract) ? 1 : 0) == EmbeddedData.ReadInt32(9404))
+    if ((ProgramDescriptorComposite.Read(contract) ? 1 : 0) == EmbeddedData.ReadInt32(9404))
                 {
-                    return EndpointSetSettingsDefaults.Read(_hashed[num2]);
+                    return KeyHolderPrimaryKey.Read(_hashed[num2]);
                 }
 
                 // Only the sorted list grows here, so from this point the two lists can hold
@@ -234,7 +234,7 @@ namespace Ledger
 
         
         /// <summary>
-        /// Casts through ProposalConverter and leaves the ordering to ProposalOrder. Anything that
+        /// Casts through ProposalConverter and leaves the ordering to ComparableCompareTo. Anything that
         /// does not cast raises ArgumentException.
         /// </summary>
         public int CompareTo(object value)
@@ -242,7 +242,7 @@ namespace Ledger
             var summary = ProposalConverter.Cast(value);
             
     if (summary == null) { throw new ArgumentException("Argument must implement IPropose"); }
-    return ProposalOrder.Invoke(this, summary);
+    return ComparableCompareTo.Invoke(this, summary);
         }
 
         /// <summary>
@@ -256,13 +256,13 @@ namespace Ledger
                 return EmbeddedData.ReadInt32(9412);
             }
 
-            var first = SeekToken.Invoke(this);
-            var num = first.Key.CompareTo(IdentitySetSettings.Read(other).Key);
+            var first = ImportSummaryProgramId.Invoke(this);
+            var num = first.Key.CompareTo(ImportSummaryProgramId.Read(other).Key);
 
             if (num == 0)
             {
-                var second = ModuleMarkerCO.Invoke(this);
-                return second.Key.CompareTo(RangeDefaults.Read(other).Key);
+                var second = ImportSummaryDiscoveryId.Invoke(this);
+                return second.Key.CompareTo(ImportSummaryDiscoveryId.Read(other).Key);
             }
 
             return num;

@@ -37,7 +37,7 @@ public sealed class QueryBuilder {
             }
 
             int value = num.GetValueOrDefault();
-            collection.Add(new CacheEntry(ModuleMarkerC.Call(aspect, b, ShortId.CreateRandom(), node.Label(), ShortId.CreateRandom(), order = order + EmbeddedData.ReadInt32(33552)), node.Label(), node.CreateCursor(value)));
+            collection.Add(new CacheEntry(ElementRegistryRegister.Call(aspect, b, ShortId.CreateRandom(), node.Label(), ShortId.CreateRandom(), order = order + EmbeddedData.ReadInt32(33552)), node.Label(), node.CreateCursor(value)));
         }
 
         // The cursor shares the catalog built above and takes its read-only flag from the planner.

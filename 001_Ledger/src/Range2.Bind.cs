@@ -25,11 +25,11 @@ namespace Ledger
 		)
 		{
 			
-			global::Ledger.InstanceHolder312.Invoke(this, rangeId);
+			global::Ledger.Range2RangeIdSetter.Invoke(this, rangeId);
 			
 			// The numerators argument goes with this to InternalHolder21 rather than straight into
 			// the field.
-			global::Ledger.InternalHolder21.Invoke(this, numerators);
+			global::Ledger.Range2NumeratorsSetter.Invoke(this, numerators);
 			
 			this.readHash = readHash;
 			

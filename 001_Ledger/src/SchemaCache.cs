@@ -92,9 +92,9 @@ public sealed class SchemaCache : IRelayService
 		{
 			// This is a linear scan, and every catalog whose owner's identity key matches
 			// contributes its descriptors. When nothing matches, the result is an empty list.
-			var identity = InstanceHolder023.Get(item).GetIdentity();
+			var identity = ProgramCatalog2Appliance.Get(item).GetIdentity();
 			
-			if (identity.Key == plannerId.Key) { links.AddRange((IEnumerable<IProgramDescriptor>)ScaleToken.Get(item)); };
+			if (identity.Key == plannerId.Key) { links.AddRange((IEnumerable<IProgramDescriptor>)ProgramCatalog2Contracts.Get(item)); };
 		};
 		
 		return links;
@@ -162,7 +162,7 @@ public sealed class SchemaCache : IRelayService
 	/// <summary>
 	/// TEMPORAL_CACHE_FIND
 	/// </summary>
-	public IDocumentIndex? Resolve(ShortId programId, ShortId nameId, ShortId transactionId) { return Resolve(programId, StatusBarDefaults.Invoke(ref nameId, System.Globalization.CultureInfo.InvariantCulture), transactionId); }
+	public IDocumentIndex? Resolve(ShortId programId, ShortId nameId, ShortId transactionId) { return Resolve(programId, ShortIdToString.Invoke(ref nameId, System.Globalization.CultureInfo.InvariantCulture), transactionId); }
 
 	/// <summary>
 	/// TEMPORAL_CACHE_FIND
@@ -173,7 +173,7 @@ public sealed class SchemaCache : IRelayService
 		
 		if (entry == null) { throw new Exception($"Identify SchemaCache.Find temporalCache does not exist for transactionId '{transactionId}'"); };
 		
-		var planner = InstanceHolder023.Get(SharedHolder06.Get(entry));
+		var planner = ProgramCatalog2Appliance.Get(ProgramEntryProgramCache.Get(entry));
 
 		// A read-only planner gets the name unchanged in both arguments. Otherwise the second
 		// argument is upper-cased, so "order" gives Build("order", "ORDER").
@@ -214,10 +214,10 @@ public sealed class SchemaCache : IRelayService
 		// Restore re-reads the planner, Remove drops its catalogs and rebuilds them, Delete only
 		// drops them, and Migrate re-applies planner data to the matching catalogs. Any other kind
 		// throws.
-		switch (EncoderToken.Get(args))
+		switch (ApplianceChangeArgsChange.Get(args))
 		{
 			case Priority.Restore:
-				Reset(InstanceHolder82.Get(args));
+				Reset(ApplianceChangeArgsApplianceId.Get(args));
 				break;
 
 			case Priority.Remove:
@@ -225,18 +225,18 @@ public sealed class SchemaCache : IRelayService
 				
 				foreach (var item in catalogs)
 				{
-					var id = InstanceHolder023.Get(item).GetIdentity();
+					var id = ProgramCatalog2Appliance.Get(item).GetIdentity();
 
-					// A nonzero result from MapperToken.Invoke keeps the catalog, and zero drops
+					// A nonzero result from ShortIdCompareTo.Invoke keeps the catalog, and zero drops
 					// it.
-					if (MapperToken.Invoke(ref id, InstanceHolder82.Get(args)) != 0) { remaining.Add(item); };
+					if (ShortIdCompareTo.Invoke(ref id, ApplianceChangeArgsApplianceId.Get(args)) != 0) { remaining.Add(item); };
 				};
 				
 				catalogs = remaining;
 				
 				// Rebuilding after the drop means items no longer reported by the planner do not
 				// survive.
-				Reset(InstanceHolder82.Get(args));
+				Reset(ApplianceChangeArgsApplianceId.Get(args));
 				break;
 
 			case Priority.Delete:
@@ -244,9 +244,9 @@ public sealed class SchemaCache : IRelayService
 
 				foreach (var item in catalogs)
 				{
-					var id = InstanceHolder023.Get(item).GetIdentity();
+					var id = ProgramCatalog2Appliance.Get(item).GetIdentity();
 					
-					if (MapperToken.Invoke(ref id, InstanceHolder82.Get(args)) != 0) { kept.Add(item); };
+					if (ShortIdCompareTo.Invoke(ref id, ApplianceChangeArgsApplianceId.Get(args)) != 0) { kept.Add(item); };
 				};
 				
 				catalogs = kept;
@@ -255,15 +255,15 @@ public sealed class SchemaCache : IRelayService
 			case Priority.Migrate:
 				foreach (var item in catalogs)
 				{
-					var id = InstanceHolder023.Get(item).GetIdentity();
+					var id = ProgramCatalog2Appliance.Get(item).GetIdentity();
 				
 					// Migrate leaves list membership unchanged. Catalogs are refreshed from their
 					// own planner's GetAll, but new items are not added.
-					if (MapperToken.Invoke(ref id, InstanceHolder82.Get(args)) == 0) { item.Apply(InstanceHolder023.Get(item).GetAll()); };
+					if (ShortIdCompareTo.Invoke(ref id, ApplianceChangeArgsApplianceId.Get(args)) == 0) { item.Apply(ProgramCatalog2Appliance.Get(item).GetAll()); };
 				};
 				break;
 
-			default: throw new NotImplementedException($"OnApplianceChanged {EncoderToken.Get(args)} not recognized");
+			default: throw new NotImplementedException($"OnApplianceChanged {ApplianceChangeArgsChange.Get(args)} not recognized");
 		}
 	}
 }

@@ -832,10 +832,10 @@ namespace Ledger
             var matches = new System.Collections.Generic.List<ITransactionRecord>();
             foreach (IRevisionedProgram program in metaRevisions)
             {
-                BelteRia.Identity.ShortId programId = SharedHolder482.Get(program);
-                // Each program identity is compared with MapperToken.Compare, and only exact
+                BelteRia.Identity.ShortId programId = RevisionedProgramProgramId.Get(program);
+                // Each program identity is compared with ShortIdCompareTo.Compare, and only exact
                 // matches, where it returns 0, are kept.
-                if (MapperToken.Compare(ref programId, id) == 0)
+                if (ShortIdCompareTo.Compare(ref programId, id) == 0)
                 {
                     matches.Add(MetaRevisionConverter.Get(program));
                 }
@@ -847,7 +847,7 @@ namespace Ledger
 
             // Returns null when the program has no revisions, or when DateCompare holds for the
             // checked entry against the time; that entry is read after the matches are sorted.
-            if (matches.Count == 0 || DateCompare.Invoke(ErrorToken.Get(matches[EmbeddedData.ReadInt32(37944)]), time))
+            if (matches.Count == 0 || DateCompare.Invoke(TransactionRecordConsensusTime.Get(matches[EmbeddedData.ReadInt32(37944)]), time))
             {
                 return null;
             }
@@ -867,7 +867,7 @@ namespace Ledger
         {
             // Returns null when no revision is stored, or when DateCompare holds for the checked
             // entry of the time-sorted list against the time.
-            if (revisionsByTime.Count == 0 || DateCompare.Invoke(ErrorToken.Get(revisionsByTime[EmbeddedData.ReadInt32(37956)]), time))
+            if (revisionsByTime.Count == 0 || DateCompare.Invoke(TransactionRecordConsensusTime.Get(revisionsByTime[EmbeddedData.ReadInt32(37956)]), time))
             {
                 return null;
             }

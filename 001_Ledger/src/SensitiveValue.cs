@@ -34,7 +34,7 @@ internal sealed class SensitiveValue
     /// For example, a token of "abc" gives "ABC" when the check returns false and "abc" unchanged
     /// when it returns true.
     /// </summary>
-    public string AsCompare() => !SensitivityCheck.Invoke(this) ? 
-            StatusToken.Invoke(this).ToUpper() :
-            StatusToken.Invoke(this);
+    public string AsCompare() => !ComparableSubjectSensitive.Invoke(this) ? 
+            ComparableSubjectSubject.Invoke(this).ToUpper() :
+            ComparableSubjectSubject.Invoke(this);
 } //SensitiveValue

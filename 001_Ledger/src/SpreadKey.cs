@@ -83,12 +83,12 @@ namespace Ledger
         {
             if (other != null)
             {
-                BelteRia.Identity.ShortId ownId = MirrorSettings.GetId(
+                BelteRia.Identity.ShortId ownId = PartitionInfoConfigurationId.GetId(
                     this);
                 // Ordering rests only on this long Key, so two keys with equal Key values compare
                 // as equal whatever their other fields hold.
                 long key = ownId.Key;
-                BelteRia.Identity.ShortId otherId = OptionHolder.GetId(
+                BelteRia.Identity.ShortId otherId = PartitionInfoConfigurationId.GetId(
                     other);
                 return key.CompareTo(
                     otherId.Key);

@@ -3,7 +3,7 @@
  * keeps each part that UnwrapName accepts as a SensitiveValue in entries, along with a wildcard
  * flag. The number of kept entries, not the number of parts, picks which name forms are built.
  * Each VarianceRecord holds the same name rendered three ways, through InstanceHolder123,
- * RawNameFormatter and ModuleMarkerBL. elementList and fieldList collect whole-name forms, with
+ * RawNameFormatter and ComparableSubjectAsCompare. elementList and fieldList collect whole-name forms, with
  * and without the ownerId prefix or joined to elementIdentity or id, while modelVariance,
  * schemaVariance, baseVariance and fallbackVariance each hold one part. profile and isHidden are
  * read from EmbeddedData with fixed arguments during construction, so the result depends on that
@@ -99,14 +99,14 @@ public sealed partial class Subject : ISubject, IComparable, IComparable<ISubjec
             isHidden = EmbeddedData.ReadInt32(2500) != 0;
             // The first record carries the ownerId prefix. Interpolation renders a null formatter
             // result as empty, so a null still gives ownerId followed by a trailing dot.
-            elementList.Add(new VarianceRecord($"{ownerId}.{InstanceHolder123.Invoke(first)}",
-                $"{ownerId}.{RawNameFormatter.Invoke(first)}",
-                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}"));
+            elementList.Add(new VarianceRecord($"{ownerId}.{ComparableSubjectSubject.Invoke(first)}",
+                $"{ownerId}.{ComparableSubjectOriginal.Invoke(first)}",
+                $"{ownerId}.{ComparableSubjectAsCompare.Invoke(first)}"));
             // The bare form passes each single result directly rather than interpolating it, so ??
             // "" is what keeps null out of the record's fields.
-            elementList.Add(new VarianceRecord(InstanceHolder123.Invoke(first) ?? "",
-                RawNameFormatter.Invoke(first) ?? "",
-                ModuleMarkerBL.Invoke(first) ?? ""));
+            elementList.Add(new VarianceRecord(ComparableSubjectSubject.Invoke(first) ?? "",
+                ComparableSubjectOriginal.Invoke(first) ?? "",
+                ComparableSubjectAsCompare.Invoke(first) ?? ""));
         }
 
         // The same pair as above for two entries: the ownerId-prefixed form first, then the bare
@@ -117,15 +117,15 @@ public sealed partial class Subject : ISubject, IComparable, IComparable<ISubjec
             var second = entries[1];
             isHidden = EmbeddedData.ReadInt32(2540) != 0;
             elementList.Add(new VarianceRecord(
-                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}",
-                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}",
-                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}"));
+                $"{ownerId}.{ComparableSubjectSubject.Invoke(first)}.{ComparableSubjectSubject.Invoke(second)}",
+                $"{ownerId}.{ComparableSubjectOriginal.Invoke(first)}.{ComparableSubjectOriginal.Invoke(second)}",
+                $"{ownerId}.{ComparableSubjectAsCompare.Invoke(first)}.{ComparableSubjectAsCompare.Invoke(second)}"));
             // string.Concat treats null arguments as empty, so a null result still leaves the dot
             // between the two parts.
             elementList.Add(new VarianceRecord(
-                string.Concat(InstanceHolder123.Invoke(first), ".", InstanceHolder123.Invoke(second)),
-                string.Concat(RawNameFormatter.Invoke(first), ".", RawNameFormatter.Invoke(second)),
-                string.Concat(ModuleMarkerBL.Invoke(first), ".", ModuleMarkerBL.Invoke(second))));
+                string.Concat(ComparableSubjectSubject.Invoke(first), ".", ComparableSubjectSubject.Invoke(second)),
+                string.Concat(ComparableSubjectOriginal.Invoke(first), ".", ComparableSubjectOriginal.Invoke(second)),
+                string.Concat(ComparableSubjectAsCompare.Invoke(first), ".", ComparableSubjectAsCompare.Invoke(second))));
         }
 
         // Three and four entries follow the same prefixed-then-bare order; five entries add
@@ -136,13 +136,13 @@ public sealed partial class Subject : ISubject, IComparable, IComparable<ISubjec
             var second = entries[1];
             var third  = entries[2];
             elementList.Add(new VarianceRecord(
-                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}",
-                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}",
-                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}"));
+                $"{ownerId}.{ComparableSubjectSubject.Invoke(first)}.{ComparableSubjectSubject.Invoke(second)}.{ComparableSubjectSubject.Invoke(third)}",
+                $"{ownerId}.{ComparableSubjectOriginal.Invoke(first)}.{ComparableSubjectOriginal.Invoke(second)}.{ComparableSubjectOriginal.Invoke(third)}",
+                $"{ownerId}.{ComparableSubjectAsCompare.Invoke(first)}.{ComparableSubjectAsCompare.Invoke(second)}.{ComparableSubjectAsCompare.Invoke(third)}"));
             elementList.Add(new VarianceRecord(
-                $"{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}",
-                $"{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}",
-                $"{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}"));
+                $"{ComparableSubjectSubject.Invoke(first)}.{ComparableSubjectSubject.Invoke(second)}.{ComparableSubjectSubject.Invoke(third)}",
+                $"{ComparableSubjectOriginal.Invoke(first)}.{ComparableSubjectOriginal.Invoke(second)}.{ComparableSubjectOriginal.Invoke(third)}",
+                $"{ComparableSubjectAsCompare.Invoke(first)}.{ComparableSubjectAsCompare.Invoke(second)}.{ComparableSubjectAsCompare.Invoke(third)}"));
         }
 
         if (entries.Count == 4)
@@ -152,13 +152,13 @@ public sealed partial class Subject : ISubject, IComparable, IComparable<ISubjec
             var third  = entries[2];
             var fourth = entries[3];
             elementList.Add(new VarianceRecord(
-                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}.{InstanceHolder123.Invoke(fourth)}",
-                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}.{RawNameFormatter.Invoke(fourth)}",
-                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}.{ModuleMarkerBL.Invoke(fourth)}"));
+                $"{ownerId}.{ComparableSubjectSubject.Invoke(first)}.{ComparableSubjectSubject.Invoke(second)}.{ComparableSubjectSubject.Invoke(third)}.{ComparableSubjectSubject.Invoke(fourth)}",
+                $"{ownerId}.{ComparableSubjectOriginal.Invoke(first)}.{ComparableSubjectOriginal.Invoke(second)}.{ComparableSubjectOriginal.Invoke(third)}.{ComparableSubjectOriginal.Invoke(fourth)}",
+                $"{ownerId}.{ComparableSubjectAsCompare.Invoke(first)}.{ComparableSubjectAsCompare.Invoke(second)}.{ComparableSubjectAsCompare.Invoke(third)}.{ComparableSubjectAsCompare.Invoke(fourth)}"));
             elementList.Add(new VarianceRecord(
-                $"{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}.{InstanceHolder123.Invoke(fourth)}",
-                $"{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}.{RawNameFormatter.Invoke(fourth)}",
-                $"{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}.{ModuleMarkerBL.Invoke(fourth)}"));
+                $"{ComparableSubjectSubject.Invoke(first)}.{ComparableSubjectSubject.Invoke(second)}.{ComparableSubjectSubject.Invoke(third)}.{ComparableSubjectSubject.Invoke(fourth)}",
+                $"{ComparableSubjectOriginal.Invoke(first)}.{ComparableSubjectOriginal.Invoke(second)}.{ComparableSubjectOriginal.Invoke(third)}.{ComparableSubjectOriginal.Invoke(fourth)}",
+                $"{ComparableSubjectAsCompare.Invoke(first)}.{ComparableSubjectAsCompare.Invoke(second)}.{ComparableSubjectAsCompare.Invoke(third)}.{ComparableSubjectAsCompare.Invoke(fourth)}"));
         }
 
         // Added for every entry count, including zero, and always last in elementList; all three
@@ -176,27 +176,27 @@ public sealed partial class Subject : ISubject, IComparable, IComparable<ISubjec
             isHidden = EmbeddedData.ReadInt32(2736) != 0;
             // With two entries, modelVariance and baseVariance are both built from the first
             // entry, and schemaVariance is not set.
-            modelVariance = new VarianceRecord(InstanceHolder123.Invoke(first), RawNameFormatter.Invoke(first),
-                ModuleMarkerBL.Invoke(first));
-            baseVariance = new VarianceRecord(InstanceHolder123.Invoke(first), RawNameFormatter.Invoke(first),
-                ModuleMarkerBL.Invoke(first));
-            fallbackVariance = new VarianceRecord(InstanceHolder123.Invoke(second), RawNameFormatter.Invoke(second),
-                ModuleMarkerBL.Invoke(second));
+            modelVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(first), ComparableSubjectOriginal.Invoke(first),
+                ComparableSubjectAsCompare.Invoke(first));
+            baseVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(first), ComparableSubjectOriginal.Invoke(first),
+                ComparableSubjectAsCompare.Invoke(first));
+            fallbackVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(second), ComparableSubjectOriginal.Invoke(second),
+                ComparableSubjectAsCompare.Invoke(second));
 
             fieldList.Add(new VarianceRecord(
-                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}",
-                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}",
-                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}"));
+                $"{ownerId}.{ComparableSubjectSubject.Invoke(first)}.{ComparableSubjectSubject.Invoke(second)}",
+                $"{ownerId}.{ComparableSubjectOriginal.Invoke(first)}.{ComparableSubjectOriginal.Invoke(second)}",
+                $"{ownerId}.{ComparableSubjectAsCompare.Invoke(first)}.{ComparableSubjectAsCompare.Invoke(second)}"));
             fieldList.Add(new VarianceRecord(
-                string.Concat(InstanceHolder123.Invoke(first), ".", InstanceHolder123.Invoke(second)),
-                string.Concat(RawNameFormatter.Invoke(first), ".", RawNameFormatter.Invoke(second)),
-                string.Concat(ModuleMarkerBL.Invoke(first), ".", ModuleMarkerBL.Invoke(second))));
+                string.Concat(ComparableSubjectSubject.Invoke(first), ".", ComparableSubjectSubject.Invoke(second)),
+                string.Concat(ComparableSubjectOriginal.Invoke(first), ".", ComparableSubjectOriginal.Invoke(second)),
+                string.Concat(ComparableSubjectAsCompare.Invoke(first), ".", ComparableSubjectAsCompare.Invoke(second))));
             // The last entry is joined to elementIdentity, then elementIdentity to id. For
             // "Orders.Created" with both parts kept, this record is elementIdentity, a dot, then
             // Created as each formatter renders it.
-            fieldList.Add(new VarianceRecord($"{elementIdentity}.{InstanceHolder123.Invoke(second)}",
-                $"{elementIdentity}.{RawNameFormatter.Invoke(second)}",
-                $"{elementIdentity}.{ModuleMarkerBL.Invoke(second)}"));
+            fieldList.Add(new VarianceRecord($"{elementIdentity}.{ComparableSubjectSubject.Invoke(second)}",
+                $"{elementIdentity}.{ComparableSubjectOriginal.Invoke(second)}",
+                $"{elementIdentity}.{ComparableSubjectAsCompare.Invoke(second)}"));
             fieldList.Add(new VarianceRecord($"{elementIdentity}.{id}", $"{elementIdentity}.{id}",
                 $"{elementIdentity}.{id}"));
         }
@@ -209,24 +209,24 @@ public sealed partial class Subject : ISubject, IComparable, IComparable<ISubjec
             // Three entries map one to one: the first to modelVariance, the second to baseVariance
             // and the third to fallbackVariance.
             isHidden = EmbeddedData.ReadInt32(2828) != 0;
-            modelVariance = new VarianceRecord(InstanceHolder123.Invoke(first), RawNameFormatter.Invoke(first),
-                ModuleMarkerBL.Invoke(first));
-            baseVariance = new VarianceRecord(InstanceHolder123.Invoke(second), RawNameFormatter.Invoke(second),
-                ModuleMarkerBL.Invoke(second));
-            fallbackVariance = new VarianceRecord(InstanceHolder123.Invoke(third), RawNameFormatter.Invoke(third),
-                ModuleMarkerBL.Invoke(third));
+            modelVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(first), ComparableSubjectOriginal.Invoke(first),
+                ComparableSubjectAsCompare.Invoke(first));
+            baseVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(second), ComparableSubjectOriginal.Invoke(second),
+                ComparableSubjectAsCompare.Invoke(second));
+            fallbackVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(third), ComparableSubjectOriginal.Invoke(third),
+                ComparableSubjectAsCompare.Invoke(third));
 
             fieldList.Add(new VarianceRecord(
-                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}",
-                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}",
-                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}"));
+                $"{ownerId}.{ComparableSubjectSubject.Invoke(first)}.{ComparableSubjectSubject.Invoke(second)}.{ComparableSubjectSubject.Invoke(third)}",
+                $"{ownerId}.{ComparableSubjectOriginal.Invoke(first)}.{ComparableSubjectOriginal.Invoke(second)}.{ComparableSubjectOriginal.Invoke(third)}",
+                $"{ownerId}.{ComparableSubjectAsCompare.Invoke(first)}.{ComparableSubjectAsCompare.Invoke(second)}.{ComparableSubjectAsCompare.Invoke(third)}"));
             fieldList.Add(new VarianceRecord(
-                $"{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}",
-                $"{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}",
-                $"{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}"));
-            fieldList.Add(new VarianceRecord($"{elementIdentity}.{InstanceHolder123.Invoke(third)}",
-                $"{elementIdentity}.{RawNameFormatter.Invoke(third)}",
-                $"{elementIdentity}.{ModuleMarkerBL.Invoke(third)}"));
+                $"{ComparableSubjectSubject.Invoke(first)}.{ComparableSubjectSubject.Invoke(second)}.{ComparableSubjectSubject.Invoke(third)}",
+                $"{ComparableSubjectOriginal.Invoke(first)}.{ComparableSubjectOriginal.Invoke(second)}.{ComparableSubjectOriginal.Invoke(third)}",
+                $"{ComparableSubjectAsCompare.Invoke(first)}.{ComparableSubjectAsCompare.Invoke(second)}.{ComparableSubjectAsCompare.Invoke(third)}"));
+            fieldList.Add(new VarianceRecord($"{elementIdentity}.{ComparableSubjectSubject.Invoke(third)}",
+                $"{elementIdentity}.{ComparableSubjectOriginal.Invoke(third)}",
+                $"{elementIdentity}.{ComparableSubjectAsCompare.Invoke(third)}"));
             fieldList.Add(new VarianceRecord($"{elementIdentity}.{id}", $"{elementIdentity}.{id}",
                 $"{elementIdentity}.{id}"));
         }
@@ -239,29 +239,29 @@ public sealed partial class Subject : ISubject, IComparable, IComparable<ISubjec
             var second = entries[1];
             var third  = entries[2];
             var fourth = entries[3];
-            modelVariance = new VarianceRecord(InstanceHolder123.Invoke(first), RawNameFormatter.Invoke(first),
-                ModuleMarkerBL.Invoke(first));
-            schemaVariance = new VarianceRecord(InstanceHolder123.Invoke(second), RawNameFormatter.Invoke(second),
-                ModuleMarkerBL.Invoke(second));
-            baseVariance = new VarianceRecord(InstanceHolder123.Invoke(third), RawNameFormatter.Invoke(third),
-                ModuleMarkerBL.Invoke(third));
-            fallbackVariance = new VarianceRecord(InstanceHolder123.Invoke(fourth), RawNameFormatter.Invoke(fourth),
-                ModuleMarkerBL.Invoke(fourth));
+            modelVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(first), ComparableSubjectOriginal.Invoke(first),
+                ComparableSubjectAsCompare.Invoke(first));
+            schemaVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(second), ComparableSubjectOriginal.Invoke(second),
+                ComparableSubjectAsCompare.Invoke(second));
+            baseVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(third), ComparableSubjectOriginal.Invoke(third),
+                ComparableSubjectAsCompare.Invoke(third));
+            fallbackVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(fourth), ComparableSubjectOriginal.Invoke(fourth),
+                ComparableSubjectAsCompare.Invoke(fourth));
 
             fieldList.Add(new VarianceRecord(
-                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}.{InstanceHolder123.Invoke(fourth)}",
-                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}.{RawNameFormatter.Invoke(fourth)}",
-                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}.{ModuleMarkerBL.Invoke(fourth)}"));
+                $"{ownerId}.{ComparableSubjectSubject.Invoke(first)}.{ComparableSubjectSubject.Invoke(second)}.{ComparableSubjectSubject.Invoke(third)}.{ComparableSubjectSubject.Invoke(fourth)}",
+                $"{ownerId}.{ComparableSubjectOriginal.Invoke(first)}.{ComparableSubjectOriginal.Invoke(second)}.{ComparableSubjectOriginal.Invoke(third)}.{ComparableSubjectOriginal.Invoke(fourth)}",
+                $"{ownerId}.{ComparableSubjectAsCompare.Invoke(first)}.{ComparableSubjectAsCompare.Invoke(second)}.{ComparableSubjectAsCompare.Invoke(third)}.{ComparableSubjectAsCompare.Invoke(fourth)}"));
             fieldList.Add(new VarianceRecord(
-                $"{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}.{InstanceHolder123.Invoke(fourth)}",
-                $"{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}.{RawNameFormatter.Invoke(fourth)}",
-                $"{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}.{ModuleMarkerBL.Invoke(fourth)}"));
+                $"{ComparableSubjectSubject.Invoke(first)}.{ComparableSubjectSubject.Invoke(second)}.{ComparableSubjectSubject.Invoke(third)}.{ComparableSubjectSubject.Invoke(fourth)}",
+                $"{ComparableSubjectOriginal.Invoke(first)}.{ComparableSubjectOriginal.Invoke(second)}.{ComparableSubjectOriginal.Invoke(third)}.{ComparableSubjectOriginal.Invoke(fourth)}",
+                $"{ComparableSubjectAsCompare.Invoke(first)}.{ComparableSubjectAsCompare.Invoke(second)}.{ComparableSubjectAsCompare.Invoke(third)}.{ComparableSubjectAsCompare.Invoke(fourth)}"));
             // From four entries on, fieldList also gets id alone, placed after the two full names
             // and before the elementIdentity forms.
             fieldList.Add(new VarianceRecord($"{id}", $"{id}", $"{id}"));
-            fieldList.Add(new VarianceRecord($"{elementIdentity}.{InstanceHolder123.Invoke(fourth)}",
-                $"{elementIdentity}.{RawNameFormatter.Invoke(fourth)}",
-                $"{elementIdentity}.{ModuleMarkerBL.Invoke(fourth)}"));
+            fieldList.Add(new VarianceRecord($"{elementIdentity}.{ComparableSubjectSubject.Invoke(fourth)}",
+                $"{elementIdentity}.{ComparableSubjectOriginal.Invoke(fourth)}",
+                $"{elementIdentity}.{ComparableSubjectAsCompare.Invoke(fourth)}"));
             fieldList.Add(new VarianceRecord($"{elementIdentity}.{id}", $"{elementIdentity}.{id}",
                 $"{elementIdentity}.{id}"));
         }
@@ -277,32 +277,32 @@ public sealed partial class Subject : ISubject, IComparable, IComparable<ISubjec
             var fourth = entries[3];
             var fifth  = entries[4];
             modelVariance = new VarianceRecord(
-                string.Concat(InstanceHolder123.Invoke(first), ".", InstanceHolder123.Invoke(second)),
-                string.Concat(RawNameFormatter.Invoke(first), ".", RawNameFormatter.Invoke(second)),
-                string.Concat(ModuleMarkerBL.Invoke(first), ".", ModuleMarkerBL.Invoke(second)));
-            schemaVariance = new VarianceRecord(InstanceHolder123.Invoke(third), RawNameFormatter.Invoke(third),
-                ModuleMarkerBL.Invoke(third));
-            baseVariance = new VarianceRecord(InstanceHolder123.Invoke(fourth), RawNameFormatter.Invoke(fourth),
-                ModuleMarkerBL.Invoke(fourth));
-            fallbackVariance = new VarianceRecord(InstanceHolder123.Invoke(fifth), RawNameFormatter.Invoke(fifth),
-                ModuleMarkerBL.Invoke(fifth));
+                string.Concat(ComparableSubjectSubject.Invoke(first), ".", ComparableSubjectSubject.Invoke(second)),
+                string.Concat(ComparableSubjectOriginal.Invoke(first), ".", ComparableSubjectOriginal.Invoke(second)),
+                string.Concat(ComparableSubjectAsCompare.Invoke(first), ".", ComparableSubjectAsCompare.Invoke(second)));
+            schemaVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(third), ComparableSubjectOriginal.Invoke(third),
+                ComparableSubjectAsCompare.Invoke(third));
+            baseVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(fourth), ComparableSubjectOriginal.Invoke(fourth),
+                ComparableSubjectAsCompare.Invoke(fourth));
+            fallbackVariance = new VarianceRecord(ComparableSubjectSubject.Invoke(fifth), ComparableSubjectOriginal.Invoke(fifth),
+                ComparableSubjectAsCompare.Invoke(fifth));
 
             // The prefixed form for five entries has six dot-separated pieces because ownerId
             // comes first.
             fieldList.Add(new VarianceRecord(
-                $"{ownerId}.{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}.{InstanceHolder123.Invoke(fourth)}.{InstanceHolder123.Invoke(fifth)}",
-                $"{ownerId}.{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}.{RawNameFormatter.Invoke(fourth)}.{RawNameFormatter.Invoke(fifth)}",
-                $"{ownerId}.{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}.{ModuleMarkerBL.Invoke(fourth)}.{ModuleMarkerBL.Invoke(fifth)}"));
+                $"{ownerId}.{ComparableSubjectSubject.Invoke(first)}.{ComparableSubjectSubject.Invoke(second)}.{ComparableSubjectSubject.Invoke(third)}.{ComparableSubjectSubject.Invoke(fourth)}.{ComparableSubjectSubject.Invoke(fifth)}",
+                $"{ownerId}.{ComparableSubjectOriginal.Invoke(first)}.{ComparableSubjectOriginal.Invoke(second)}.{ComparableSubjectOriginal.Invoke(third)}.{ComparableSubjectOriginal.Invoke(fourth)}.{ComparableSubjectOriginal.Invoke(fifth)}",
+                $"{ownerId}.{ComparableSubjectAsCompare.Invoke(first)}.{ComparableSubjectAsCompare.Invoke(second)}.{ComparableSubjectAsCompare.Invoke(third)}.{ComparableSubjectAsCompare.Invoke(fourth)}.{ComparableSubjectAsCompare.Invoke(fifth)}"));
             fieldList.Add(new VarianceRecord(
-                $"{InstanceHolder123.Invoke(first)}.{InstanceHolder123.Invoke(second)}.{InstanceHolder123.Invoke(third)}.{InstanceHolder123.Invoke(fourth)}.{InstanceHolder123.Invoke(fifth)}",
-                $"{RawNameFormatter.Invoke(first)}.{RawNameFormatter.Invoke(second)}.{RawNameFormatter.Invoke(third)}.{RawNameFormatter.Invoke(fourth)}.{RawNameFormatter.Invoke(fifth)}",
-                $"{ModuleMarkerBL.Invoke(first)}.{ModuleMarkerBL.Invoke(second)}.{ModuleMarkerBL.Invoke(third)}.{ModuleMarkerBL.Invoke(fourth)}.{ModuleMarkerBL.Invoke(fifth)}"));
+                $"{ComparableSubjectSubject.Invoke(first)}.{ComparableSubjectSubject.Invoke(second)}.{ComparableSubjectSubject.Invoke(third)}.{ComparableSubjectSubject.Invoke(fourth)}.{ComparableSubjectSubject.Invoke(fifth)}",
+                $"{ComparableSubjectOriginal.Invoke(first)}.{ComparableSubjectOriginal.Invoke(second)}.{ComparableSubjectOriginal.Invoke(third)}.{ComparableSubjectOriginal.Invoke(fourth)}.{ComparableSubjectOriginal.Invoke(fifth)}",
+                $"{ComparableSubjectAsCompare.Invoke(first)}.{ComparableSubjectAsCompare.Invoke(second)}.{ComparableSubjectAsCompare.Invoke(third)}.{ComparableSubjectAsCompare.Invoke(fourth)}.{ComparableSubjectAsCompare.Invoke(fifth)}"));
             // id alone sits third in fieldList, matching the four-entry order, so code that walks
             // fieldList sees the same layout for four and five entries.
             fieldList.Add(new VarianceRecord($"{id}", $"{id}", $"{id}"));
-            fieldList.Add(new VarianceRecord($"{elementIdentity}.{InstanceHolder123.Invoke(fifth)}",
-                $"{elementIdentity}.{RawNameFormatter.Invoke(fifth)}",
-                $"{elementIdentity}.{ModuleMarkerBL.Invoke(fifth)}"));
+            fieldList.Add(new VarianceRecord($"{elementIdentity}.{ComparableSubjectSubject.Invoke(fifth)}",
+                $"{elementIdentity}.{ComparableSubjectOriginal.Invoke(fifth)}",
+                $"{elementIdentity}.{ComparableSubjectAsCompare.Invoke(fifth)}"));
             fieldList.Add(new VarianceRecord($"{elementIdentity}.{id}", $"{elementIdentity}.{id}",
                 $"{elementIdentity}.{id}"));
         }

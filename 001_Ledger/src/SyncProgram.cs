@@ -114,7 +114,7 @@ namespace Ledger
             ISyncTransaction tail = this.SyncTransactions[EmbeddedData.ReadInt32(40016)];
 
             return new Revision(
-                Id8Key.Get(new ShortId(tail.RevisionKey)),
+                ShortIdToString.Get(new ShortId(tail.RevisionKey)),
                 tail.Acidity,
                 new DateTime(tail.Ticks),
                 tail.TransactionKey,

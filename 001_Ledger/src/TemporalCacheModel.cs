@@ -129,7 +129,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			
 		foreach (IDocumentIndex element in ElementList)
 		{
-			elements.Add(InstanceHolder454.Get(element).GetContract());
+			elements.Add(DocumentIndexElementCache.Get(element).GetContract());
 		}
 
 		return elements;
@@ -175,8 +175,8 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 	/// </summary>
 	private void Hydrate(ShortId programId)
 	{
-		bool caseSensitive = InstanceHolder023.Get(ProgramCache).IsReadOnly();
-		if (programId == InstanceHolder023.Get(ProgramCache).GetIdentity()) 
+		bool caseSensitive = ProgramCatalog2Appliance.Get(ProgramCache).IsReadOnly();
+		if (programId == ProgramCatalog2Appliance.Get(ProgramCache).GetIdentity()) 
 			programId = HydrateProgramId;
 			
 		// A catalog that is not case sensitive stores field names upper-cased, so the requested
@@ -190,10 +190,10 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 		};
 		// One cursor is built for the requested fields and then repositioned onto each record in
 		// turn, rather than one query per record.
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), fields);
+		ComposedCursor cursor = QueryBuilder.BuildQuery(ProgramCatalog2Appliance.Get(ProgramCache), ProgramCatalog2Appliance.Get(ProgramCache).GetIdentity(), fields);
 		// Records are resolved at a snapshot taken at this instance's Revision, so rows written
 		// after that revision are not seen.
-		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"1447S7K6", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34224), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34228) != 0), conditions);
+		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(ProgramCatalog2Appliance.Get(ProgramCache), (ShortId)"1447S7K6", ProgramCatalog2Appliance.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34224), TransactionRecordCounter.Get(Revision), TransactionRecordCounter.Get(Revision), EmbeddedData.ReadInt32(34228) != 0), conditions);
 			
 		// A program with no model row is an error here, unlike LoadAssociates, which treats zero
 		// rows as a node with no associates.
@@ -203,7 +203,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 		// come back, the values of the last row remain while principals from all rows accumulate.
 		foreach (IQuotaRecord mapX in map)
 		{
-			cursor.SetCursor<IOperationBatch>(IntToken.Get(mapX));
+			cursor.SetCursor<IOperationBatch>(QuotaRecordRecord.Get(mapX));
 			List<KeyValuePair<string, object>> keys = new List<KeyValuePair<string, object>>(cursor.GetProperties());
 			// The row must carry exactly the four requested fields; any other count is rejected
 			// before parsing.
@@ -276,8 +276,8 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 		// Cleared so that only owners discovered for the principal about to be loaded are merged
 		// below.
 		_discoveredNodes.Clear();
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), fields);
-		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"68I17P9T", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34364), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34368) != 0), conditions);
+		ComposedCursor cursor = QueryBuilder.BuildQuery(ProgramCatalog2Appliance.Get(ProgramCache), ProgramCatalog2Appliance.Get(ProgramCache).GetIdentity(), fields);
+		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(ProgramCatalog2Appliance.Get(ProgramCache), (ShortId)"68I17P9T", ProgramCatalog2Appliance.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34364), TransactionRecordCounter.Get(Revision), TransactionRecordCounter.Get(Revision), EmbeddedData.ReadInt32(34368) != 0), conditions);
 
 		// When the first query finds nothing, the else branch runs the unnamed phase filtered by
 		// model id alone.
@@ -285,7 +285,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 		{
 			foreach (IQuotaRecord mapX in map)
 			{
-				cursor.SetCursor<IOperationBatch>(IntToken.Get(mapX));
+				cursor.SetCursor<IOperationBatch>(QuotaRecordRecord.Get(mapX));
 				var keys = new List<KeyValuePair<string, object>>(cursor.GetProperties());
 				if (keys.Count != 2)
 					throw new Exception($"TemporalCache Named Principal expects two intersects when {keys.Count} returned.");
@@ -337,7 +337,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 				PrincipalCache principal = new PrincipalCache(this, node);
 				// Inverse links are attached before Refresh and AddEntry, so the entry is inserted
 				// into ElementList with its back references in place.
-				LinkInverses(SharedHolder24.Get(principal));
+				LinkInverses(DocumentIndexElementCache.Get(principal));
 				principal.Refresh();
 				AddEntry(principal);
 
@@ -356,22 +356,22 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 								NodeReferences.Get(merged[NodeIdentity.Get(found)]).Add(reference);
 						}
 
-						foreach (var pair in InstanceHolder013.Get(found))
+						foreach (var pair in GraphNodeInward.Get(found))
 						{
-							if (!InstanceHolder013.Get(merged[NodeIdentity.Get(found)]).ContainsKey(pair.Key))
-								((ICollection<KeyValuePair<string, IReferenceInfo?>>)InstanceHolder013.Get(merged[NodeIdentity.Get(found)])).Add(pair);
+							if (!GraphNodeInward.Get(merged[NodeIdentity.Get(found)]).ContainsKey(pair.Key))
+								((ICollection<KeyValuePair<string, IReferenceInfo?>>)GraphNodeInward.Get(merged[NodeIdentity.Get(found)])).Add(pair);
 						}
 
-						foreach (IReferenceInfo reference in SharedHolder462.Get(found))
+						foreach (IReferenceInfo reference in GraphNodeInbound.Get(found))
 						{
-							if (!SharedHolder462.Get(merged[NodeIdentity.Get(found)]).Contains(reference))
-								SharedHolder462.Get(merged[NodeIdentity.Get(found)]).Add(reference);
+							if (!GraphNodeInbound.Get(merged[NodeIdentity.Get(found)]).Contains(reference))
+								GraphNodeInbound.Get(merged[NodeIdentity.Get(found)]).Add(reference);
 						}
 
 						continue;
 					}
 
-					if (!ProtectedHolder29.Get(found))
+					if (!GraphNodeProxy.Get(found))
 						merged.Add(NodeIdentity.Get(found), found);
 				}
 
@@ -409,7 +409,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			string[] principalIds = new string[ElementList.Count];
 			for (int i = 0; i < ElementList.Count; i++)
 			{
-				principalIds[i] = (string)NodeIdentity.Get(InstanceHolder454.Get(ElementList[i]));
+				principalIds[i] = (string)NodeIdentity.Get(DocumentIndexElementCache.Get(ElementList[i]));
 			}
 
 			// The second condition compares the element identity against the collected ids, using
@@ -419,10 +419,10 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 				new WhereCondition((Union)EmbeddedData.ReadInt32(34460), "68I17P9T", "PE6D2N33", (Equate)EmbeddedData.ReadInt32(34464), new[] { modelId }, EmbeddedData.ReadInt32(34476), "IDENTITY"),
 				new WhereCondition((Union)EmbeddedData.ReadInt32(34484), "68I17P9T", "N53LM184", (Equate)EmbeddedData.ReadInt32(34488), principalIds, EmbeddedData.ReadInt32(34492), "IDENTITY")
 			};
-			map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"68I17P9T", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34496), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34500) != 0), unnamedConditions);
+			map = CriteriaResolver.ResolveRecords(ProgramCatalog2Appliance.Get(ProgramCache), (ShortId)"68I17P9T", ProgramCatalog2Appliance.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34496), TransactionRecordCounter.Get(Revision), TransactionRecordCounter.Get(Revision), EmbeddedData.ReadInt32(34500) != 0), unnamedConditions);
 			foreach (IQuotaRecord mapX in map)
 			{
-				cursor.SetCursor<IOperationBatch>(IntToken.Get(mapX));
+				cursor.SetCursor<IOperationBatch>(QuotaRecordRecord.Get(mapX));
 				var keys = new List<KeyValuePair<string, object>>(cursor.GetProperties());
 				if (keys.Count != 2)
 					throw new Exception($"TemporalCache Unnamed Principal expects two intersects when {keys.Count} returned.");
@@ -462,7 +462,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 					// so their associates are loaded only if LoadElement's embedded flag asks for
 					// it.
 					PrincipalCache unnamed = new PrincipalCache(this, LoadElement(unnamedNodes, unnamedReferences, elementId, EmbeddedData.ReadInt32(34548) != 0, caseSensitive, EmbeddedData.ReadInt32(34552) != 0));
-					LinkInverses(SharedHolder24.Get(unnamed));
+					LinkInverses(DocumentIndexElementCache.Get(unnamed));
 					unnamed.Refresh();
 					AddEntry(unnamed);
 				}
@@ -476,10 +476,10 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			{
 				new WhereCondition((Union)EmbeddedData.ReadInt32(34564), "68I17P9T", "PE6D2N33", (Equate)EmbeddedData.ReadInt32(34568), new[] { modelId }, EmbeddedData.ReadInt32(34580), "IDENTITY")
 			};
-			map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"68I17P9T", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34584), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34588) != 0), unnamedConditions);
+			map = CriteriaResolver.ResolveRecords(ProgramCatalog2Appliance.Get(ProgramCache), (ShortId)"68I17P9T", ProgramCatalog2Appliance.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34584), TransactionRecordCounter.Get(Revision), TransactionRecordCounter.Get(Revision), EmbeddedData.ReadInt32(34588) != 0), unnamedConditions);
 			foreach (IQuotaRecord mapX in map)
 			{
-				cursor.SetCursor<IOperationBatch>(IntToken.Get(mapX));
+				cursor.SetCursor<IOperationBatch>(QuotaRecordRecord.Get(mapX));
 				var keys = new List<KeyValuePair<string, object>>(cursor.GetProperties());
 				if (keys.Count != 2)
 					throw new Exception($"TemporalCache Unnamed Principal expects two intersects when {keys.Count} returned.");
@@ -514,7 +514,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 					var unnamedNodes = new Dictionary<string, IGraphNode>();
 					var unnamedReferences = new Dictionary<string, IReferenceInfo?>();
 					PrincipalCache unnamed = new PrincipalCache(this, LoadElement(unnamedNodes, unnamedReferences, elementId, EmbeddedData.ReadInt32(34636) != 0, caseSensitive, EmbeddedData.ReadInt32(34640) != 0));
-					LinkInverses(SharedHolder24.Get(unnamed));
+					LinkInverses(DocumentIndexElementCache.Get(unnamed));
 					unnamed.Refresh();
 					AddEntry(unnamed);
 				}
@@ -540,7 +540,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			
 		// The resolver's result must be a List so it can be indexed; any other collection type
 		// raises an IncidentException.
-		List<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"68I17P9T", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34720), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34724) != 0), conditions) as List<IQuotaRecord> ??
+		List<IQuotaRecord> map = CriteriaResolver.ResolveRecords(ProgramCatalog2Appliance.Get(ProgramCache), (ShortId)"68I17P9T", ProgramCatalog2Appliance.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34720), TransactionRecordCounter.Get(Revision), TransactionRecordCounter.Get(Revision), EmbeddedData.ReadInt32(34724) != 0), conditions) as List<IQuotaRecord> ??
 		                           throw new IncidentException((ShortId)"DI05A93D", Array.Empty<string>());
 			
 		// Zero rows and duplicate rows are both rejected, because the element id must identify
@@ -548,8 +548,8 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 		if (map.Count != 1)
 			throw new Exception($"TemporalCache Element modelId '{element}' returned {map.Count} occurrences when one expected.");
 
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), fields);
-		cursor.SetCursor<IOperationBatch>(IntToken.Get(map[0]));
+		ComposedCursor cursor = QueryBuilder.BuildQuery(ProgramCatalog2Appliance.Get(ProgramCache), ProgramCatalog2Appliance.Get(ProgramCache).GetIdentity(), fields);
+		cursor.SetCursor<IOperationBatch>(QuotaRecordRecord.Get(map[0]));
 		var keys = new List<KeyValuePair<string, object>>(cursor.GetProperties());
 		int ordinal;
 		Affiliate affiliate;
@@ -616,7 +616,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 
 		// The second lookup argument is upper-cased when the catalog is not case sensitive,
 		// matching how field names are handled.
-		IRecordSource2? scope = InstanceHolder023.Get(ProgramCache).Transform(InstanceHolder023.Get(ProgramCache).Build(namespac, InstanceHolder023.Get(ProgramCache).IsReadOnly() ? namespac : namespac.ToUpper()));
+		IRecordSource2? scope = ProgramCatalog2Appliance.Get(ProgramCache).Transform(ProgramCatalog2Appliance.Get(ProgramCache).Build(namespac, ProgramCatalog2Appliance.Get(ProgramCache).IsReadOnly() ? namespac : namespac.ToUpper()));
 		if (scope == null)
 			throw new ApplicationException("TemporalCache Element '" + formal + "' comparison not found, match is case sensitive");
 		var scopes = new List<IElement>(scope.GetItems());
@@ -657,13 +657,13 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			new WhereCondition((Union)EmbeddedData.ReadInt32(34908), "SWT8762V", "89YK40YV", (Equate)EmbeddedData.ReadInt32(34912), new[] { elementId.ToString(CultureInfo.InvariantCulture) }, EmbeddedData.ReadInt32(34924), "IDENTITY")
 		};
 			
-		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"SWT8762V", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34928), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(34932) != 0), conditions);
+		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(ProgramCatalog2Appliance.Get(ProgramCache), (ShortId)"SWT8762V", ProgramCatalog2Appliance.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(34928), TransactionRecordCounter.Get(Revision), TransactionRecordCounter.Get(Revision), EmbeddedData.ReadInt32(34932) != 0), conditions);
 			
 		// An element without associate rows is valid; it simply ends with no associates.
 		if (map.Count == 0)
 			return;
 
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), fields);
+		ComposedCursor cursor = QueryBuilder.BuildQuery(ProgramCatalog2Appliance.Get(ProgramCache), ProgramCatalog2Appliance.Get(ProgramCache).GetIdentity(), fields);
 		// discovered holds the owners loaded during this call, keyed by owner id; added collects
 		// new owners that are merged into nodes before the recursion.
 		var discovered = new Dictionary<ShortId, IGraphNode>();
@@ -671,7 +671,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			
 		foreach (IQuotaRecord mapX in map)
 		{
-			cursor.SetCursor<IOperationBatch>(IntToken.Get(mapX));
+			cursor.SetCursor<IOperationBatch>(QuotaRecordRecord.Get(mapX));
 			var keys = new List<KeyValuePair<string, object>>(cursor.GetProperties());
 
 			// Rows may carry six or eight of the requested fields; any field that is not returned
@@ -777,11 +777,11 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			}
 					
 			if (programId == HydrateProgramId)
-				programId = InstanceHolder023.Get(ProgramCache).GetIdentity();
+				programId = ProgramCatalog2Appliance.Get(ProgramCache).GetIdentity();
 					
 			// host is true when the associate's program differs from the program of the element
 			// being read.
-			bool host = programId.CompareTo(SharedHolder432.Get(element).GetProgram().GetId()) != 0;
+			bool host = programId.CompareTo(GraphNodeElement.Get(element).GetProgram().GetId()) != 0;
 			string associationSyleBexName = string.Empty;
 			if (composite)
 			{
@@ -791,7 +791,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 				// id in the element's own map, naming the owner by its id string only.
 				if (keyMatches == EmbeddedData.ReadInt32(35048))
 				{
-					InstanceHolder013.Get(element).Add(associateId, new AssociateDefinition(element, composition, (ShortId)associateId, programId, cardinality, aggLock, aggregated, debug1, EmbeddedData.ReadInt32(35052) != 0, host, xRefId, emission, transition, associationSyleBexName, LoadAssociations(associateId, host, caseSensitive)));
+					GraphNodeInward.Get(element).Add(associateId, new AssociateDefinition(element, composition, (ShortId)associateId, programId, cardinality, aggLock, aggregated, debug1, EmbeddedData.ReadInt32(35052) != 0, host, xRefId, emission, transition, associationSyleBexName, LoadAssociations(associateId, host, caseSensitive)));
 				}
 				else
 				{
@@ -806,9 +806,9 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 					else if (debug1)
 						ownerX = nodes[composition];
 					else
-						ownerX = LoadElement(new Dictionary<string, IGraphNode>(nodes) {{ (string)NodeIdentity.Get(element), element }}, InstanceHolder013.Get(element), (string)element_Id, host, caseSensitive, EmbeddedData.ReadInt32(35056) != 0);
+						ownerX = LoadElement(new Dictionary<string, IGraphNode>(nodes) {{ (string)NodeIdentity.Get(element), element }}, GraphNodeInward.Get(element), (string)element_Id, host, caseSensitive, EmbeddedData.ReadInt32(35056) != 0);
 							
-					associationSyleBexName = MailDefaults.Get(ownerX);
+					associationSyleBexName = GraphNodeFormal.Get(ownerX);
 					AssociateDefinition nxg8o = new AssociateDefinition(element, ownerX, (ShortId)associateId, programId, cardinality, aggLock, aggregated, debug1 | compositeInverse, compositeInverse, host, xRefId, emission, transition, associationSyleBexName, elements);
 
 					// Owners that were not already in nodes are recorded so they can be merged
@@ -827,7 +827,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 				if (compositeInverse && keyMatches == EmbeddedData.ReadInt32(35060))
 				{
 					hitOwnership = new AssociateDefinition(element, composition, (ShortId)associateId, programId, cardinality, aggLock, aggregated, EmbeddedData.ReadInt32(35064) != 0, EmbeddedData.ReadInt32(35068) != 0, host, xRefId, emission, transition, associationSyleBexName, LoadAssociations(associateId, host, caseSensitive));
-					InstanceHolder013.Get(element).Add(associateId, hitOwnership);
+					GraphNodeInward.Get(element).Add(associateId, hitOwnership);
 				}
 				else
 				{
@@ -835,9 +835,9 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 
 					// An existing key, including a null placeholder added for an inverse id, is
 					// replaced by the full definition read from the row.
-					if (InstanceHolder013.Get(element).Keys.Contains(associateId))
+					if (GraphNodeInward.Get(element).Keys.Contains(associateId))
 					{
-						InstanceHolder013.Get(element)[associateId] = new AssociateDefinition(element, composition, (ShortId)associateId, programId, cardinality, aggLock, aggregated, descendant_hitOwner, compositeInverse, host, xRefId, emission, transition, associationSyleBexName, LoadAssociations(associateId, host, caseSensitive));
+						GraphNodeInward.Get(element)[associateId] = new AssociateDefinition(element, composition, (ShortId)associateId, programId, cardinality, aggLock, aggregated, descendant_hitOwner, compositeInverse, host, xRefId, emission, transition, associationSyleBexName, LoadAssociations(associateId, host, caseSensitive));
 					}
 					else if (descendant_hitOwner || !discovered.ContainsKey(element_Id) || keyMatches != EmbeddedData.ReadInt32(35072))
 					{
@@ -859,19 +859,19 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 								// A newly loaded owner goes into _discoveredNodes for
 								// LoadPrincipals to promote later, and into discovered so further
 								// rows of this call reuse it instead of reloading it.
-								hitOwner = LoadElement(new Dictionary<string, IGraphNode>(nodes), InstanceHolder013.Get(element), (string)element_Id, host, caseSensitive, EmbeddedData.ReadInt32(35084) != 0);
+								hitOwner = LoadElement(new Dictionary<string, IGraphNode>(nodes), GraphNodeInward.Get(element), (string)element_Id, host, caseSensitive, EmbeddedData.ReadInt32(35084) != 0);
 								_discoveredNodes.Add(hitOwner);
 								discovered.Add((ShortId)composition, hitOwner);
 							}
 
-							associationSyleBexName = MailDefaults.Get(hitOwner);
+							associationSyleBexName = GraphNodeFormal.Get(hitOwner);
 							hitOwnership = new AssociateDefinition(element, hitOwner, (ShortId)associateId, programId, cardinality, aggLock, aggregated, descendant_hitOwner | compositeInverse, compositeInverse, host, xRefId, emission, transition, associationSyleBexName, elements);
 							if (!compositeInverse && !descendant_hitOwner)
 							{
 								// A null placeholder under the inverse id marks the back link as
 								// expected. It must be replaced by the owner's own associate row
 								// before LinkInverses runs, which otherwise throws.
-								InstanceHolder013.Get(hitOwner).Add((string)xRefId, null);
+								GraphNodeInward.Get(hitOwner).Add((string)xRefId, null);
 							}
 
 							if (!descendant_hitOwner)
@@ -880,7 +880,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 							// References to owners already in nodes go to SharedHolder022; all
 							// others go to NodeReferences, which is the list LinkInverses walks.
 							if (descendant_hitOwner)
-								SharedHolder022.Get(element).Add(hitOwnership);
+								GraphNodeOutboundC.Get(element).Add(hitOwnership);
 							else
 								NodeReferences.Get(element).Add(hitOwnership);
 						}
@@ -918,7 +918,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 	{
 		foreach (IReferenceInfo association in NodeReferences.Get(fkPufL))
 		{
-			IReferenceInfo? xRef = InstanceHolder013.Get(InstanceHolder154.Get(association))[(string)ReferenceInverse.Get(association)];
+			IReferenceInfo? xRef = GraphNodeInward.Get(ReferenceInfoHost.Get(association))[(string)ReferenceInverse.Get(association)];
 
 			if (xRef == null)
 			{
@@ -927,22 +927,22 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			
 			IReferenceInfo inverse = xRef;
 			
-			if (SharedHolder34.Get(association))
+			if (ReferenceInfoRemote.Get(association))
 			{
-				SharedHolder462.Get(fkPufL).Add(new AssociateDefinition(fkPufL, SharedHolder07.Get(inverse), MessageDefaults.Get(inverse), ProtectedHolder19.Get(inverse), CommandHolder.Get(inverse), ModuleMarkerAA.Get(inverse), AggregationFlag.Get(inverse), ToggleDefaults.Get(association), ProtectedHolder14.Get(association), EmbeddedData.ReadInt32(35092) != 0, ReferenceInverse.Get(inverse), SharedHolder35.Get(inverse), AccountDefaults.Get(inverse), ProtectedHolder30.Get(inverse), inverse.Attributes));
+				GraphNodeInbound.Get(fkPufL).Add(new AssociateDefinition(fkPufL, ReferenceInfoForward.Get(inverse), ReferenceInfoId.Get(inverse), ReferenceInfoProgramId.Get(inverse), ReferenceInfoCardinality.Get(inverse), ReferenceInfoAggLock.Get(inverse), ReferenceInfoAlias.Get(inverse), ReferenceInfoCircular.Get(association), ReferenceInfoSelf.Get(association), EmbeddedData.ReadInt32(35092) != 0, ReferenceInverse.Get(inverse), ReferenceInfoNamespace.Get(inverse), ReferenceInfoFormal.Get(inverse), ReferenceInfoDataType.Get(inverse), inverse.Attributes));
 			}
 			else
 			{
-				SharedHolder462.Get(InstanceHolder154.Get(association)).Add(new AssociateDefinition(ReaderHolder.Get(inverse), fkPufL, MessageDefaults.Get(inverse), ProtectedHolder19.Get(inverse), CommandHolder.Get(inverse), ModuleMarkerAA.Get(inverse), AggregationFlag.Get(inverse), ToggleDefaults.Get(association), ProtectedHolder14.Get(association), EmbeddedData.ReadInt32(35096) != 0, ReferenceInverse.Get(inverse), SharedHolder35.Get(inverse), AccountDefaults.Get(inverse), ProtectedHolder30.Get(inverse), inverse.Attributes));
+				GraphNodeInbound.Get(ReferenceInfoHost.Get(association)).Add(new AssociateDefinition(ReferenceInfoDonor.Get(inverse), fkPufL, ReferenceInfoId.Get(inverse), ReferenceInfoProgramId.Get(inverse), ReferenceInfoCardinality.Get(inverse), ReferenceInfoAggLock.Get(inverse), ReferenceInfoAlias.Get(inverse), ReferenceInfoCircular.Get(association), ReferenceInfoSelf.Get(association), EmbeddedData.ReadInt32(35096) != 0, ReferenceInverse.Get(inverse), ReferenceInfoNamespace.Get(inverse), ReferenceInfoFormal.Get(inverse), ReferenceInfoDataType.Get(inverse), inverse.Attributes));
 			}
 
 			// The recursion moves into the owner only when the link went onto the owner and
 			// ToggleDefaults is false for the inverse; the key comparison stops a node from
 			// recursing into itself.
-			if (!SharedHolder34.Get(association) && !ToggleDefaults.Get(inverse))
+			if (!ReferenceInfoRemote.Get(association) && !ReferenceInfoCircular.Get(inverse))
 			{
-				if (NodeIdentity.Get(fkPufL).Key != NodeIdentity.Get(InstanceHolder154.Get(association)).Key)
-					LinkInverses(InstanceHolder154.Get(association));
+				if (NodeIdentity.Get(fkPufL).Key != NodeIdentity.Get(ReferenceInfoHost.Get(association)).Key)
+					LinkInverses(ReferenceInfoHost.Get(association));
 			}
 		}
 	}
@@ -964,18 +964,18 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			new WhereCondition((Union)EmbeddedData.ReadInt32(35124), "L4QV1563", "VV3GH9R6", (Equate)EmbeddedData.ReadInt32(35128), new[] { emission }, EmbeddedData.ReadInt32(35140), "IDENTITY")
 		};
 			
-		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"L4QV1563", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(35144), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(35148) != 0), conditions);
+		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(ProgramCatalog2Appliance.Get(ProgramCache), (ShortId)"L4QV1563", ProgramCatalog2Appliance.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(35144), TransactionRecordCounter.Get(Revision), TransactionRecordCounter.Get(Revision), EmbeddedData.ReadInt32(35148) != 0), conditions);
 			
 		if (map.Count == 0)
 			throw new Exception("TemporalCache Fields ElementId " + emission + " returned zero fields.");
 
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), debug);
+		ComposedCursor cursor = QueryBuilder.BuildQuery(ProgramCatalog2Appliance.Get(ProgramCache), ProgramCatalog2Appliance.Get(ProgramCache).GetIdentity(), debug);
 		foreach (IQuotaRecord mapX in map)
 		{
-			if (ProtectedHolder24.Get(IntToken.Get(mapX).Owner()) > Revised)
-				Revised = ProtectedHolder24.Get(IntToken.Get(mapX).Owner());
+			if (TransactionRecordCounter.Get(QuotaRecordRecord.Get(mapX).Owner()) > Revised)
+				Revised = TransactionRecordCounter.Get(QuotaRecordRecord.Get(mapX).Owner());
 
-			cursor.SetCursor<IOperationBatch>(IntToken.Get(mapX));
+			cursor.SetCursor<IOperationBatch>(QuotaRecordRecord.Get(mapX));
 			var keys = new List<KeyValuePair<string, object>>(cursor.GetProperties());
 
 			// Only the single id field may come back; anything else stops the load.
@@ -1019,14 +1019,14 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			new WhereCondition((Union)EmbeddedData.ReadInt32(35240), "L4QV1563", "8V9YPYF9", (Equate)EmbeddedData.ReadInt32(35244), new[] { fetchId }, EmbeddedData.ReadInt32(35256), "IDENTITY")
 		};
 			
-		List<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"L4QV1563", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(35260), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(35264) != 0), conditions) as List<IQuotaRecord> ??
+		List<IQuotaRecord> map = CriteriaResolver.ResolveRecords(ProgramCatalog2Appliance.Get(ProgramCache), (ShortId)"L4QV1563", ProgramCatalog2Appliance.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(35260), TransactionRecordCounter.Get(Revision), TransactionRecordCounter.Get(Revision), EmbeddedData.ReadInt32(35264) != 0), conditions) as List<IQuotaRecord> ??
 		                           throw new IncidentException((ShortId)"JG588JZ9", Array.Empty<string>());
 			
 		if (map.Count == 0)
 			throw new Exception("TemporalCache EaId " + fetchId + " returned zero fields.");
 
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), metaBase_EaId);
-		cursor.SetCursor<IOperationBatch>(IntToken.Get(map[0]));
+		ComposedCursor cursor = QueryBuilder.BuildQuery(ProgramCatalog2Appliance.Get(ProgramCache), ProgramCatalog2Appliance.Get(ProgramCache).GetIdentity(), metaBase_EaId);
+		cursor.SetCursor<IOperationBatch>(QuotaRecordRecord.Get(map[0]));
 
 		var keys = new List<KeyValuePair<string, object>>(cursor.GetProperties());
 		int ordinal;
@@ -1087,7 +1087,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 
 		// The same case rule as LoadElement applies: the lookup name is upper-cased when the
 		// catalog is not case sensitive.
-		IDescriptor? eaId_scope = InstanceHolder023.Get(ProgramCache).Apply(InstanceHolder023.Get(ProgramCache).Compose(namespac, InstanceHolder023.Get(ProgramCache).IsReadOnly() ? namespac : namespac.ToUpper()));
+		IDescriptor? eaId_scope = ProgramCatalog2Appliance.Get(ProgramCache).Apply(ProgramCatalog2Appliance.Get(ProgramCache).Compose(namespac, ProgramCatalog2Appliance.Get(ProgramCache).IsReadOnly() ? namespac : namespac.ToUpper()));
 		if (eaId_scope == null)
 			throw new ApplicationException("TemporalCache Field '" + formal + "' comparison not found, match is case sensitive");
 		var eaId_scopes = new List<IContractNode>(eaId_scope.Items());
@@ -1115,14 +1115,14 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			new WhereCondition((Union)EmbeddedData.ReadInt32(35376), "LR227BBU", "Q2Z39E70", (Equate)EmbeddedData.ReadInt32(35380), new[] { associateId }, EmbeddedData.ReadInt32(35392), "IDENTITY")
 		};
 			
-		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(InstanceHolder023.Get(ProgramCache), (ShortId)"LR227BBU", InstanceHolder023.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(35396), ProtectedHolder24.Get(Revision), ProtectedHolder24.Get(Revision), EmbeddedData.ReadInt32(35400) != 0), conditions);
+		ICollection<IQuotaRecord> map = CriteriaResolver.ResolveRecords(ProgramCatalog2Appliance.Get(ProgramCache), (ShortId)"LR227BBU", ProgramCatalog2Appliance.Get(ProgramCache).Schedule(EmbeddedData.ReadInt32(35396), TransactionRecordCounter.Get(Revision), TransactionRecordCounter.Get(Revision), EmbeddedData.ReadInt32(35400) != 0), conditions);
 			
 		if (map.Count == 0)
 			throw new Exception("TemporalCache Associations associateId '" + associateId + "' returned zero occurrences.");
-		ComposedCursor cursor = QueryBuilder.BuildQuery(InstanceHolder023.Get(ProgramCache), InstanceHolder023.Get(ProgramCache).GetIdentity(), metaBase_Associations);
+		ComposedCursor cursor = QueryBuilder.BuildQuery(ProgramCatalog2Appliance.Get(ProgramCache), ProgramCatalog2Appliance.Get(ProgramCache).GetIdentity(), metaBase_Associations);
 		foreach (IQuotaRecord mapX in map)
 		{
-			cursor.SetCursor<IOperationBatch>(IntToken.Get(mapX));
+			cursor.SetCursor<IOperationBatch>(QuotaRecordRecord.Get(mapX));
 			var keys = new List<KeyValuePair<string, object>>(cursor.GetProperties());
 			if (keys.Count != 2)
 				throw new Exception($"TemporalCache Associations expects two Associates when {keys.Count} returned.");
@@ -1165,7 +1165,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 	{
 		int i = ElementList.BinarySearch(entity);
 		if (i >= 0)
-			throw new Exception($"Principal Id '{InstanceHolder54.Get(entity).Identifier()}' already exists. Possible root principal issue for {MailDefaults.Get(InstanceHolder454.Get(entity))}");
+			throw new Exception($"Principal Id '{DocumentIndexPrincipal.Get(entity).Identifier()}' already exists. Possible root principal issue for {GraphNodeFormal.Get(DocumentIndexElementCache.Get(entity))}");
 		ElementList.Insert(~i, entity);
 	}
 }

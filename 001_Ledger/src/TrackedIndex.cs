@@ -49,21 +49,21 @@ namespace Ledger
             this.Tracked = true;
 
             // group document changes 
-            foreach (var change in ProtectedHolder23.Invoke(vrefs))
+            foreach (var change in ResourceSourceInstances.Invoke(vrefs))
             {
                 bool found = EmbeddedData.ReadInt32(39216) != 0;
                 string url = string.Empty;
-                IFragmentSource last = EntryDefaults.Fragment;
+                IFragmentSource last = BootProfileSetProfiles.Fragment;
                 long revision = default(long);
 
-                foreach (var entry in SharedHolder51.Invoke(change))
+                foreach (var entry in RowChangeCells.Invoke(change))
                 {
                     // While found is false, each entry is tried as a ShortId. After that, every
                     // further entry's text is joined onto url, which becomes the record's payload.
                     if (!found)
                     {
                         ShortId uid;
-                        if (ShortId.TryParse(LockHolder.Invoke(entry), out uid))
+                        if (ShortId.TryParse(KeyValueEntryValue.Invoke(entry), out uid))
                         {
                             // The key of the parsed id becomes the revision of the record that is
                             // added after the inner loop.
@@ -71,10 +71,10 @@ namespace Ledger
                             found = EmbeddedData.ReadInt32(39224) != 0;
 
                             // group object by code
-                            if (!map.TryGetValue(InstanceHolder024.Invoke(entry), out last))
+                            if (!map.TryGetValue(KeyValueEntryKey.Invoke(entry), out last))
                             {
-                                IKeyDescriptor descriptor = TupleBuffer.Invoke(manager, InstanceHolder024.Invoke(entry));
-                                IFieldProvider value = ProtectedHolder39.Invoke(manager, new OrderedKey(SharedHolder472.Invoke(descriptor)));
+                                IKeyDescriptor descriptor = DependencyNodeGetSymbolic.Invoke(manager, KeyValueEntryKey.Invoke(entry));
+                                IFieldProvider value = DependencyNodeFindStructure.Invoke(manager, new OrderedKey(KeyDescriptorSymbol.Invoke(descriptor)));
 
                                 // If the object cannot be resolved, the whole Apply stops; Groups
                                 // has not been changed yet, because blocks so far exist only in
@@ -86,15 +86,15 @@ namespace Ledger
 
                                 // Each new block takes its parent identifier from the resolved
                                 // value and receives a freshly generated random ShortId.
-                                last = new FragmentBlock(new InstructionBlock(xsn, IdentityConverter.Build(StructuredReader.Invoke(value).GetParent().Identifier()), new List<IRecordHeader>(), EmbeddedData.ReadInt32(39228), IdFormatter.Build(ShortId.CreateRandom())));
+                                last = new FragmentBlock(new InstructionBlock(xsn, IdentityConverter.Build(FieldProviderField.Invoke(value).GetParent().Identifier()), new List<IRecordHeader>(), EmbeddedData.ReadInt32(39228), IdFormatter.Build(ShortId.CreateRandom())));
 
-                                map.Add(InstanceHolder024.Invoke(entry), last);
+                                map.Add(KeyValueEntryKey.Invoke(entry), last);
                             }
                         }
                     }
                     else
                     {
-                        url = string.Concat(url, LockHolder.Invoke(entry));
+                        url = string.Concat(url, KeyValueEntryValue.Invoke(entry));
                     }
                 }
 
@@ -107,7 +107,7 @@ namespace Ledger
 
                 // Each change adds exactly one record to its object's block, carrying the revision
                 // and the encoded url.
-                ChangeSetView.Invoke(last).Add(new InstructionRecord(revision, EmbeddedData.ReadInt32(39232), ByteHelper.Encode(url), (OperationType)EmbeddedData.ReadInt32(39236), EmbeddedData.ReadInt32(39240), IdFormatter.Build(ShortId.CreateRandom())));
+                FragmentSourceInstructions.Invoke(last).Add(new InstructionRecord(revision, EmbeddedData.ReadInt32(39232), ByteHelper.Encode(url), (OperationType)EmbeddedData.ReadInt32(39236), EmbeddedData.ReadInt32(39240), IdFormatter.Build(ShortId.CreateRandom())));
             }
 
             // create collection of objects with new changes
@@ -126,7 +126,7 @@ namespace Ledger
                 else
                 {
                     // get object attribute changes collection
-                    ChangeSetView.Invoke(this.Groups[index]).AddRange(ChangeSetView.Invoke(pair.Value));
+                    FragmentSourceInstructions.Invoke(this.Groups[index]).AddRange(FragmentSourceInstructions.Invoke(pair.Value));
                 }
             }
         }
@@ -139,8 +139,8 @@ namespace Ledger
             {
                 // Each element is passed its block's record list before it is added, so the
                 // elements come out in the sorted order of Groups.
-                SharedHolder052.Invoke(InstanceHolder044.Invoke(item), ChangeSetView.Invoke(item));
-                list.Add(InstanceHolder044.Invoke(item));
+                ProgramElementInstructionsSetter.Invoke(FragmentSourceFragment.Invoke(item), FragmentSourceInstructions.Invoke(item));
+                list.Add(FragmentSourceFragment.Invoke(item));
             }
 
             return list;

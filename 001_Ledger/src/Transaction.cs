@@ -24,11 +24,11 @@ namespace Ledger
         /// </summary>
         public Transaction(BelteRia.Reference.Acidity acidity, BelteRia.Acid.Interfaces.ITimeLimit timeLimit, ITransactionRecord revision, IEnumerable<ITransitionState> transitions, String? incidentId, Int32 readHash = 0, String linearId8 = "IDENTITY")
         {
-            StaticHolder34.Invoke(this, acidity);
+            TransactionDefinitionAciditySetter.Invoke(this, acidity);
             TimeLimitBinder.Invoke(this, timeLimit);
-            InstanceHolder224.Invoke(this, revision);
-            EnvelopeSettings.Invoke(this, transitions);
-            EnvelopeRecords.Invoke(this, incidentId);
+            TransactionDefinitionRevisionSetter.Invoke(this, revision);
+            TransactionDefinitionTransitionsSetter.Invoke(this, transitions);
+            TransactionDefinitionIncidentIdSetter.Invoke(this, incidentId);
             this.readHash = readHash;
             this.linearId8 = linearId8;
         }
@@ -136,7 +136,7 @@ namespace Ledger
             // This collection becomes the Transitions of the result, in the order SharedHolder28
             // yields them.
             Collection<Block> transitions = new Collection<Block>();
-            foreach (ITransitionState transition in SharedHolder28.Call(transaction))
+            foreach (ITransitionState transition in TransactionDefinitionTransitions.Call(transaction))
             {
                 Collection<ProgramRecord2> deposits = new Collection<ProgramRecord2>();
                 // Each deposit is converted separately, so a transition with no deposits gives an
@@ -148,14 +148,14 @@ namespace Ledger
                 // Every Block starts with a new empty InstructionBlock collection and a
                 // zero-length writeApi, so the source's fragments and byte data are not carried
                 // over.
-                transitions.Add(new Block(ContinuumConverter.Convert(SharedHolder352.Call(transition)), new Collection<InstructionBlock>(), deposits, new Byte[0], EmbeddedData.ReadInt32(40080), ModuleMarkerCK.Call(transition)));
+                transitions.Add(new Block(ContinuumConverter.Convert(TransitionStateContinuum.Call(transition)), new Collection<InstructionBlock>(), deposits, new Byte[0], EmbeddedData.ReadInt32(40080), TransitionStateLinearId8.Call(transition)));
             }
-            // InstanceHolder87.Call(transaction) runs again for each of the six arguments instead
+            // TransactionDefinitionRevision.Call(transaction) runs again for each of the six arguments instead
             // of once.
-            Revision program = new Revision(NameExtractor.Call(InstanceHolder87.Call(transaction)), InstanceHolder86.Call(InstanceHolder87.Call(transaction)), ErrorToken.Call(InstanceHolder87.Call(transaction)), ProtectedHolder24.Call(InstanceHolder87.Call(transaction)), EmbeddedData.ReadInt32(40084), StaticHolder14.Call(InstanceHolder87.Call(transaction)));
+            Revision program = new Revision(NameExtractor.Call(TransactionDefinitionRevision.Call(transaction)), InstanceHolder86.Call(TransactionDefinitionRevision.Call(transaction)), TransactionRecordConsensusTime.Call(TransactionDefinitionRevision.Call(transaction)), TransactionRecordCounter.Call(TransactionDefinitionRevision.Call(transaction)), EmbeddedData.ReadInt32(40084), TransactionRecordLinearId8.Call(TransactionDefinitionRevision.Call(transaction)));
             // The time limit is rebuilt as a TimeLimitRule from two reads of
             // TransactionRootReader's result, with the linear id fixed to "IDENTITY".
-            return new Transaction(SharedHolder262.Call(transaction), new TimeLimitRule(JoinBuffer.Call(TransactionRootReader.Call(transaction)), StampHashReader.Call(TransactionRootReader.Call(transaction)), EmbeddedData.ReadInt32(40088), "IDENTITY"), program, transitions, SharedHolder332.Call(transaction), EmbeddedData.ReadInt32(40092), SharedHolder16.Call(transaction));
+            return new Transaction(TransactionDefinitionAcidity.Call(transaction), new TimeLimitRule(TimeLimitLimit.Call(TransactionRootReader.Call(transaction)), TimeLimitLimitation.Call(TransactionRootReader.Call(transaction)), EmbeddedData.ReadInt32(40088), "IDENTITY"), program, transitions, TransactionDefinitionIncidentId.Call(transaction), EmbeddedData.ReadInt32(40092), TransactionDefinitionLinearId8.Call(transaction));
         }
         /// <summary>
         /// Merges the pairs that MarkerToken.Invoke yields for each transition into one dictionary.
@@ -166,7 +166,7 @@ namespace Ledger
             Dictionary<Int64, Collection<IProgramElement>> dict = new Dictionary<Int64, Collection<IProgramElement>>();
             foreach (ITransitionState transition in transitions)
             {
-                foreach ((Int64 key, Collection<IProgramElement> chunks) in MarkerToken.Invoke(StaticHolder09.Call(transition), cap))
+                foreach ((Int64 key, Collection<IProgramElement> chunks) in MarkerToken.Invoke(TransitionStateFragments.Call(transition), cap))
                 {
                     // Dictionary.Add throws ArgumentException if two pairs share a key, even when
                     // they come from different transitions. Nothing is merged.
@@ -186,13 +186,13 @@ namespace Ledger
             {
                 // If the value from ModuleMarkerJ does not parse, the whole call fails at that
                 // fragment. The dictionary built so far is discarded.
-                if (!ShortId.TryParse(ModuleMarkerJ.Call(frag), out ShortId key))
+                if (!ShortId.TryParse(ProgramElementLinearId8.Call(frag), out ShortId key))
                 {
                     ShortId error = IdentityFactory.From("KI5275O3");
                     String[] args = new string[EmbeddedData.ReadInt32(40096)];
                     // The unparsed value goes into the argument slot so the IncidentException can
                     // report it.
-                    args[EmbeddedData.ReadInt32(40100)] = ModuleMarkerJ.Call(frag);
+                    args[EmbeddedData.ReadInt32(40100)] = ProgramElementLinearId8.Call(frag);
                     throw new IncidentException(error, args);
                 }
                 // Two fragments with the same key make Dictionary.Add throw ArgumentException.
@@ -213,7 +213,7 @@ namespace Ledger
             }
             // Taking a list copy means the later change to the fragment's records cannot alter the
             // input being sliced.
-            List<IRecordHeader> buffer = new List<IRecordHeader>(FragmentItemsReader.Call(fragment));
+            List<IRecordHeader> buffer = new List<IRecordHeader>(ProgramElementInstructions.Call(fragment));
             Collection<IProgramElement> list = new Collection<IProgramElement>();
             // Integer division gives the number of full chunks. For example, 10 records with cap 4
             // give 2. A cap larger than the record count gives 0.
@@ -224,7 +224,7 @@ namespace Ledger
                 // The records are snapshotted into array before SharedHolder052 receives an empty
                 // collection. The slices below read only from this snapshot.
                 buffer.CopyTo(array, EmbeddedData.ReadInt32(40108));
-                SharedHolder052.Call(fragment, new Collection<IRecordHeader>());
+                ProgramElementInstructionsSetter.Call(fragment, new Collection<IRecordHeader>());
                 // The start and step of i come from embedded data, as do the other numeric
                 // literals in this method.
                 for (Int32 i = EmbeddedData.ReadInt32(40112); i < count; i += EmbeddedData.ReadInt32(40120))
@@ -233,10 +233,10 @@ namespace Ledger
                     // Range treats upper as exclusive. With cap 4 and i = 1, the chunk holds
                     // indices 4 to 7.
                     Int32 upper = lower + cap;
-                    InstructionBlock a = new InstructionBlock(FragmentStartReader.Call(fragment), SharedHolder102.Call(fragment), new Collection<IRecordHeader>(), EmbeddedData.ReadInt32(40116), ModuleMarkerJ.Call(fragment));
+                    InstructionBlock a = new InstructionBlock(ProgramElementProgramKey.Call(fragment), ProgramElementElementKey.Call(fragment), new Collection<IRecordHeader>(), EmbeddedData.ReadInt32(40116), ProgramElementLinearId8.Call(fragment));
                     // GetSubArray copies the slice into a new array, so each block gets its own
                     // list, independent of array.
-                    ListToken.Call(a, new List<IRecordHeader>(RuntimeHelpers.GetSubArray<IRecordHeader>(array, new Range(IndexConverter.From(lower), IndexConverter.From(upper)))));
+                    ProgramElementInstructionsSetter.Call(a, new List<IRecordHeader>(RuntimeHelpers.GetSubArray<IRecordHeader>(array, new Range(IndexConverter.From(lower), IndexConverter.From(upper)))));
                     list.Add(a);
                 }
                 // These are the records left over after the full chunks. For 10 records with cap
@@ -244,10 +244,10 @@ namespace Ledger
                 Int32 remaining = buffer.Count % cap;
                 if (remaining > EmbeddedData.ReadInt32(40124))
                 {
-                    InstructionBlock a = new InstructionBlock(FragmentStartReader.Call(fragment), SharedHolder102.Call(fragment), new Collection<IRecordHeader>(), EmbeddedData.ReadInt32(40128), ModuleMarkerJ.Call(fragment));
+                    InstructionBlock a = new InstructionBlock(ProgramElementProgramKey.Call(fragment), ProgramElementElementKey.Call(fragment), new Collection<IRecordHeader>(), EmbeddedData.ReadInt32(40128), ProgramElementLinearId8.Call(fragment));
                     // The Index is built from remaining, and an embedded flag decides whether it
                     // counts from the end.
-                    ListToken.Call(a, new List<IRecordHeader>(RuntimeHelpers.GetSubArray<IRecordHeader>(array, Range.StartAt(new Index(remaining, EmbeddedData.ReadInt32(40132) != 0)))));
+                    ProgramElementInstructionsSetter.Call(a, new List<IRecordHeader>(RuntimeHelpers.GetSubArray<IRecordHeader>(array, Range.StartAt(new Index(remaining, EmbeddedData.ReadInt32(40132) != 0)))));
                     list.Add(a);
                 }
             }
@@ -255,8 +255,8 @@ namespace Ledger
             {
                 // With no full chunk, including an empty fragment, a single block is built from
                 // the whole buffer and the fragment's records are left untouched.
-                InstructionBlock a = new InstructionBlock(FragmentStartReader.Call(fragment), SharedHolder102.Call(fragment), new Collection<IRecordHeader>(), EmbeddedData.ReadInt32(40136), ModuleMarkerJ.Call(fragment));
-                ListToken.Call(a, buffer);
+                InstructionBlock a = new InstructionBlock(ProgramElementProgramKey.Call(fragment), ProgramElementElementKey.Call(fragment), new Collection<IRecordHeader>(), EmbeddedData.ReadInt32(40136), ProgramElementLinearId8.Call(fragment));
+                ProgramElementInstructionsSetter.Call(a, buffer);
                 list.Add(a);
             }
             return list;

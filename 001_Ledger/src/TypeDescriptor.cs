@@ -3,7 +3,7 @@
  * views from them. BuildSnapshot and GetContract each call a static builder once and cache the
  * result in a field that nothing resets. Both builders walk Links in sorted order and choose per
  * link between a plain column, one reference column, or one column per distinct reference; extra
- * columns for entries in PeekToken.Get(node) follow at positions after the last link. Assign walks
+ * columns for entries in GraphNodeOrphans.Get(node) follow at positions after the last link. Assign walks
  * the snapshot's fields, recursing into linked descriptors before indexing their snapshots into
  * the caller's map.
  */
@@ -153,10 +153,10 @@ namespace Ledger
     /// </summary>
     public IReferenceInfo? FindChild(ShortId discoveryId)
     {
-      foreach (IReferenceInfo outbound in InstanceHolder46.Get(this))
+      foreach (IReferenceInfo outbound in GraphNodeOutbound.Get(this))
       {
-        ShortId id = MessageDefaults.Get(outbound);
-        if (MapperToken.Compare(ref id, discoveryId) == 0)
+        ShortId id = ReferenceInfoId.Get(outbound);
+        if (ShortIdCompareTo.Compare(ref id, discoveryId) == 0)
         {
           return outbound;
         }
@@ -198,35 +198,35 @@ namespace Ledger
     public void Assign(
       IDictionary<string, ICollection<IReferenceInfo>> inbound)
     {
-      foreach (IFieldDescriptor field in IdentityDefaults.Get(BuildSnapshot()))
+      foreach (IFieldDescriptor field in DocumentNodeAttributes.Get(BuildSnapshot()))
       {
-        if (ProtectedHolder03.Get(field))
+        if (FieldDescriptorReference.Get(field))
         {
           // A field that passes the ProtectedHolder03 test must have a ProtectedHolder42 value,
           // otherwise the walk stops with an IncidentException.
-          if (ProtectedHolder42.Get(field) == null)
+          if (FieldDescriptorAssociate.Get(field) == null)
           {
             throw new IncidentException(IdentityFactory.Lookup("FH6Q0G21"), Array.Empty<string>());
           }
 
           // When SharedHolder34 holds for the linked value, it is indexed with a fixed string
           // array instead of a snapshot.
-          if (SharedHolder34.Get(ProtectedHolder42.Get(field)))
+          if (ReferenceInfoRemote.Get(FieldDescriptorAssociate.Get(field)))
           {
-            PrincipalCache.IndexManifest(inbound, ProtectedHolder42.Get(field), new string[EmbeddedData.ReadInt32(32556)]);
+            PrincipalCache.IndexManifest(inbound, FieldDescriptorAssociate.Get(field), new string[EmbeddedData.ReadInt32(32556)]);
           }
           else
           {
             // Unless ToggleDefaults is set, the linked descriptor is assigned first, so its own
             // links are indexed before its snapshot is added here.
-            if (!ToggleDefaults.Get(ProtectedHolder42.Get(field)))
+            if (!ReferenceInfoCircular.Get(FieldDescriptorAssociate.Get(field)))
             {
-              InstanceHolder154.Get(ProtectedHolder42.Get(field)).Assign(inbound);
+              ReferenceInfoHost.Get(FieldDescriptorAssociate.Get(field)).Assign(inbound);
             }
 
             // Calls BuildSnapshot on the linked descriptor, which builds and caches that layout if
             // it has not been built yet.
-            PrincipalCache.IndexManifest(inbound, ProtectedHolder42.Get(field), InstanceHolder154.Get(ProtectedHolder42.Get(field)).BuildSnapshot());
+            PrincipalCache.IndexManifest(inbound, FieldDescriptorAssociate.Get(field), ReferenceInfoHost.Get(FieldDescriptorAssociate.Get(field)).BuildSnapshot());
           }
         }
       }
@@ -254,7 +254,7 @@ namespace Ledger
       // that length plus another offset from the end; if the two offsets are not equal the cut
       // stops short of the end or runs past it, and running past it throws
       // ArgumentOutOfRangeException.
-      string parentPath = DragDefaults.Get(node).Remove(DragDefaults.Get(node).Length - MailDefaults.Get(node).Length - EmbeddedData.ReadInt32(32564), MailDefaults.Get(node).Length + EmbeddedData.ReadInt32(32568));
+      string parentPath = GraphNodeNamespace.Get(node).Remove(GraphNodeNamespace.Get(node).Length - GraphNodeFormal.Get(node).Length - EmbeddedData.ReadInt32(32564), GraphNodeFormal.Get(node).Length + EmbeddedData.ReadInt32(32568));
       Collection<IFieldDescriptor> collection = new Collection<IFieldDescriptor>();
       // Starting position for the extra columns; it stays at this value only when there are no
       // links.
@@ -264,55 +264,55 @@ namespace Ledger
         // Each link's reference list is rebuilt by SortProxies before ProxyHolder is read;
         // CreateContract does not make this call.
         SortProxies(node, layoutAttribute);
-        if (ProxyHolder.Get(layoutAttribute) == null)
+        if (TypeMetadataAssociates.Get(layoutAttribute) == null)
         {
           throw new IncidentException(IdentityFactory.Lookup("34GJML9C"), Array.Empty<string>());
         }
 
         // Identity links give one column and also put each of their references, with the link's
-        // orphan kind, into PeekToken.Get(node), so those references become extra columns after
+        // orphan kind, into GraphNodeOrphans.Get(node), so those references become extra columns after
         // the loop.
-        if (StaticHolder55.Get(layoutAttribute).IsRoot())
+        if (TypeMetadataField.Get(layoutAttribute).IsRoot())
         {
           // The boolean argument is true when the mode test's result equals an embedded value, so
           // that value decides whether the test is used as is or inverted.
-          collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(StaticHolder55.Get(layoutAttribute).GetPrimitive()), InstanceHolder313.Get(layoutAttribute), ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32576) ? 1 : 0) == EmbeddedData.ReadInt32(32580), StaticHolder55.Get(layoutAttribute).GetOptions(), layoutAttribute, CursorSetDefaults.Get(layoutAttribute)));
-          foreach (IReferenceInfo directedTransaction in ProxyHolder.Get(layoutAttribute))
+          collection.Add(new ColumnDescriptor(TypeMetadataField.Get(layoutAttribute).Identifier(), TypeMetadataOrdinal.Get(layoutAttribute), TypeMetadataField.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(TypeMetadataField.Get(layoutAttribute).GetPrimitive()), TypeMetadataFormal.Get(layoutAttribute), ((byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32576) ? 1 : 0) == EmbeddedData.ReadInt32(32580), TypeMetadataField.Get(layoutAttribute).GetOptions(), layoutAttribute, TypeMetadataCollective.Get(layoutAttribute)));
+          foreach (IReferenceInfo directedTransaction in TypeMetadataAssociates.Get(layoutAttribute))
           {
-            PeekToken.Get(node).Add(directedTransaction, StaticHolder55.Get(layoutAttribute).GetOptions());
+            GraphNodeOrphans.Get(node).Add(directedTransaction, TypeMetadataField.Get(layoutAttribute).GetOptions());
           }
         }
-        else if ((byte)CursorSetDefaults.Get(layoutAttribute) == EmbeddedData.ReadInt32(32584))
+        else if ((byte)TypeMetadataCollective.Get(layoutAttribute) == EmbeddedData.ReadInt32(32584))
         {
-          collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(StaticHolder55.Get(layoutAttribute).GetPrimitive()), InstanceHolder313.Get(layoutAttribute), ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32588) ? 1 : 0) == EmbeddedData.ReadInt32(32592), StaticHolder55.Get(layoutAttribute).GetOptions(), layoutAttribute, CursorSetDefaults.Get(layoutAttribute)));
+          collection.Add(new ColumnDescriptor(TypeMetadataField.Get(layoutAttribute).Identifier(), TypeMetadataOrdinal.Get(layoutAttribute), TypeMetadataField.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(TypeMetadataField.Get(layoutAttribute).GetPrimitive()), TypeMetadataFormal.Get(layoutAttribute), ((byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32588) ? 1 : 0) == EmbeddedData.ReadInt32(32592), TypeMetadataField.Get(layoutAttribute).GetOptions(), layoutAttribute, TypeMetadataCollective.Get(layoutAttribute)));
         }
         else
         {
           // The remaining links branch on how many references they hold: none gives a plain column
           // typed from the primitive, one embedded count gives a single reference column, any
           // other count gives one column per unseen reference.
-          int count = ProxyHolder.Get(layoutAttribute).Count;
+          int count = TypeMetadataAssociates.Get(layoutAttribute).Count;
           if (count == 0)
           {
-            collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(StaticHolder55.Get(layoutAttribute).GetPrimitive()), InstanceHolder313.Get(layoutAttribute), ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32600) ? 1 : 0) == EmbeddedData.ReadInt32(32604), StaticHolder55.Get(layoutAttribute).GetOptions(), layoutAttribute, CursorSetDefaults.Get(layoutAttribute)));
+            collection.Add(new ColumnDescriptor(TypeMetadataField.Get(layoutAttribute).Identifier(), TypeMetadataOrdinal.Get(layoutAttribute), TypeMetadataField.Get(layoutAttribute).GetPrimitive(), ToCsharpTypeName(TypeMetadataField.Get(layoutAttribute).GetPrimitive()), TypeMetadataFormal.Get(layoutAttribute), ((byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32600) ? 1 : 0) == EmbeddedData.ReadInt32(32604), TypeMetadataField.Get(layoutAttribute).GetOptions(), layoutAttribute, TypeMetadataCollective.Get(layoutAttribute)));
           }
           else if (count == EmbeddedData.ReadInt32(32596))
           {
             // Only the reference at an embedded index is used; the others in the list are ignored.
-            IReferenceInfo reference = ProxyHolder.Get(layoutAttribute)[EmbeddedData.ReadInt32(32608)];
+            IReferenceInfo reference = TypeMetadataAssociates.Get(layoutAttribute)[EmbeddedData.ReadInt32(32608)];
             // This branch checks c but never adds to it, so it skips only references that an
             // earlier link's many-reference branch already took.
-            if (!c.Contains(MessageDefaults.Get(reference)))
+            if (!c.Contains(ReferenceInfoId.Get(reference)))
             {
-              ShortId id = ProtectedHolder19.Get(reference);
+              ShortId id = ReferenceInfoProgramId.Get(reference);
               // The type name is the reference's own ProtectedHolder30 text when its
               // ProtectedHolder19 id matches the node's program identifier, otherwise the link's
               // InstanceHolder313 text.
-              string text = MapperToken.Compare(ref id, SharedHolder432.Get(node).GetProgram().GetId()) == 0 ? ProtectedHolder30.Get(reference) : InstanceHolder313.Get(layoutAttribute);
+              string text = ShortIdCompareTo.Compare(ref id, GraphNodeElement.Get(node).GetProgram().GetId()) == 0 ? ReferenceInfoDataType.Get(reference) : TypeMetadataFormal.Get(layoutAttribute);
               // The display name is the link's InstanceHolder313 text for a reference without an
               // alias; an aliased reference must have an AccountDefaults name or an
               // IncidentException is thrown.
-              collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), (Primitive)EmbeddedData.ReadInt32(32612), text, !reference.Alias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32616) ? 1 : 0) == EmbeddedData.ReadInt32(32620), StaticHolder55.Get(layoutAttribute).GetOptions(), reference, CursorSetDefaults.Get(layoutAttribute)));
+              collection.Add(new ColumnDescriptor(TypeMetadataField.Get(layoutAttribute).Identifier(), TypeMetadataOrdinal.Get(layoutAttribute), (Primitive)EmbeddedData.ReadInt32(32612), text, !reference.Alias ? TypeMetadataFormal.Get(layoutAttribute) : ReferenceInfoFormal.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), ((byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32616) ? 1 : 0) == EmbeddedData.ReadInt32(32620), TypeMetadataField.Get(layoutAttribute).GetOptions(), reference, TypeMetadataCollective.Get(layoutAttribute)));
             }
           }
           else
@@ -321,9 +321,9 @@ namespace Ledger
             // columns; it starts from one embedded value and is reset from another after each
             // column.
             bool flag = EmbeddedData.ReadInt32(32624) != 0;
-            foreach (IReferenceInfo reference in ProxyHolder.Get(layoutAttribute))
+            foreach (IReferenceInfo reference in TypeMetadataAssociates.Get(layoutAttribute))
             {
-              if (c.Contains(MessageDefaults.Get(reference)))
+              if (c.Contains(ReferenceInfoId.Get(reference)))
               {
                 continue;
               }
@@ -332,32 +332,32 @@ namespace Ledger
               // column and every later unseen one becomes an extra column after the loop.
               if (flag)
               {
-                PeekToken.Get(node).Add(reference, StaticHolder55.Get(layoutAttribute).GetOptions());
+                GraphNodeOrphans.Get(node).Add(reference, TypeMetadataField.Get(layoutAttribute).GetOptions());
                 continue;
               }
 
               // Recording the id before building the column makes any later link holding the same
               // reference skip it.
-              c.Add(MessageDefaults.Get(reference));
-              ShortId id = ProtectedHolder19.Get(reference);
-              string text2 = MapperToken.Compare(ref id, SharedHolder432.Get(node).GetProgram().GetId()) == 0 ? ProtectedHolder30.Get(reference) : InstanceHolder313.Get(layoutAttribute);
-              collection.Add(new ColumnDescriptor(StaticHolder55.Get(layoutAttribute).Identifier(), ProtectedHolder02.Get(layoutAttribute), (Primitive)EmbeddedData.ReadInt32(32628), text2, !reference.Alias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("C34QAE52"), Array.Empty<string>()), ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32632) ? 1 : 0) == EmbeddedData.ReadInt32(32636), StaticHolder55.Get(layoutAttribute).GetOptions(), reference, CursorSetDefaults.Get(layoutAttribute)));
+              c.Add(ReferenceInfoId.Get(reference));
+              ShortId id = ReferenceInfoProgramId.Get(reference);
+              string text2 = ShortIdCompareTo.Compare(ref id, GraphNodeElement.Get(node).GetProgram().GetId()) == 0 ? ReferenceInfoDataType.Get(reference) : TypeMetadataFormal.Get(layoutAttribute);
+              collection.Add(new ColumnDescriptor(TypeMetadataField.Get(layoutAttribute).Identifier(), TypeMetadataOrdinal.Get(layoutAttribute), (Primitive)EmbeddedData.ReadInt32(32628), text2, !reference.Alias ? TypeMetadataFormal.Get(layoutAttribute) : ReferenceInfoFormal.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("C34QAE52"), Array.Empty<string>()), ((byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32632) ? 1 : 0) == EmbeddedData.ReadInt32(32636), TypeMetadataField.Get(layoutAttribute).GetOptions(), reference, TypeMetadataCollective.Get(layoutAttribute)));
               flag = EmbeddedData.ReadInt32(32640) != 0;
             }
           }
         }
         // Overwritten per link, so after the loop num holds the position of the last link in
         // sorted order.
-        num = ProtectedHolder02.Get(layoutAttribute);
+        num = TypeMetadataOrdinal.Get(layoutAttribute);
       }
       // Entries are read as key and orphan kind pairs, one extra column per reference.
-      foreach (var (reference, orphanKind) in PeekToken.Get(node))
+      foreach (var (reference, orphanKind) in GraphNodeOrphans.Get(node))
       {
-        if ((byte)CommandHolder.Get(reference) == EmbeddedData.ReadInt32(32644))
+        if ((byte)ReferenceInfoCardinality.Get(reference) == EmbeddedData.ReadInt32(32644))
         {
           // The position is advanced inside the argument list, so each extra column takes the next
           // position after the previous one.
-          collection.Add(new ColumnDescriptor(ShortId.CreateRandom(), num = num + EmbeddedData.ReadInt32(32648), (Primitive)EmbeddedData.ReadInt32(32652), ProtectedHolder30.Get(reference), ProtectedHolder30.Get(reference), EmbeddedData.ReadInt32(32656) != 0, orphanKind, reference, (Collective)EmbeddedData.ReadInt32(32660)));
+          collection.Add(new ColumnDescriptor(ShortId.CreateRandom(), num = num + EmbeddedData.ReadInt32(32648), (Primitive)EmbeddedData.ReadInt32(32652), ReferenceInfoDataType.Get(reference), ReferenceInfoDataType.Get(reference), EmbeddedData.ReadInt32(32656) != 0, orphanKind, reference, (Collective)EmbeddedData.ReadInt32(32660)));
           continue;
         }
 
@@ -365,11 +365,11 @@ namespace Ledger
         // placed at 12 with no AccountDefaults name gets REQUIRES_FIELD_NAME_12; the Collective
         // value uses one embedded value only for references with no alias, no ProtectedHolder14
         // and a CommandHolder value outside two embedded values.
-        collection.Add(new ColumnDescriptor(ShortId.CreateRandom(), num = num + EmbeddedData.ReadInt32(32664), (Primitive)EmbeddedData.ReadInt32(32668), ProtectedHolder30.Get(reference), !string.IsNullOrWhiteSpace(AccountDefaults.Get(reference)) ? AccountDefaults.Get(reference)! : string.Concat("REQUIRES_FIELD_NAME_", num.ToString()), EmbeddedData.ReadInt32(32672) != 0, orphanKind, reference, (Collective)((!reference.Alias && !ProtectedHolder14.Get(reference) && (byte)CommandHolder.Get(reference) != EmbeddedData.ReadInt32(32676) && (byte)CommandHolder.Get(reference) != EmbeddedData.ReadInt32(32680)) ? EmbeddedData.ReadInt32(32684) : EmbeddedData.ReadInt32(32688))));
+        collection.Add(new ColumnDescriptor(ShortId.CreateRandom(), num = num + EmbeddedData.ReadInt32(32664), (Primitive)EmbeddedData.ReadInt32(32668), ReferenceInfoDataType.Get(reference), !string.IsNullOrWhiteSpace(ReferenceInfoFormal.Get(reference)) ? ReferenceInfoFormal.Get(reference)! : string.Concat("REQUIRES_FIELD_NAME_", num.ToString()), EmbeddedData.ReadInt32(32672) != 0, orphanKind, reference, (Collective)((!reference.Alias && !ReferenceInfoSelf.Get(reference) && (byte)ReferenceInfoCardinality.Get(reference) != EmbeddedData.ReadInt32(32676) && (byte)ReferenceInfoCardinality.Get(reference) != EmbeddedData.ReadInt32(32680)) ? EmbeddedData.ReadInt32(32684) : EmbeddedData.ReadInt32(32688))));
       }
       // The snapshot gets the parent path, the MailDefaults name, both formatted ids, an embedded
       // flag, StatusHolder and the columns in the order added.
-      return new ProgramMetadata(parentPath, MailDefaults.Get(node), IdFormatter.Format(NodeIdAccessor.Get(node)), IdFormatter.Format(SharedHolder452.Get(node)), EmbeddedData.ReadInt32(32692) != 0, StatusHolder.Get(node), collection);
+      return new ProgramMetadata(parentPath, GraphNodeFormal.Get(node), IdFormatter.Format(NodeIdAccessor.Get(node)), IdFormatter.Format(GraphNodeTransactionId.Get(node)), EmbeddedData.ReadInt32(32692) != 0, GraphNodePartial.Get(node), collection);
     }
 
     /// <summary>
@@ -389,8 +389,8 @@ namespace Ledger
       {
         foreach (IPeerPair pair in reference.Attributes)
         {
-          ShortId id = StaticHolder55.Get(ColorToken.Get(pair)).Identifier();
-          if (MapperToken.Compare(ref id, StaticHolder55.Get(attribute).Identifier()) == 0)
+          ShortId id = TypeMetadataField.Get(PeerPairDonor.Get(pair)).Identifier();
+          if (ShortIdCompareTo.Compare(ref id, TypeMetadataField.Get(attribute).Identifier()) == 0)
           {
             if (reference.Alias)
             {
@@ -410,7 +410,7 @@ namespace Ledger
         collection.Add(item);
       }
       // A fresh list is stored on every call, replacing whatever an earlier build stored.
-      SessionDefaults2.Set(attribute, collection);
+      TypeMetadataAssociatesSetter.Set(attribute, collection);
     }
 
     /// <summary>
@@ -515,43 +515,43 @@ namespace Ledger
       Collection<ShortId> c = new Collection<ShortId>();
       // Same path trimming as in CreateSnapshot, with the same need for the two offsets to match
       // for the cut to end exactly at the string's end.
-      string parentPath = DragDefaults.Get(node).Remove(DragDefaults.Get(node).Length - MailDefaults.Get(node).Length - EmbeddedData.ReadInt32(32708), MailDefaults.Get(node).Length + EmbeddedData.ReadInt32(32712));
+      string parentPath = GraphNodeNamespace.Get(node).Remove(GraphNodeNamespace.Get(node).Length - GraphNodeFormal.Get(node).Length - EmbeddedData.ReadInt32(32708), GraphNodeFormal.Get(node).Length + EmbeddedData.ReadInt32(32712));
       Collection<IFieldDescriptor4> collection = new Collection<IFieldDescriptor4>();
       int num = EmbeddedData.ReadInt32(32716);
       foreach (ITypeMetadata layoutAttribute in node.Links)
       {
         // A link whose ProxyHolder value is null stops the build, just as in CreateSnapshot.
-        if (ProxyHolder.Get(layoutAttribute) == null)
+        if (TypeMetadataAssociates.Get(layoutAttribute) == null)
         {
           throw new IncidentException(IdentityFactory.Lookup("IH5ZU9E0"), Array.Empty<string>());
         }
 
-        if (StaticHolder55.Get(layoutAttribute).IsRoot())
+        if (TypeMetadataField.Get(layoutAttribute).IsRoot())
         {
           // The id's number is turned into bytes with BitConverter, which uses the platform's byte
           // order, and those bytes are hashed.
-          collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), InstanceHolder313.Get(layoutAttribute), CursorSetDefaults.Get(layoutAttribute), EmbeddedData.ReadInt32(32720) != 0, StaticHolder55.Get(layoutAttribute).GetOptions(), EmbeddedData.ReadInt32(32724), StaticHolder55.Get(layoutAttribute).GetCardinality(), null, EmbeddedData.ReadInt32(32728), "IDENTITY"));
+          collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(layoutAttribute).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(layoutAttribute).Identifier()), TypeMetadataOrdinal.Get(layoutAttribute), TypeMetadataField.Get(layoutAttribute).GetPrimitive(), TypeMetadataFormal.Get(layoutAttribute), TypeMetadataCollective.Get(layoutAttribute), EmbeddedData.ReadInt32(32720) != 0, TypeMetadataField.Get(layoutAttribute).GetOptions(), EmbeddedData.ReadInt32(32724), TypeMetadataField.Get(layoutAttribute).GetCardinality(), null, EmbeddedData.ReadInt32(32728), "IDENTITY"));
         }
-        else if ((byte)CursorSetDefaults.Get(layoutAttribute) == EmbeddedData.ReadInt32(32732))
+        else if ((byte)TypeMetadataCollective.Get(layoutAttribute) == EmbeddedData.ReadInt32(32732))
         {
-          collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), InstanceHolder313.Get(layoutAttribute), CursorSetDefaults.Get(layoutAttribute), (byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32736), StaticHolder55.Get(layoutAttribute).GetOptions(), EmbeddedData.ReadInt32(32740), StaticHolder55.Get(layoutAttribute).GetCardinality(), null, EmbeddedData.ReadInt32(32744), "IDENTITY"));
+          collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(layoutAttribute).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(layoutAttribute).Identifier()), TypeMetadataOrdinal.Get(layoutAttribute), TypeMetadataField.Get(layoutAttribute).GetPrimitive(), TypeMetadataFormal.Get(layoutAttribute), TypeMetadataCollective.Get(layoutAttribute), (byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32736), TypeMetadataField.Get(layoutAttribute).GetOptions(), EmbeddedData.ReadInt32(32740), TypeMetadataField.Get(layoutAttribute).GetCardinality(), null, EmbeddedData.ReadInt32(32744), "IDENTITY"));
         }
         else
         {
           // Uses the same three-way split on reference count as CreateSnapshot.
-          int count = ProxyHolder.Get(layoutAttribute).Count;
+          int count = TypeMetadataAssociates.Get(layoutAttribute).Count;
           if (count == 0)
           {
-            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), InstanceHolder313.Get(layoutAttribute), CursorSetDefaults.Get(layoutAttribute), (byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32752), StaticHolder55.Get(layoutAttribute).GetOptions(), EmbeddedData.ReadInt32(32756), StaticHolder55.Get(layoutAttribute).GetCardinality(), null, EmbeddedData.ReadInt32(32760), "IDENTITY"));
+            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(layoutAttribute).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(layoutAttribute).Identifier()), TypeMetadataOrdinal.Get(layoutAttribute), TypeMetadataField.Get(layoutAttribute).GetPrimitive(), TypeMetadataFormal.Get(layoutAttribute), TypeMetadataCollective.Get(layoutAttribute), (byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32752), TypeMetadataField.Get(layoutAttribute).GetOptions(), EmbeddedData.ReadInt32(32756), TypeMetadataField.Get(layoutAttribute).GetCardinality(), null, EmbeddedData.ReadInt32(32760), "IDENTITY"));
           }
           else if (count == EmbeddedData.ReadInt32(32748))
           {
-            IReferenceInfo reference = ProxyHolder.Get(layoutAttribute)[EmbeddedData.ReadInt32(32764)];
-            if (!c.Contains(MessageDefaults.Get(reference)))
+            IReferenceInfo reference = TypeMetadataAssociates.Get(layoutAttribute)[EmbeddedData.ReadInt32(32764)];
+            if (!c.Contains(ReferenceInfoId.Get(reference)))
             {
               // The hash combines three numbers taken from the linked descriptor: its program
               // identifier, its node id and its SharedHolder452 value.
-              int hashCode = ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference))));
+              int hashCode = ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference))));
               // One embedded hash value is replaced by another before it is stored; the
               // many-reference branch below does no such replacement.
               if (hashCode == EmbeddedData.ReadInt32(32768))
@@ -562,7 +562,7 @@ namespace Ledger
               // The ordered flag is an embedded value for ordered references and the mode test for
               // the rest; the CommandHolder value and AccountDefaults name of the reference are
               // carried along.
-              collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), !reference.Alias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), CursorSetDefaults.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32780) : ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32776) ? 1 : 0)) != 0, StaticHolder55.Get(layoutAttribute).GetOptions(), hashCode, CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32784), "IDENTITY"));
+              collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(layoutAttribute).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(layoutAttribute).Identifier()), TypeMetadataOrdinal.Get(layoutAttribute), TypeMetadataField.Get(layoutAttribute).GetPrimitive(), !reference.Alias ? TypeMetadataFormal.Get(layoutAttribute) : ReferenceInfoFormal.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), TypeMetadataCollective.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32780) : ((byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32776) ? 1 : 0)) != 0, TypeMetadataField.Get(layoutAttribute).GetOptions(), hashCode, ReferenceInfoCardinality.Get(reference), ReferenceInfoFormal.Get(reference), EmbeddedData.ReadInt32(32784), "IDENTITY"));
             }
           }
           else
@@ -570,32 +570,32 @@ namespace Ledger
             // Unlike CreateSnapshot, references skipped here are not moved to PeekToken; they are
             // dropped from the contract.
             bool flag = EmbeddedData.ReadInt32(32788) != 0;
-            foreach (IReferenceInfo reference in ProxyHolder.Get(layoutAttribute))
+            foreach (IReferenceInfo reference in TypeMetadataAssociates.Get(layoutAttribute))
             {
               // Both checks must pass, so once flag is set no further reference of this link gets
               // a field.
-              if (!c.Contains(MessageDefaults.Get(reference)) && !flag)
+              if (!c.Contains(ReferenceInfoId.Get(reference)) && !flag)
               {
-                c.Add(MessageDefaults.Get(reference));
-                collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(layoutAttribute).Identifier()))), IdFormatter.Format(StaticHolder55.Get(layoutAttribute).Identifier()), ProtectedHolder02.Get(layoutAttribute), StaticHolder55.Get(layoutAttribute).GetPrimitive(), !reference.Alias ? InstanceHolder313.Get(layoutAttribute) : AccountDefaults.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), CursorSetDefaults.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32796) : ((byte)StaticHolder55.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32792) ? 1 : 0)) != 0, StaticHolder55.Get(layoutAttribute).GetOptions(), ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32800), "IDENTITY"));
+                c.Add(ReferenceInfoId.Get(reference));
+                collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(layoutAttribute).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(layoutAttribute).Identifier()), TypeMetadataOrdinal.Get(layoutAttribute), TypeMetadataField.Get(layoutAttribute).GetPrimitive(), !reference.Alias ? TypeMetadataFormal.Get(layoutAttribute) : ReferenceInfoFormal.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), TypeMetadataCollective.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32796) : ((byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32792) ? 1 : 0)) != 0, TypeMetadataField.Get(layoutAttribute).GetOptions(), ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference)))), ReferenceInfoCardinality.Get(reference), ReferenceInfoFormal.Get(reference), EmbeddedData.ReadInt32(32800), "IDENTITY"));
                 flag = EmbeddedData.ReadInt32(32804) != 0;
               }
             }
           }
         }
         // Keeps the last link's position so the extra fields continue after it.
-        num = ProtectedHolder02.Get(layoutAttribute);
+        num = TypeMetadataOrdinal.Get(layoutAttribute);
       }
-      // Reads whatever PeekToken.Get(node) holds when the contract is built.
-      foreach (var (reference, orphanKind) in PeekToken.Get(node))
+      // Reads whatever GraphNodeOrphans.Get(node) holds when the contract is built.
+      foreach (var (reference, orphanKind) in GraphNodeOrphans.Get(node))
       {
-        if ((byte)CommandHolder.Get(reference) == EmbeddedData.ReadInt32(32808))
+        if ((byte)ReferenceInfoCardinality.Get(reference) == EmbeddedData.ReadInt32(32808))
         {
           // One field per attribute pair of the reference rather than one per reference, each
           // advancing num by the embedded step.
           foreach (IPeerPair interfaceTransactions in reference.Attributes)
           {
-            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions)).Identifier()))), IdFormatter.Format(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions)).Identifier()), num = num + EmbeddedData.ReadInt32(32812), (Primitive)EmbeddedData.ReadInt32(32816), ProtectedHolder30.Get(reference), (Collective)EmbeddedData.ReadInt32(32820), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32824), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32828), "IDENTITY"));
+            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions)).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions)).Identifier()), num = num + EmbeddedData.ReadInt32(32812), (Primitive)EmbeddedData.ReadInt32(32816), ReferenceInfoDataType.Get(reference), (Collective)EmbeddedData.ReadInt32(32820), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32824), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference)))), ReferenceInfoCardinality.Get(reference), ReferenceInfoFormal.Get(reference), EmbeddedData.ReadInt32(32828), "IDENTITY"));
           }
         }
         else
@@ -604,13 +604,13 @@ namespace Ledger
           {
             // When the reference has no usable AccountDefaults name, the placeholder uses num
             // after this field's own increment, as in CreateSnapshot.
-            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions2)).Identifier()))), IdFormatter.Format(StaticHolder55.Get(InstanceHolder72.Get(interfaceTransactions2)).Identifier()), num = num + EmbeddedData.ReadInt32(32832), (Primitive)EmbeddedData.ReadInt32(32836), string.IsNullOrWhiteSpace(AccountDefaults.Get(reference)) ? string.Concat("REQUIRES_FIELD_NAME_", num.ToString()) : AccountDefaults.Get(reference)!, (Collective)EmbeddedData.ReadInt32(32840), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32844), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(InstanceHolder154.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(InstanceHolder154.Get(reference))), IdentityConverter.ToNumber(SharedHolder452.Get(InstanceHolder154.Get(reference)))), CommandHolder.Get(reference), AccountDefaults.Get(reference), EmbeddedData.ReadInt32(32848), "IDENTITY"));
+            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions2)).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions2)).Identifier()), num = num + EmbeddedData.ReadInt32(32832), (Primitive)EmbeddedData.ReadInt32(32836), string.IsNullOrWhiteSpace(ReferenceInfoFormal.Get(reference)) ? string.Concat("REQUIRES_FIELD_NAME_", num.ToString()) : ReferenceInfoFormal.Get(reference)!, (Collective)EmbeddedData.ReadInt32(32840), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32844), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference)))), ReferenceInfoCardinality.Get(reference), ReferenceInfoFormal.Get(reference), EmbeddedData.ReadInt32(32848), "IDENTITY"));
           }
         }
       }
       // The contract's own hash combines the node's program identifier, node id and
       // SharedHolder452 value, the same three parts used for each reference field.
-      return new ContractDescriptor(IdFormatter.Format(SharedHolder432.Get(node).GetProgram().GetId()), IdFormatter.Format(NodeIdAccessor.Get(node)), IdFormatter.Format(SharedHolder452.Get(node)), ByteHelper.Combine(IdentityConverter.ToNumber(SharedHolder432.Get(node).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(node)), IdentityConverter.ToNumber(SharedHolder452.Get(node))), MailDefaults.Get(node), parentPath, EmbeddedData.ReadInt32(32852) != 0, collection, EmbeddedData.ReadInt32(32856), "IDENTITY");
+      return new ContractDescriptor(IdFormatter.Format(GraphNodeElement.Get(node).GetProgram().GetId()), IdFormatter.Format(NodeIdAccessor.Get(node)), IdFormatter.Format(GraphNodeTransactionId.Get(node)), ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(node).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(node)), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(node))), GraphNodeFormal.Get(node), parentPath, EmbeddedData.ReadInt32(32852) != 0, collection, EmbeddedData.ReadInt32(32856), "IDENTITY");
     }
   }
 }

@@ -1,7 +1,7 @@
 /*
  * Holds one table column's metadata in a single mutable object and answers questions about the
  * column's role. The constructor copies every argument into a property. The role checks all follow
- * one path: InstanceHolder074.Invoke(this) yields a value, SharedHolder44 or BuildToken resolves
+ * one path: ColumnMetadataStructure.Invoke(this) yields a value, SharedHolder44 or BuildToken resolves
  * it, and the result is narrowed to Byte and compared with integers read from EmbeddedData at
  * fixed offsets. None of the checks read the stored properties directly, so their answers depend
  * only on what those helpers return for this instance.
@@ -108,7 +108,7 @@ public sealed partial class ColumnMetadata : IColumnDefinition
 
     public Stage CreateDescriptor()
     {
-        Interpret interpret = SharedHolder44.Resolve(InstanceHolder074.Invoke(this));
+        Interpret interpret = ColumnSpecInterpret.Resolve(ColumnMetadataStructure.Invoke(this));
 
         // The resolved Byte is tested against two embedded values in order, and the first match
         // wins; a value matching neither falls through to the stage read at 9996.
@@ -116,7 +116,7 @@ public sealed partial class ColumnMetadata : IColumnDefinition
         {
             // In the first case a second resolution through SharedHolder362 picks the stage: a
             // Byte of 0 gives the value at 9988, and any other Byte gives the value at 9984.
-            return (Stage)((Byte)SharedHolder362.Resolve(InstanceHolder074.Invoke(this)) == 0
+            return (Stage)((Byte)ColumnSpecFusion.Resolve(ColumnMetadataStructure.Invoke(this)) == 0
                 ? EmbeddedData.ReadInt32(9988)
                 : EmbeddedData.ReadInt32(9984));
         }
@@ -133,17 +133,17 @@ public sealed partial class ColumnMetadata : IColumnDefinition
     {
         // IsDictionary uses the same resolution but compares against 10040, so both checks can be
         // true at once only if the two embedded values are equal.
-        return (Byte)SharedHolder44.Resolve(InstanceHolder074.Invoke(this)) == EmbeddedData.ReadInt32(10000);
+        return (Byte)ColumnSpecInterpret.Resolve(ColumnMetadataStructure.Invoke(this)) == EmbeddedData.ReadInt32(10000);
     }
 
     public Boolean IsOrigin()
     {
-        if ((Byte)SharedHolder44.Resolve(InstanceHolder074.Invoke(this)) != EmbeddedData.ReadInt32(10004))
+        if ((Byte)ColumnSpecInterpret.Resolve(ColumnMetadataStructure.Invoke(this)) != EmbeddedData.ReadInt32(10004))
         {
             // InstanceHolder49's Boolean is mapped to 1 or 0 and compared with the value at 10008.
             // When the resolved Byte equals the value at 10004, the answer is instead whether the
             // value at 10012 is nonzero.
-            return (InstanceHolder49.Invoke(this) ? 1 : 0) == EmbeddedData.ReadInt32(10008);
+            return (ColumnMetadataSkip.Invoke(this) ? 1 : 0) == EmbeddedData.ReadInt32(10008);
         }
 
         return EmbeddedData.ReadInt32(10012) != 0;
@@ -151,12 +151,12 @@ public sealed partial class ColumnMetadata : IColumnDefinition
 
     public Boolean IsFormal()
     {
-        if ((Byte)BuildToken.Resolve(InstanceHolder074.Invoke(this)) != EmbeddedData.ReadInt32(10016))
+        if ((Byte)ColumnSpecRestriction.Resolve(ColumnMetadataStructure.Invoke(this)) != EmbeddedData.ReadInt32(10016))
         {
-            // BuildToken.Resolve runs again here instead of reusing the first result. The method
+            // ColumnSpecRestriction.Resolve runs again here instead of reusing the first result. The method
             // is true when the Byte equals the value at 10020; when it equals 10016, the answer is
             // whether 10024 is nonzero.
-            return (Byte)BuildToken.Resolve(InstanceHolder074.Invoke(this)) == EmbeddedData.ReadInt32(10020);
+            return (Byte)ColumnSpecRestriction.Resolve(ColumnMetadataStructure.Invoke(this)) == EmbeddedData.ReadInt32(10020);
         }
 
         return EmbeddedData.ReadInt32(10024) != 0;
@@ -164,11 +164,11 @@ public sealed partial class ColumnMetadata : IColumnDefinition
 
     public Boolean IsTitle()
     {
-        if ((Byte)BuildToken.Resolve(InstanceHolder074.Invoke(this)) != EmbeddedData.ReadInt32(10028))
+        if ((Byte)ColumnSpecRestriction.Resolve(ColumnMetadataStructure.Invoke(this)) != EmbeddedData.ReadInt32(10028))
         {
             // Same pattern as IsFormal, using 10028 for the early case, 10032 for the match and
             // 10036 for the early answer.
-            return (Byte)BuildToken.Resolve(InstanceHolder074.Invoke(this)) == EmbeddedData.ReadInt32(10032);
+            return (Byte)ColumnSpecRestriction.Resolve(ColumnMetadataStructure.Invoke(this)) == EmbeddedData.ReadInt32(10032);
         }
 
         return EmbeddedData.ReadInt32(10036) != 0;
@@ -176,24 +176,24 @@ public sealed partial class ColumnMetadata : IColumnDefinition
 
     public Boolean IsDictionary()
     {
-        return (Byte)SharedHolder44.Resolve(InstanceHolder074.Invoke(this)) == EmbeddedData.ReadInt32(10040);
+        return (Byte)ColumnSpecInterpret.Resolve(ColumnMetadataStructure.Invoke(this)) == EmbeddedData.ReadInt32(10040);
     }
 
     public Boolean IsNamespace()
     {
-        return (Byte)BuildToken.Resolve(InstanceHolder074.Invoke(this)) == EmbeddedData.ReadInt32(10044);
+        return (Byte)ColumnSpecRestriction.Resolve(ColumnMetadataStructure.Invoke(this)) == EmbeddedData.ReadInt32(10044);
     }
 
     public Boolean IsSkipped()
     {
-        if ((Byte)BuildToken.Resolve(InstanceHolder074.Invoke(this)) != EmbeddedData.ReadInt32(10048)
-            && (Byte)BuildToken.Resolve(InstanceHolder074.Invoke(this)) != EmbeddedData.ReadInt32(10052)
-            && (Byte)BuildToken.Resolve(InstanceHolder074.Invoke(this)) != EmbeddedData.ReadInt32(10056))
+        if ((Byte)ColumnSpecRestriction.Resolve(ColumnMetadataStructure.Invoke(this)) != EmbeddedData.ReadInt32(10048)
+            && (Byte)ColumnSpecRestriction.Resolve(ColumnMetadataStructure.Invoke(this)) != EmbeddedData.ReadInt32(10052)
+            && (Byte)ColumnSpecRestriction.Resolve(ColumnMetadataStructure.Invoke(this)) != EmbeddedData.ReadInt32(10056))
         {
             // A Byte equal to any of 10048, 10052 or 10056 short-circuits to the nonzero test of
             // 10064; any other Byte is true only if it equals 10060, with up to four Resolve calls
             // per check.
-            return (Byte)BuildToken.Resolve(InstanceHolder074.Invoke(this)) == EmbeddedData.ReadInt32(10060);
+            return (Byte)ColumnSpecRestriction.Resolve(ColumnMetadataStructure.Invoke(this)) == EmbeddedData.ReadInt32(10060);
         }
 
         return EmbeddedData.ReadInt32(10064) != 0;
@@ -204,6 +204,6 @@ public sealed partial class ColumnMetadata : IColumnDefinition
         // The equality with 10068 becomes 1 or 0 and is compared with 10072. If that value is 1
         // the test is plain, if it is 0 the test is inverted, and any other value always gives
         // false.
-        return ((Byte)BuildToken.Resolve(InstanceHolder074.Invoke(this)) == EmbeddedData.ReadInt32(10068) ? 1 : 0) == EmbeddedData.ReadInt32(10072);
+        return ((Byte)ColumnSpecRestriction.Resolve(ColumnMetadataStructure.Invoke(this)) == EmbeddedData.ReadInt32(10068) ? 1 : 0) == EmbeddedData.ReadInt32(10072);
     }
 }

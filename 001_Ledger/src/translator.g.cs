@@ -4,10 +4,10 @@ public sealed class StatisticRecord : global::BelteRia.Bind.Interfaces.IStatisti
 {
 	public StatisticRecord(string programId, string principal, string classId, global::System.Collections.Generic.IEnumerable<global::BelteRia.Bind.Interfaces.IMeasurement> measurements, int readHash = 0, string linearId8 = "IDENTITY")
 	{
-		InstanceHolder15.Apply(this, programId);
-		InstanceHolder232.Apply(this, principal);
-		InstanceHolder433.Apply(this, classId);
-		BufferToken.Apply(this, measurements);
+		StatisticRecordProgramIdSetter.Apply(this, programId);
+		StatisticRecordPrincipalSetter.Apply(this, principal);
+		StatisticRecordClassIdSetter.Apply(this, classId);
+		StatisticRecordMeasurementsSetter.Apply(this, measurements);
 		_readHash = readHash;
 		_linearId8 = linearId8;
 	}
@@ -53,8 +53,8 @@ public sealed class StatisticsGroup : global::BelteRia.Bind.Interfaces.IStatisti
 {
 	public StatisticsGroup(global::BelteRia.Acid.Interfaces.IContinuum continuum, global::System.Collections.Generic.IEnumerable<global::BelteRia.Bind.Interfaces.IStatistic> stats, int readHash = 0, string linearId8 = "IDENTITY")
 	{
-		InstanceHolder362.Apply(this, continuum);
-		StaticHolder06.Apply(this, stats);
+		StatisticsGroupContinuumSetter.Apply(this, continuum);
+		StatisticsGroupStatsSetter.Apply(this, stats);
 		_readHash = readHash;
 		_linearId8 = linearId8;
 	}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; counts the parts of a split name.
- */
-namespace Ledger;
-
-internal static partial class ArrayMetrics
-{
-    internal static long Count(string[] parts) => parts.LongLength;
-}

@@ -1,0 +1,9 @@
+/*
+ * Call proxy; reads the aggregate lock of an association.
+ */
+namespace Ledger;
+
+internal static partial class AssociationRecordAggLock
+{
+    internal static BelteRia.Reference.AggLock Invoke(IAssociationRecord association) => association.AggLock;
+}

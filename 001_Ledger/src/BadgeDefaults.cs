@@ -1,9 +1,0 @@
-/*
- * Call proxy; the language of a code request, as text.
- */
-namespace Ledger;
-
-internal static partial class BadgeDefaults
-{
-    internal static string Invoke(ICodeApi codeApi) => codeApi.Language;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the id of a field descriptor.
- */
-namespace Ledger;
-
-internal static partial class BlockHolder
-{
-    internal static global::BelteRia.Identity.ShortId Get(IFieldDescriptor field) => field.Id;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the measurements of a statistic.
- */
-namespace Ledger;
-
-internal static partial class BufferToken
-{
-    internal static void Apply(StatisticRecord record, global::System.Collections.Generic.IEnumerable<global::BelteRia.Bind.Interfaces.IMeasurement> measurements) => record.Measurements = measurements;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the company of a program record.
- */
-namespace Ledger;
-
-internal static partial class CellDefaults
-{
-    internal static void Invoke(ProgramRecord record, string company) => record.Company = company;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the record list of a fragment block.
- */
-namespace Ledger;
-
-internal static partial class ChangeSetView
-{
-    internal static System.Collections.Generic.List<IRecordHeader> Invoke(IFragmentSource source) => source.Instructions;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the collective of a column.
- */
-namespace Ledger;
-
-internal static partial class ChecksumTable
-{
-    internal static BelteRia.Reference.Collective Invoke(IColumnDefinition column) => column.Collective;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the formal name of a record envelope.
- */
-namespace Ledger;
-
-internal static partial class CodeHolder
-{
-    internal static string Invoke(IRecordEnvelope envelope) => envelope.Formal;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the key of a column.
- */
-namespace Ledger;
-
-internal static partial class CodecHolder
-{
-    internal static void Invoke(IColumnDefinition column, int key) => column.Key = key;
-}

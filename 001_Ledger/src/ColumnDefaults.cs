@@ -1,9 +1,0 @@
-/*
- * Call proxy; the node an inward link leads to (GraphLoader).
- */
-namespace Ledger;
-
-internal static partial class ColumnDefaults
-{
-    internal static IExtractorNode Invoke(InwardLink link) => link.Over;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; whether a bind path is inclusive.
- */
-namespace Ledger;
-
-internal static partial class ConnectionPool
-{
-    internal static bool Invoke(BindPath path) => path.AsWas;
-}

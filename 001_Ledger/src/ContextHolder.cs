@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the meta flag of a configuration entry.
- */
-namespace Ledger;
-
-internal static partial class ContextHolder
-{
-    internal static void Call(ConfigurationEntry entry, bool value) => entry.CsMeta = value;
-}

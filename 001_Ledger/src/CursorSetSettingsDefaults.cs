@@ -1,9 +1,0 @@
-/*
- * Call proxy; the address of an endpoint.
- */
-namespace Ledger;
-
-internal static partial class CursorSetSettingsDefaults
-{
-    internal static string Get(IEndpoint2 endpoint) => endpoint.Uri;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; makes an archive service the writer host's transaction depositor.
- */
-namespace Ledger;
-
-internal static partial class DeltaLog
-{
-    internal static void Call(IWriterHost host, IArchiveService archive) => host.TransactDepositor = archive;
-}

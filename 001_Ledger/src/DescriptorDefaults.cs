@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the cells of a row change.
- */
-namespace Ledger;
-
-internal static partial class DescriptorDefaults
-{
-    internal static void Invoke(IRowChange change, System.Collections.Generic.IEnumerable<IKeyValueEntry> cells) => change.Cells = cells;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the tag of a model tag.
- */
-namespace Ledger;
-
-internal static partial class EndpointDefaults
-{
-    internal static string Invoke(ITagValue2 tag) => tag.Tag;
-}

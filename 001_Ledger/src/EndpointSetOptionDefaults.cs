@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the ticks of a sync transaction.
- */
-namespace Ledger;
-
-internal static partial class EndpointSetOptionDefaults
-{
-    internal static long Call(ISyncTransaction transaction) => transaction.Ticks;
-}

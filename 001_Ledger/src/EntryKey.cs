@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the id (text) of a page.
- */
-namespace Ledger;
-
-internal static partial class EntryKey
-{
-    internal static string Get(IPageRecord page) => page.LinearId8;
-}

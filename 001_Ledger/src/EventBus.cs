@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the cardinality of an association.
- */
-namespace Ledger;
-
-internal static partial class EventBus
-{
-    internal static BelteRia.Reference.Cardinality Invoke(IAssociationRecord association) => association.Cardinality;
-}

@@ -1,0 +1,9 @@
+/*
+ * Call proxy; reads the extractors a feed keeps (its features' cursors).
+ */
+namespace Ledger;
+
+internal static partial class ExtractorNodeExtractors
+{
+    internal static System.Collections.Generic.ICollection<CursorBase> Get(IExtractorNode feed) => feed.Extractors;
+}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the primitive kind of a cursor.
- */
-namespace Ledger;
-
-internal static partial class FeedDefaults
-{
-    internal static BelteRia.Reference.Primitive GetPrimitive(ICursor cursor) => cursor.Widest;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; tells whether an entity is included.
- */
-namespace Ledger;
-
-internal static partial class FieldToken
-{
-    internal static bool Invoke(IModelEntity entity) => entity.Include;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the tags of an association.
- */
-namespace Ledger;
-
-internal static partial class FilterToken
-{
-    internal static System.Collections.Generic.IEnumerable<ITagValue> Invoke(IAssociationRecord association) => association.AssociateTags;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the formatted transaction id an incident was raised in, or null.
- */
-namespace Ledger;
-
-internal static partial class FlushQueue
-{
-    internal static string? Invoke(IncidentException incident) => incident.TransactionId;
-}

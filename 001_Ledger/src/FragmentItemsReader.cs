@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the record headers of a program element.
- */
-namespace Ledger;
-
-internal static partial class FragmentItemsReader
-{
-    internal static System.Collections.Generic.IEnumerable<IRecordHeader> Call(IProgramElement element) => element.Instructions;
-}

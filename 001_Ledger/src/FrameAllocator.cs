@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads a subject's fully qualified field variance.
- */
-namespace Ledger;
-
-internal static partial class FrameAllocator
-{
-    internal static IVariance Invoke(BelteRia.Protocol.Interfaces.ISubject subject, ToggleState qualified) => subject.FieldFqn(qualified);
-}

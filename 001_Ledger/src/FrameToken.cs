@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads when a sync session last synced, in ticks.
- */
-namespace Ledger;
-
-internal static partial class FrameToken
-{
-    internal static long Call(ISyncSession session) => session.Synced;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the write path of an archive service.
- */
-namespace Ledger;
-
-internal static partial class FreeList
-{
-    internal static string Get(IArchiveService archive) => archive.WritePath;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the primary (root) field of a feed (GraphLoader).
- */
-namespace Ledger;
-
-internal static partial class GraphToken
-{
-    internal static void Invoke(IExtractorNode feed, IContractNode primary) => feed.Primary = primary;
-}

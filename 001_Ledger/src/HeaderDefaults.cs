@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the account of a program reference.
- */
-namespace Ledger;
-
-internal static partial class HeaderDefaults
-{
-    internal static IAccountRecord? Get(IProgramRef program) => program.Account;
-}

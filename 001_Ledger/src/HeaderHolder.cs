@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the trigger id of a trigger reference.
- */
-namespace Ledger;
-
-internal static partial class HeaderHolder
-{
-    internal static void Invoke(TriggerReference reference, string triggerId) => reference.TriggerId = triggerId;
-}

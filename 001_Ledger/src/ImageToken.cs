@@ -1,9 +1,0 @@
-/*
- * Call proxy; the transaction a code request is built from.
- */
-namespace Ledger;
-
-internal static partial class ImageToken
-{
-    internal static global::BelteRia.Identity.ShortId Invoke(ICodeApi codeApi) => codeApi.TransactionId;
-}

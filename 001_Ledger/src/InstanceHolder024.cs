@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the key (object code) of a cell.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder024
-{
-    internal static int Invoke(IKeyValueEntry entry) => entry.Key;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the alias of a bootstrap configuration.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder03
-{
-    internal static void Call(BootstrapConfig config, string value) => config.Alias = value;
-}

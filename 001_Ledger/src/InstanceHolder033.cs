@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the title of a bootstrap configuration.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder033
-{
-    internal static void Call(BootstrapConfig config, string value) => config.Title = value;
-}

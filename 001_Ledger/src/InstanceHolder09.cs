@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets Value of a ModelTag from its constructor.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder09
-{
-    internal static void Invoke(ModelTag target, string value) => target.Value = value;
-}

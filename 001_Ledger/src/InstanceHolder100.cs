@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the wait flag of a configuration entry.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder100
-{
-    internal static void Call(ConfigurationEntry entry, bool value) => entry.Wait = value;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the entities of a program record.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder103
-{
-    internal static System.Collections.Generic.IEnumerable<IModelEntity> Invoke(ProgramRecord record) => record.Entities;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the program id of a binder.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder114
-{
-    internal static global::BelteRia.Identity.ShortId Invoke(IProgramBinder binder) => binder.ProgramId;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; gives the unwrapped form of a subject part.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder123
-{
-    internal static string Invoke(IComparableSubject part) => part.Subject;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the program id of a statistic.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder15
-{
-    internal static void Apply(StatisticRecord record, string programId) => record.ProgramId = programId;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; orders a catalog entry against another.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder182
-{
-    internal static int Invoke(Entrant entrant, IProgramCatalog other) => entrant.CompareTo(other);
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the children of a depth node.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder243
-{
-    internal static System.Collections.Generic.ICollection<ITreeNode> Invoke(DepthNode node) => node.Dense;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the revision id of a continuum request.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder303
-{
-    internal static string Invoke(BelteRia.Acid.Interfaces.IContinuumApi endpoint) => endpoint.RevisionId;
-}

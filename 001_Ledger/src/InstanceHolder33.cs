@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the field of an association.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder33
-{
-    internal static void Invoke(Association association, string field) => association.Field = field;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the account records of a bootstrap configuration.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder35
-{
-    internal static void Call(BootstrapConfig config, System.Collections.Generic.IEnumerable<IAccountRecord> value) => config.Locations = value;
-}

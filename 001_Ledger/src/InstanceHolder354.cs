@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the description of a bootstrap configuration.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder354
-{
-    internal static void Call(BootstrapConfig config, string value) => config.Dictionary = value;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the continuum of a statistics group.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder362
-{
-    internal static void Apply(StatisticsGroup group, global::BelteRia.Acid.Interfaces.IContinuum continuum) => group.Continuum = continuum;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the primitive kind of a column.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder39
-{
-    internal static BelteRia.Reference.Primitive PrimitiveOf(ColumnDescriptor column) => column.Primitive;
-}

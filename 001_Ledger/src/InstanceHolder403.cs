@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the trigger id of an incident.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder403
-{
-    internal static global::BelteRia.Identity.ShortId Invoke(IncidentException incident) => incident.TriggerId;
-}

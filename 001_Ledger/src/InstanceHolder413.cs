@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the continuum of a block.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder413
-{
-    internal static void Invoke(Block block, BelteRia.Acid.Interfaces.IContinuum continuum) => block.Continuum = continuum;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets Friendly of a Numerator from its constructor.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder42
-{
-    internal static void Invoke(Numerator target, string value) => target.Friendly = value;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the tag of a program tag.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder423
-{
-    internal static void Invoke(ProgramTag programTag, string tag) => programTag.Tag = tag;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the realm id of a realm location.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder434
-{
-    internal static string Get(IRealmLocation location) => location.RealmId;
-}

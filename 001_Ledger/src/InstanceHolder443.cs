@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the bytes of a file entry.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder443
-{
-    internal static void Assign(IFileContent file, byte[] data) => file.Data = data;
-}

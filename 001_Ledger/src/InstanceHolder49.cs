@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads whether a column is skipped.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder49
-{
-    internal static bool Invoke(ColumnMetadata column) => column.Skip;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the value of a program tag.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder493
-{
-    internal static string Invoke(IKeyValue pair) => pair.Value;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the port of a ping request.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder503
-{
-    internal static ushort Invoke(PingApi ping) => ping.Port;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the name of a page.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder562
-{
-    internal static string Get(IPageRecord page) => page.Name;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the content flag of a configuration entry.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder58
-{
-    internal static void Call(ConfigurationEntry entry, bool value) => entry.CsContent = value;
-}

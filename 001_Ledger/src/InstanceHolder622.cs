@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the title of a trigger rule.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder622
-{
-    internal static void Invoke(TriggerRule rule, string title) => rule.Title = title;
-}

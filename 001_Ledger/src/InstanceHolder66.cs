@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the letter of a depth node.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder66
-{
-    internal static char Invoke(DepthNode node) => node.Letter;
-}

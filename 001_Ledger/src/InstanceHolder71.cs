@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the program id of a program record.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder71
-{
-    internal static void Invoke(ProgramRecord record, string programId) => record.ProgramId = programId;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the comparison of a filter.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder75
-{
-    internal static BelteRia.Reference.Equate Invoke(BelteRia.Bind.Interfaces.IFilter filter) => filter.Equate;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the program tags of a record envelope.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder77
-{
-    internal static System.Collections.Generic.IEnumerable<IKeyValue> Invoke(IRecordEnvelope envelope) => envelope.ProgramTags;
-}

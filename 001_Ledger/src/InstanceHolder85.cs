@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the program tags of a program record.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder85
-{
-    internal static void Invoke(ProgramRecord record, System.Collections.Generic.IEnumerable<IKeyValue> programTags) => record.ProgramTags = programTags;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; releases the next queued transaction scope.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder90
-{
-    internal static void Invoke(ITransactionScope scope) => scope.Release();
-}

@@ -1,0 +1,9 @@
+/*
+ * Call proxy; reads the program key of an instruction block.
+ */
+namespace Ledger;
+
+internal static partial class InstructionBlockProgramKey
+{
+    internal static long Invoke(InstructionBlock block) => block.ProgramKey;
+}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the listen settings of a bootstrap configuration.
- */
-namespace Ledger;
-
-internal static partial class InternalHolder16
-{
-    internal static void Call(BootstrapConfig config, ICertificateSettings? value) => config.Listen = value;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the latency (interval) of a sync session.
- */
-namespace Ledger;
-
-internal static partial class IntervalDefaults
-{
-    internal static long Call(ISyncSession session) => session.Latency;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the program key of a mount record.
- */
-namespace Ledger;
-
-internal static partial class KeyAccessor
-{
-    internal static string Get(IMountRecord record) => record.ProgramId;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the appliance key a mount record links its program to.
- */
-namespace Ledger;
-
-internal static partial class KeyReader
-{
-    internal static string Get(IMountRecord record) => record.ApplianceId;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads a subject's id.
- */
-namespace Ledger;
-
-internal static partial class LabelDefaults
-{
-    internal static string Invoke(BelteRia.Protocol.Interfaces.ISubject subject) => subject.SubjectId();
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the program id of an association.
- */
-namespace Ledger;
-
-internal static partial class LinkToken
-{
-    internal static string Invoke(IAssociationRecord association) => association.ProgramId;
-}

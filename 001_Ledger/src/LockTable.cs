@@ -1,9 +1,0 @@
-/*
- * Call proxy; the optional certificate of an endpoint; one selects https.
- */
-namespace Ledger;
-
-internal static partial class LockTable
-{
-    internal static string? Get(IEndpoint endpoint) => endpoint.Certificate;
-}

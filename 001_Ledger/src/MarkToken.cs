@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the deposits of a block.
- */
-namespace Ledger;
-
-internal static partial class MarkToken
-{
-    internal static void Invoke(Block block, System.Collections.Generic.IEnumerable<Deposit> deposits) => block.Deposits = deposits;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the record headers (instructions) of an instruction block.
- */
-namespace Ledger;
-
-internal static partial class ModuleMarkerAK
-{
-    internal static System.Collections.Generic.IEnumerable<IRecordHeader> Invoke(InstructionBlock block) => block.Instructions;
-}

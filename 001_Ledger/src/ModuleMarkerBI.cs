@@ -1,9 +1,0 @@
-/*
- * Call proxy; whether a graph node is the principal one.
- */
-namespace Ledger;
-
-internal static partial class ModuleMarkerBI
-{
-    internal static bool Invoke(IGraphNode node) => node.Principal;
-}

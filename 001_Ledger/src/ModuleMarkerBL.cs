@@ -1,9 +1,0 @@
-/*
- * Call proxy; gives the comparison form of a subject part.
- */
-namespace Ledger;
-
-internal static partial class ModuleMarkerBL
-{
-    internal static string Invoke(IComparableSubject part) => part.AsCompare();
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the program code (pcr) of an encoded record.
- */
-namespace Ledger;
-
-internal static partial class ModuleMarkerBY
-{
-    internal static int Invoke(IRecordBinary record) => record.Pcr;
-}

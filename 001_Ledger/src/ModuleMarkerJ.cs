@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the linear id (the id text) of a program element.
- */
-namespace Ledger;
-
-internal static partial class ModuleMarkerJ
-{
-    internal static string Call(IProgramElement element) => element.LinearId8;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the affiliate of an entity.
- */
-namespace Ledger;
-
-internal static partial class ModuleMarkerR
-{
-    internal static BelteRia.Reference.Affiliate Invoke(IModelEntity entity) => entity.Affiliate;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; orders a code bundle against a binder.
- */
-namespace Ledger;
-
-internal static partial class ModuleMarkerZ
-{
-    internal static int Call(CodeBundle bundle, IProgramBinder other) => bundle.CompareTo(other);
-}

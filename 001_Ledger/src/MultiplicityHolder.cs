@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the aggregate lock of an association.
- */
-namespace Ledger;
-
-internal static partial class MultiplicityHolder
-{
-    internal static BelteRia.Reference.AggLock Invoke(IAssociationRecord association) => association.AggLock;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the program id of a record envelope.
- */
-namespace Ledger;
-
-internal static partial class NameHolder
-{
-    internal static string Invoke(IRecordEnvelope envelope) => envelope.ProgramId;
-}

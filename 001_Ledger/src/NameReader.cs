@@ -1,9 +1,0 @@
-/*
- * Call proxy; the optional certificate of an endpoint.
- */
-namespace Ledger;
-
-internal static partial class NameReader
-{
-    internal static string? Get(IEndpoint2 endpoint) => endpoint.Certificate;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the culture of a configuration entry.
- */
-namespace Ledger;
-
-internal static partial class NoteToken
-{
-    internal static void Call(ConfigurationEntry entry, string value) => entry.Culture = value;
-}

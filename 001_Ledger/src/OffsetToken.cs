@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads a subject's ordinal.
- */
-namespace Ledger;
-
-internal static partial class OffsetToken
-{
-    internal static int Invoke(BelteRia.Protocol.Interfaces.ISubject subject) => subject.Ordinal;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; orders a program binding against another by their typed comparison (GraphSource.CompareTo).
- */
-namespace Ledger;
-
-internal static partial class OptionToken
-{
-    internal static int Compare(GraphSource binding, IProgramBinding other) => binding.CompareTo(other);
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; a field's primitive kind.
- */
-namespace Ledger;
-
-internal static partial class OrderIndex
-{
-    internal static BelteRia.Reference.Primitive Get(IFieldDescriptor4 field) => field.Primitive;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the cost limit of a latency.
- */
-namespace Ledger;
-
-internal static partial class PanDefaults
-{
-    internal static int Get(ILatency latency) => latency.Limit;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the incident id a PcrRecord carries.
- */
-namespace Ledger;
-
-internal static partial class PolicyHolder
-{
-    internal static void Ignite(PcrRecord record, string incidentId) => record.IncidentId = incidentId;
-}

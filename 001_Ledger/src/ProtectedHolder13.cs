@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the numeric precision of a column's base data.
- */
-namespace Ledger;
-
-internal static partial class ProtectedHolder13
-{
-    internal static int Invoke(IColumnInfo info) => info.NumericPrecision;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the location of a page.
- */
-namespace Ledger;
-
-internal static partial class ProtectedHolder21
-{
-    internal static string Get(IPageRecord page) => page.Location;
-}

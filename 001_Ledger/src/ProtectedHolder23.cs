@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the row changes of a resource source.
- */
-namespace Ledger;
-
-internal static partial class ProtectedHolder23
-{
-    internal static System.Collections.Generic.IEnumerable<IRowChange> Invoke(IResourceSource source) => source.Instances;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the revision id of an association.
- */
-namespace Ledger;
-
-internal static partial class ProtectedHolder25
-{
-    internal static string Invoke(IAssociationRecord association) => association.RevisionId;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the formal name of an entity.
- */
-namespace Ledger;
-
-internal static partial class ProtectedHolder31
-{
-    internal static string Invoke(IModelEntity entity) => entity.Formal;
-}

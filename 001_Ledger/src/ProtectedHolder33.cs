@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the address of a ping request.
- */
-namespace Ledger;
-
-internal static partial class ProtectedHolder33
-{
-    internal static string Invoke(PingApi ping) => ping.Uri;
-}

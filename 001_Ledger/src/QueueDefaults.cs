@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets when a sync session last synced, in ticks.
- */
-namespace Ledger;
-
-internal static partial class QueueDefaults
-{
-    internal static void Call(ISyncSession session, long ticks) => session.Synced = ticks;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the realm id of a bootstrap configuration.
- */
-namespace Ledger;
-
-internal static partial class QuotaHolder
-{
-    internal static void Call(BootstrapConfig config, string value) => config.RealmId = value;
-}

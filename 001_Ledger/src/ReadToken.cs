@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the address of connection settings.
- */
-namespace Ledger;
-
-internal static partial class ReadToken
-{
-    internal static void Invoke(ConnectionSettings settings, string uri) => settings.Uri = uri;
-}

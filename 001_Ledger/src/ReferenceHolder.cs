@@ -1,9 +1,0 @@
-/*
- * Call proxy; the upper bound of a quota record (GraphLoader).
- */
-namespace Ledger;
-
-internal static partial class ReferenceHolder
-{
-    internal static long Invoke(IQuotaRecord record) => record.Upper;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the protocol of a record envelope.
- */
-namespace Ledger;
-
-internal static partial class ReleaseToken
-{
-    internal static byte Invoke(IRecordEnvelope envelope) => envelope.Protocol;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; orders a program element against an element.
- */
-namespace Ledger;
-
-internal static partial class ResultHolder
-{
-    internal static int Invoke(ProgramElement element, IElement other) => element.CompareTo(other);
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the ordinal of a graph node, which its feed carries (GraphLoader).
- */
-namespace Ledger;
-
-internal static partial class RevisionHolder
-{
-    internal static int Invoke(IGraphNode node) => node.Ordinal;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the limitation tier of a latency.
- */
-namespace Ledger;
-
-internal static partial class RouteSetDefaults
-{
-    internal static BelteRia.Reference.Limitation Get(ILatency latency) => latency.Limitation;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the writer host's relay service (its schema cache).
- */
-namespace Ledger;
-
-internal static partial class RouterHolder
-{
-    internal static IRelayService Call(IWriterHost host) => host.SchemaCache;
-}

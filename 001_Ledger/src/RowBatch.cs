@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the sync key of a sync session.
- */
-namespace Ledger;
-
-internal static partial class RowBatch
-{
-    internal static long Call(ISyncSession session) => session.SyncKey;
-}

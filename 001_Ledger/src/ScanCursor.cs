@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the host entity of an association.
- */
-namespace Ledger;
-
-internal static partial class ScanCursor
-{
-    internal static IModelEntity Invoke(IAssociationRecord association) => association.HostEntity;
-}

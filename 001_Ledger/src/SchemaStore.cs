@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the scope of a configuration entry.
- */
-namespace Ledger;
-
-internal static partial class SchemaStore
-{
-    internal static void Call(ConfigurationEntry entry, LevelKind value) => entry.Scope = value;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy that tells whether a compared subject keeps its case.
- */
-namespace Ledger;
-
-internal static class SensitivityCheck
-{
-    internal static bool Invoke(IComparableSubject subject) => subject.Sensitive;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the latest revision the ledger tracks for a program key, or null.
- */
-namespace Ledger;
-
-internal static partial class ShardMap
-{
-    internal static ITransactionRecord? Invoke(ILedger ledger, long programKey) => ledger.Track(programKey);
-}

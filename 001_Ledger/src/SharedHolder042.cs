@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the program record id (pcr) of a ping request.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder042
-{
-    internal static int Invoke(PingApi ping) => ping.Pcr;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the memory partition of an execution settings entry.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder09
-{
-    internal static IPartitionInfo2 Get(IExecutionSettings settings) => settings.Memory;
-}

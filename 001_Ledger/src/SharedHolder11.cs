@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the donor column of a column pair.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder11
-{
-    internal static void Call(IPeerInfo peer, IColumnDefinition column) => peer.DonorAttribute = column;
-}

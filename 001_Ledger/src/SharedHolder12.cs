@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the value of an element tag.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder12
-{
-    internal static string Invoke(ITagPair tag) => tag.Value;
-}

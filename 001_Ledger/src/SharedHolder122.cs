@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the extractors a feed keeps (its features' cursors).
- */
-namespace Ledger;
-
-internal static partial class SharedHolder122
-{
-    internal static System.Collections.Generic.ICollection<CursorBase> Get(IExtractorNode feed) => feed.Extractors;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the kind of a program reference.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder14
-{
-    internal static FlagKind Get(IProgramRef program) => program.Kind;
-}

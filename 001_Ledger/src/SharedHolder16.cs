@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the linear id of a transaction definition.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder16
-{
-    internal static string Call(ITransactionDefinition transaction) => transaction.LinearId8;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the ordinal of a field descriptor.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder162
-{
-    internal static int Get(IFieldDescriptor2 feature) => feature.Ordinal;
-}

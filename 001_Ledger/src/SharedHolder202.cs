@@ -1,9 +1,0 @@
-/*
- * Call proxy; opens an append writer for an appliance key on the writer host.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder202
-{
-    internal static IDependencyNode Call(IWriterHost host, long applianceKey) => host.CreateAppendWriter(applianceKey);
-}

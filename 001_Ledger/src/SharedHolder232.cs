@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the donor entity of an association.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder232
-{
-    internal static void Call(IAssociationRecord association, IModelEntity entity) => association.DonorEntity = entity;
-}

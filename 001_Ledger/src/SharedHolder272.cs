@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the element key of an instruction block.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder272
-{
-    internal static long Invoke(InstructionBlock block) => block.ElementKey;
-}

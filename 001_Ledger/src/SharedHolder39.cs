@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads how a memory partition is mounted.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder39
-{
-    internal static ArityKind Get(IPartitionInfo2 partition) => partition.Mounting;
-}

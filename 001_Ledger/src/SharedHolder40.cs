@@ -1,9 +1,0 @@
-/*
- * Call proxy; the bytes of an encoded record.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder40
-{
-    internal static byte[] Invoke(IRecordBinary record) => record.Binary;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the program (denomination) a deposit goes to.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder402
-{
-    internal static long Invoke(Deposit deposit) => deposit.Denomination;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the trigger id of a trigger message.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder412
-{
-    internal static string Apply(ITriggerMessage trigger) => trigger.TriggerId;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the linear id of a model tag.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder43
-{
-    internal static string Invoke(ITagValue2 tag) => tag.LinearId8;
-}

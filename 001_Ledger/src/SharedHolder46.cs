@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the tag of an association tag.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder46
-{
-    internal static string Invoke(ITagValue tag) => tag.Tag;
-}

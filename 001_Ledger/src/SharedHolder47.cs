@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the tag of an element tag.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder47
-{
-    internal static string Invoke(ITagPair tag) => tag.Tag;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the numeric scale of a column's base data.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder48
-{
-    internal static int Invoke(IColumnInfo info) => info.NumericScale;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the cells of a row change.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder51
-{
-    internal static System.Collections.Generic.IEnumerable<IKeyValueEntry> Invoke(IRowChange change) => change.Cells;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the host column of a column pair.
- */
-namespace Ledger;
-
-internal static partial class SharedHolder512
-{
-    internal static void Call(IPeerInfo peer, IColumnDefinition column) => peer.HostAttribute = column;
-}

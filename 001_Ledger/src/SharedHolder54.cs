@@ -1,9 +1,0 @@
-/*
- * Call proxy; the ordinal of a field descriptor (GraphLoader).
- */
-namespace Ledger;
-
-internal static partial class SharedHolder54
-{
-    internal static int Invoke(IFieldDescriptor field) => field.Ordinal;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the bytes of a byte payload.
- */
-namespace Ledger;
-
-internal static partial class SidebarDefaults
-{
-    internal static byte[] Apply(IBinaryPayload payload) => payload.Binary;
-}

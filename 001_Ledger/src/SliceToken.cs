@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the name of a file entry.
- */
-namespace Ledger;
-
-internal static partial class SliceToken
-{
-    internal static void Assign(IFileContent file, string name) => file.FileName = name;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the alias of a program record.
- */
-namespace Ledger;
-
-internal static partial class SlotTable
-{
-    internal static void Invoke(ProgramRecord record, string alias) => record.Alias = alias;
-}

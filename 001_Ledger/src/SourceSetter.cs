@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the host entity of an association.
- */
-namespace Ledger;
-
-internal static partial class SourceSetter
-{
-    internal static void Call(IAssociationRecord association, IModelEntity entity) => association.HostEntity = entity;
-}

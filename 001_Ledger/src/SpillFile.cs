@@ -1,9 +1,0 @@
-/*
- * Call proxy; the port of an endpoint.
- */
-namespace Ledger;
-
-internal static partial class SpillFile
-{
-    internal static ushort Get(IEndpoint2 endpoint) => endpoint.Port;
-}

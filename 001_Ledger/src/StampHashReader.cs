@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the limitation kind of a time limit.
- */
-namespace Ledger;
-
-internal static partial class StampHashReader
-{
-    internal static BelteRia.Reference.Limitation Call(BelteRia.Acid.Interfaces.ITimeLimit timeLimit) => timeLimit.Limitation;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the stored bytes of a content key (the check sum a deposit carries).
- */
-namespace Ledger;
-
-internal static partial class StampReader
-{
-    internal static byte[] Apply(ZipKey key) => key.Zip;
-}

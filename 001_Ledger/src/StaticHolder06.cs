@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the statistics of a statistics group.
- */
-namespace Ledger;
-
-internal static partial class StaticHolder06
-{
-    internal static void Apply(StatisticsGroup group, global::System.Collections.Generic.IEnumerable<global::BelteRia.Bind.Interfaces.IStatistic> stats) => group.Stats = stats;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the fragments of a transition.
- */
-namespace Ledger;
-
-internal static partial class StaticHolder09
-{
-    internal static System.Collections.Generic.IEnumerable<IProgramElement> Call(ITransitionState transition) => transition.Fragments;
-}

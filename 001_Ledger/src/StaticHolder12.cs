@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the transaction id of a program record.
- */
-namespace Ledger;
-
-internal static partial class StaticHolder12
-{
-    internal static void Invoke(ProgramRecord record, string transactionId) => record.TransactionId = transactionId;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the principal (class) name of a document node.
- */
-namespace Ledger;
-
-internal static partial class StaticHolder23
-{
-    internal static string Invoke(IDocumentNode node) => node.Principal;
-}

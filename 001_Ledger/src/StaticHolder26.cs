@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the linear id of an attribute tag.
- */
-namespace Ledger;
-
-internal static partial class StaticHolder26
-{
-    internal static string Invoke(ITaggedValue tag) => tag.LinearId8;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the concrete type registered for an interface and contract code, or null.
- */
-namespace Ledger;
-
-internal static partial class StaticHolder32
-{
-    internal static System.Type? Get(ITypeRegistry registry, string? interfaceName, int pcr) => registry.Find(interfaceName, pcr);
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the element tags of an entity.
- */
-namespace Ledger;
-
-internal static partial class StaticHolder46
-{
-    internal static System.Collections.Generic.IEnumerable<ITagPair> Invoke(IModelEntity entity) => entity.ElementTags;
-}

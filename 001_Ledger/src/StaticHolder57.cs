@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the writes of a change set.
- */
-namespace Ledger;
-
-internal static partial class StaticHolder57
-{
-    internal static System.Collections.ObjectModel.Collection<BelteRia.Bind.Interfaces.IWrite> Invoke(ChangeSet changes) => changes.Writes;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the revision key of a sync transaction.
- */
-namespace Ledger;
-
-internal static partial class StaticHolder62
-{
-    internal static long Call(ISyncTransaction transaction) => transaction.RevisionKey;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the revision id of a program stamp.
- */
-namespace Ledger;
-
-internal static partial class StaticHolder67
-{
-    internal static void Invoke(ProgramStamp stamp, string revisionId) => stamp.RevisionId = revisionId;
-}

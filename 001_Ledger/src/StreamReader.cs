@@ -1,9 +1,0 @@
-/*
- * Call proxy; a field's collection kind (Absent for a single value or nested record).
- */
-namespace Ledger;
-
-internal static partial class StreamReader
-{
-    internal static BelteRia.Reference.Collective Get(IFieldDescriptor4 field) => field.Collective;
-}

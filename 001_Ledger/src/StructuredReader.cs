@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the field node of a field provider.
- */
-namespace Ledger;
-
-internal static partial class StructuredReader
-{
-    internal static IContractNode Invoke(IFieldProvider provider) => provider.Field;
-}

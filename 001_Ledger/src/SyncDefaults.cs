@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the cardinality of a column structure.
- */
-namespace Ledger;
-
-internal static partial class SyncDefaults
-{
-    internal static BelteRia.Reference.Cardinality Invoke(IColumnSpec structure) => structure.Cardinality;
-}

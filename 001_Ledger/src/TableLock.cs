@@ -1,9 +1,0 @@
-/*
- * Call proxy; a contract descriptor's name, for the details of a deserializer incident.
- */
-namespace Ledger;
-
-internal static partial class TableLock
-{
-    internal static string Get(IProgramDescriptor descriptor) => descriptor.Name;
-}

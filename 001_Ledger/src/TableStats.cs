@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the realm of a bootstrap configuration.
- */
-namespace Ledger;
-
-internal static partial class TableStats
-{
-    internal static void Call(BootstrapConfig config, string value) => config.Realm = value;
-}

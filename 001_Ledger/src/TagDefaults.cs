@@ -1,9 +1,0 @@
-/*
- * Call proxy; the flag a code request hands to the source writer.
- */
-namespace Ledger;
-
-internal static partial class TagDefaults
-{
-    internal static bool Invoke(ICodeApi codeApi) => codeApi.Forwarded;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; unlocks a sync session.
- */
-namespace Ledger;
-
-internal static partial class TagSetDefaults
-{
-    internal static void Call(ISyncSession session) => session.Unlock();
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the transaction key of a sync transaction.
- */
-namespace Ledger;
-
-internal static partial class TagSetSettingsDefaults
-{
-    internal static long Call(ISyncTransaction transaction) => transaction.TransactionKey;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the type registry of a codec.
- */
-namespace Ledger;
-
-internal static partial class TagToken
-{
-    internal static ITypeRegistry Call(IBinaryCodec codec) => codec.Instances;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the name of an account record, a ShortId as text.
- */
-namespace Ledger;
-
-internal static partial class ThemeDefaults
-{
-    internal static string Get(IAccountRecord account) => account.Name;
-}

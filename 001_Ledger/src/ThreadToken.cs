@@ -1,9 +1,0 @@
-/*
- * Call proxy; the transaction id of a document node, as text.
- */
-namespace Ledger;
-
-internal static partial class ThreadToken
-{
-    internal static string Invoke(IDocumentNode node) => node.TransactionId;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the meta flag of a program record.
- */
-namespace Ledger;
-
-internal static partial class TimerToken
-{
-    internal static void Invoke(ProgramRecord record, bool meta) => record.Meta = meta;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the formal name of a program record.
- */
-namespace Ledger;
-
-internal static partial class TimerWheel
-{
-    internal static void Invoke(ProgramRecord record, string formal) => record.Formal = formal;
-}

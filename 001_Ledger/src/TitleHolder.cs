@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the alias of a record envelope.
- */
-namespace Ledger;
-
-internal static partial class TitleHolder
-{
-    internal static string Invoke(IRecordEnvelope envelope) => envelope.Alias;
-}

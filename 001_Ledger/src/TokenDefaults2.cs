@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the donor entity of an association.
- */
-namespace Ledger;
-
-internal static partial class TokenDefaults2
-{
-    internal static IModelEntity Invoke(IAssociationRecord association) => association.DonorEntity;
-}

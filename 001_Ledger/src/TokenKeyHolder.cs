@@ -1,9 +1,0 @@
-/*
- * Call proxy; the values a filter compares against.
- */
-namespace Ledger;
-
-internal static partial class TokenKeyHolder
-{
-    internal static string[] Invoke(BelteRia.Bind.Interfaces.IFilter filter) => filter.Criteria;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the deletes of a change set.
- */
-namespace Ledger;
-
-internal static partial class TotalToken
-{
-    internal static System.Collections.ObjectModel.Collection<BelteRia.Bind.Interfaces.IDelete> Invoke(ChangeSet changes) => changes.Deletes;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads a subject's field variance.
- */
-namespace Ledger;
-
-internal static partial class TypeNameHolder
-{
-    internal static IVariance Invoke(BelteRia.Protocol.Interfaces.ISubject subject) => subject.Field();
-}

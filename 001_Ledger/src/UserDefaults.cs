@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the boot strap of a compressed boot strap.
- */
-namespace Ledger;
-
-internal static partial class UserDefaults
-{
-    internal static void Call(CompressedBootStrap config, BelteRia.Registry.Interfaces.IBootStrap bootStrap) => config.BootStrap = bootStrap;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the tag of a program tag.
- */
-namespace Ledger;
-
-internal static partial class ValueHolder
-{
-    internal static string Invoke(IKeyValue pair) => pair.Tag;
-}

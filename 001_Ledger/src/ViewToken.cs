@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets Formal of a Numerator from its constructor.
- */
-namespace Ledger;
-
-internal static partial class ViewToken
-{
-    internal static void Invoke(Numerator target, string value) => target.Formal = value;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the outer position of a bind path.
- */
-namespace Ledger;
-
-internal static partial class WindowToken
-{
-    internal static long Invoke(BindPath path) => path.Outer;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; sets the protocol of a program record.
- */
-namespace Ledger;
-
-internal static partial class WriteBuffer
-{
-    internal static void Invoke(ProgramRecord record, byte protocol) => record.Protocol = protocol;
-}
