@@ -172,8 +172,8 @@ namespace Ledger
 
         static ResourceDecoder()
         {
-            decryptBuffer = StreamDefaults.Null;
-            inflateBuffer = StreamDefaults.Null;
+            decryptBuffer = UnsetStream.Null;
+            inflateBuffer = UnsetStream.Null;
             decryptCapacity = 0x7fffffff;
             inflateCapacity = unchecked((int)0x80000000);
             decryptBuffer = new System.IO.MemoryStream(0);
@@ -195,7 +195,7 @@ namespace Ledger
 
         /// <summary>
         /// Reads the token from the assembly's full name as 16 hex digits. A missing token, or one
-        /// that starts with n or N, gives BytesDefaults.Null; any exception gives null.
+        /// that starts with n or N, gives UnsetBytes.Null; any exception gives null.
         /// </summary>
         private static byte[] GetPublicKeyToken(System.Reflection.Assembly a)
         {
@@ -207,10 +207,10 @@ namespace Ledger
                 {
                     e = b.IndexOf("publickeytoken=");
                 }
-                if (e < 0) return BytesDefaults.Null;
+                if (e < 0) return UnsetBytes.Null;
                 // 15 is the length of "PublicKeyToken=".
                 e += 15;
-                if (b[e] == 'n' || b[e] == 'N') return BytesDefaults.Null;
+                if (b[e] == 'n' || b[e] == 'N') return UnsetBytes.Null;
                 string k = b.Substring(e, 16);
                 long l = long.Parse(k, System.Globalization.NumberStyles.HexNumber);
                 byte[] m = System.BitConverter.GetBytes(l);
@@ -246,7 +246,7 @@ namespace Ledger
         {
             System.IO.Stream e = StreamCaster.ToStream(b);
             System.IO.Stream k = e;
-            System.IO.MemoryStream l = StreamDefaults.Null;
+            System.IO.MemoryStream l = UnsetStream.Null;
             // The loop runs for m = 1, 2, 3, skipping three bytes.
             for (int m = 1; m < 1 + 9 - 6; m++) e.ReadByte();
             ushort n = (ushort)e.ReadByte();
@@ -342,7 +342,7 @@ namespace Ledger
         {
             TriggerRuleTitleSetter.Invoke(this, a);
             DescriptionHolder.Invoke(this, b);
-            ModuleMarkerT.Invoke(this, e);
+            TriggerRulePatternSetter.Invoke(this, e);
             TriggerRuleTriggeredSetter.Invoke(this, k);
             readHash = l;
             linearId = m;

@@ -124,12 +124,12 @@ public sealed partial class ApiPipeline : IWriterHost
             var exceptions = new System.Collections.ObjectModel.Collection<IncidentException>();
             foreach (var transition in TransactionDefinitionTransitions.Apply(TransactionScopeTransaction.Apply(scope)))
             {
-                var exception = CounterHolder.Apply(TransitionErrors.Extract(transition));
+                var exception = TransitionBlockIncident.Apply(TransitionErrors.Extract(transition));
                 if (exception != null)
                     exceptions.Add(exception);
             }
 
-            var task_exception = ModelDefaults.Apply(ScopeErrors.Extract(TransactionScopeTransaction.Apply(scope)));
+            var task_exception = TransactionIncident.Apply(ScopeErrors.Extract(TransactionScopeTransaction.Apply(scope)));
             if (task_exception != null)
                 exceptions.Add(task_exception);
             // Failures while recording this aggregate incident, including a missing depositor, are
@@ -156,7 +156,7 @@ public sealed partial class ApiPipeline : IWriterHost
 
         // From here on, the scope is serialized whether it completed or was marked after a
         // failure: first the transaction, then its transitions grouped by key.
-        Transaction transaction = MarkerDefaults.Resolve(TransactionScopeTransaction.Apply(scope));
+        Transaction transaction = SerializableTransaction.Resolve(TransactionScopeTransaction.Apply(scope));
         var groups = PrefixTree.Resolve(TransactionDefinitionTransitions.Apply(TransactionScopeTransaction.Apply(scope)), EmbeddedData.ReadInt32(17492));
         // One shared empty array fills the two trailing parts of every merge.
         byte[] empty = System.Array.Empty<byte>();

@@ -154,7 +154,7 @@ namespace Ledger
                     new Block(
                         new ContinuumRevision(NameExtractor.Invoke(
                             TransactionDefinitionRevision.Invoke(current)),
-                            InstanceHolder86.Invoke(
+                            AcidityOf.Invoke(
                                 TransactionDefinitionRevision.Invoke(current)),
                             EmbeddedData.ReadInt32(17080),
                             "IDENTITY"),
@@ -419,7 +419,7 @@ namespace Ledger
         {
             var patchCodes = new Revision(
                 NameExtractor.Invoke(current),
-                InstanceHolder86.Invoke(current),
+                AcidityOf.Invoke(current),
                 DateTime.UtcNow, Clock.NextKey(),
                 EmbeddedData.ReadInt32(17176),
                 IdFormatter.Format(
@@ -429,7 +429,7 @@ namespace Ledger
             // Prime took from TransactionDefinitionIncidentId.
             var transaction =
                 new Transaction(
-                    InstanceHolder86.Invoke(current),
+                    AcidityOf.Invoke(current),
                     TimeLimitConverter.Convert(delta),
                     patchCodes,
                     new Collection<Block>(),

@@ -41,7 +41,7 @@ namespace Ledger{
       }
       else if(action==EmbeddedData.ReadInt32(14040)){
         buffer=HandleRegistryDump(InvokeApiBinary.Invoke(request), compress, cancellationToken);
-        status=StaticHolder33.Call();
+        status=RegistryDumpReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14044)){
         buffer=TrackDeserialize(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
@@ -49,11 +49,11 @@ namespace Ledger{
       }
       else if(action==EmbeddedData.ReadInt32(14048)){
         buffer=HandleCode(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
-        status=CropDefaults.Call();
+        status=CodePackageReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14056)){
         buffer=ProcessContinuum(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
-        status=NavigationDefaults.Call();
+        status=ContinuumReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14060)){
         buffer=ProcessRead(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
@@ -62,37 +62,37 @@ namespace Ledger{
       else if(action==EmbeddedData.ReadInt32(14064)){
         // Only this branch passes apiKey on, and no other handler receives the caller's key.
         buffer=BuildBundleBytes(InvokeApiBinary.Invoke(request), compress, apiKey, cancellationToken);
-        status=InstanceHolder474.Call();
+        status=ProfileReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14068)){
         buffer=ProcessDelete(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
-        status=MarkerHolder.Call();
+        status=SyncReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14072)){
         buffer=ProcessUpdate(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
-        status=UpdateDefaults.Call();
+        status=PushReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14084)){
         buffer=ProcessSnapshot(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
-        status=InstanceHolder352.Call();
+        status=PullReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14088)){
         buffer=HandlePing(InvokeApiBinary.Invoke(request), compress);
-        status=StaticHolder65.Call();
+        status=PingReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14092)){
         // This branch, ProcessWrite and ProcessQuery all report the GridDefaults status and take
         // no isMappedTrail flag.
         buffer=SerializeGraph(InvokeApiBinary.Invoke(request), compress, cancellationToken);
-        status=GridDefaults.Call();
+        status=GraphReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14096)){
         buffer=ProcessWrite(InvokeApiBinary.Invoke(request), compress, cancellationToken);
-        status=GridDefaults.Call();
+        status=GraphReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14100)){
         buffer=ProcessContinuumApi(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
-        status=ModuleMarkerAP.Call();
+        status=TransactionReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14108)){
         buffer=ProcessRemove(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
@@ -104,15 +104,15 @@ namespace Ledger{
       }
       else if(action==EmbeddedData.ReadInt32(14116)){
         buffer=ProcessQuery(InvokeApiBinary.Invoke(request), compress, cancellationToken);
-        status=GridDefaults.Call();
+        status=GraphReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14120)){
         buffer=ProcessTransaction(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
-        status=ModuleMarkerCG.Call();
+        status=TrackedRevisionReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14124)){
         buffer=HandleBegin(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
-        status=NavigationDefaults.Call();
+        status=ContinuumReplyStatus.Call();
       }
       else{
         // Any unmatched action lands here. The action is turned into text and stored in a
@@ -171,7 +171,7 @@ namespace Ledger{
         throw new IncidentException(IdentityFactory.Parse("0G0I9F2H"), Array.Empty<string>());
       }
       PingApi payload=pingInstance;
-      Pong pong=InstanceHolder204.Call(ClusterClientRealm.Call(this), IdFormatter.Parse(ClusterClientRealmId.Call(this)), DateTime.UtcNow.Ticks,
+      Pong pong=PongFactory.Call(ClusterClientRealm.Call(this), IdFormatter.Parse(ClusterClientRealmId.Call(this)), DateTime.UtcNow.Ticks,
         (Track)EmbeddedData.ReadInt32(14164), EmbeddedData.ReadInt32(14168), "IDENTITY");
       if(PingApiPcr.Invoke(payload)==0){
         return ClusterClientSerial.Call(this).Serialize<Pong>(pong, compress);
@@ -186,7 +186,7 @@ namespace Ledger{
       IArchiveService archive=GetBin(programId.Key);
       // The Pong is built again rather than changed, so its timestamp is taken a second time,
       // after the archive lookup.
-      pong=InstanceHolder204.Call(ClusterClientRealm.Call(this), IdFormatter.Parse(ClusterClientRealmId.Call(this)), DateTime.UtcNow.Ticks,
+      pong=PongFactory.Call(ClusterClientRealm.Call(this), IdFormatter.Parse(ClusterClientRealmId.Call(this)), DateTime.UtcNow.Ticks,
         TrackConverter.Invoke(archive), EmbeddedData.ReadInt32(14172), "IDENTITY");
       return ClusterClientSerial.Call(this).Serialize<Pong>(pong, compress);
     }
@@ -212,11 +212,11 @@ namespace Ledger{
       IStatistics statistics;
       foreach(BelteRia.Registry.Interfaces.IBootStrap bootstrap in BootProfileSetBootStraps.Invoke(registry)){
         byte[] bootstrapBytes=ClusterClientSerial.Call(this).Serialize<BootstrapConfig>(BootstrapConverter.Convert(bootstrap), (Compress)EmbeddedData.ReadInt32(14176));
-        writes.Add((IWrite)new WriteOperation(BootstrapSetTokens.Call(), bootstrapBytes, EmbeddedData.ReadInt32(14180), "IDENTITY"));
+        writes.Add((IWrite)new WriteOperation(BootStrapProgramCode.Call(), bootstrapBytes, EmbeddedData.ReadInt32(14180), "IDENTITY"));
       }
       foreach(BelteRia.Registry.Interfaces.IProfile profile in BootProfileSetProfiles.Invoke(registry)){
         byte[] profileBytes=ClusterClientSerial.Call(this).Serialize<StoredProfile>(ProfileConverter.Convert(profile), (Compress)EmbeddedData.ReadInt32(14184));
-        writes.Add((IWrite)new WriteOperation(ProbeSetTokens.Call(), profileBytes, EmbeddedData.ReadInt32(14188), "IDENTITY"));
+        writes.Add((IWrite)new WriteOperation(ProfileProgramCode.Call(), profileBytes, EmbeddedData.ReadInt32(14188), "IDENTITY"));
       }
       // One Write call sends the bootstraps and the profiles together in one batch instead of
       // calling once per item.

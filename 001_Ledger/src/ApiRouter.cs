@@ -224,7 +224,7 @@ public sealed partial class ApiRouter : IClusterClient
                     {
                         // Each checkpoint becomes a key carrying its transaction's identifier, so
                         // pulled keys can be matched back to their transactions below.
-                        keys.Add(new RevisionRecord(SyncTransactionRevisionKey.Call(transaction), CheckpointToken.Call(checkpoint), null, Array.Empty<byte>(), EmbeddedData.ReadInt32(13712), "IDENTITY"));
+                        keys.Add(new RevisionRecord(SyncTransactionRevisionKey.Call(transaction), CheckpointTransitionKey.Call(checkpoint), null, Array.Empty<byte>(), EmbeddedData.ReadInt32(13712), "IDENTITY"));
                     }
                 }
                 ZipKeyList keyList = new ZipKeyList(SyncSession2ProgramKey.Call(batch), keys, EmbeddedData.ReadInt32(13716), "IDENTITY");

@@ -36,7 +36,7 @@ public sealed class AssociationPair : IPeerPair, IComparable, IComparable<IPeerP
     {
         this.host = host;
         // Likewise, donor comes from a static member when only a forward name is given.
-        donor = CacheDefaults2.ce7f8f9bdebc18b9868960b4986ce20b5;
+        donor = AbsentTypeMetadata.ce7f8f9bdebc18b9868960b4986ce20b5;
         this.forward = forward;
     }
 

@@ -48,7 +48,7 @@ namespace Ledger
             _reference = EmbeddedData.ReadInt32(18084) != 0;
             _required = required;
             _relativity = relativity;
-            _fieldCache = CacheDefaults2.Default;
+            _fieldCache = AbsentTypeMetadata.Default;
             _collective = collective;
         }
         /// <summary>
@@ -79,7 +79,7 @@ namespace Ledger
             _required = required;
             _relativity = relativity;
             _fieldCache = fieldCache;
-            _associate = AssociateDefaults.Default;
+            _associate = AbsentAssociation.Default;
             _collective = collective;
         }
 

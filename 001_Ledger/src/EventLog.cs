@@ -14,8 +14,8 @@ public sealed partial class EventLog : BindingBase
     public EventLog()
     {
         EventLogAppend.Initialize(this, FirmwareEventSet.Initialize());
-        EventLogAppend.Initialize(this, InstanceHolder532.Initialize());
-        EventLogAppend.Initialize(this, SourceHolder.Initialize());
+        EventLogAppend.Initialize(this, TransactionLayoutContracts.Initialize());
+        EventLogAppend.Initialize(this, VolatileRecordContracts.Initialize());
         EventLogAppend.Initialize(this, BootServiceSet.Initialize());
     }
     public void Append(IEnumerable<IProgramDescriptor> contracts)

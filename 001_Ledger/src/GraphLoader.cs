@@ -87,7 +87,7 @@ public sealed partial class GraphLoader : IGraphProvider
 			// matches.
 			if(groups.Count==0)
 			{
-				records = new List<IQuotaRecord>(SignalHolder.Invoke(extractor).Filter(ProgramCatalog2Appliance.Invoke(ProgramEntryProgramCache.Invoke(DocumentIndexTemporalCache.Invoke(this.index))).Schedule(EmbeddedData.ReadInt32(9428), TransactionRecordCounter.Invoke(transaction), TransactionRecordCounter.Invoke(transaction), EmbeddedData.ReadInt32(9432)!=0)));
+				records = new List<IQuotaRecord>(FeedPrimaryField.Invoke(extractor).Filter(ProgramCatalog2Appliance.Invoke(ProgramEntryProgramCache.Invoke(DocumentIndexTemporalCache.Invoke(this.index))).Schedule(EmbeddedData.ReadInt32(9428), TransactionRecordCounter.Invoke(transaction), TransactionRecordCounter.Invoke(transaction), EmbeddedData.ReadInt32(9432)!=0)));
 				paging = GetPaging(ref records);
 			}
 			else
@@ -100,7 +100,7 @@ public sealed partial class GraphLoader : IGraphProvider
 					pair.Deconstruct(out IWhere filter, out Collection<InwardLink> links);
 					foreach(InwardLink link in links)
 					{
-						List<IQuotaRecord> matches = new List<IQuotaRecord>(BindSerializer.CollectMatches(BindSerializer.InwardRestrict((FilterLinkBase)link, ProgramCatalog2Appliance.Invoke(ProgramEntryProgramCache.Invoke(DocumentIndexTemporalCache.Invoke(this.index))).Schedule(EmbeddedData.ReadInt32(9440), TransactionRecordCounter.Invoke(transaction), TransactionRecordCounter.Invoke(transaction), this.inclusive)), TransactionRecordCounter.Invoke(transaction), this.inclusive, InwardLinkOver.Invoke(link), RestrictionDefaults.Default));
+						List<IQuotaRecord> matches = new List<IQuotaRecord>(BindSerializer.CollectMatches(BindSerializer.InwardRestrict((FilterLinkBase)link, ProgramCatalog2Appliance.Invoke(ProgramEntryProgramCache.Invoke(DocumentIndexTemporalCache.Invoke(this.index))).Schedule(EmbeddedData.ReadInt32(9440), TransactionRecordCounter.Invoke(transaction), TransactionRecordCounter.Invoke(transaction), this.inclusive)), TransactionRecordCounter.Invoke(transaction), this.inclusive, InwardLinkOver.Invoke(link), NoRootNode.Default));
 						// Matches that the record's own options reject are dropped before merging,
 						// so they can never reach the intersection.
 						matches = NodeFilter(matches);
@@ -215,7 +215,7 @@ public sealed partial class GraphLoader : IGraphProvider
 	{
 		IExtractorNode feed = BuildFlatFeed(node);
 		int count = EmbeddedData.ReadInt32(9512);
-		IWhere condition = WhereDefaults.Default;
+		IWhere condition = NoCondition.Default;
 		foreach(IPeerPair member in members)
 		{
 			condition = new WhereCondition(WhereUnion.Invoke(filter), IdFormatter.Format(NodeIdHolder.Invoke(node)), TypeMetadataFormal.Invoke(PeerPairHost.Invoke(member)), WhereEquate.Invoke(filter), WhereCriteria.Invoke(filter), EmbeddedData.ReadInt32(9516), "IDENTITY");
@@ -283,7 +283,7 @@ public sealed partial class GraphLoader : IGraphProvider
 				break;
 			}
 		}
-		if(ProtectedHolder05.Invoke(feed)==null)
+		if(FeedPrimary.Invoke(feed)==null)
 		{
 			ShortId code = IdentityFactory.Create("K9A1JHL6");
 			string[] details = new string[EmbeddedData.ReadInt32(9556)];

@@ -56,7 +56,7 @@ namespace Ledger
         public ITransactionScope?
         Execute(IProgramStore store, ITransitionState transition, CancellationToken cancellationToken)
         {
-            Acidity acidity = InstanceHolder86.Invoke(TransitionStateContinuum.Invoke(transition));
+            Acidity acidity = AcidityOf.Invoke(TransitionStateContinuum.Invoke(transition));
             // One acidity value is accepted at once; any other must match one of the three values
             // checked next.
             if (acidity != (Acidity)EmbeddedData.ReadInt32(14952))

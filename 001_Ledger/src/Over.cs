@@ -50,7 +50,7 @@ namespace Ledger
        
         /// <summary>
         /// Filter-based form. The caller supplies both flags directly, and the token falls back to
-        /// WhereTokens.Empty.
+        /// NoWhereToken.Empty.
         /// </summary>
         internal InwardLink(IExtractorNode over, Collection<IAccessRecord> filters, bool circular, bool modelledAsWas)
         {
@@ -61,7 +61,7 @@ namespace Ledger
             // A null filter collection is refused here, unlike in OutwardLink, so Filters on an
             // inward link is never null.
             _filters = filters ?? throw new Exception("Inward expects Collection<IFiltration>");
-            _token = WhereTokens.Empty;
+            _token = NoWhereToken.Empty;
             _circular = circular;
             _modelledAsWas = modelledAsWas;
         }

@@ -152,13 +152,13 @@ namespace Ledger
             }
             // TransactionDefinitionRevision.Call(transaction) runs again for each of the six arguments instead
             // of once.
-            Revision program = new Revision(NameExtractor.Call(TransactionDefinitionRevision.Call(transaction)), InstanceHolder86.Call(TransactionDefinitionRevision.Call(transaction)), TransactionRecordConsensusTime.Call(TransactionDefinitionRevision.Call(transaction)), TransactionRecordCounter.Call(TransactionDefinitionRevision.Call(transaction)), EmbeddedData.ReadInt32(40084), TransactionRecordLinearId8.Call(TransactionDefinitionRevision.Call(transaction)));
+            Revision program = new Revision(NameExtractor.Call(TransactionDefinitionRevision.Call(transaction)), AcidityOf.Call(TransactionDefinitionRevision.Call(transaction)), TransactionRecordConsensusTime.Call(TransactionDefinitionRevision.Call(transaction)), TransactionRecordCounter.Call(TransactionDefinitionRevision.Call(transaction)), EmbeddedData.ReadInt32(40084), TransactionRecordLinearId8.Call(TransactionDefinitionRevision.Call(transaction)));
             // The time limit is rebuilt as a TimeLimitRule from two reads of
             // TransactionRootReader's result, with the linear id fixed to "IDENTITY".
             return new Transaction(TransactionDefinitionAcidity.Call(transaction), new TimeLimitRule(TimeLimitLimit.Call(TransactionRootReader.Call(transaction)), TimeLimitLimitation.Call(TransactionRootReader.Call(transaction)), EmbeddedData.ReadInt32(40088), "IDENTITY"), program, transitions, TransactionDefinitionIncidentId.Call(transaction), EmbeddedData.ReadInt32(40092), TransactionDefinitionLinearId8.Call(transaction));
         }
         /// <summary>
-        /// Merges the pairs that MarkerToken.Invoke yields for each transition into one dictionary.
+        /// Merges the pairs that TransitionFragments.Invoke yields for each transition into one dictionary.
         /// Empty input gives an empty dictionary.
         /// </summary>
         public static IDictionary<Int64, Collection<IProgramElement>> Frag(IEnumerable<ITransitionState> transitions, Int32 cap)
@@ -166,7 +166,7 @@ namespace Ledger
             Dictionary<Int64, Collection<IProgramElement>> dict = new Dictionary<Int64, Collection<IProgramElement>>();
             foreach (ITransitionState transition in transitions)
             {
-                foreach ((Int64 key, Collection<IProgramElement> chunks) in MarkerToken.Invoke(TransitionStateFragments.Call(transition), cap))
+                foreach ((Int64 key, Collection<IProgramElement> chunks) in TransitionFragments.Invoke(TransitionStateFragments.Call(transition), cap))
                 {
                     // Dictionary.Add throws ArgumentException if two pairs share a key, even when
                     // they come from different transitions. Nothing is merged.

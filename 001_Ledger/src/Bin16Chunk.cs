@@ -1,0 +1,14 @@
+/*
+ * Table value of LookupTables (IChunkReader); a bin16 (length in two big-endian bytes): its header and its bytes.
+ */
+namespace Ledger;
+
+internal sealed partial class Bin16Chunk : IChunkReader
+{
+    internal static readonly Bin16Chunk Value = new();
+
+    public int ReadNext(byte[] buffer, int offset)
+    {
+        return 3 + BigEndian.ReadUInt16(buffer, offset + 1);
+    }
+}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; reads the transition key of a checkpoint.
- */
-namespace Ledger;
-
-internal static partial class CheckpointToken
-{
-    internal static long Call(ITransitionCheckpoint checkpoint) => checkpoint.TransitionKey;
-}

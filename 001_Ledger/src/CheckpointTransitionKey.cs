@@ -1,0 +1,9 @@
+/*
+ * Call proxy; reads the transition key of a checkpoint.
+ */
+namespace Ledger;
+
+internal static partial class CheckpointTransitionKey
+{
+    internal static long Call(ITransitionCheckpoint checkpoint) => checkpoint.TransitionKey;
+}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the incident a transition block failed with, or null.
- */
-namespace Ledger;
-
-internal static partial class CounterHolder
-{
-    internal static IncidentException? Apply(Block? block) => block?.Ex;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the status of a code package reply.
- */
-namespace Ledger;
-
-internal static partial class CropDefaults
-{
-    internal static int Call() => StatusCode.OK.Value;
-}

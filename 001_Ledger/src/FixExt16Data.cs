@@ -1,0 +1,20 @@
+/*
+ * Table value of LookupTables (IBinaryReader); reads a fixext16: type code and data.
+ */
+using System;
+
+namespace Ledger;
+
+internal sealed partial class FixExt16Data : IBinaryReader
+{
+    internal static readonly FixExt16Data Value = new();
+
+    public BinaryValue Read(byte[] buffer, int offset, out int length)
+    {
+        var size = 16;
+        var data = new byte[size];
+        Buffer.BlockCopy(buffer, offset + 2, data, 0, size);
+        length = 2 + data.Length;
+        return new BinaryValue((sbyte)buffer[offset + 1], data);
+    }
+}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the status of a pull (snapshot) reply.
- */
-namespace Ledger;
-
-internal static partial class InstanceHolder352
-{
-    internal static int Call() => StatusCode.OK.Value;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the serializable transaction built from a definition (Transaction.Txn).
- */
-namespace Ledger;
-
-internal static partial class MarkerDefaults
-{
-    internal static Transaction Resolve(ITransactionDefinition transaction) => Transaction.Txn(transaction);
-}

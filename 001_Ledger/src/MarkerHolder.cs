@@ -1,9 +1,0 @@
-/*
- * Call proxy; the status of a sync reply.
- */
-namespace Ledger;
-
-internal static partial class MarkerHolder
-{
-    internal static int Call() => StatusCode.OK.Value;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the incident a transaction failed with, or null.
- */
-namespace Ledger;
-
-internal static partial class ModelDefaults
-{
-    internal static IncidentException? Apply(Transaction? transaction) => transaction?.Ex;
-}

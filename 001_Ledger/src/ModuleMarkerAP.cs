@@ -1,9 +1,0 @@
-/*
- * Call proxy; the status of a transaction (continuum API) reply.
- */
-namespace Ledger;
-
-internal static partial class ModuleMarkerAP
-{
-    internal static int Call() => StatusCode.OK.Value;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the status of a tracked revision reply.
- */
-namespace Ledger;
-
-internal static partial class ModuleMarkerCG
-{
-    internal static int Call() => StatusCode.OK.Value;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the status of a reply that opened or joined a continuum.
- */
-namespace Ledger;
-
-internal static partial class NavigationDefaults
-{
-    internal static int Call() => StatusCode.CREATED.Value;
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the program code ApiRouter writes a registry's profiles under.
- */
-namespace Ledger;
-
-internal static partial class ProbeSetTokens
-{
-    internal static int Call() => ProgramIds.Profile;
-}

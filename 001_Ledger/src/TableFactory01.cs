@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IChunkReaderEx readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory01
-{
-    internal static IChunkReaderEx[] Create(int size) => new IChunkReaderEx[size];
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IUIntReader readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory02
-{
-    internal static IUIntReader[] Create(int size) => new IUIntReader[size];
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of LookupEntry04 readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory04
-{
-    internal static LookupEntry04[] Create(int size) => new LookupEntry04[size];
-}

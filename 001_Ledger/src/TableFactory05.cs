@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IBlockTransform readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory05
-{
-    internal static IBlockTransform[] Create(int size) => new IBlockTransform[size];
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IBufferReader readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory06
-{
-    internal static IBufferReader[] Create(int size) => new IBufferReader[size];
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IByteDecoder readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory07
-{
-    internal static IByteDecoder[] Create(int size) => new IByteDecoder[size];
-}

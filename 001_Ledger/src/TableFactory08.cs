@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IFloatReader readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory08
-{
-    internal static IFloatReader[] Create(int size) => new IFloatReader[size];
-}

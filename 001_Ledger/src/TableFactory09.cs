@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IDoubleReader readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory09
-{
-    internal static IDoubleReader[] Create(int size) => new IDoubleReader[size];
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of LookupEntry10 readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory10
-{
-    internal static LookupEntry10[] Create(int size) => new LookupEntry10[size];
-}

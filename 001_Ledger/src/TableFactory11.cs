@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IIntReader readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory11
-{
-    internal static IIntReader[] Create(int size) => new IIntReader[size];
-}

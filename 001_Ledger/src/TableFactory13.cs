@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IUShortReader readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory13
-{
-    internal static IUShortReader[] Create(int size) => new IUShortReader[size];
-}

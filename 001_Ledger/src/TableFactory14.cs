@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of LookupEntry14 readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory14
-{
-    internal static LookupEntry14[] Create(int size) => new LookupEntry14[size];
-}

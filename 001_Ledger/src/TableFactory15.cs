@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IHashCalculator readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory15
-{
-    internal static IHashCalculator[] Create(int size) => new IHashCalculator[size];
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IStringReader readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory16
-{
-    internal static IStringReader[] Create(int size) => new IStringReader[size];
-}

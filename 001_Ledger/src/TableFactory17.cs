@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of ISegmentTransform readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory17
-{
-    internal static ISegmentTransform[] Create(int size) => new ISegmentTransform[size];
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IBinaryReader readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory18
-{
-    internal static IBinaryReader[] Create(int size) => new IBinaryReader[size];
-}

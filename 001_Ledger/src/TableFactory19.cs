@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IDecoder readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory19
-{
-    internal static IDecoder[] Create(int size) => new IDecoder[size];
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of ITimestampReader readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory20
-{
-    internal static ITimestampReader[] Create(int size) => new ITimestampReader[size];
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; creates LookupTables' table of IChunkReader readers, one slot per format code.
- */
-namespace Ledger;
-
-internal static partial class TableFactory21
-{
-    internal static IChunkReader[] Create(int size) => new IChunkReader[size];
-}

@@ -1,9 +1,0 @@
-/*
- * Call proxy; the status of a push reply.
- */
-namespace Ledger;
-
-internal static partial class UpdateDefaults
-{
-    internal static int Call() => StatusCode.OK.Value;
-}

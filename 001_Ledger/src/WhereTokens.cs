@@ -1,9 +1,0 @@
-/*
- * Call proxy; the where token of a link built from filters: none.
- */
-namespace Ledger;
-
-internal static partial class WhereTokens
-{
-    internal static readonly BelteRia.Bind.Interfaces.IWhere Empty = null;
-}
