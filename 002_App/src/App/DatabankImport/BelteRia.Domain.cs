@@ -90,7 +90,7 @@ namespace App.DatabankImport
             // The early exit is driven by the same collection the method adds the model to at its
             // end, so a repeat import of an item that already holds a model never touches the
             // server.
-            if (InstanceHolder25.Invoke(mapped).Count != 0)
+            if (MappedModelsOf.Invoke(mapped).Count != 0)
                 return PayloadReader.ReadInt32(1064) != 0;
             // Fails before any network work when the data source is empty or whitespace. A generic
             // Exception is thrown, not an argument exception.
@@ -100,9 +100,9 @@ namespace App.DatabankImport
             try
             {
                 connection.Open(token);
-                // The database is looked up by the name that InstanceHolder37 yields for the
+                // The database is looked up by the name that MappedDatabaseOf yields for the
                 // mapped item, the same name later stored unnormalized in the model.
-                var database = new Smo.Server(new Microsoft.SqlServer.Management.Common.ServerConnection(ConnectionAccessor.Invoke(connection))).Databases[InstanceHolder37.Invoke(mapped)];
+                var database = new Smo.Server(new Microsoft.SqlServer.Management.Common.ServerConnection(ConnectionAccessor.Invoke(connection))).Databases[MappedDatabaseOf.Invoke(mapped)];
                 // The progress total is the table count plus a fixed payload-read amount, passed
                 // through CountAdjuster before reaching the chat.
                 ProgressNotifier.Invoke(chat, this, CountAdjuster.Invoke(database.Tables.Count + PayloadReader.ReadInt32(1068)));
@@ -110,7 +110,7 @@ namespace App.DatabankImport
                 // next line takes a part counted back from the end of the resulting array.
                 var sourceParts = ConnectionAccessor.Invoke(connection).DataSource.Split((char)PayloadReader.ReadInt32(1072), (StringSplitOptions)PayloadReader.ReadInt32(1076));
                 var serverName = DataWriter.NormalizeName(sourceParts[sourceParts.Length - PayloadReader.ReadInt32(1080)]);
-                var databaseName = DataWriter.NormalizeName(InstanceHolder37.Invoke(mapped));
+                var databaseName = DataWriter.NormalizeName(MappedDatabaseOf.Invoke(mapped));
                 // One owner id is generated here and reused for the model and for every entity
                 // ReadEntities creates.
                 var ownerId = IdGenerator.Invoke();
@@ -118,27 +118,27 @@ namespace App.DatabankImport
                 token.ThrowIfCancellationRequested();
                 // A single model id fills both of the first two id arguments and is also handed to
                 // ReadEntities, so entities and model share it.
-                var modelId = InstanceHolder27.Invoke();
+                var modelId = NextId8Factory.Invoke();
                 // ReadEntities runs while the constructor arguments are evaluated, which is still
                 // inside the try. Every table read happens while the connection is open, and the
                 // finally only closes it afterwards.
                 model = new DatabankModel(DateTime.UtcNow,
-                                          InstanceHolder43.Invoke(modelId),
-                                          InstanceHolder43.Invoke(modelId),
+                                          Id8TextOf.Invoke(modelId),
+                                          Id8TextOf.Invoke(modelId),
                                           (byte)PayloadReader.ReadInt32(1084),
-                                          InstanceHolder43.Invoke(ownerId),
+                                          Id8TextOf.Invoke(ownerId),
                                           ConnectionAccessor.Invoke(connection).DataSource,
                                           serverName,
-                                          InstanceHolder37.Invoke(mapped),
+                                          MappedDatabaseOf.Invoke(mapped),
                                           databaseName,
                                           PayloadReader.ReadInt32(1088) != 0,
                                           PayloadReader.ReadInt32(1092) != 0,
-                                          (IEnumerable<IEntity>)ReadEntities(database, databaseName, InstanceHolder43.Invoke(modelId), InstanceHolder43.Invoke(ownerId), limit, chat, token),
+                                          (IEnumerable<IEntity>)ReadEntities(database, databaseName, Id8TextOf.Invoke(modelId), Id8TextOf.Invoke(ownerId), limit, chat, token),
                                           (IEnumerable<IRange>)new Collection<RangeInfo>(),
                                           (IEnumerable<IProgramTag>)new Collection<ProgramTagInfo>(),
                                           (IEnumerable<IModelTag>)new Collection<ModelTagInfo>(),
                                           PayloadReader.ReadInt32(1096),
-                                          InstanceHolder43.Invoke(IdGenerator.Invoke()));
+                                          Id8TextOf.Invoke(IdGenerator.Invoke()));
             }
             finally
             {
@@ -149,23 +149,23 @@ namespace App.DatabankImport
             }
             // Reached only when the model was built without an exception. The connection is
             // already closed at this point.
-            InstanceHolder18.Invoke(model);
+            ModelAssigner.Invoke(model);
             // Adding the model here is what makes the early exit at the method start fire for
             // every later call with this item.
-            InstanceHolder25.Invoke(mapped).Add(model);
+            MappedModelsOf.Invoke(mapped).Add(model);
             return PayloadReader.ReadInt32(1100) != 0;
         }
 
         /// <summary>
         /// Fills a DataWriter with the model through ModelWriter using invariant culture.
-        /// DataBuilder then produces the result from the model's boxed InstanceHolder22 value and a
+        /// DataBuilder then produces the result from the model's boxed ModelIdOf value and a
         /// freshly generated id.
         /// </summary>
         public IData ExportData(IModel model, bool complete, CancellationToken token)
         {
             var writer = new DataWriter(CultureInfo.InvariantCulture, PayloadReader.ReadInt32(1104) != 0);
             ModelWriter.Invoke(writer, model, complete, token);
-            return DataBuilder.Invoke(writer, ValueBoxer.Invoke(InstanceHolder22.Invoke(model)), IdGenerator.Invoke());
+            return DataBuilder.Invoke(writer, ValueBoxer.Invoke(ModelIdOf.Invoke(model)), IdGenerator.Invoke());
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace App.DatabankImport
         {
             var writer = new DataWriter(CultureInfo.InvariantCulture, PayloadReader.ReadInt32(1108) != 0);
             ModelWriter.Invoke(writer, model, complete, token);
-            return InstanceHolder06.Invoke(writer, ExportFormat.Binary, ValueBoxer.Invoke(InstanceHolder22.Invoke(model)), IdGenerator.Invoke());
+            return ModelJsonCommitter.Invoke(writer, ExportFormat.Binary, ValueBoxer.Invoke(ModelIdOf.Invoke(model)), IdGenerator.Invoke());
         }
 
         /// <summary>
@@ -254,7 +254,7 @@ namespace App.DatabankImport
         private IEnumerable<ICompose> ReadComposes(string database, Id8 modelId, IEntity entity, int limit, CancellationToken token)
         {
             var result = new Collection<ICompose>();
-            var connectionString = new SqlConnectionStringBuilder(InstanceHolder36.Invoke(connection))
+            var connectionString = new SqlConnectionStringBuilder(ConnectionStringOf.Invoke(connection))
             {
                 InitialCatalog = database
             }.ConnectionString;
@@ -302,7 +302,7 @@ namespace App.DatabankImport
                                     // Built fresh for each row. The capacity hint comes from the
                                     // payload.
                                     var values = new List<KeyValuePair<int, string>>(PayloadReader.ReadInt32(1288));
-                                    foreach (var attribute in InstanceHolder44.Invoke(entity))
+                                    foreach (var attribute in EntityFeaturesOf.Invoke(entity))
                                     {
                                         // Attributes that fail AttributeActiveCheck contribute
                                         // nothing to the row.
@@ -316,7 +316,7 @@ namespace App.DatabankImport
                                                 // read, and continue skips the column lookup for it.
                                                 if (string.CompareOrdinal(AttributeNameReader.Invoke(attribute), "LinearId8") == 0)
                                                 {
-                                                    values.Add(new KeyValuePair<int, string>(AttributeIndexReader.Invoke(attribute), InstanceHolder43.Invoke(IdGenerator.Invoke())));
+                                                    values.Add(new KeyValuePair<int, string>(AttributeIndexReader.Invoke(attribute), Id8TextOf.Invoke(IdGenerator.Invoke())));
                                                     // Once this flag is set, later attributes with the
                                                     // same name go through the normal key and value
                                                     // branches.
@@ -485,7 +485,7 @@ namespace App.DatabankImport
                                     // still holds ComposeDefault.Value and that is null, rows are
                                     // skipped.
                                     if ((object)compose != null)
-                                        InstanceHolder01.Invoke(compose, EntityKeyReader.Invoke(entity), values, (OperationType)PayloadReader.ReadInt32(1508));
+                                        ComposeWriter.Invoke(compose, EntityKeyReader.Invoke(entity), values, (OperationType)PayloadReader.ReadInt32(1508));
                                     values.Clear();
                                     values.TrimExcess();
                                 }
@@ -516,7 +516,7 @@ namespace App.DatabankImport
         private static void EnsurePrimaryKey(IEntity entity)
         {
             IAttribute candidate = AttributeDefault.Value;
-            foreach (var attribute in InstanceHolder44.Invoke(entity))
+            foreach (var attribute in EntityFeaturesOf.Invoke(entity))
             {
                 if (PrimaryKeyCheck.Invoke(attribute))
                     return;
@@ -525,7 +525,7 @@ namespace App.DatabankImport
             }
             if ((object)candidate == null)
                 return;
-            InstanceHolder46.Invoke(StructureReader.Invoke(candidate), (Restriction)PayloadReader.ReadInt32(1512));
+            StructureRestrictionSetter.Invoke(StructureReader.Invoke(candidate), (Restriction)PayloadReader.ReadInt32(1512));
         }
 
         /// <summary>
@@ -537,7 +537,7 @@ namespace App.DatabankImport
         private static void ClassifyKeys(IEntity entity, IAttribute surrogate)
         {
             bool replace;
-            foreach (var attribute in InstanceHolder44.Invoke(entity))
+            foreach (var attribute in EntityFeaturesOf.Invoke(entity))
             {
                 if (PrimaryKeyCheck.Invoke(attribute))
                     PrimaryKeysReader.Invoke(entity).Add(attribute);
@@ -573,12 +573,12 @@ namespace App.DatabankImport
         /// </summary>
         private static void ApplySurrogateInterpret(IEntity entity, IAttribute surrogate)
         {
-            foreach (var attribute in InstanceHolder44.Invoke(entity))
+            foreach (var attribute in EntityFeaturesOf.Invoke(entity))
             {
                 if (SurrogateCheck.Invoke(attribute))
                     return;
             }
-            InstanceHolder23.Invoke(StructureReader.Invoke(surrogate), (Interpret)PayloadReader.ReadInt32(1528));
+            StructureInterpretSetter.Invoke(StructureReader.Invoke(surrogate), (Interpret)PayloadReader.ReadInt32(1528));
         }
 
         /// <summary>
@@ -790,7 +790,7 @@ namespace App.DatabankImport
                                      restriction,
                                      (string?)null,
                                      PayloadReader.ReadInt32(1868),
-                                     InstanceHolder43.Invoke(IdGenerator.Invoke()));
+                                     Id8TextOf.Invoke(IdGenerator.Invoke()));
         }
 
         /// <summary>
@@ -886,16 +886,16 @@ namespace App.DatabankImport
                                                                   (Restriction)PayloadReader.ReadInt32(1916),
                                                                   (string?)null,
                                                                   PayloadReader.ReadInt32(1920),
-                                                                  InstanceHolder43.Invoke(IdGenerator.Invoke())),
+                                                                  Id8TextOf.Invoke(IdGenerator.Invoke())),
                                     (IBasis)new BasisInfo(PayloadReader.ReadInt32(1924) != 0,
                                                           PayloadReader.ReadInt32(1928) != 0,
                                                           PayloadReader.ReadInt32(1932) != 0,
                                                           PayloadReader.ReadInt32(1936) != 0,
                                                           (string?)null,
                                                           PayloadReader.ReadInt32(1940),
-                                                          InstanceHolder43.Invoke(IdGenerator.Invoke())),
+                                                          Id8TextOf.Invoke(IdGenerator.Invoke())),
                                     PayloadReader.ReadInt32(1944),
-                                    InstanceHolder43.Invoke(IdGenerator.Invoke()));
+                                    Id8TextOf.Invoke(IdGenerator.Invoke()));
 
         /// <summary>
         /// Char base data whose sizes and flags come from the payload, with "Char" used as both
@@ -908,7 +908,7 @@ namespace App.DatabankImport
                                  PayloadReader.ReadInt32(1960),
                                  "Char",
                                  PayloadReader.ReadInt32(1964),
-                                 InstanceHolder43.Invoke(IdGenerator.Invoke()));
+                                 Id8TextOf.Invoke(IdGenerator.Invoke()));
 
         /// <summary>
         /// Casts the column's parent to a table, so a column owned by anything else throws. For
@@ -954,12 +954,12 @@ namespace App.DatabankImport
         {
             foreach (var attribute in PrimaryKeysReader.Invoke(entity))
             {
-                InstanceHolder46.Invoke(StructureReader.Invoke(attribute), (Restriction)PayloadReader.ReadInt32(1972));
+                StructureRestrictionSetter.Invoke(StructureReader.Invoke(attribute), (Restriction)PayloadReader.ReadInt32(1972));
                 AlternateKeysReader.Invoke(entity).Add(attribute);
             }
             PrimaryKeysReader.Invoke(entity).Clear();
             PrimaryKeysReader.Invoke(entity).Add(surrogate);
-            InstanceHolder46.Invoke(StructureReader.Invoke(surrogate), (Restriction)PayloadReader.ReadInt32(1976));
+            StructureRestrictionSetter.Invoke(StructureReader.Invoke(surrogate), (Restriction)PayloadReader.ReadInt32(1976));
         }
     }
     #nullable restore

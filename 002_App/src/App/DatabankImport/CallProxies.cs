@@ -10,19 +10,19 @@ using BelteRia.Interchange.Interfaces;
 namespace App.DatabankImport;
 
 /// <summary>The models mapped from an item.</summary>
-internal static partial class InstanceHolder25
+internal static partial class MappedModelsOf
 {
     public static Collection<IModel> Invoke(IMapped mapped) => mapped.Models;
 }
 
 /// <summary>The model's id, under which its archive is written.</summary>
-internal static partial class InstanceHolder22
+internal static partial class ModelIdOf
 {
     public static string Invoke(IModel model) => model.Id;
 }
 
 /// <summary>Records the archive name a model was written to.</summary>
-internal static partial class InstanceHolder12
+internal static partial class ModelArchiveSetter
 {
     public static void Invoke(IModel model, string archive) => model.Archive = archive;
 }

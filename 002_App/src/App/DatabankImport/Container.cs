@@ -364,16 +364,16 @@ namespace App.DatabankImport
                 throw new Exception("Call GetStructures before Compose");
             }
 
-            if (InstanceHolder25.Invoke(mapped).Count != 0x01)
+            if (MappedModelsOf.Invoke(mapped).Count != 0x01)
             {
                 throw new Exception("Single Model expected");
             }
 
-            IModel model = InstanceHolder25.Invoke(mapped)[0x00];
+            IModel model = MappedModelsOf.Invoke(mapped)[0x00];
             IEnumerable<IEntityRecord> records = ModelExporter.ExportModel(currentMapper, model, PayloadReader.ReadInt32(2012), PayloadReader.ReadInt32(2016) != 0, chat, cancellationToken);
 
             ProgressLogger.Invoke(chat, null, MessageWrapper.Invoke(String.Concat("Create ", ModelNameResolver.Invoke(model), " DataBank file...")));
-            InstanceHolder12.Invoke(model, ModelExporter.WriteModelArchive(ModelKeyResolver.Invoke(mapped), ValueBoxer.Invoke(NameTransformer.Invoke(model)), ModelNameResolver.Invoke(model), ValueBoxer.Invoke(InstanceHolder22.Invoke(model)), records));
+            ModelArchiveSetter.Invoke(model, ModelExporter.WriteModelArchive(ModelKeyResolver.Invoke(mapped), ValueBoxer.Invoke(NameTransformer.Invoke(model)), ModelNameResolver.Invoke(model), ValueBoxer.Invoke(ModelIdOf.Invoke(model)), records));
 
             return DataBankComposer.Compose(mapped, chat, messages, cancellationToken);
         }

@@ -16,19 +16,19 @@ namespace App.DatabankImport;
 internal static class IdGenerator { public static Id8 Invoke() => Id8.GetNext(); }
 
 /// <summary>A new model id.</summary>
-internal static class InstanceHolder27 { public static Id8 Invoke() => Id8.GetNext(); }
+internal static class NextId8Factory { public static Id8 Invoke() => Id8.GetNext(); }
 
 /// <summary>An id as text.</summary>
-internal static class InstanceHolder43 { public static string Invoke(Id8 id) => id.ToString(); }
+internal static class Id8TextOf { public static string Invoke(Id8 id) => id.ToString(); }
 
 /// <summary>The connection a handle wraps.</summary>
 internal static class ConnectionAccessor { public static SqlConnection Invoke(IConnection<SqlConnection> connection) => connection.Connection; }
 
 /// <summary>The connection string of a handle.</summary>
-internal static class InstanceHolder36 { public static string Invoke(IConnection<SqlConnection> connection) => connection.ConnectionString; }
+internal static class ConnectionStringOf { public static string Invoke(IConnection<SqlConnection> connection) => connection.ConnectionString; }
 
 /// <summary>The database a mapped item stands for.</summary>
-internal static class InstanceHolder37 { public static string Invoke(IMapped mapped) => ((ProjectSettings)mapped).Database; }
+internal static class MappedDatabaseOf { public static string Invoke(IMapped mapped) => ((ProjectSettings)mapped).Database; }
 
 /// <summary>Announces the number of mapping steps.</summary>
 internal static class ProgressNotifier { public static void Invoke(Chat chat, object? sender, int count) => chat.OnBeginMapping(sender, count); }
@@ -37,7 +37,7 @@ internal static class ProgressNotifier { public static void Invoke(Chat chat, ob
 internal static class CountAdjuster { public static int Invoke(int count) => count; }
 
 /// <summary>Numbers a model's entities.</summary>
-internal static class InstanceHolder18 { public static void Invoke(IModel model) => model.Assign(); }
+internal static class ModelAssigner { public static void Invoke(IModel model) => model.Assign(); }
 
 /// <summary>Takes a model into a writer.</summary>
 internal static class ModelWriter { public static void Invoke(DataWriter writer, IModel model, bool complete, CancellationToken token) => writer.Map(model, complete, token); }
@@ -46,7 +46,7 @@ internal static class ModelWriter { public static void Invoke(DataWriter writer,
 internal static class DataBuilder { public static IData Invoke(DataWriter writer, Id8 modelId, Id8 id) => writer.Commit(writer.Models[writer.Models.Count - 1], modelId); }
 
 /// <summary>The model a writer holds as bytes.</summary>
-internal static class InstanceHolder06 { public static byte[] Invoke(DataWriter writer, ExportFormat format, Id8 modelId, Id8 id) => writer.Commit(Mime.Json, writer.Models[writer.Models.Count - 1], modelId); }
+internal static class ModelJsonCommitter { public static byte[] Invoke(DataWriter writer, ExportFormat format, Id8 modelId, Id8 id) => writer.Commit(Mime.Json, writer.Models[writer.Models.Count - 1], modelId); }
 
 /// <summary>No compose yet.</summary>
 internal static class ComposeDefault { public static readonly ICompose Value = null!; }
@@ -58,7 +58,7 @@ internal static class AttributeDefault { public static readonly IAttribute Value
 internal static class ComposeInitializer { public static void Invoke(ICompose compose, Id8 modelId, Id8 id, IEntity entity, CancellationToken token) => ((DataWriter)compose).Begin(modelId, id, entity, token); }
 
 /// <summary>Adds one row.</summary>
-internal static class InstanceHolder01 { public static void Invoke(ICompose compose, string entity, List<KeyValuePair<int, string>> values, OperationType operation) => ((DataWriter)compose).Write(entity, values, operation); }
+internal static class ComposeWriter { public static void Invoke(ICompose compose, string entity, List<KeyValuePair<int, string>> values, OperationType operation) => ((DataWriter)compose).Write(entity, values, operation); }
 
 /// <summary>The rows as data.</summary>
 internal static class ComposeDataBuilder
@@ -78,7 +78,7 @@ internal static class ComposeReleaser { public static void Invoke(ICompose compo
 internal static class EntityKeyReader { public static string Invoke(IEntity entity) => entity.Fork; }
 
 /// <summary>The attributes of an entity.</summary>
-internal static class InstanceHolder44 { public static IList<IAttribute> Invoke(IEntity entity) => entity.Features; }
+internal static class EntityFeaturesOf { public static IList<IAttribute> Invoke(IEntity entity) => entity.Features; }
 
 /// <summary>The statement reading every row of an entity's table.</summary>
 internal static class SelectQueryBuilder { public static string Invoke(IEntity entity) => $"SELECT * FROM \"{entity.Schema.Replace("\"", "\"\"")}\".\"{entity.Name.Replace("\"", "\"\"")}\""; }
@@ -141,10 +141,10 @@ internal static class FusionReader { public static Fusion Invoke(IStructure stru
 internal static class InterpretReader { public static Interpret Invoke(IStructure structure) => structure.Interpret; }
 
 /// <summary>Sets the interpret of a structure.</summary>
-internal static class InstanceHolder23 { public static void Invoke(IStructure structure, Interpret interpret) => structure.Interpret = interpret; }
+internal static class StructureInterpretSetter { public static void Invoke(IStructure structure, Interpret interpret) => structure.Interpret = interpret; }
 
 /// <summary>Sets the restriction of a structure.</summary>
-internal static class InstanceHolder46 { public static void Invoke(IStructure structure, Restriction restriction) => structure.Restriction = restriction; }
+internal static class StructureRestrictionSetter { public static void Invoke(IStructure structure, Restriction restriction) => structure.Restriction = restriction; }
 
 /// <summary>True when two names differ.</summary>
 internal static class NameComparison { public static bool Invoke(string a, string b) => string.CompareOrdinal(a, b) != 0; }

@@ -28,16 +28,16 @@ public sealed partial class TransformJson
     /// </summary>
     public bool Compose(IMapped mapped, Chat chat, Collection<string> messages, CancellationToken cancellationToken)
     {
-        if (InstanceHolder25.Invoke(mapped).Count != 0x01)
+        if (MappedModelsOf.Invoke(mapped).Count != 0x01)
         {
             throw new Exception("Single Model expected");
         }
 
-        IModel model = InstanceHolder25.Invoke(mapped)[0x00];
+        IModel model = MappedModelsOf.Invoke(mapped)[0x00];
         IEnumerable<IEntityRecord> records = ModelExporter.ExportModel(mapper, model, 0, false, chat, cancellationToken);
 
         ProgressLogger.Invoke(chat, null, MessageWrapper.Invoke(String.Concat("Create ", ModelNameResolver.Invoke(model), " DataBank file...")));
-        InstanceHolder12.Invoke(model, ModelExporter.WriteModelArchive(ModelKeyResolver.Invoke(mapped), ValueBoxer.Invoke(NameTransformer.Invoke(model)), ModelNameResolver.Invoke(model), ValueBoxer.Invoke(InstanceHolder22.Invoke(model)), records));
+        ModelArchiveSetter.Invoke(model, ModelExporter.WriteModelArchive(ModelKeyResolver.Invoke(mapped), ValueBoxer.Invoke(NameTransformer.Invoke(model)), ModelNameResolver.Invoke(model), ValueBoxer.Invoke(ModelIdOf.Invoke(model)), records));
 
         return DataBankComposer.Compose(mapped, chat, messages, cancellationToken);
     }
