@@ -1,5 +1,3 @@
-// Moved out of Ledger.cs, which does not compile yet, so that ForwardingHelper can read the
-// not-found reply it describes.
 namespace Ledger;
 
 /// <summary>
