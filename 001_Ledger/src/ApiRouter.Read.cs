@@ -197,8 +197,7 @@ namespace Ledger
             // with that same setting.
             var decoded = ClusterClientSerial.Resolve(this).Deserialize<ReadQuery>(payload, compress);
             if (decoded == null) throw new IncidentException(IdentityFactory.Create("9GWDZJXY"), Array.Empty<string>());
-            var query = decoded;
-            var graph = Read(query, cancellationToken);
+            var graph = Read(decoded, cancellationToken);
             return ClusterClientSerial.Resolve(this).Serialize<GraphSource2>(GraphWrapper.GetLink(graph), compress);
         }
     }

@@ -243,21 +243,18 @@ namespace Ledger
             if (pcrHash == null)
                 throw new IncidentException(IdentityFactory.Lookup("BUFR3L4V"), Array.Empty<string>());
 
-            var pcrHashValue = pcrHash;
-            var historicArray = BindingBaseFind.Invoke(BinaryCodecContracts.Invoke(codec), (int)pcrHashValue);
+            var historicArray = BindingBaseFind.Invoke(BinaryCodecContracts.Invoke(codec), (int)pcrHash);
             if (historicArray == null)
                 throw new IncidentException(IdentityFactory.Lookup("9BMDOKSN"), Array.Empty<string>());
 
-            var hArray = historicArray;
-            var fieldProperty = ProgramDescriptorFind.Invoke(hArray, fieldName);
+            var fieldProperty = ProgramDescriptorFind.Invoke(historicArray, fieldName);
             if (fieldProperty == null)
                 throw new IncidentException(IdentityFactory.Lookup("MO9ZADFP"), Array.Empty<string>());
 
-            var fprop = fieldProperty;
             // The class id and field name come from the resolved descriptor and field, not from
             // the caller's fieldName string; the comparison and the criteria both come from the
             // filter.
-            clause.Add(new WhereCondition(union, ProgramDescriptorClassId.Invoke(hArray), FieldNameOf.Invoke(fprop), FilterEquate.Invoke(filter), FilterCriteria.Invoke(filter), EmbeddedData.ReadInt32(35480), "IDENTITY"));
+            clause.Add(new WhereCondition(union, ProgramDescriptorClassId.Invoke(historicArray), FieldNameOf.Invoke(fieldProperty), FilterEquate.Invoke(filter), FilterCriteria.Invoke(filter), EmbeddedData.ReadInt32(35480), "IDENTITY"));
         }
     }
 

@@ -104,7 +104,7 @@ namespace Ledger
             }
             finally
             {
-                int previousCount = gate.Release();
+                gate.Release();
             }
 
             // On cancellation the found scope, or the default, is returned without being run or
@@ -150,7 +150,7 @@ namespace Ledger
                 // when dequeuing threw, unless cancellation was requested.
                 if (!cancellationToken.IsCancellationRequested && jobs.TryPeek(out ITransactionScope? next)) TransactionScopeRelease.Invoke(next);
 
-                int previousCount = gate.Release();
+                gate.Release();
             }
 
             return dequeued;
@@ -198,7 +198,7 @@ namespace Ledger
             }
             finally
             {
-                int previousCount = gate.Release();
+                gate.Release();
             }
 
             // This result is reached only when no queued job's name matches the transition.

@@ -121,16 +121,14 @@ namespace BelteRia.Identity {
             i1[5] = (char)i0[5];
             i1[6] = (char)i0[6];
             i1[7] = (char)i0[7];
-            var i2 = i1;
-
-            if (!(char.IsUpper(i2[0]) || char.IsNumber(i2[0]))) throw new Exception("RESCTEMP");
-            if (!(char.IsUpper(i2[1]) || char.IsNumber(i2[1]))) throw new Exception("RESCTEMP");
-            if (!(char.IsUpper(i2[2]) || char.IsNumber(i2[2]))) throw new Exception("RESCTEMP");
-            if (!(char.IsUpper(i2[3]) || char.IsNumber(i2[3]))) throw new Exception("RESCTEMP");
-            if (!(char.IsUpper(i2[4]) || char.IsNumber(i2[4]))) throw new Exception("RESCTEMP");
-            if (!(char.IsUpper(i2[5]) || char.IsNumber(i2[5]))) throw new Exception("RESCTEMP");
-            if (!(char.IsUpper(i2[6]) || char.IsNumber(i2[6]))) throw new Exception("RESCTEMP");
-            if (!(char.IsUpper(i2[7]) || char.IsNumber(i2[7]))) throw new Exception("RESCTEMP");
+            if (!(char.IsUpper(i1[0]) || char.IsNumber(i1[0]))) throw new Exception("RESCTEMP");
+            if (!(char.IsUpper(i1[1]) || char.IsNumber(i1[1]))) throw new Exception("RESCTEMP");
+            if (!(char.IsUpper(i1[2]) || char.IsNumber(i1[2]))) throw new Exception("RESCTEMP");
+            if (!(char.IsUpper(i1[3]) || char.IsNumber(i1[3]))) throw new Exception("RESCTEMP");
+            if (!(char.IsUpper(i1[4]) || char.IsNumber(i1[4]))) throw new Exception("RESCTEMP");
+            if (!(char.IsUpper(i1[5]) || char.IsNumber(i1[5]))) throw new Exception("RESCTEMP");
+            if (!(char.IsUpper(i1[6]) || char.IsNumber(i1[6]))) throw new Exception("RESCTEMP");
+            if (!(char.IsUpper(i1[7]) || char.IsNumber(i1[7]))) throw new Exception("RESCTEMP");
 
             // The caller's number is stored as given only after all eight checks pass.
             Key = a;
