@@ -261,10 +261,10 @@ public sealed class AssociateDefinition : IReferenceInfo, IComparable, IComparab
                 // Derives a key for this definition through a chain of helper calls. The other
                 // definition goes through a parallel chain, and the final call compares the two
                 // and its result is returned unchanged.
-                var hostId = GraphNodeElement.caed5297cf7f08853e5af9b88b6141788(ReferenceInfoHost.ccca58b1f345d09b72471992311a39554(this)).c7ba7b7e63332fcc72ccd7814e3e0d4f2();
-                return ShortIdCompareTo.ccca58b1f345d09b72471992311a39554(ref hostId,
-                    GraphNodeElement.caed5297cf7f08853e5af9b88b6141788(ReferenceInfoHost.caed5297cf7f08853e5af9b88b6141788(other))
-                        .c7ba7b7e63332fcc72ccd7814e3e0d4f2());
+                var hostId = GraphNodeElement.Get(ReferenceInfoHost.Get(this)).Identifier();
+                return ShortIdCompareTo.Invoke(ref hostId,
+                    GraphNodeElement.Get(ReferenceInfoHost.Get(other))
+                        .Identifier());
             }
 
             // Self-links sort by forward name using ordinal, culture-free comparison. Null sorts

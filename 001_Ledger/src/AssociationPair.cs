@@ -26,7 +26,7 @@ public sealed class AssociationPair : IPeerPair, IComparable, IComparable<IPeerP
         this.host = host;
         this.donor = donor;
         // The forward slot takes a shared static value rather than a name supplied by the caller.
-        forward = PrimitiveMessage.ce7f8f9bdebc18b9868960b4986ce20b5;
+        forward = PrimitiveMessage.Null;
     }
 
     /// <summary>
@@ -36,7 +36,7 @@ public sealed class AssociationPair : IPeerPair, IComparable, IComparable<IPeerP
     {
         this.host = host;
         // Likewise, donor comes from a static member when only a forward name is given.
-        donor = AbsentTypeMetadata.ce7f8f9bdebc18b9868960b4986ce20b5;
+        donor = AbsentTypeMetadata.Default;
         this.forward = forward;
     }
 
@@ -81,10 +81,10 @@ public sealed class AssociationPair : IPeerPair, IComparable, IComparable<IPeerP
     {
         if (other != null)
         {
-            var hostId = TypeMetadataField.caed5297cf7f08853e5af9b88b6141788(PeerPairHost.ccca58b1f345d09b72471992311a39554(this)).c7ba7b7e63332fcc72ccd7814e3e0d4f2();
+            var hostId = TypeMetadataField.Get(PeerPairHost.Get(this)).Identifier();
             // Binds this side's key by readonly reference, which avoids copying the key value.
             ref readonly var key = ref hostId.Key;
-            var otherId = TypeMetadataField.caed5297cf7f08853e5af9b88b6141788(PeerPairHost.caed5297cf7f08853e5af9b88b6141788(other)).c7ba7b7e63332fcc72ccd7814e3e0d4f2();
+            var otherId = TypeMetadataField.Get(PeerPairHost.Get(other)).Identifier();
             // The ordering comes entirely from the key type's CompareTo; host, donor and forward
             // are not compared directly here.
             return key.CompareTo(otherId.Key);

@@ -9,7 +9,6 @@ internal static partial class PrimitiveMessage
 {
     internal static readonly string Null = null;
 
-    internal static readonly string? ce7f8f9bdebc18b9868960b4986ce20b5 = null;
 
     internal static readonly string? Value = null;
 
