@@ -38,11 +38,11 @@ namespace Ledger
             // unsupported, and no conversion is attempted in that case.
             switch (confoorms)
             {
-                // Code248 sends both converted values to AreEqual. Every inner case returns or
+                // Equal sends both converted values to AreEqual. Every inner case returns or
                 // throws, which is what lets each outer case end without a break. A Primitive case
                 // added to any inner switch must also return or throw, or the compiler rejects the
                 // fall-through.
-                case OperatorKind.Code248:
+                case OperatorKind.Equal:
                     switch(property)
                     {
                         // Convert.ToChar accepts a one-character string or an integral code. A
@@ -87,8 +87,8 @@ namespace Ledger
                         default:throw new Exception($"Conformity.Confoorms.Operator '{confoorms}' Primitive {property} not supported");
                     }
                    
-                // Code243 uses the same fourteen conversions as Code248 but calls AreNotEqual.
-                case OperatorKind.Code243:
+                // NotEqual uses the same fourteen conversions as Equal but calls AreNotEqual.
+                case OperatorKind.NotEqual:
                     switch(property)
                     {
                         case Primitive.Char:return OperatorComparisons.AreNotEqual(Convert.ToChar(objectValue), Convert.ToChar(otherValue));
@@ -109,10 +109,10 @@ namespace Ledger
                         default:throw new Exception($"Conformity.Confoorms.Operator '{confoorms}' Primitive {property} not supported");
                     }
                             
-                // Code246 calls IsLess. From here on the rules order the two values, so which
+                // Less calls IsLess. From here on the rules order the two values, so which
                 // operand is objectValue decides the result: with objectValue 3 and otherValue 7,
                 // IsLess receives 3 and then 7.
-                case OperatorKind.Code246:
+                case OperatorKind.Less:
                     switch(property)
                     {
                         case Primitive.Char:return OperatorComparisons.IsLess(Convert.ToChar(objectValue), Convert.ToChar(otherValue));
@@ -133,9 +133,9 @@ namespace Ledger
                         default:throw new Exception($"Conformity.Confoorms.Operator '{confoorms}' Primitive {property} not supported");
                     }
                     
-                // Code244 calls IsLessOrEqual with the same argument order and the same
+                // LessOrEqual calls IsLessOrEqual with the same argument order and the same
                 // conversions.
-                case OperatorKind.Code244:
+                case OperatorKind.LessOrEqual:
                     switch(property)
                     {
                         case Primitive.Char:return OperatorComparisons.IsLessOrEqual(Convert.ToChar(objectValue), Convert.ToChar(otherValue));
@@ -160,8 +160,8 @@ namespace Ledger
                         default:throw new Exception($"Conformity.Confoorms.Operator '{confoorms}' Primitive {property} not supported");
                     }
                     
-                // Code247 calls IsGreater, again with objectValue as the first argument.
-                case OperatorKind.Code247:
+                // Greater calls IsGreater, again with objectValue as the first argument.
+                case OperatorKind.Greater:
                     switch(property)
                     {
                         case Primitive.Char:return OperatorComparisons.IsGreater(Convert.ToChar(objectValue), Convert.ToChar(otherValue));
@@ -182,8 +182,8 @@ namespace Ledger
                         default:throw new Exception($"Conformity.Confoorms.Operator '{confoorms}' Primitive {property} not supported");
                     }
                     
-                // Code245 calls IsGreaterOrEqual with the same fourteen conversions.
-                case OperatorKind.Code245:
+                // GreaterOrEqual calls IsGreaterOrEqual with the same fourteen conversions.
+                case OperatorKind.GreaterOrEqual:
                     switch(property)
                     {
                         case Primitive.Char:return OperatorComparisons.IsGreaterOrEqual(Convert.ToChar(objectValue), Convert.ToChar(otherValue));
@@ -204,10 +204,10 @@ namespace Ledger
                         default:throw new Exception($"Conformity.Confoorms.Operator '{confoorms}' Primitive {property} not supported");
                     }
 
-                // Code242 calls IsNotGreater, which is a separate method from IsLessOrEqual.
+                // NotGreater calls IsNotGreater, which is a separate method from IsLessOrEqual.
                 // Whether the two ever disagree, as they could for a NaN operand under Float or
                 // Double, is decided in OperatorComparisons rather than by this dispatch.
-                case OperatorKind.Code242:
+                case OperatorKind.NotGreater:
                     switch(property)
                     {
                         case Primitive.Char:return OperatorComparisons.IsNotGreater(Convert.ToChar(objectValue), Convert.ToChar(otherValue));
@@ -230,9 +230,9 @@ namespace Ledger
                         default:throw new Exception($"Conformity.Confoorms.Operator '{confoorms}' Primitive {property} not supported");
                     }
 
-                // Code241 calls IsNotLess. It is kept as its own entry next to Code245 in the same
-                // way that Code242 sits beside Code244.
-                case OperatorKind.Code241:
+                // NotLess calls IsNotLess. It is kept as its own entry next to GreaterOrEqual in the same
+                // way that NotGreater sits beside LessOrEqual.
+                case OperatorKind.NotLess:
                     switch(property)
                     {
                         case Primitive.Char:return OperatorComparisons.IsNotLess(Convert.ToChar(objectValue), Convert.ToChar(otherValue));

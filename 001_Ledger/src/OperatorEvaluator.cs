@@ -19,9 +19,9 @@ namespace Ledger;
 public static class OperatorEvaluator
 {
     /// <summary>
-    /// Returns the result boxed as object. The five operator arms map in a fixed way: Code254 to
-    /// Add, Code253 to Subtract, Code252 to Multiply, Code251 to Divide and Code250 to Remainder.
-    /// Only the Code254 arm accepts Byte, which goes to Pair on two chars, and String, which goes
+    /// Returns the result boxed as object. The five operator arms map in a fixed way: Add to
+    /// Add, Subtract to Subtract, Multiply to Multiply, Divide to Divide and Remainder to Remainder.
+    /// Only the Add arm accepts Byte, which goes to Pair on two chars, and String, which goes
     /// to Add on two strings. Any other operator with Byte or String, or a primitive with no arm
     /// such as Integer, reaches the inner default and throws. An operator kind outside these five
     /// throws from the outer default.
@@ -42,7 +42,7 @@ public static class OperatorEvaluator
         // yield one switch type.
         return kind switch
         {
-            OperatorKind.Code254 => primitive switch
+            OperatorKind.Add => primitive switch
             {
                 Reference.Primitive.Byte => (object)CheckedArithmetic.Pair(Convert.ToChar(left), Convert.ToChar(right)),
                 Reference.Primitive.I8 => (object)CheckedArithmetic.Add(SByteValue.From(Convert.ToSByte(left)), SByteValue.From(Convert.ToSByte(right))),
@@ -59,7 +59,7 @@ public static class OperatorEvaluator
                 Reference.Primitive.String => (object)CheckedArithmetic.Add(Convert.ToString(left), Convert.ToString(right)),
                 _ => throw new Exception($"Conformity.Confoorms.Operator '{kind}' Primitive {primitive} not supported")
             },
-            OperatorKind.Code253 => primitive switch
+            OperatorKind.Subtract => primitive switch
             {
                 Reference.Primitive.I8 => (object)CheckedArithmetic.Subtract(SByteValue.From(Convert.ToSByte(left)), SByteValue.From(Convert.ToSByte(right))),
                 Reference.Primitive.U8 => (object)CheckedArithmetic.Subtract(ByteValue.From(Convert.ToByte(left)), ByteValue.From(Convert.ToByte(right))),
@@ -74,7 +74,7 @@ public static class OperatorEvaluator
                 Reference.Primitive.Decimal => (object)CheckedArithmetic.Subtract(Convert.ToDecimal(left), Convert.ToDecimal(right)),
                 _ => throw new Exception($"Conformity.Confoorms.Operator '{kind}' Primitive {primitive} not supported")
             },
-            OperatorKind.Code252 => primitive switch
+            OperatorKind.Multiply => primitive switch
             {
                 Reference.Primitive.I8 => (object)CheckedArithmetic.Multiply(SByteValue.From(Convert.ToSByte(left)), SByteValue.From(Convert.ToSByte(right))),
                 Reference.Primitive.U8 => (object)CheckedArithmetic.Multiply(ByteValue.From(Convert.ToByte(left)), ByteValue.From(Convert.ToByte(right))),
@@ -89,7 +89,7 @@ public static class OperatorEvaluator
                 Reference.Primitive.Decimal => (object)CheckedArithmetic.Multiply(Convert.ToDecimal(left), Convert.ToDecimal(right)),
                 _ => throw new Exception($"Conformity.Confoorms.Operator '{kind}' Primitive {primitive} not supported")
             },
-            OperatorKind.Code251 => primitive switch
+            OperatorKind.Divide => primitive switch
             {
                 Reference.Primitive.I8 => (object)CheckedArithmetic.Divide(SByteValue.From(Convert.ToSByte(left)), SByteValue.From(Convert.ToSByte(right))),
                 Reference.Primitive.U8 => (object)CheckedArithmetic.Divide(ByteValue.From(Convert.ToByte(left)), ByteValue.From(Convert.ToByte(right))),
@@ -104,7 +104,7 @@ public static class OperatorEvaluator
                 Reference.Primitive.Decimal => (object)CheckedArithmetic.Divide(Convert.ToDecimal(left), Convert.ToDecimal(right)),
                 _ => throw new Exception($"Conformity.Confoorms.Operator '{kind}' Primitive {primitive} not supported")
             },
-            OperatorKind.Code250 => primitive switch
+            OperatorKind.Remainder => primitive switch
             {
                 Reference.Primitive.I8 => (object)CheckedArithmetic.Remainder(SByteValue.From(Convert.ToSByte(left)), SByteValue.From(Convert.ToSByte(right))),
                 Reference.Primitive.U8 => (object)CheckedArithmetic.Remainder(ByteValue.From(Convert.ToByte(left)), ByteValue.From(Convert.ToByte(right))),

@@ -11,19 +11,19 @@ public class ComparisonAndOrderingTests
     [Fact]
     public void ComparisonOperators_convert_both_values_then_compare()
     {
-        Assert.True(ComparisonOperators.Compare(2.5m, "2.5", OperatorKind.Code248, Primitive.Decimal));
-        Assert.True(ComparisonOperators.Compare("a", "A", OperatorKind.Code243, Primitive.String));
-        Assert.False(ComparisonOperators.Compare(new DateTime(2020, 1, 1), "2020-01-01", OperatorKind.Code243, Primitive.DateTime));
+        Assert.True(ComparisonOperators.Compare(2.5m, "2.5", OperatorKind.Equal, Primitive.Decimal));
+        Assert.True(ComparisonOperators.Compare("a", "A", OperatorKind.NotEqual, Primitive.String));
+        Assert.False(ComparisonOperators.Compare(new DateTime(2020, 1, 1), "2020-01-01", OperatorKind.NotEqual, Primitive.DateTime));
     }
 
     [Fact]
     public void ComparisonOperators_reject_unknown_operator_and_unsupported_type()
     {
-        var op = Assert.Throws<Exception>(() => ComparisonOperators.Compare(1, 1, OperatorKind.Code250, Primitive.Int));
+        var op = Assert.Throws<Exception>(() => ComparisonOperators.Compare(1, 1, OperatorKind.Remainder, Primitive.Int));
         Assert.EndsWith("not supported", op.Message);
-        var type = Assert.Throws<Exception>(() => ComparisonOperators.Compare(true, true, OperatorKind.Code248, Primitive.Boolean));
+        var type = Assert.Throws<Exception>(() => ComparisonOperators.Compare(true, true, OperatorKind.Equal, Primitive.Boolean));
         Assert.Contains("Primitive Boolean", type.Message);
-        Assert.Throws<FormatException>(() => ComparisonOperators.Compare("x", 1, OperatorKind.Code248, Primitive.Decimal));
+        Assert.Throws<FormatException>(() => ComparisonOperators.Compare("x", 1, OperatorKind.Equal, Primitive.Decimal));
     }
 
     [Fact]
