@@ -19,8 +19,8 @@ namespace Ledger;
 public static class OperatorEvaluator
 {
     /// <summary>
-    /// Returns the result boxed as object. The five operator arms map in a fixed way: Add to
-    /// Add, Subtract to Subtract, Multiply to Multiply, Divide to Divide and Remainder to Remainder.
+    /// Returns the result boxed as object. Each of the five operator arms calls the
+    /// CheckedArithmetic method of its name.
     /// Only the Add arm accepts Byte, which goes to Pair on two chars, and String, which goes
     /// to Add on two strings. Any other operator with Byte or String, or a primitive with no arm
     /// such as Integer, reaches the inner default and throws. An operator kind outside these five
