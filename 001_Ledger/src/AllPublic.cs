@@ -128,7 +128,7 @@ namespace Ledger
 
         public string Render()
         {
-            // The level is ModuleMarkerAF's result minus a table constant. It sets the leading
+            // The level is DepthNodeDepth's result minus a table constant. It sets the leading
             // indent and also appears as the number in the header text.
             level = DepthNodeDepth.Invoke(this);
             level -= EmbeddedData.ReadInt32(516);
@@ -373,7 +373,7 @@ namespace Ledger
         private readonly string linearId;
 
         /// <summary>
-        /// The id goes through HeaderHolder, while b and e are stored directly and default to zero
+        /// The id goes through TriggerReferenceTriggerIdSetter, while b and e are stored directly and default to zero
         /// and "IDENTITY".
         /// </summary>
         public TriggerReference(string a, int b = default, string e = "IDENTITY")

@@ -19,7 +19,7 @@ namespace Ledger;
 public sealed partial class ApiPipeline : IWriterHost {
 
     /// <summary>
-    /// Returns the record ShardMap already knows, otherwise the matching record in entries,
+    /// Returns the record LedgerTrack already knows, otherwise the matching record in entries,
     /// otherwise a new Revision inserted into entries; only the first path applies TransactionRecordAciditySetter.
     /// </summary>
     private ITransactionRecord GetOrLoadEntry(IRevisionRef reference, CancellationToken ct) {
@@ -35,7 +35,7 @@ public sealed partial class ApiPipeline : IWriterHost {
 	}
 
 	// The identity id is parsed only when the fast path misses, so an unparsable identity part
-	// still succeeds if ShardMap already holds the entry id.
+	// still succeeds if LedgerTrack already holds the entry id.
 	if (!ShortId.TryParse(RevisionRefRevisionId.Invoke(reference), out ShortId identityId))
 	    throw new IncidentException(IdentityFactory.Describe("XK439YKR"), Array.Empty<string>());
 
@@ -72,7 +72,7 @@ public sealed partial class ApiPipeline : IWriterHost {
 	    // AcquireContinuum still find records.
 	    entries.Insert(~ndx, entry);
 	} catch (Exception e) {
-	    // Any failure inside the gate, from ShardMap, the search or the insert, is rethrown as one
+	    // Any failure inside the gate, from LedgerTrack, the search or the insert, is rethrown as one
 	    // coded incident with the original as inner exception.
 	    throw new IncidentException(IdentityFactory.Describe("6BUOGANB"), e, Array.Empty<string>());
 	} finally {

@@ -45,7 +45,7 @@ public sealed partial class ApiPipeline : IWriterHost
         catch {}
 
         // A null scope means the job produced nothing, so a revision is returned at once, with its
-        // acidity chosen by ScopeChecker from the factory and the transition task.
+        // acidity chosen by JobRunnerTryRollBack from the factory and the transition task.
         ITransactionScope scope = task.Result;
         if (scope == null)
         {
@@ -129,7 +129,7 @@ public sealed partial class ApiPipeline : IWriterHost
                     exceptions.Add(exception);
             }
 
-            var task_exception = TransactionIncident.Apply(ScopeErrors.Extract(TransactionScopeTransaction.Apply(scope)));
+            var task_exception = TransactionIncident.Apply(DefinitionTransaction.Extract(TransactionScopeTransaction.Apply(scope)));
             if (task_exception != null)
                 exceptions.Add(task_exception);
             // Failures while recording this aggregate incident, including a missing depositor, are
@@ -157,7 +157,7 @@ public sealed partial class ApiPipeline : IWriterHost
         // From here on, the scope is serialized whether it completed or was marked after a
         // failure: first the transaction, then its transitions grouped by key.
         Transaction transaction = SerializableTransaction.Resolve(TransactionScopeTransaction.Apply(scope));
-        var groups = PrefixTree.Resolve(TransactionDefinitionTransitions.Apply(TransactionScopeTransaction.Apply(scope)), EmbeddedData.ReadInt32(17492));
+        var groups = TransitionFragmentGroups.Resolve(TransactionDefinitionTransitions.Apply(TransactionScopeTransaction.Apply(scope)), EmbeddedData.ReadInt32(17492));
         // One shared empty array fills the two trailing parts of every merge.
         byte[] empty = System.Array.Empty<byte>();
         if (Loader == null)
@@ -224,7 +224,7 @@ public sealed partial class ApiPipeline : IWriterHost
         if (ApiPipelineTransactDepositor.Resolve(this) == null)
             throw new IncidentException(IdentityFactory.From("B24CPOE9"), System.Array.Empty<string>());
         // The record is keyed by the job id and the first item's id and holds all entries;
-        // HeaderToken then processes it under the job's token, and ProgramRecord2 is built from
+        // ArchiveServicePush then processes it under the job's token, and ProgramRecord2 is built from
         // the returned record's fields.
         IProgramKeyed memory_id3x = ArchiveServiceZip.Apply(ApiPipelineTransactDepositor.Resolve(this), EmbeddedData.ReadInt64(17564), IdentityConverter.From(id), IdentityConverter.From(id1_), entries);
         memory_id3x = ArchiveServicePush.Apply(ApiPipelineTransactDepositor.Resolve(this), memory_id3x, state.cancellation);
@@ -281,10 +281,10 @@ public sealed partial class ApiPipeline : IWriterHost
     {
         // The binding's name must parse as a ShortId; the name is read again for the bundle, and
         // the parsed id is enlisted to produce the scale value.
-        if (!ShortId.TryParse(BindingNameReader.Apply(a), out ShortId id))
+        if (!ShortId.TryParse(ContractBindingProgramId.Apply(a), out ShortId id))
             throw new IncidentException(IdentityFactory.From("TRDEMNV7"), System.Array.Empty<string>());
 
-        return new ContractBundle(BindingNameReader.Apply(a), ProgramCatalog2Contracts.Apply(ApiPipelineSchemaCache.Resolve(this).Resolve(id)), ContractBindingTrack.Apply(a), EmbeddedData.ReadInt32(17608), "IDENTITY");
+        return new ContractBundle(ContractBindingProgramId.Apply(a), ProgramCatalog2Contracts.Apply(ApiPipelineSchemaCache.Resolve(this).Resolve(id)), ContractBindingTrack.Apply(a), EmbeddedData.ReadInt32(17608), "IDENTITY");
     }
 
     /// <summary>

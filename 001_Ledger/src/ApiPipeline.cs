@@ -80,8 +80,8 @@ namespace Ledger
 
                     var map = messageMap;
 
-                    // Each packet gets its own ElementCommit, keyed by the block's EventHolder and
-                    // SharedHolder272 values plus the TemplateHolder lookup against Root. Its
+                    // Each packet gets its own ElementCommit, keyed by the block's InstructionBlockProgramKey and
+                    // InstructionBlockElementKey values plus the ProgramStoreEnsure lookup against Root. Its
                     // RecordOperation pairs the packet with the key taken from current.
                     foreach (var packet in InstructionBlockInstructions.Invoke(map)) {
                         var memory = new ElementCommit(
@@ -95,7 +95,7 @@ namespace Ledger
                             packet, TransactionRecordCounter.Invoke(
                                 TransactionDefinitionRevision.Invoke(current)));
 
-                        // SharedHolder15 attaches the record to memory before ModuleMarkerAX
+                        // ElementCommitConcurrency attaches the record to memory before ElementCommitFlush
                         // receives it, so the commit is handed on with its record in place.
                         ElementCommitConcurrency.Invoke(memory, messageLine);
                         ElementCommitFlush.Invoke(memory);
@@ -149,7 +149,7 @@ namespace Ledger
                 }
 
                 // One Block is added per entry. Each gets a ContinuumRevision built from current's
-                // name and InstanceHolder86 value, and no program elements.
+                // name and AcidityOf value, and no program elements.
                 collection.Add(
                     new Block(
                         new ContinuumRevision(NameExtractor.Invoke(
@@ -209,7 +209,7 @@ namespace Ledger
             IEnumerable<Deposit> treeMessages, byte[] rooted)
         {
             // The block starts with empty instruction and record collections; FragmentsBinder and
-            // MarkToken then act on it with the given containers and deposits.
+            // BlockDepositsSetter then act on it with the given containers and deposits.
             var blockTree = new Block(
                 ContinuumConverter.Convert(treeContinuum),
                 new Collection<InstructionBlock>(),

@@ -1,6 +1,6 @@
 /*
  * Configures this router from a profile in four passes, in order. First, each program from
- * WalReader that is already contained is rejected, and programs whose SharedHolder14 byte matches
+ * ProfileLoad that is already contained is rejected, and programs whose ProgramRefKind byte matches
  * an embedded value have their resolved record registered as an asset. Second, each execution
  * settings entry is rejected if an allocation already exists for its id; otherwise each page's
  * files are loaded, either from archives fetched through a key list or from a ".data" file, then
@@ -52,14 +52,14 @@ namespace Ledger
                     RegisterAsset(resolver.ResolveRecord(ClusterClientSerial.From(this), ProgramRefAccount.Get(program)), context, ProgramRefId.Get(program), ContractBindingTrack.Get(contract), EmbeddedData.ReadInt32(14604) != 0);
                 }
             }
-            // Maps each page's EntryKey to whether it took the parameter path; the third pass
+            // Maps each page's PageRecordLinearId8 to whether it took the parameter path; the third pass
             // reads it back, and Add throws ArgumentException if the same key appears twice, even
             // under different settings.
             Dictionary<string, bool> usesParameters = new Dictionary<string, bool>();
             foreach (IExecutionSettings settings in ProfileConfigurations.Get(profile))
             {
                 // Rejects settings whose id already has an appliance allocation; the id is built
-                // from the SortDefaults string here, but the third pass must parse that same
+                // from the ExecutionSettingsLinearId8 string here, but the third pass must parse that same
                 // string.
                 if (TryGet(IdentityFactory.Create(ExecutionSettingsLinearId8.Get(settings)), out IApplianceAllocation existing))
                 {
@@ -125,7 +125,7 @@ namespace Ledger
                         ZipKey[] keys = ZipKeyArrayFactory.Create(EmbeddedData.ReadInt32(14692));
                         keys[EmbeddedData.ReadInt32(14696)] = new RevisionRecord(sourceId.Key, versionId.Key, parts[EmbeddedData.ReadInt32(14700)], Array.Empty<byte>(), EmbeddedData.ReadInt32(14704), "IDENTITY");
                         ZipKeyList keyList = new ZipKeyList(entryKey, keys, EmbeddedData.ReadInt32(14708), "IDENTITY");
-                        // The key list is resolved through InstanceHolder424, and every returned
+                        // The key list is resolved through WriterHostPull, and every returned
                         // key's payload is unpacked as an archive and appended to this page's
                         // files.
                         foreach (ZipKey key in KeyedRecordCollection.Get(WriterHostPull.Get(ClusterClientTransactor.From(this), keyList, cancellationToken)))
@@ -154,7 +154,7 @@ namespace Ledger
                     try
                     {
                         // Each page gets a fresh random id. The last argument is an embedded flag
-                        // when NamingHolder equals one embedded value, and otherwise is true only
+                        // when ExecutionSettingsTrack equals one embedded value, and otherwise is true only
                         // when it equals a second one.
                         allocations.Add(ApplianceIsolator.CreateIsolationRecord(ownerId, ShortId.CreateRandom(), settings, page, PageRecordName.Get(page), files, (int)ExecutionSettingsTrack.Get(settings) == EmbeddedData.ReadInt32(14732) ? EmbeddedData.ReadInt32(14740) != 0 : (int)ExecutionSettingsTrack.Get(settings) == EmbeddedData.ReadInt32(14736)));
                     }
@@ -273,7 +273,7 @@ namespace Ledger
             {
                 throw new IncidentException(new ShortId("1ZDYCBAC"), Array.Empty<string>());
             }
-            // The reference's string must equal this router's formatted ItemToken ordinally, and a
+            // The reference's string must equal this router's formatted ClusterClientRealmId ordinally, and a
             // mismatch reports both values.
             if (string.CompareOrdinal(RealmLocationRealmId.Get(ProfileBoot.Get(ProfileBindingProfile.Get(reference))), IdFormatter.Format(ClusterClientRealmId.From(this))) != 0)
             {

@@ -35,7 +35,7 @@ namespace Ledger
         }
 
         /// <summary>
-        /// Transaction request: decodes a ProgramStamp and lets ModuleMarkerCC run it against the
+        /// Transaction request: decodes a ProgramStamp and lets WriterHostBeginTrack run it against the
         /// transactor with the caller's validate flag and token. The resulting ITransactionRecord
         /// is encoded as a Revision.
         /// </summary>
@@ -120,9 +120,9 @@ namespace Ledger
         }
 
         /// <summary>
-        /// The string from AddressDefaults must parse as a ShortId, or WVJZF80P is thrown before
+        /// The string from ProgramKeyedProgramKey must parse as a ShortId, or WVJZF80P is thrown before
         /// any archive is looked up. The parsed id goes through IdentityConverter to pick the
-        /// archive, and HeaderToken's result is returned as it is.
+        /// archive, and ArchiveServicePush's result is returned as it is.
         /// </summary>
         public IProgramKeyed Forward(IProgramKeyed keyed, System.Threading.CancellationToken cancellationToken)
         {
@@ -134,7 +134,7 @@ namespace Ledger
         }
 
         /// <summary>
-        /// Update request: the archive is chosen from the record itself through SharedHolder502,
+        /// Update request: the archive is chosen from the record itself through ProgramKeyedProgramKey,
         /// whereas ProcessRemove works through the transactor. A null payload here gives code
         /// HVS2UQCR.
         /// </summary>
@@ -145,7 +145,7 @@ namespace Ledger
             if (request == null)
                 throw new IncidentException(IdentityFactory.Resolve("HVS2UQCR"), System.Array.Empty<string>());
             ZipKeyRecord record = request;
-            // record is replaced by the converted result of ModuleMarkerBB, so the reply carries
+            // record is replaced by the converted result of ArchiveServicePush, so the reply carries
             // that result rather than the record that was sent.
             record = ZipKeyRecordConverter.Convert(ArchiveServicePush.Invoke
                 (GetBin(ProgramKeyedProgramKey.Invoke(record)), record, validate, cancellationToken));
@@ -164,7 +164,7 @@ namespace Ledger
         }
 
         /// <summary>
-        /// Snapshot request: InstanceHolder98 processes the ZipKeyList against a fixed archive
+        /// Snapshot request: ArchiveServicePull processes the ZipKeyList against a fixed archive
         /// whose key is read from EmbeddedData. The converted list replaces the request list in the
         /// reply; a null payload gives 0RM04O58, as in ProcessCommit.
         /// </summary>
@@ -184,7 +184,7 @@ namespace Ledger
 
         /// <summary>
         /// Remove request: same ZipKeyRecord decode and HVS2UQCR code as ProcessUpdate, but
-        /// RecordRemover works through the transactor instead of an archive.
+        /// WriterHostPush works through the transactor instead of an archive.
         /// </summary>
         private byte[] ProcessRemove(
             byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
@@ -199,7 +199,7 @@ namespace Ledger
         }
 
         /// <summary>
-        /// Commit request: JournalWriter processes the ZipKeyList through the transactor, and the
+        /// Commit request: WriterHostPull processes the ZipKeyList through the transactor, and the
         /// converted list it returns is the reply.
         /// </summary>
         private byte[] ProcessCommit(byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
@@ -217,9 +217,9 @@ namespace Ledger
 
         /// <summary>
         /// Builds a new ContractBundle for the id with an empty descriptor collection, and with a
-        /// Track and numbers read from EmbeddedData. EnvelopeSetRecords then processes it through
-        /// the transactor, and StaticHolder53 receives the result via ContractBindingContracts. The returned
-        /// binding is the one from EnvelopeSetRecords, not the freshly built bundle.
+        /// Track and numbers read from EmbeddedData. WriterHostContract then processes it through
+        /// the transactor, and BindingBaseAppend receives the result via ContractBindingContracts. The returned
+        /// binding is the one from WriterHostContract, not the freshly built bundle.
         /// </summary>
         public IContractBinding Fetch(BelteRia.Identity.ShortId id, System.Threading.CancellationToken cancellationToken)
         {
@@ -235,7 +235,7 @@ namespace Ledger
         private byte[] ProcessIdentity(
             byte[] data, BelteRia.Reference.Compress compress, bool validate, System.Threading.CancellationToken cancellationToken)
         {
-            // Identity request: the decoded ContractBundle is passed first to SharedHolder13
+            // Identity request: the decoded ContractBundle is passed first to WriterHostContract
             // through the transactor, and the rest works on the binding that call returns.
             ContractBundle? request =
                 ClusterClientSerial.Get(this).Deserialize<ContractBundle>(
@@ -244,7 +244,7 @@ namespace Ledger
                 throw new IncidentException(IdentityFactory.Resolve("5M3U3WAH"), System.Array.Empty<string>());
             IContractBinding binding = request;
             binding = WriterHostContract.Invoke(ClusterClientTransactor.Get(this), binding, validate, cancellationToken);
-            // A Track other than the default from PhoneDefaults returns the binding at once, with
+            // A Track other than the default from ContractBindingTrack returns the binding at once, with
             // no archive lookup; only a default Track goes on to the key parsing below.
             if (ContractBindingTrack.Invoke(binding) != default(BelteRia.Reference.Track))
                 return ClusterClientSerial.Get(this)
@@ -254,15 +254,15 @@ namespace Ledger
             // If the binding key does not parse as a ShortId, incident MU14U5PA is thrown with the
             // raw key placed in the array from StringArrayFactory, at an index read from
             // EmbeddedData.
-            if (!BelteRia.Identity.ShortId.TryParse(BindingKeyReader.Invoke(binding),
+            if (!BelteRia.Identity.ShortId.TryParse(ContractBindingProgramId.Invoke(binding),
                     out id))
             {
                 BelteRia.Identity.ShortId errorCode = IdentityFactory.Resolve("MU14U5PA");
                 string[] arguments = new string[EmbeddedData.ReadInt32(14240)];
-                arguments[EmbeddedData.ReadInt32(14244)] = BindingKeyReader.Invoke(binding);
+                arguments[EmbeddedData.ReadInt32(14244)] = ContractBindingProgramId.Invoke(binding);
                 throw new IncidentException(errorCode, arguments);
             }
-            // The archive for the parsed key yields a Track through TrackConverter. LedgerDefaults
+            // The archive for the parsed key yields a Track through TrackConverter. ContractBindingTrackSetter
             // receives it with the binding before the binding is converted and encoded.
             IArchiveService archive = GetBin(id.Key);
             ContractBindingTrackSetter.Invoke(binding, TrackConverter.Invoke(archive));
@@ -271,7 +271,7 @@ namespace Ledger
         }
 
         /// <summary>
-        /// A random ShortId names the incident. GuardHolder builds the payload from the context,
+        /// A random ShortId names the incident. IncidentServiceRecord builds the payload from the context,
         /// that id and the exception, with a compress value from EmbeddedData rather than the
         /// caller's, and the payload becomes a single WriteOperation.
         /// </summary>
@@ -283,7 +283,7 @@ namespace Ledger
             WriteOperation operation = new WriteOperation(RecordBinaryPcr.Invoke(payload),
                 RecordBinaryBinary.Invoke(payload), EmbeddedData.ReadInt32(14252), "IDENTITY");
             string revisionKey = string.Empty;
-            // A revision key is set only when FlushQueue gives a non-null string that differs
+            // A revision key is set only when IncidentExceptionTransactionId gives a non-null string that differs
             // ordinally from the formatted ShortId.Empty; null or that empty form leave
             // revisionKey empty. A different string that fails to parse throws YE3I5328, passing
             // the original incident along.
@@ -308,7 +308,7 @@ namespace Ledger
                 new System.Collections.ObjectModel.Collection<BelteRia.Bind.Interfaces.IDelete>(),
                 new ContinuumRevision(revisionKey, (BelteRia.Reference.Acidity)EmbeddedData.ReadInt32(14256),
                     EmbeddedData.ReadInt32(14260), "IDENTITY"), EmbeddedData.ReadInt32(14264), "IDENTITY");
-            // Only the write and the reply building are guarded; exceptions from GuardHolder, the
+            // Only the write and the reply building are guarded; exceptions from IncidentServiceRecord, the
             // revision parse or the batch construction above still reach the caller.
             try
             {
@@ -321,7 +321,7 @@ namespace Ledger
                 byte[] serialized = ClusterClientSerial.Get(this)
                     .Serialize<PcrRecord>(
                         record, compress);
-                return new SchemaRequest(RequestKeySource.Get(), serialized,
+                return new SchemaRequest(IncidentReplyStatus.Get(), serialized,
                     EmbeddedData.ReadInt32(14272), "IDENTITY");
             }
             catch (System.Exception ex)

@@ -24,7 +24,7 @@ namespace Ledger{
     /// <summary>
     /// Reads the compression setting and the action code from the request once, then tests the
     /// action against a chain of embedded constants, and the first match picks both the handler and
-    /// the status. Every handler with a bool parameter gets StaticHolder71's value for the request
+    /// the status. Every handler with a bool parameter gets InvokeApiForwarded's value for the request
     /// as its isMappedTrail flag.
     /// </summary>
     public byte[] RouteRequest(IInvokeApi request, out int status, ShortId apiKey, CancellationToken cancellationToken){
@@ -37,7 +37,7 @@ namespace Ledger{
       // branch could run.
       if(action==EmbeddedData.ReadInt32(14036)){
         buffer=ProcessIdentity(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
-        status=EndpointOptions.Call();
+        status=ContractReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14040)){
         buffer=HandleRegistryDump(InvokeApiBinary.Invoke(request), compress, cancellationToken);
@@ -81,7 +81,7 @@ namespace Ledger{
         status=PingReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14092)){
-        // This branch, ProcessWrite and ProcessQuery all report the GridDefaults status and take
+        // This branch, ProcessWrite and ProcessQuery all report the GraphReplyStatus status and take
         // no isMappedTrail flag.
         buffer=SerializeGraph(InvokeApiBinary.Invoke(request), compress, cancellationToken);
         status=GraphReplyStatus.Call();
@@ -96,11 +96,11 @@ namespace Ledger{
       }
       else if(action==EmbeddedData.ReadInt32(14108)){
         buffer=ProcessRemove(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
-        status=BackoffTimer.Call();
+        status=AcceptedReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14112)){
         buffer=ProcessCommit(InvokeApiBinary.Invoke(request), compress, InvokeApiForwarded.Invoke(request), cancellationToken);
-        status=BackoffTimer.Call();
+        status=AcceptedReplyStatus.Call();
       }
       else if(action==EmbeddedData.ReadInt32(14116)){
         buffer=ProcessQuery(InvokeApiBinary.Invoke(request), compress, cancellationToken);
@@ -158,7 +158,7 @@ namespace Ledger{
     }
 
     /// <summary>
-    /// Answers with a Pong stamped with the current UTC ticks. When SharedHolder042 gives 0 for the
+    /// Answers with a Pong stamped with the current UTC ticks. When PingApiPcr gives 0 for the
     /// payload, or the program it points to cannot be found, its id does not parse, or Contains
     /// rejects it, the first Pong with its fixed track is returned. Otherwise the Pong is rebuilt
     /// with the track taken from that program's archive service.
@@ -265,14 +265,14 @@ namespace Ledger{
       // state and not the object that was built.
       keyed=Forward(keyed, cancellationToken);
       return new ProgramRecord2(ProgramKeyedProgramKey.Invoke(keyed),
-        ZipKeyRevisionKey.Invoke(ProgramStateAccessor.Invoke(keyed)),
-        ZipKeyTransitionKey.Invoke(ProgramStateAccessor.Invoke(keyed)),
-        ZipKeyZip.Invoke(ProgramStateAccessor.Invoke(keyed)),
+        ZipKeyRevisionKey.Invoke(KeyedContentZipKey.Invoke(keyed)),
+        ZipKeyTransitionKey.Invoke(KeyedContentZipKey.Invoke(keyed)),
+        ZipKeyZip.Invoke(KeyedContentZipKey.Invoke(keyed)),
         EmbeddedData.ReadInt32(14212), "IDENTITY");
     }
 
     /// <summary>
-    /// Opens a transaction through InstanceHolder29, passing the decoded request as IBeginApi along
+    /// Opens a transaction through ClusterClientTransactor, passing the decoded request as IBeginApi along
     /// with the isMappedTrail flag. It returns the resulting continuum converted to a
     /// ContinuumRevision and encoded with the request's compression.
     /// </summary>

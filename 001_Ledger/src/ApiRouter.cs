@@ -1,8 +1,8 @@
 /*
  * Keeps three registries of asset bindings, bundle packages and dependency binders, each held
  * sorted so that List.BinarySearch can find, insert or replace entries. The RegisterAsset
- * overloads add to all three registries in one call. They also hand the package to DeltaLog or
- * PatchToken when the id key matches a stored key. Advance finds a registered sync session by
+ * overloads add to all three registries in one call. They also hand the package to WriterHostTransactDepositorSetter or
+ * WriterHostIncidentDepositorSetter when the id key matches a stored key. Advance finds a registered sync session by
  * serial and decides whether it is due. It then pulls transaction batches in rounds and restores
  * the archive entries of each checkpoint onto one dependency node. Remove reads every .data file
  * under a folder, and TryGet and Contains answer lookups.
@@ -81,7 +81,7 @@ public sealed partial class ApiRouter : IClusterClient
         InsertSortedAsset(new GraphSource(codec, WriterHostSchemaCache.Call(ClusterClientTransactor.Invoke(this)), id, track));
         SyncPackage package = new(id, organization, primaryDeployment, track, partitions);
         InsertSortedBundle(package);
-        // The two key checks are independent, so a package can go to DeltaLog, PatchToken, both or
+        // The two key checks are independent, so a package can go to WriterHostTransactDepositorSetter, WriterHostIncidentDepositorSetter, both or
         // neither.
         if (id.Key.CompareTo(EmbeddedData.ReadInt64(13632)) == 0)
         {
@@ -166,13 +166,13 @@ public sealed partial class ApiRouter : IClusterClient
             throw new IncidentException(IdentityFactory.Create("LQRXZYEF"), Array.Empty<string>());
         }
         session = fileRecords[index];
-        // A session whose state reads as the stored value is refused before ZoomDefaults runs, so
+        // A session whose state reads as the stored value is refused before SyncSessionLock runs, so
         // the finally block is not reached in that case.
         if ((int)SyncSessionTrack.Call(session) == EmbeddedData.ReadInt32(13692))
         {
             throw new IncidentException(IdentityFactory.Create("IQ7BQWY6"), Array.Empty<string>());
         }
-        // The finally block calls TagSetDefaults after ZoomDefaults in every case: on an early
+        // The finally block calls SyncSessionUnlock after SyncSessionLock in every case: on an early
         // return when the session is not due, on completion, and when a pull or lookup throws.
         try
         {

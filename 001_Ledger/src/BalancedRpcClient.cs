@@ -111,7 +111,7 @@ public sealed class BalancedRpcClient: ISerialProvider
         if (mv >= EmbeddedData.ReadInt32(13256))
             return channelCache[mv].Channel;
 
-        // A non-null LockTable value selects an https address, otherwise http. The host part is
+        // A non-null EndpointCertificate value selects an https address, otherwise http. The host part is
         // lower-cased.
         string ra = EndpointCertificate.Get(endpoint) is not null ?
             $"https://{EndpointUri.Get(endpoint).ToLower()}:{EndpointPort.Get(endpoint)}" :

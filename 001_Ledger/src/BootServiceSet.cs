@@ -1,7 +1,7 @@
 /*
  * Call proxy; the fourth set the EventLog constructor registers. The repository builds
- * three fixed contract sets for EventLog (Bind, Transaction, Volatile, held by FirmwareEventSet,
- * InstanceHolder532 and SourceHolder); no file holds a fourth, so this one adds none.
+ * three fixed contract sets for EventLog (Bind, Transaction, Volatile, held by BindingServiceContracts,
+ * TransactionLayoutContracts and VolatileRecordContracts); no file holds a fourth, so this one adds none.
  */
 using System.Collections.Generic;
 

@@ -22,7 +22,7 @@ namespace Ledger
         private readonly IReferenceInfo? _associate;
         /// <summary>
         /// Association form: a null associate throws before any field is assigned, so no instance
-        /// is built, and the field cache takes the CacheDefaults2 default.
+        /// is built, and the field cache takes the AbsentTypeMetadata default.
         /// </summary>
         public ColumnDescriptor
         (
@@ -52,7 +52,7 @@ namespace Ledger
             _collective = collective;
         }
         /// <summary>
-        /// Type-metadata form: the associate slot takes the AssociateDefaults default instead of a
+        /// Type-metadata form: the associate slot takes the AbsentAssociation default instead of a
         /// caller value.
         /// </summary>
         public ColumnDescriptor

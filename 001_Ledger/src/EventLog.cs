@@ -13,7 +13,7 @@ public sealed partial class EventLog : BindingBase
     private readonly List<IProgramDescriptor> entries = new List<IProgramDescriptor>();
     public EventLog()
     {
-        EventLogAppend.Initialize(this, FirmwareEventSet.Initialize());
+        EventLogAppend.Initialize(this, BindingServiceContracts.Initialize());
         EventLogAppend.Initialize(this, TransactionLayoutContracts.Initialize());
         EventLogAppend.Initialize(this, VolatileRecordContracts.Initialize());
         EventLogAppend.Initialize(this, BootServiceSet.Initialize());

@@ -109,7 +109,7 @@ public sealed partial class GraphLoader : IGraphProvider
 						position = previous + EmbeddedData.ReadInt32(9448);
 						// Links at or below the stored position threshold keep the stored default
 						// strictness; later links take it from comparing the filter's
-						// DialogDefaults value with a stored code.
+						// WhereUnion value with a stored code.
 						if(previous > EmbeddedData.ReadInt32(9452))
 						{
 							strict = (int)WhereUnion.Invoke(filter) == EmbeddedData.ReadInt32(9456);
@@ -122,7 +122,7 @@ public sealed partial class GraphLoader : IGraphProvider
 				}
 				paging = GetPaging(ref records);
 			}
-			// Uses pageSize after GetPaging has adjusted it; when JournalIndex reports zero for
+			// Uses pageSize after GetPaging has adjusted it; when PagingCount reports zero for
 			// the paging, only a flag is serialized instead of the node records.
 			payload = PagingCount.Invoke(paging) == 0 ? BindSerializer.SerializeFlag(this.pageSize > EmbeddedData.ReadInt32(9464)) : BindSerializer.SerializeNodes(records, extractor, this.pageSize > EmbeddedData.ReadInt32(9460), this.inclusive);
 			result = new GraphSource2(NameExtractor.Invoke(transaction), payload, paging, EmbeddedData.ReadInt32(9468), "IDENTITY");
@@ -179,7 +179,7 @@ public sealed partial class GraphLoader : IGraphProvider
 					IReferenceInfo association = found;
 					List<IPeerPair> members = new List<IPeerPair>(association.Attributes);
 					// Associations with more attributes than the stored limit, and those for which
-					// SharedHolder34 is true, abort the whole load; only the remaining ones add a
+					// ReferenceInfoRemote is true, abort the whole load; only the remaining ones add a
 					// link.
 					if(members.Count > EmbeddedData.ReadInt32(9496))
 					{
@@ -293,7 +293,7 @@ public sealed partial class GraphLoader : IGraphProvider
 		Dictionary<IFieldDescriptor2, IReferenceInfo> pending = new Dictionary<IFieldDescriptor2, IReferenceInfo>();
 		foreach(IFieldDescriptor field in DocumentNodeAttributes.Invoke(node.BuildSnapshot()))
 		{
-			// Fields for which ProtectedHolder03 is true become placeholder features whose
+			// Fields for which FieldDescriptorReference is true become placeholder features whose
 			// reference is remembered; all other fields are placed at their column ordinal.
 			if(FieldDescriptorReference.Invoke(field))
 			{

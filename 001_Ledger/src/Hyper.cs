@@ -329,7 +329,7 @@ namespace Ledger
             {
                 // Created once per thread; every later call on the same thread returns this same
                 // array, so two uses on one thread share its contents.
-                buffer = BufferFactory.Create(StringBytes.Get(EmbeddedData.ReadInt32(35496)));
+                buffer = BufferFactory.Create(GZipPayloadCompression.Get(EmbeddedData.ReadInt32(35496)));
                 threadBuffer = buffer;
             }
             return buffer;

@@ -60,9 +60,9 @@ namespace Ledger
       this.required = EmbeddedData.ReadInt32(9228) != 0;
       this.method = method;
       // Assigning through the property rather than the field also records NoOwner.Value in the
-      // MirrorDefaults registry.
+      // ExtractorNodeOutwards registry.
       this.Owner = NoOwner.Value;
-      // Adds this feature's cursor to the collection SharedHolder122 keeps for the feed; two
+      // Adds this feature's cursor to the collection ExtractorNodeExtractors keeps for the feed; two
       // features built on one feed add two entries.
       ExtractorNodeExtractors.Get(feed).Add(Cursors.From(method));
     }
@@ -188,8 +188,8 @@ namespace Ledger
 
     public int CompareTo(IFieldDescriptor2? other) {
       if(other != null) {
-        // Order rests only on the int that InternalHolder14 gives for this versus the one
-        // SharedHolder162 gives for other.
+        // Order rests only on the int that FeatureOrdinal gives for this versus the one
+        // FieldDescriptor2Ordinal gives for other.
         int ownOrdinal = FeatureOrdinal.Invoke(this);
         return ownOrdinal.CompareTo(FieldDescriptor2Ordinal.Get(other));
       }
@@ -351,7 +351,7 @@ namespace Ledger
     }
 
     public bool IsRoot() {
-      // The ResultBuffer value is truncated to its low byte before it is compared with the
+      // The FeedProximity value is truncated to its low byte before it is compared with the
       // EmbeddedData value.
       return (byte)FeedProximity.Invoke(this) == EmbeddedData.ReadInt32(9232);
     }
@@ -401,7 +401,7 @@ namespace Ledger
 
     public Association(Union union, ShortId classId, string field, Equate equate, ICursor method) {
       this.union = union;
-      // classId and field are set through InstanceHolder314 and InstanceHolder33 rather than
+      // classId and field are set through AssociationClassIdSetter and AssociationFieldSetter rather than
       // directly; both stay settable later through ClassId and Field.
       AssociationClassIdSetter.Invoke(this, classId);
       AssociationFieldSetter.Invoke(this, field);
@@ -452,7 +452,7 @@ namespace Ledger
     }
 
     /// <summary>
-    /// Orders key holders by the int InstanceHolder552 gives for each. The reference check runs
+    /// Orders key holders by the int KeyHolderHash gives for each. The reference check runs
     /// first, so two nulls or the same instance return the first EmbeddedData value. A null x and a
     /// null y each return their own fixed value.
     /// </summary>

@@ -119,7 +119,7 @@ namespace Ledger
                 throw new IncidentException(errorId, parameters);
             }
 
-            // Running the scope may change its state, and StateReader reads that state right
+            // Running the scope may change its state, and TransactionScopeAcidity reads that state right
             // after.
             ScopeHolder.Invoke(scope, store, transition, sequence, cancellationToken);
 
@@ -146,7 +146,7 @@ namespace Ledger
             }
             finally
             {
-                // Because this runs in finally, the new head is passed to InstanceHolder90 even
+                // Because this runs in finally, the new head is passed to TransactionScopeRelease even
                 // when dequeuing threw, unless cancellation was requested.
                 if (!cancellationToken.IsCancellationRequested && jobs.TryPeek(out ITransactionScope? next)) TransactionScopeRelease.Invoke(next);
 
@@ -218,7 +218,7 @@ namespace Ledger
             using ZipArchive archive = ZipFile.Open(path, (ZipArchiveMode)EmbeddedData.ReadInt32(15040));
             foreach (IFileContent file in files)
             {
-                // The entry name comes from SharedHolder08, and the bytes from EntryContent are
+                // The entry name comes from FileContentFileName, and the bytes from EntryContent are
                 // copied into the entry.
                 ZipArchiveEntry entry = archive.CreateEntry(FileContentFileName.Invoke(file));
                 using MemoryStream source = new(EntryContent.Invoke(file));

@@ -4,7 +4,7 @@
  * phases: the model identity, one entry per setting pair, the model details, and one entry per
  * hook. Four passes over the envelope's entities follow, emitting entities with their tags, origin
  * columns, attributes with their tags, and locked associations with their navigations, tags and
- * peers. Each entry is built, filled, passed with its attributes to ModuleMarkerBQ, then added to
+ * peers. Each entry is built, filled, passed with its attributes to RowChangeCellsSetter, then added to
  * Operations. Cancellation is checked per entity, per attribute column and per locked association.
  */
 using System.Collections.ObjectModel;
@@ -31,7 +31,7 @@ namespace Ledger
             IndexNode(envelope);
 
             // Every Instance gets five arguments: a key, a name, an empty attribute collection, an
-            // embedded integer and the literal "IDENTITY". The key comes from InstanceHolder024
+            // embedded integer and the literal "IDENTITY". The key comes from KeyValueEntryKey
             // over a slot for a subject. The name casts an embedded integer to byte and then to
             // OperationType. The byte cast keeps only the low eight bits, so an integer of 258
             // would select value 2. Enum.ToString returns the member name, or plain digits when no
@@ -52,7 +52,7 @@ namespace Ledger
                 new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject02, EmbeddedData.ReadInt32(10480) != 0)), RecordEnvelopeAlias.Invoke(envelope), EmbeddedData.ReadInt32(10484), "IDENTITY"),
             };
 
-            // Every phase below keeps this order: the element goes to ModuleMarkerBQ together with
+            // Every phase below keeps this order: the element goes to RowChangeCellsSetter together with
             // its attribute collection first, and only then is it added to Operations.
             RowChangeCellsSetter.Invoke(element, attributes);
             // Nothing in this method removes or reorders Operations entries. The identity entry
@@ -72,12 +72,12 @@ namespace Ledger
                     "IDENTITY");
 
                 // Four values are recorded for each pair: the pair's key, the envelope name, the
-                // pair's value and the InstanceHolder493 value. Each sits under the key of a
+                // pair's value and the KeyValueValue value. Each sits under the key of a
                 // different subject, subject03 to subject06.
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject03, EmbeddedData.ReadInt32(10500) != 0)), KeyHolder.Invoke(pair), EmbeddedData.ReadInt32(10504), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject03, EmbeddedData.ReadInt32(10500) != 0)), ProgramTagLinearId.Invoke(pair), EmbeddedData.ReadInt32(10504), "IDENTITY"));
                 attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject04, EmbeddedData.ReadInt32(10508) != 0)), RecordEnvelopeProgramId.Invoke(envelope), EmbeddedData.ReadInt32(10512), "IDENTITY"));
                 attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject05, EmbeddedData.ReadInt32(10516) != 0)), KeyValueTag.Invoke(pair), EmbeddedData.ReadInt32(10520), "IDENTITY"));
-                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject06, EmbeddedData.ReadInt32(10524) != 0)), KeyValueValue.Invoke(pair), EmbeddedData.ReadInt32(10528), "IDENTITY"));
+                attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject06, EmbeddedData.ReadInt32(10524) != 0)), ProgramTagValue.Invoke(pair), EmbeddedData.ReadInt32(10528), "IDENTITY"));
 
                 RowChangeCellsSetter.Invoke(element, attributes);
                 Operations.Add(element);
@@ -93,7 +93,7 @@ namespace Ledger
                 EmbeddedData.ReadInt32(10540),
                 "IDENTITY");
 
-            // The SharedHolder22 value is recorded through Aliases here and raw further down under
+            // The RecordEnvelopeNs value is recorded through Aliases here and raw further down under
             // subject11, so both forms appear on the model entry.
             var modelAttributes = new Collection<IKeyValueEntry>
             {
@@ -101,7 +101,7 @@ namespace Ledger
                 new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject08, EmbeddedData.ReadInt32(10552) != 0)), RecordEnvelopeProgramId.Invoke(envelope), EmbeddedData.ReadInt32(10556), "IDENTITY"),
             };
 
-            // ReleaseToken's result is written as text here. The same result later decides which
+            // RecordEnvelopeProtocol's result is written as text here. The same result later decides which
             // mapper turns each column's type string into a Primitive.
             modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject09, EmbeddedData.ReadInt32(10560) != 0)), RecordEnvelopeProtocol.Invoke(envelope).ToString(), EmbeddedData.ReadInt32(10564), "IDENTITY"));
 
@@ -113,7 +113,7 @@ namespace Ledger
             modelAttributes.Add(new RegisterEntry(depthKey, $"{maxDepth}", EmbeddedData.ReadInt32(10584), "IDENTITY"));
 
             modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject11, EmbeddedData.ReadInt32(10588) != 0)), RecordEnvelopeNs.Invoke(envelope), EmbeddedData.ReadInt32(10592), "IDENTITY"));
-            // CodeHolder's value is written under subject12 and subject13 with identical text. It
+            // RecordEnvelopeFormal's value is written under subject12 and subject13 with identical text. It
             // is written a third time under subject14 with " Model" joined on by
             // TextJoiner.Format.
             modelAttributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject12, EmbeddedData.ReadInt32(10596) != 0)), RecordEnvelopeFormal.Invoke(envelope), EmbeddedData.ReadInt32(10600), "IDENTITY"));
@@ -124,8 +124,8 @@ namespace Ledger
             RowChangeCellsSetter.Invoke(element, attributes);
             Operations.Add(element);
 
-            // One entry per hook yielded for the envelope. Each records the hook's SharedHolder43,
-            // EndpointDefaults and HookHolder values, plus the envelope's FilterHolder value,
+            // One entry per hook yielded for the envelope. Each records the hook's TagValue2LinearId8,
+            // TagValue2Tag and TagValue2Value values, plus the envelope's RecordEnvelopeOrigin value,
             // which is the same for every hook.
             foreach (ITagValue2 hook in RecordEnvelopeModelTags.Invoke(envelope))
             {
@@ -162,12 +162,12 @@ namespace Ledger
             IOrdinalEntry entityTagNameEntry = ResolveOrdinal(subject30, EmbeddedData.ReadInt32(10708) != 0);
             IOrdinalEntry entityTagValueEntry = ResolveOrdinal(subject31, EmbeddedData.ReadInt32(10712) != 0);
             // The running entity ordinal is seeded from embedded data. It advances once for each
-            // entity that passes FieldToken, and entities rejected by FieldToken leave it
+            // entity that passes ModelEntityInclude, and entities rejected by ModelEntityInclude leave it
             // unchanged.
             int ordinal = EmbeddedData.ReadInt32(10716);
 
-            // This is the first of four passes over the entity sequence, and ChannelDefaults is
-            // invoked afresh for each pass. All four apply the same FieldToken test, so an entity
+            // This is the first of four passes over the entity sequence, and RecordEnvelopeEntities is
+            // invoked afresh for each pass. All four apply the same ModelEntityInclude test, so an entity
             // skipped here is also skipped in the column, attribute and association passes.
             foreach (IModelEntity entity in RecordEnvelopeEntities.Invoke(envelope))
             {
@@ -179,8 +179,8 @@ namespace Ledger
                     cancellationToken.ThrowIfCancellationRequested();
 
                     // Entity, column, attribute, association and peer elements take their key from
-                    // IconToken over a pre-resolved ordinal entry. The one-off and tag elements
-                    // instead call InstanceHolder024 over a fresh SlotOf.
+                    // OrdinalEntryOrigin over a pre-resolved ordinal entry. The one-off and tag elements
+                    // instead call KeyValueEntryKey over a fresh SlotOf.
                     element = new Instance(
                         OrdinalEntryOrigin.Invoke(entityEntry),
                         ((OperationType)(byte)EmbeddedData.ReadInt32(10720)).ToString(),
@@ -222,7 +222,7 @@ namespace Ledger
                     Operations.Add(element);
 
                     // An entity's tag entries follow its own entry directly in Operations. Each
-                    // tag records its LogToken, SharedHolder47 and SharedHolder12 values, plus the
+                    // tag records its TagPairLinearId8, TagPairTag and TagPairValue values, plus the
                     // envelope's alias, which is repeated on every tag.
                     foreach (ITagPair tag in ModelEntityElementTags.Invoke(entity))
                     {
@@ -272,7 +272,7 @@ namespace Ledger
                     {
                         if (column.IsOrigin())
                         {
-                            // The column element's key comes from IconToken over columnEntry, the
+                            // The column element's key comes from OrdinalEntryOrigin over columnEntry, the
                             // same entry whose KeyOf key carries the aliased column path on the
                             // first attribute.
                             element = new Instance(
@@ -283,7 +283,7 @@ namespace Ledger
                                 "IDENTITY");
 
                             Primitive primitive;
-                            // ReleaseToken is invoked twice for this test. If it differs from both
+                            // RecordEnvelopeProtocol is invoked twice for this test. If it differs from both
                             // embedded values, SqlTypeMapper maps the type string; if it equals
                             // either value, ParsePrimitive parses the same string instead.
                             if (RecordEnvelopeProtocol.Invoke(envelope) != EmbeddedData.ReadInt32(10864) && RecordEnvelopeProtocol.Invoke(envelope) != EmbeddedData.ReadInt32(10868))
@@ -293,7 +293,7 @@ namespace Ledger
                             else
                             {
                                 // Both branches read the same type string from the column's
-                                // SharedHolder152 object, so only the parser differs between the
+                                // ColumnDefinitionBaseData object, so only the parser differs between the
                                 // two cases.
                                 primitive = ParsePrimitive(ColumnInfoSystemType.Invoke(ColumnDefinitionBaseData.Invoke(column)));
                             }
@@ -305,7 +305,7 @@ namespace Ledger
                                 new RegisterEntry(KeyOf.Invoke(columnEntry), Aliases[ColumnDefinitionNs.Invoke(column)], EmbeddedData.ReadInt32(10872), "IDENTITY"),
                             };
 
-                            // Values from the column's InstanceHolder504 object are cast to byte
+                            // Values from the column's ColumnDefinitionStructure object are cast to byte
                             // and written as digits. The embedded value under columnNameEntry is
                             // the same for every column.
                             columnAttributes.Add(new RegisterEntry(KeyOf.Invoke(friendlyEntry), ((byte)ColumnSpecFusion.Invoke(ColumnDefinitionStructure.Invoke(column))).ToString(), EmbeddedData.ReadInt32(10876), "IDENTITY"));
@@ -384,7 +384,7 @@ namespace Ledger
                                 EmbeddedData.ReadInt32(10988),
                                 "IDENTITY");
 
-                            // The owner attribute runs the entity's ProtectedHolder32 value
+                            // The owner attribute runs the entity's ModelEntityNs value
                             // through Aliases, the same lookup the entity pass used on the
                             // entity's own entry.
                             var attributeAttributes = new Collection<IKeyValueEntry>
@@ -401,7 +401,7 @@ namespace Ledger
                             attributeAttributes.Add(new RegisterEntry(ordinalKey, $"{ordinal}", EmbeddedData.ReadInt32(11012), "IDENTITY"));
 
                             // The mode is the same embedded byte for every attribute.
-                            // ChecksumTable's result for the column is cast to byte and written as
+                            // ColumnDefinitionCollective's result for the column is cast to byte and written as
                             // digits.
                             attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeModeEntry), ((byte)EmbeddedData.ReadInt32(11016)).ToString(), EmbeddedData.ReadInt32(11020), "IDENTITY"));
                             attributeAttributes.Add(new RegisterEntry(KeyOf.Invoke(attributeChecksumEntry), ((byte)ColumnDefinitionCollective.Invoke(column)).ToString(), EmbeddedData.ReadInt32(11024), "IDENTITY"));
@@ -415,7 +415,7 @@ namespace Ledger
                             Operations.Add(element);
 
                             // The column's tag entries follow its attribute entry. Each records
-                            // the tag's StaticHolder26, SharedHolder302 and TagHolder values, plus
+                            // the tag's TaggedValueLinearId8, TaggedValueTag and TagHolder values, plus
                             // the column path run through Aliases.
                             foreach (ITaggedValue tagged in ColumnDefinitionAttributeTags.Invoke(column))
                             {
@@ -492,7 +492,7 @@ namespace Ledger
                                         EmbeddedData.ReadInt32(11152),
                                         "IDENTITY");
 
-                                    // The association entry takes its target from TargetHolder and
+                                    // The association entry takes its target from AssociationRecordHost and
                                     // its source from AssociationRecordDonor. The navigation entry
                                     // below writes them the other way round.
                                     var associationAttributes = new Collection<IKeyValueEntry>
@@ -515,7 +515,7 @@ namespace Ledger
                                     RowChangeCellsSetter.Invoke(element, attributes);
                                     Operations.Add(element);
 
-                                    // The collection name is the target's ProtectedHolder31 name,
+                                    // The collection name is the target's ModelEntityFormal name,
                                     // used unchanged when the association's kind byte equals an
                                     // embedded value and otherwise pluralized with Humanizer, as
                                     // "Order" becomes "Orders". Pluralize's bool says whether the
@@ -526,7 +526,7 @@ namespace Ledger
                                         ? targetName
                                         : targetName.Pluralize(EmbeddedData.ReadInt32(11192) != 0);
 
-                                    // The navigation element uses the same IconToken key as the
+                                    // The navigation element uses the same OrdinalEntryOrigin key as the
                                     // association element just added, so the two differ only in
                                     // their operation name, their embedded integer and their
                                     // attributes.
@@ -555,9 +555,9 @@ namespace Ledger
                                     navigationAttributes.Add(new RegisterEntry(kindKey, kind, EmbeddedData.ReadInt32(11232), "IDENTITY"));
 
                                     navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationMultiplicityEntry), ((byte)(int)AssociationRecordAggLock.Invoke(association)).ToString(), EmbeddedData.ReadInt32(11236), "IDENTITY"));
-                                    // The navigation name comes from HookSettingsDefaults, where
+                                    // The navigation name comes from AssociationRecordLinearId8, where
                                     // the association entry used AssociationRecordInversionId. The path passes
-                                    // TokenDefaults2's formal key, a "." and the collection name
+                                    // AssociationRecordDonorEntity's formal key, a "." and the collection name
                                     // to MessageFormatter.Format.
                                     navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationNameEntry), AssociationRecordLinearId8.Invoke(association), EmbeddedData.ReadInt32(11240), "IDENTITY"));
                                     navigationAttributes.Add(new RegisterEntry(KeyOf.Invoke(associationPathEntry), string.Concat(AssociationRecordDonorEntity.Invoke(association).GetFormalKey(), ".", collectionName), EmbeddedData.ReadInt32(11244), "IDENTITY"));
@@ -594,8 +594,8 @@ namespace Ledger
                                 }
 
                                 // Each peer gets two entries. This first one is keyed by the
-                                // identity ResolveIdentity derives from the peer's ModuleMarkerAQ
-                                // value and is owned by the HookSettingsDefaults name.
+                                // identity ResolveIdentity derives from the peer's PeerInfoLinearId8
+                                // value and is owned by the AssociationRecordLinearId8 name.
                                 element = new Instance(
                                     OrdinalEntryOrigin.Invoke(peerEntry),
                                     ((OperationType)(byte)EmbeddedData.ReadInt32(11284)).ToString(),
@@ -618,8 +618,8 @@ namespace Ledger
                                 Operations.Add(element);
 
                                 // The second peer entry mirrors the first. Its format and buffer
-                                // values are swapped and its owner is the SharedHolder342 name
-                                // instead of the HookSettingsDefaults name.
+                                // values are swapped and its owner is the AssociationRecordInversionId name
+                                // instead of the AssociationRecordLinearId8 name.
                                 element = new Instance(
                                     OrdinalEntryOrigin.Invoke(peerEntry),
                                     ((OperationType)(byte)EmbeddedData.ReadInt32(11308)).ToString(),

@@ -83,7 +83,7 @@ namespace Ledger
         /// Each pair's key is looked up as a subject, and FindSubject throws if it is absent. The
         /// subject is then resolved to its ordinal entry, which creates item records and ordinal
         /// entries on first use. The subjectId itself resolves to an item record whose key, through
-        /// InstanceHolder024, becomes the Instance's origin. The operation name comes from the
+        /// KeyValueEntryKey, becomes the Instance's origin. The operation name comes from the
         /// enum's ToString, for example "Insert".
         /// </summary>
         public void Content(
@@ -134,7 +134,7 @@ namespace Ledger
         /// <summary>
         /// Registers only the attributes for which IsOrigin is true, and checks the cancellation
         /// token before each one. The automatic flag starts from an embedded value. While it is
-        /// false, the next registered entry is passed to InstanceHolder702 with the entity, and the
+        /// false, the next registered entry is passed to ModelEntityOriginOrdinalSetter with the entity, and the
         /// flag is then re-read from embedded data. Each registered attribute receives its entry's
         /// key through ColumnDefinitionKeySetter.
         /// </summary>

@@ -83,8 +83,8 @@ public static partial class LookupTables {
         // range. Where the two ranges overlap, this one wins because it runs later.
         for (int i = EmbeddedData.ReadInt32(21852); (i <= EmbeddedData.ReadInt32(21860)); i = (i + EmbeddedData.ReadInt32(21856))) {
             entries04[i] = PositiveFixIntAsByte.Value;
-            // entries07 and entries21 get the same values here as in the previous range, Value021
-            // and Value027, so only the other tables differ between the two ranges.
+            // entries07 and entries21 get the same values here as in the previous range, NegativeFixIntAsSByte
+            // and Token1Byte, so only the other tables differ between the two ranges.
             entries07[i] = NegativeFixIntAsSByte.Value;
             entries10[i] = PositiveFixIntAsShort.Value;
             entries11[i] = PositiveFixIntAsInt.Value;
@@ -146,8 +146,8 @@ public static partial class LookupTables {
         entries09[EmbeddedData.ReadInt32(22044)] = Int64AsDouble.Value;
         entries09[EmbeddedData.ReadInt32(22048)] = Float32AsDouble.Value;
         entries09[EmbeddedData.ReadInt32(22052)] = Float64AsDouble.Value;
-        // entries21 gets Value085 through Value088 here and then the same values again at further
-        // offsets, so several slots share each value. The last two writes repeat only Value087 and
+        // entries21 gets Token2Bytes through Token9Bytes here and then the same values again at further
+        // offsets, so several slots share each value. The last two writes repeat only Token5Bytes and
         // Token9Bytes.
         entries21[EmbeddedData.ReadInt32(22056)] = Token2Bytes.Value;
         entries21[EmbeddedData.ReadInt32(22060)] = Token3Bytes.Value;
@@ -165,14 +165,14 @@ public static partial class LookupTables {
             entries01[i] = FixMapCount.Value;
             entries21[i] = Token1Byte.Value;
         }
-        // These writes follow the range, so at their two indexes they replace the range's Value089
+        // These writes follow the range, so at their two indexes they replace the range's FixMapCount
         // in entries01.
         entries01[EmbeddedData.ReadInt32(22108)] = Map16Count.Value;
         entries01[EmbeddedData.ReadInt32(22112)] = Map32Count.Value;
         entries21[EmbeddedData.ReadInt32(22116)] = Map16Or32Header.Value;
         entries21[EmbeddedData.ReadInt32(22120)] = Map16Or32Header.Value;
         // This block has the same shape as the entries01 block: a range fills entries02 and resets
-        // entries21 to Value027, and then two single writes override each table.
+        // entries21 to Token1Byte, and then two single writes override each table.
         for (int i = EmbeddedData.ReadInt32(22124); (i <= EmbeddedData.ReadInt32(22132)); i = (i + EmbeddedData.ReadInt32(22128))) {
             entries02[i] = FixArrayCount.Value;
             entries21[i] = Token1Byte.Value;
@@ -181,7 +181,7 @@ public static partial class LookupTables {
         entries02[EmbeddedData.ReadInt32(22140)] = Array32Count.Value;
         entries21[EmbeddedData.ReadInt32(22144)] = Array16Or32Header.Value;
         entries21[EmbeddedData.ReadInt32(22148)] = Array16Or32Header.Value;
-        // entries16, entries17 and entries21 share this range. Here entries21 gets Value099 rather
+        // entries16, entries17 and entries21 share this range. Here entries21 gets FixStrChunk rather
         // than Token1Byte.
         for (int i = EmbeddedData.ReadInt32(22152); (i <= EmbeddedData.ReadInt32(22160)); i = (i + EmbeddedData.ReadInt32(22156))) {
             entries16[i] = FixStrAsUTF8.Value;
@@ -202,7 +202,7 @@ public static partial class LookupTables {
         entries16[EmbeddedData.ReadInt32(22200)] = NilAsNullString.Value;
         entries17[EmbeddedData.ReadInt32(22204)] = SegmentTransformNilAsEmptyView.Value;
         // entries05, entries06 and entries03 get their first specific values here, with entries21
-        // set to Value027 at positions in between. As before, each write replaces the default from
+        // set to Token1Byte at positions in between. As before, each write replaces the default from
         // the first pass.
         entries05[EmbeddedData.ReadInt32(22208)] = NilAsNullBytes.Value;
         entries06[EmbeddedData.ReadInt32(22212)] = BufferReaderNilAsEmptyView.Value;

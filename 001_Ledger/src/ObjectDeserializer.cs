@@ -211,7 +211,7 @@ ObjectDeserializer
         {
             var field = fields[i];
 
-            // A field with a nonzero ProtectedHolder16 value and a StreamReader kind of zero holds
+            // A field with a nonzero FieldDescriptor4Pcr value and a FieldDescriptor4Collective kind of zero holds
             // a nested record. Its type comes from the property of the same name, and its pcr from
             // FieldDescriptor4Pcr.
             if(FieldDescriptor4Pcr.Get(field) != 0 && (byte) FieldDescriptor4Collective.Get(field) == 0)
@@ -232,7 +232,7 @@ ObjectDeserializer
                 object? complexValue = NullValueHolder.Value;
 
                 // An empty slot is never decoded: both empty cases only advance by a fixed length
-                // and leave the null placeholder. The SharedHolder222 flag only decides which of
+                // and leave the null placeholder. The FieldDescriptor4Required flag only decides which of
                 // the two lengths applies. A non-empty slot recurses with the property's declared
                 // type.
                 if(!FieldDescriptor4Required.Get(field) && LookupTables.IsEmpty(buffer, index))
@@ -256,7 +256,7 @@ ObjectDeserializer
                 continue;
             }
 
-            // The StreamReader kind, compared against an embedded threshold, separates single
+            // The FieldDescriptor4Collective kind, compared against an embedded threshold, separates single
             // values from lists and sets.
             var collective = FieldDescriptor4Collective.Get(field);
             bool single;
@@ -339,7 +339,7 @@ ObjectDeserializer
                     continue;
                 }
 
-                // Plain scalar: OrderIndex gives the primitive kind that ReadValue narrows the raw
+                // Plain scalar: FieldDescriptor4Primitive gives the primitive kind that ReadValue narrows the raw
                 // number or text to.
                 length = ReadValue(buffer, index, FieldDescriptor4Primitive.Get(field), out var value);
                 index += length;

@@ -51,7 +51,7 @@ internal static class PayloadReader
                 }
 
                 int count = buffer.Count + buffer.Offset - position;
-                _ = StringBytes.Decompress(buffer.Array!, position, count, bytes,
+                _ = GZipPayloadCompression.Decompress(buffer.Array!, position, count, bytes,
                     EmbeddedData.ReadInt32(33336), size);
                 return ObjectDeserializer.Deserialize<T>(bytes, binding, registry);
             }
@@ -110,7 +110,7 @@ internal static class PayloadWriter
 
         int index = EmbeddedData.ReadInt32(33344);
         byte[] snapshot = ThreadLocalBuffers.GetThreadBuffer();
-        int maxLength = StringBytes.MaxCompressedLength(buffer.Count);
+        int maxLength = GZipPayloadCompression.MaxCompressedLength(buffer.Count);
         if (snapshot.Length + EmbeddedData.ReadInt32(33348) + EmbeddedData.ReadInt32(33352) < maxLength)
         {
             snapshot = BufferFactory.Allocate(EmbeddedData.ReadInt32(33356) + maxLength);
@@ -118,7 +118,7 @@ internal static class PayloadWriter
 
         int headerIndex = index;
         index += EmbeddedData.ReadInt32(33360);
-        int written = StringBytes.Compress(buffer.Array!, buffer.Offset, buffer.Count, snapshot, index,
+        int written = GZipPayloadCompression.Compress(buffer.Array!, buffer.Offset, buffer.Count, snapshot, index,
             snapshot.Length - index);
         headerIndex += LookupTables.WriteHeader(ref snapshot, headerIndex,
             (sbyte)EmbeddedData.ReadInt32(33364), written + EmbeddedData.ReadInt32(33368));

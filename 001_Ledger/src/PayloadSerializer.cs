@@ -118,7 +118,7 @@ internal static class PayloadSerializer
             var property2 = property1 == null ? NullValueHolder.Value : property1.GetValue(v);
 
             var value = property2;
-            // When SharedHolder222 reports the field's flag as set, a null value stops
+            // When FieldDescriptor4Required reports the field's flag as set, a null value stops
             // serialization with ALATMZGV naming the field; otherwise the null is written as a
             // null marker.
             if (value == null)
@@ -135,7 +135,7 @@ internal static class PayloadSerializer
             else if (FieldDescriptor4Pcr.Get(fieldInfo) != 0 &&
                      FieldDescriptor4Collective.Get(fieldInfo) == 0)
             {
-                // A nonzero ProtectedHolder16 key with a zero StreamReader kind marks a nested
+                // A nonzero FieldDescriptor4Pcr key with a zero FieldDescriptor4Collective kind marks a nested
                 // record. Write re-derives the type from the value itself, so the value's own
                 // PcrHash picks its descriptor.
                 var type = value.GetType();
@@ -152,7 +152,7 @@ internal static class PayloadSerializer
 
                 if (!flag)
                 {
-                    // Without the flag, a zero ProtectedHolder16 key writes a list of values of
+                    // Without the flag, a zero FieldDescriptor4Pcr key writes a list of values of
                     // the field's primitive kind; any other key writes a list of records under
                     // that key.
                     offset += FieldDescriptor4Pcr.Get(fieldInfo) == 0

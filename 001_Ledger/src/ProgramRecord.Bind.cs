@@ -343,13 +343,13 @@ namespace Ledger
 			{
 				foreach (var association in global::Ledger.ModelEntityAssociates.Call(entity))
 				{
-					// The id from SourceIdGetter is resolved and handed to SourceSetter; the next
-					// line does the same for the id from InstanceHolder193 via AssociationRecordDonorEntitySetter.
+					// The id from AssociationRecordHost is resolved and handed to AssociationRecordHostEntitySetter; the next
+					// line does the same for the id from AssociationRecordDonor via AssociationRecordDonorEntitySetter.
 					global::Ledger.AssociationRecordHostEntitySetter.Call(association, this.FindEntity(global::Ledger.AssociationRecordHost.Call(association)));
 					global::Ledger.AssociationRecordDonorEntitySetter.Call(association, this.FindEntity(global::Ledger.AssociationRecordDonor.Call(association)));
 					foreach (var peer in global::Ledger.AssociationRecordAssociations.Call(association))
 					{
-						// Peer ids from FormatHolder and BufferPool are matched against the
+						// Peer ids from PeerInfoHost and PeerInfoDonor are matched against the
 						// columns of every entity, not only the two entities linked above.
 						global::Ledger.PeerInfoHostAttributeSetter.Call(peer, this.FindColumn(global::Ledger.PeerInfoHost.Call(peer)));
 						global::Ledger.PeerInfoDonorAttributeSetter.Call(peer, this.FindColumn(global::Ledger.PeerInfoDonor.Call(peer)));

@@ -99,7 +99,7 @@ namespace Ledger
         public ITransactionRecord? Track(long programKey)
         {
             ITransactionRecord? chargerProgram;
-            chargerProgram = StaticData.Null;
+            chargerProgram = UnsetTransactionRecord.Null;
 
             // The probe is compared by ProgramKey alone, so its second argument does not affect
             // the search.

@@ -1,7 +1,7 @@
 /*
  * Pairs a program id with a revision id as an IRevisionRef, along with a read hash and a linear
- * id. The read hash and linear id are fixed at construction. The two ids go to InstanceHolder51
- * and StaticHolder67 with the new instance, and they can still be changed later through their
+ * id. The read hash and linear id are fixed at construction. The two ids go to ProgramStampProgramIdSetter
+ * and ProgramStampRevisionIdSetter with the new instance, and they can still be changed later through their
  * setters.
  */
 #nullable enable

@@ -27,7 +27,7 @@ namespace Ledger
 			
 			global::Ledger.Range2RangeIdSetter.Invoke(this, rangeId);
 			
-			// The numerators argument goes with this to InternalHolder21 rather than straight into
+			// The numerators argument goes with this to Range2NumeratorsSetter rather than straight into
 			// the field.
 			global::Ledger.Range2NumeratorsSetter.Invoke(this, numerators);
 			

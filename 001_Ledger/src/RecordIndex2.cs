@@ -111,7 +111,7 @@ public sealed class RecordIndex2<T> : IRecordSource, IValueSource<T>
             throw exception;
         }
 
-        // Within this branch StaticHolder52 selects one of three sub-cases, each deciding from the
+        // Within this branch BindPathUpper selects one of three sub-cases, each deciding from the
         // record's position: the only or last record compares its own owner value, any other
         // defers to a neighbour. With three records and record_index 1, the following-record check
         // asks whether record 2's owner value exceeds BindPathLower.
@@ -154,7 +154,7 @@ public sealed class RecordIndex2<T> : IRecordSource, IValueSource<T>
                 if (record_index == records_count - 1)
                 {
                     // Without the inclusive flag only the last record can succeed, compared
-                    // against WindowToken rather than BindPathUpper.
+                    // against BindPathOuter rather than BindPathUpper.
                     return record_long > BindPathOuter.Invoke(value);
                 }
                 return false;
@@ -181,9 +181,9 @@ public sealed class RecordIndex2<T> : IRecordSource, IValueSource<T>
             // then other field only can intersect with that record or following to record end
             for (var index = 0; index < records_count; index++)
             {
-                // Finds the first record whose owner value is at most StaticHolder52 while the
+                // Finds the first record whose owner value is at most BindPathUpper while the
                 // next one's is above it, or which is last; only that record succeeds. With owner
-                // values 10, 20, 30 and StaticHolder52 of 25, index 0 fails because 20 is not
+                // values 10, 20, 30 and BindPathUpper of 25, index 0 fails because 20 is not
                 // above 25, index 1 matches, so the result is record_index == 1. If nothing
                 // matches, control falls through to the last-record check.
                 if (TransactionRecordCounter.Invoke(intersect_records[index].Owner()) <= BindPathUpper.Invoke(value))

@@ -257,7 +257,7 @@ namespace Ledger {
         }
 
         /// <summary>
-        /// A missing payload, or one whose bytes come back null from SidebarDefaults, is handled
+        /// A missing payload, or one whose bytes come back null from BinaryPayloadBinary, is handled
         /// first and returns a fixed result. Two empty arrays, or one empty array against a longer
         /// one, then take their own early returns before the bytes are scanned.
         /// </summary>
@@ -369,8 +369,8 @@ namespace Ledger {
         }
 
         /// <summary>
-        /// Orders first by the value FragmentStartReader reads from each fragment, and falls back
-        /// to the SharedHolder102 value only on a tie. For example, starts 10 and 10 tie, so ends
+        /// Orders first by the value ProgramElementProgramKey reads from each fragment, and falls back
+        /// to the ProgramElementElementKey value only on a tie. For example, starts 10 and 10 tie, so ends
         /// 14 and 20 then decide and this block sorts first.
         /// </summary>
         public int CompareTo(IFragmentSource? other)

@@ -2,8 +2,8 @@
  * Checks the program identity and a dotted subject, splits the subject into two to five parts and
  * keeps each part that UnwrapName accepts as a SensitiveValue in entries, along with a wildcard
  * flag. The number of kept entries, not the number of parts, picks which name forms are built.
- * Each VarianceRecord holds the same name rendered three ways, through InstanceHolder123,
- * RawNameFormatter and ComparableSubjectAsCompare. elementList and fieldList collect whole-name forms, with
+ * Each VarianceRecord holds the same name rendered three ways, through ComparableSubjectSubject,
+ * ComparableSubjectOriginal and ComparableSubjectAsCompare. elementList and fieldList collect whole-name forms, with
  * and without the ownerId prefix or joined to elementIdentity or id, while modelVariance,
  * schemaVariance, baseVariance and fallbackVariance each hold one part. profile and isHidden are
  * read from EmbeddedData with fixed arguments during construction, so the result depends on that

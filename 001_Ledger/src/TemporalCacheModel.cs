@@ -343,7 +343,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 
 				// Folds duplicate discovered nodes by identity. For example, two nodes with id X
 				// whose references are {a} and {a,b} leave a single kept node holding {a,b}. A
-				// node for which ProtectedHolder29 is true is never kept, although a later node
+				// node for which GraphNodeProxy is true is never kept, although a later node
 				// with the same id may be.
 				var merged = new Dictionary<ShortId, IGraphNode>();
 				foreach (IGraphNode found in _discoveredNodes)
@@ -641,7 +641,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 	/// <summary>
 	/// Reads the associate rows of one element and records each as an AssociateDefinition on the
 	/// element. Rows with the embedded row shape go into the element's keyed map, rows whose owner
-	/// is already in nodes go into SharedHolder022, and the rest go into NodeReferences. The owner
+	/// is already in nodes go into GraphNodeOutboundC, and the rest go into NodeReferences. The owner
 	/// is taken from the element itself, from nodes, from owners discovered in this call, or else
 	/// loaded through LoadElement. In the non-composite mode, owners loaded here are walked
 	/// recursively afterwards.
@@ -877,7 +877,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 							if (!descendant_hitOwner)
 								added.TryAdd((string)element_Id, hitOwner);
 									
-							// References to owners already in nodes go to SharedHolder022; all
+							// References to owners already in nodes go to GraphNodeOutboundC; all
 							// others go to NodeReferences, which is the list LinkInverses walks.
 							if (descendant_hitOwner)
 								GraphNodeOutboundC.Get(element).Add(hitOwnership);
@@ -910,7 +910,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 
 	/// <summary>
 	/// For every reference on the node, finds the matching inverse in the owner's keyed map and
-	/// adds a mirrored AssociateDefinition. When SharedHolder34 is true for the reference, the
+	/// adds a mirrored AssociateDefinition. When ReferenceInfoRemote is true for the reference, the
 	/// mirror goes on this node; otherwise it goes on the owner. A null inverse means the owner
 	/// never supplied its side and raises an IncidentException.
 	/// </summary>
@@ -937,7 +937,7 @@ public sealed class TemporalCacheModel : IProgramEntry, IComparable, IComparable
 			}
 
 			// The recursion moves into the owner only when the link went onto the owner and
-			// ToggleDefaults is false for the inverse; the key comparison stops a node from
+			// ReferenceInfoCircular is false for the inverse; the key comparison stops a node from
 			// recursing into itself.
 			if (!ReferenceInfoRemote.Get(association) && !ReferenceInfoCircular.Get(inverse))
 			{

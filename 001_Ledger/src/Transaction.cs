@@ -133,7 +133,7 @@ namespace Ledger
         /// </summary>
         public static Transaction Txn(ITransactionDefinition transaction)
         {
-            // This collection becomes the Transitions of the result, in the order SharedHolder28
+            // This collection becomes the Transitions of the result, in the order TransactionDefinitionTransitions
             // yields them.
             Collection<Block> transitions = new Collection<Block>();
             foreach (ITransitionState transition in TransactionDefinitionTransitions.Call(transaction))
@@ -184,7 +184,7 @@ namespace Ledger
             Dictionary<Int64, Collection<IProgramElement>> dict = new Dictionary<Int64, Collection<IProgramElement>>();
             foreach (IProgramElement frag in fragments)
             {
-                // If the value from ModuleMarkerJ does not parse, the whole call fails at that
+                // If the value from ProgramElementLinearId8 does not parse, the whole call fails at that
                 // fragment. The dictionary built so far is discarded.
                 if (!ShortId.TryParse(ProgramElementLinearId8.Call(frag), out ShortId key))
                 {
@@ -221,7 +221,7 @@ namespace Ledger
             if (count != 0)
             {
                 IRecordHeader[] array = ArrayFactory.Create(buffer.Count);
-                // The records are snapshotted into array before SharedHolder052 receives an empty
+                // The records are snapshotted into array before ProgramElementInstructionsSetter receives an empty
                 // collection. The slices below read only from this snapshot.
                 buffer.CopyTo(array, EmbeddedData.ReadInt32(40108));
                 ProgramElementInstructionsSetter.Call(fragment, new Collection<IRecordHeader>());

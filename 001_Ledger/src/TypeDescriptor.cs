@@ -148,8 +148,8 @@ namespace Ledger
     }
 
     /// <summary>
-    /// Scans the references from InstanceHolder46 in their order and returns the first whose
-    /// MessageDefaults id compares equal to discoveryId, or null when none matches.
+    /// Scans the references from GraphNodeOutbound in their order and returns the first whose
+    /// ReferenceInfoId id compares equal to discoveryId, or null when none matches.
     /// </summary>
     public IReferenceInfo? FindChild(ShortId discoveryId)
     {
@@ -202,14 +202,14 @@ namespace Ledger
       {
         if (FieldDescriptorReference.Get(field))
         {
-          // A field that passes the ProtectedHolder03 test must have a ProtectedHolder42 value,
+          // A field that passes the FieldDescriptorReference test must have a FieldDescriptorAssociate value,
           // otherwise the walk stops with an IncidentException.
           if (FieldDescriptorAssociate.Get(field) == null)
           {
             throw new IncidentException(IdentityFactory.Lookup("FH6Q0G21"), Array.Empty<string>());
           }
 
-          // When SharedHolder34 holds for the linked value, it is indexed with a fixed string
+          // When ReferenceInfoRemote holds for the linked value, it is indexed with a fixed string
           // array instead of a snapshot.
           if (ReferenceInfoRemote.Get(FieldDescriptorAssociate.Get(field)))
           {
@@ -217,7 +217,7 @@ namespace Ledger
           }
           else
           {
-            // Unless ToggleDefaults is set, the linked descriptor is assigned first, so its own
+            // Unless ReferenceInfoCircular is set, the linked descriptor is assigned first, so its own
             // links are indexed before its snapshot is added here.
             if (!ReferenceInfoCircular.Get(FieldDescriptorAssociate.Get(field)))
             {
@@ -241,7 +241,7 @@ namespace Ledger
     }
 
     /// <summary>
-    /// Builds one ColumnDescriptor per link or per chosen reference, then one more per PeekToken
+    /// Builds one ColumnDescriptor per link or per chosen reference, then one more per GraphNodeOrphans
     /// entry, and wraps them with names and ids of the node.
     /// </summary>
     private static IDocumentNode CreateSnapshot(
@@ -250,7 +250,7 @@ namespace Ledger
       // Ids of references already given a column, shared across all links so a reference taken by
       // one link is skipped by later ones.
       Collection<ShortId> c = new Collection<ShortId>();
-      // String.Remove cuts the MailDefaults length plus an embedded offset of characters starting
+      // String.Remove cuts the GraphNodeFormal length plus an embedded offset of characters starting
       // that length plus another offset from the end; if the two offsets are not equal the cut
       // stops short of the end or runs past it, and running past it throws
       // ArgumentOutOfRangeException.
@@ -261,7 +261,7 @@ namespace Ledger
       int num = EmbeddedData.ReadInt32(32572);
       foreach (ITypeMetadata layoutAttribute in node.Links)
       {
-        // Each link's reference list is rebuilt by SortProxies before ProxyHolder is read;
+        // Each link's reference list is rebuilt by SortProxies before TypeMetadataAssociates is read;
         // CreateContract does not make this call.
         SortProxies(node, layoutAttribute);
         if (TypeMetadataAssociates.Get(layoutAttribute) == null)
@@ -305,19 +305,19 @@ namespace Ledger
             if (!c.Contains(ReferenceInfoId.Get(reference)))
             {
               ShortId id = ReferenceInfoProgramId.Get(reference);
-              // The type name is the reference's own ProtectedHolder30 text when its
-              // ProtectedHolder19 id matches the node's program identifier, otherwise the link's
-              // InstanceHolder313 text.
+              // The type name is the reference's own ReferenceInfoDataType text when its
+              // ReferenceInfoProgramId id matches the node's program identifier, otherwise the link's
+              // TypeMetadataFormal text.
               string text = ShortIdCompareTo.Compare(ref id, GraphNodeElement.Get(node).GetProgram().GetId()) == 0 ? ReferenceInfoDataType.Get(reference) : TypeMetadataFormal.Get(layoutAttribute);
-              // The display name is the link's InstanceHolder313 text for a reference without an
-              // alias; an aliased reference must have an AccountDefaults name or an
+              // The display name is the link's TypeMetadataFormal text for a reference without an
+              // alias; an aliased reference must have an ReferenceInfoFormal name or an
               // IncidentException is thrown.
               collection.Add(new ColumnDescriptor(TypeMetadataField.Get(layoutAttribute).Identifier(), TypeMetadataOrdinal.Get(layoutAttribute), (Primitive)EmbeddedData.ReadInt32(32612), text, !reference.Alias ? TypeMetadataFormal.Get(layoutAttribute) : ReferenceInfoFormal.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), ((byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32616) ? 1 : 0) == EmbeddedData.ReadInt32(32620), TypeMetadataField.Get(layoutAttribute).GetOptions(), reference, TypeMetadataCollective.Get(layoutAttribute)));
             }
           }
           else
           {
-            // While flag is set, unseen references are moved to PeekToken instead of becoming
+            // While flag is set, unseen references are moved to GraphNodeOrphans instead of becoming
             // columns; it starts from one embedded value and is reset from another after each
             // column.
             bool flag = EmbeddedData.ReadInt32(32624) != 0;
@@ -362,13 +362,13 @@ namespace Ledger
         }
 
         // The increment in the second argument is evaluated before the name argument, so a column
-        // placed at 12 with no AccountDefaults name gets REQUIRES_FIELD_NAME_12; the Collective
-        // value uses one embedded value only for references with no alias, no ProtectedHolder14
-        // and a CommandHolder value outside two embedded values.
+        // placed at 12 with no ReferenceInfoFormal name gets REQUIRES_FIELD_NAME_12; the Collective
+        // value uses one embedded value only for references with no alias, no ReferenceInfoSelf
+        // and a ReferenceInfoCardinality value outside two embedded values.
         collection.Add(new ColumnDescriptor(ShortId.CreateRandom(), num = num + EmbeddedData.ReadInt32(32664), (Primitive)EmbeddedData.ReadInt32(32668), ReferenceInfoDataType.Get(reference), !string.IsNullOrWhiteSpace(ReferenceInfoFormal.Get(reference)) ? ReferenceInfoFormal.Get(reference)! : string.Concat("REQUIRES_FIELD_NAME_", num.ToString()), EmbeddedData.ReadInt32(32672) != 0, orphanKind, reference, (Collective)((!reference.Alias && !ReferenceInfoSelf.Get(reference) && (byte)ReferenceInfoCardinality.Get(reference) != EmbeddedData.ReadInt32(32676) && (byte)ReferenceInfoCardinality.Get(reference) != EmbeddedData.ReadInt32(32680)) ? EmbeddedData.ReadInt32(32684) : EmbeddedData.ReadInt32(32688))));
       }
-      // The snapshot gets the parent path, the MailDefaults name, both formatted ids, an embedded
-      // flag, StatusHolder and the columns in the order added.
+      // The snapshot gets the parent path, the GraphNodeFormal name, both formatted ids, an embedded
+      // flag, GraphNodePartial and the columns in the order added.
       return new ProgramMetadata(parentPath, GraphNodeFormal.Get(node), IdFormatter.Format(NodeIdAccessor.Get(node)), IdFormatter.Format(GraphNodeTransactionId.Get(node)), EmbeddedData.ReadInt32(32692) != 0, GraphNodePartial.Get(node), collection);
     }
 
@@ -520,7 +520,7 @@ namespace Ledger
       int num = EmbeddedData.ReadInt32(32716);
       foreach (ITypeMetadata layoutAttribute in node.Links)
       {
-        // A link whose ProxyHolder value is null stops the build, just as in CreateSnapshot.
+        // A link whose TypeMetadataAssociates value is null stops the build, just as in CreateSnapshot.
         if (TypeMetadataAssociates.Get(layoutAttribute) == null)
         {
           throw new IncidentException(IdentityFactory.Lookup("IH5ZU9E0"), Array.Empty<string>());
@@ -550,7 +550,7 @@ namespace Ledger
             if (!c.Contains(ReferenceInfoId.Get(reference)))
             {
               // The hash combines three numbers taken from the linked descriptor: its program
-              // identifier, its node id and its SharedHolder452 value.
+              // identifier, its node id and its GraphNodeTransactionId value.
               int hashCode = ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference))));
               // One embedded hash value is replaced by another before it is stored; the
               // many-reference branch below does no such replacement.
@@ -560,14 +560,14 @@ namespace Ledger
               }
 
               // The ordered flag is an embedded value for ordered references and the mode test for
-              // the rest; the CommandHolder value and AccountDefaults name of the reference are
+              // the rest; the ReferenceInfoCardinality value and ReferenceInfoFormal name of the reference are
               // carried along.
               collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(layoutAttribute).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(layoutAttribute).Identifier()), TypeMetadataOrdinal.Get(layoutAttribute), TypeMetadataField.Get(layoutAttribute).GetPrimitive(), !reference.Alias ? TypeMetadataFormal.Get(layoutAttribute) : ReferenceInfoFormal.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), TypeMetadataCollective.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32780) : ((byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32776) ? 1 : 0)) != 0, TypeMetadataField.Get(layoutAttribute).GetOptions(), hashCode, ReferenceInfoCardinality.Get(reference), ReferenceInfoFormal.Get(reference), EmbeddedData.ReadInt32(32784), "IDENTITY"));
             }
           }
           else
           {
-            // Unlike CreateSnapshot, references skipped here are not moved to PeekToken; they are
+            // Unlike CreateSnapshot, references skipped here are not moved to GraphNodeOrphans; they are
             // dropped from the contract.
             bool flag = EmbeddedData.ReadInt32(32788) != 0;
             foreach (IReferenceInfo reference in TypeMetadataAssociates.Get(layoutAttribute))
@@ -602,14 +602,14 @@ namespace Ledger
         {
           foreach (IPeerPair interfaceTransactions2 in reference.Attributes)
           {
-            // When the reference has no usable AccountDefaults name, the placeholder uses num
+            // When the reference has no usable ReferenceInfoFormal name, the placeholder uses num
             // after this field's own increment, as in CreateSnapshot.
             collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions2)).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions2)).Identifier()), num = num + EmbeddedData.ReadInt32(32832), (Primitive)EmbeddedData.ReadInt32(32836), string.IsNullOrWhiteSpace(ReferenceInfoFormal.Get(reference)) ? string.Concat("REQUIRES_FIELD_NAME_", num.ToString()) : ReferenceInfoFormal.Get(reference)!, (Collective)EmbeddedData.ReadInt32(32840), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32844), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference)))), ReferenceInfoCardinality.Get(reference), ReferenceInfoFormal.Get(reference), EmbeddedData.ReadInt32(32848), "IDENTITY"));
           }
         }
       }
       // The contract's own hash combines the node's program identifier, node id and
-      // SharedHolder452 value, the same three parts used for each reference field.
+      // GraphNodeTransactionId value, the same three parts used for each reference field.
       return new ContractDescriptor(IdFormatter.Format(GraphNodeElement.Get(node).GetProgram().GetId()), IdFormatter.Format(NodeIdAccessor.Get(node)), IdFormatter.Format(GraphNodeTransactionId.Get(node)), ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(node).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(node)), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(node))), GraphNodeFormal.Get(node), parentPath, EmbeddedData.ReadInt32(32852) != 0, collection, EmbeddedData.ReadInt32(32856), "IDENTITY");
     }
   }

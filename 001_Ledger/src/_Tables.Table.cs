@@ -1,7 +1,7 @@
 /*
  * Holds one table column's metadata in a single mutable object and answers questions about the
  * column's role. The constructor copies every argument into a property. The role checks all follow
- * one path: ColumnMetadataStructure.Invoke(this) yields a value, SharedHolder44 or BuildToken resolves
+ * one path: ColumnMetadataStructure.Invoke(this) yields a value, ColumnSpecInterpret or ColumnSpecRestriction resolves
  * it, and the result is narrowed to Byte and compared with integers read from EmbeddedData at
  * fixed offsets. None of the checks read the stored properties directly, so their answers depend
  * only on what those helpers return for this instance.
@@ -114,7 +114,7 @@ public sealed partial class ColumnMetadata : IColumnDefinition
         // wins; a value matching neither falls through to the stage read at 9996.
         if ((Byte)interpret == EmbeddedData.ReadInt32(9976))
         {
-            // In the first case a second resolution through SharedHolder362 picks the stage: a
+            // In the first case a second resolution through ColumnSpecFusion picks the stage: a
             // Byte of 0 gives the value at 9988, and any other Byte gives the value at 9984.
             return (Stage)((Byte)ColumnSpecFusion.Resolve(ColumnMetadataStructure.Invoke(this)) == 0
                 ? EmbeddedData.ReadInt32(9988)
@@ -140,7 +140,7 @@ public sealed partial class ColumnMetadata : IColumnDefinition
     {
         if ((Byte)ColumnSpecInterpret.Resolve(ColumnMetadataStructure.Invoke(this)) != EmbeddedData.ReadInt32(10004))
         {
-            // InstanceHolder49's Boolean is mapped to 1 or 0 and compared with the value at 10008.
+            // ColumnMetadataSkip's Boolean is mapped to 1 or 0 and compared with the value at 10008.
             // When the resolved Byte equals the value at 10004, the answer is instead whether the
             // value at 10012 is nonzero.
             return (ColumnMetadataSkip.Invoke(this) ? 1 : 0) == EmbeddedData.ReadInt32(10008);

@@ -3,7 +3,8 @@
  */
 namespace Ledger;
 
-internal static partial class BindingKeyReader
+internal static partial class ContractBindingProgramId
 {
     internal static string Invoke(IContractBinding contract) => contract.ProgramId;
+    internal static string Apply(IContractBinding contract) => contract.ProgramId;
 }

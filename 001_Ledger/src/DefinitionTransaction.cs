@@ -3,7 +3,7 @@
  */
 namespace Ledger;
 
-internal static partial class ScopeErrors
+internal static partial class DefinitionTransaction
 {
     internal static Transaction? Extract(ITransactionDefinition transaction) => transaction as Transaction;
 }

@@ -3,7 +3,7 @@
  */
 namespace Ledger;
 
-internal static partial class KeyHolder
+internal static partial class ProgramTagLinearId
 {
     internal static string Invoke(IKeyValue pair) => pair.LinearId8;
 }

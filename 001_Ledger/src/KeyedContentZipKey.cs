@@ -3,7 +3,7 @@
  */
 namespace Ledger;
 
-internal static partial class ProgramStateAccessor
+internal static partial class KeyedContentZipKey
 {
     internal static ZipKey Invoke(IProgramKeyed keyed) => keyed.ZipKey;
 }

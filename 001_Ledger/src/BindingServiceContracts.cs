@@ -7,7 +7,7 @@ namespace Ledger;
 
 public sealed partial class EventLog
 {
-    private static class FirmwareEventSet
+    private static class BindingServiceContracts
     {
         internal static IEnumerable<IProgramDescriptor> Initialize() => Bind();
     }

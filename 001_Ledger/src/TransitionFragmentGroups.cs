@@ -6,7 +6,7 @@ using System.Collections.ObjectModel;
 
 namespace Ledger;
 
-internal static partial class PrefixTree
+internal static partial class TransitionFragmentGroups
 {
     internal static IDictionary<long, Collection<IProgramElement>> Resolve(IEnumerable<ITransitionState> transitions, int cap) => Transaction.Frag(transitions, cap);
 }

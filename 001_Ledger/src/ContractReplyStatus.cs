@@ -3,7 +3,7 @@
  */
 namespace Ledger;
 
-internal static partial class EndpointOptions
+internal static partial class ContractReplyStatus
 {
     internal static int Call() => StatusCode.OK.Value;
 }

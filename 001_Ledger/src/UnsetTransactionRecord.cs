@@ -3,7 +3,7 @@
  */
 namespace Ledger;
 
-internal static partial class StaticData
+internal static partial class UnsetTransactionRecord
 {
     internal static readonly ITransactionRecord Null = null;
 }

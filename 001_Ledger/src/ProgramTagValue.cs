@@ -3,7 +3,7 @@
  */
 namespace Ledger;
 
-internal static partial class KeyValueValue
+internal static partial class ProgramTagValue
 {
     internal static string Invoke(IKeyValue pair) => pair.Value;
 }

@@ -9,7 +9,7 @@ using System.IO.Compression;
 
 namespace Ledger;
 
-internal static partial class StringBytes
+internal static partial class GZipPayloadCompression
 {
     internal static int MaxCompressedLength(int length) => length + length / 8 + 128;
 

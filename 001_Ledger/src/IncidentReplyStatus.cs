@@ -4,7 +4,7 @@
  */
 namespace Ledger;
 
-internal static partial class RequestKeySource
+internal static partial class IncidentReplyStatus
 {
     internal static int Get() => StatusCode.NOTFOUND.Value;
 }

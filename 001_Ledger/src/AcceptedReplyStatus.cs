@@ -3,7 +3,7 @@
  */
 namespace Ledger;
 
-internal static partial class BackoffTimer
+internal static partial class AcceptedReplyStatus
 {
     internal static int Call() => StatusCode.ACCEPTED.Value;
 }
