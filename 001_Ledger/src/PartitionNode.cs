@@ -330,35 +330,6 @@ namespace Ledger
 			return target.AddOrSplit(item);
 		}
 
-		/// <summary>
-		/// Adds without searching, so duplicates are not checked here, and it marks the list
-		/// unsorted until a split needs it sorted.
-		/// </summary>
-		private IBalance Append(IBalance item)
-		{
-			if (this.initialized)
-			{
-				return this.TreeAdd(item);
-			}
-
-			this.start.Add(item);
-			this.sorted = false;
-
-			if (this.start.Count <= this.Overflow)
-			{
-				return item;
-			}
-
-			this.Sort();
-
-			lock (this.lockInited)
-			{
-				this.Init();
-			}
-
-			return item;
-		}
-
 		private int ZeroShift(long key)
 		{
 			// The shift amount comes from the depth times an embedded factor, masked. The result
