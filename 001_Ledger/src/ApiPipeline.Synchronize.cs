@@ -230,9 +230,9 @@ public sealed partial class ApiPipeline : IWriterHost
         memory_id3x = ArchiveServicePush.Apply(ApiPipelineTransactDepositor.Resolve(this), memory_id3x, state.cancellation);
         var result = new ProgramRecord2(
             ProgramKeyedProgramKey.Apply(memory_id3x),
-            ZipKeyRevisionKey.Apply(ProgramKeyedZipKey.Apply(memory_id3x)),
-            ZipKeyTransitionKey.Apply(ProgramKeyedZipKey.Apply(memory_id3x)),
-            ZipKeyZip.Apply(ProgramKeyedZipKey.Apply(memory_id3x)),
+            ZipKeyRevisionKey.Apply(KeyedContentZipKey.Apply(memory_id3x)),
+            ZipKeyTransitionKey.Apply(KeyedContentZipKey.Apply(memory_id3x)),
+            ZipKeyZip.Apply(KeyedContentZipKey.Apply(memory_id3x)),
             EmbeddedData.ReadInt32(17572),
             "IDENTITY");
         // The program record goes to Writer together with the scope, and the final revision

@@ -117,11 +117,11 @@ public sealed class BootstrapConfig : IBootStrap
             foreach (IPageRecord page in ExecutionSettingsPrograms.Get(settings))
             {
                 ShortId pageId;
-                if (!ShortId.TryParse(PageKeyAccessor.Get(page), out pageId))
+                if (!ShortId.TryParse(PageRecordName.Get(page), out pageId))
                 {
                     ShortId code = IdentityFactory.Apply("W8MV68TY");
                     string[] details = new string[EmbeddedData.ReadInt32(592)];
-                    details[EmbeddedData.ReadInt32(596)] = PageKeyAccessor.Get(page);
+                    details[EmbeddedData.ReadInt32(596)] = PageRecordName.Get(page);
                     throw new IncidentException(code, details);
                 }
                 // Only the key's value is compared; a matching page ends the search by returning
@@ -166,7 +166,7 @@ public sealed class BootstrapConfig : IBootStrap
                 {
                     ShortId code = IdentityFactory.Apply("B0U9R81Z");
                     string[] details = new string[EmbeddedData.ReadInt32(620)];
-                    details[EmbeddedData.ReadInt32(624)] = PageKeyAccessor.Get(page);
+                    details[EmbeddedData.ReadInt32(624)] = PageRecordName.Get(page);
                     throw new IncidentException(code, ex, details);
                 }
                 return new LoadRecord(

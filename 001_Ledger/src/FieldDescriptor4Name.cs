@@ -6,4 +6,5 @@ namespace Ledger;
 internal static partial class FieldDescriptor4Name
 {
     internal static string Get(IFieldDescriptor4 field) => field.Name;
+    internal static string Invoke(IFieldDescriptor4 field) => field.Name;
 }

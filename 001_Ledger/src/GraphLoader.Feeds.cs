@@ -47,7 +47,7 @@ public sealed partial class GraphLoader
 			}
 			ICursor method = donor.CreateCursor(position.GetValueOrDefault());
 			ExtractorNodeExtractors.Get(parent).Add(Cursors.From(method));
-			filters.Add(new Association(Union.And, NodeIdHolder.Invoke(host), TypeMetadataFormal.Invoke(PeerPairHost.Invoke(member)), Equate.In, method));
+			filters.Add(new Association(Union.And, NodeIdentity.Invoke(host), TypeMetadataFormal.Invoke(PeerPairHost.Invoke(member)), Equate.In, method));
 		}
 		return filters;
 	}

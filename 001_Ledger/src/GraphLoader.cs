@@ -87,7 +87,7 @@ public sealed partial class GraphLoader : IGraphProvider
 			// matches.
 			if(groups.Count==0)
 			{
-				records = new List<IQuotaRecord>(FeedPrimaryField.Invoke(extractor).Filter(ProgramCatalog2Appliance.Invoke(ProgramEntryProgramCache.Invoke(DocumentIndexTemporalCache.Invoke(this.index))).Schedule(EmbeddedData.ReadInt32(9428), TransactionRecordCounter.Invoke(transaction), TransactionRecordCounter.Invoke(transaction), EmbeddedData.ReadInt32(9432)!=0)));
+				records = new List<IQuotaRecord>(FeedPrimary.Invoke(extractor).Filter(ProgramCatalog2Appliance.Invoke(ProgramEntryProgramCache.Invoke(DocumentIndexTemporalCache.Invoke(this.index))).Schedule(EmbeddedData.ReadInt32(9428), TransactionRecordCounter.Invoke(transaction), TransactionRecordCounter.Invoke(transaction), EmbeddedData.ReadInt32(9432)!=0)));
 				paging = GetPaging(ref records);
 			}
 			else
@@ -171,7 +171,7 @@ public sealed partial class GraphLoader : IGraphProvider
 			{
 				foreach(IReferenceInfo reference in references)
 				{
-					IReferenceInfo found = ReferenceInfoHost.Invoke(reference).FindChild(ReferenceInfoInverse.Invoke(reference));
+					IReferenceInfo found = ReferenceInfoHost.Invoke(reference).FindChild(ReferenceInverse.Invoke(reference));
 					if(found==null)
 					{
 						throw new IncidentException(IdentityFactory.Create("HWR36M2G"), Array.Empty<string>());
@@ -218,7 +218,7 @@ public sealed partial class GraphLoader : IGraphProvider
 		IWhere condition = NoCondition.Default;
 		foreach(IPeerPair member in members)
 		{
-			condition = new WhereCondition(WhereUnion.Invoke(filter), IdFormatter.Format(NodeIdHolder.Invoke(node)), TypeMetadataFormal.Invoke(PeerPairHost.Invoke(member)), WhereEquate.Invoke(filter), WhereCriteria.Invoke(filter), EmbeddedData.ReadInt32(9516), "IDENTITY");
+			condition = new WhereCondition(WhereUnion.Invoke(filter), IdFormatter.Format(NodeIdentity.Invoke(node)), TypeMetadataFormal.Invoke(PeerPairHost.Invoke(member)), WhereEquate.Invoke(filter), WhereCriteria.Invoke(filter), EmbeddedData.ReadInt32(9516), "IDENTITY");
 			count += EmbeddedData.ReadInt32(9520);
 		}
 		if(count != EmbeddedData.ReadInt32(9524))

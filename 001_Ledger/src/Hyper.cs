@@ -254,7 +254,7 @@ namespace Ledger
             // The class id and field name come from the resolved descriptor and field, not from
             // the caller's fieldName string; the comparison and the criteria both come from the
             // filter.
-            clause.Add(new WhereCondition(union, ProgramDescriptorClassId.Invoke(historicArray), FieldNameOf.Invoke(fieldProperty), FilterEquate.Invoke(filter), FilterCriteria.Invoke(filter), EmbeddedData.ReadInt32(35480), "IDENTITY"));
+            clause.Add(new WhereCondition(union, ProgramDescriptorClassId.Invoke(historicArray), FieldDescriptor4Name.Invoke(fieldProperty), FilterEquate.Invoke(filter), FilterCriteria.Invoke(filter), EmbeddedData.ReadInt32(35480), "IDENTITY"));
         }
     }
 

@@ -3,7 +3,7 @@
  * A Feed keeps its Feature children in a list sorted by the types' comparison. Attach inserts each
  * child at its binary-search position, and ItemAt finds a field by searching for a throwaway
  * Feature that holds only an ordinal. Binding a Feed stores a record cursor, or EmptyMarker.Value
- * when none is given, then binds every extractor that FeedExtractors returns for it. Most Feature
+ * when none is given, then binds every extractor that ExtractorNodeExtractors returns for it. Most Feature
  * constructors register the feature's cursor with a holder keyed on its feed, and every Owner
  * assignment records the owner in a shared registry.
  */
@@ -308,7 +308,7 @@ namespace Ledger
     }
 
     /// <summary>
-    /// Bind does not walk this collection; it asks FeedExtractors.Invoke for the extractors to
+    /// Bind does not walk this collection; it asks ExtractorNodeExtractors.Invoke for the extractors to
     /// bind.
     /// </summary>
     public ICollection<CursorBase> Extractors {
@@ -339,7 +339,7 @@ namespace Ledger
       
       // The cursor is stored first, so if one extractor throws, this feed stays bound while later
       // extractors keep their old cursor.
-      foreach(var extractor in FeedExtractors.Invoke(this)) {
+      foreach(var extractor in ExtractorNodeExtractors.Invoke(this)) {
         extractor.Bind<T>(cursor);
       }
     }

@@ -6,4 +6,5 @@ namespace Ledger;
 internal static partial class KeyedContentZipKey
 {
     internal static ZipKey Invoke(IProgramKeyed keyed) => keyed.ZipKey;
+    internal static ZipKey Apply(IProgramKeyed keyed) => keyed.ZipKey;
 }

@@ -367,7 +367,7 @@ namespace Ledger
 		{
 			foreach (var entity in global::Ledger.ProgramRecordEntities.Invoke(this))
 			{
-				if (0 == string.CompareOrdinal(global::Ledger.EntityIdGetter.Call(entity), id))
+				if (0 == string.CompareOrdinal(global::Ledger.EntityHolder.Call(entity), id))
 				{
 					return entity;
 				}

@@ -7,4 +7,5 @@ namespace Ledger;
 internal static partial class ReferenceInverse
 {
     internal static global::BelteRia.Identity.ShortId Get(IReferenceInfo reference) => reference.Inverse;
+    internal static BelteRia.Identity.ShortId Invoke(IReferenceInfo reference) => reference.Inverse;
 }

@@ -148,12 +148,12 @@ namespace Ledger
     }
 
     /// <summary>
-    /// Scans the references from GraphNodeOutbound in their order and returns the first whose
+    /// Scans the references from NodeReferences in their order and returns the first whose
     /// ReferenceInfoId id compares equal to discoveryId, or null when none matches.
     /// </summary>
     public IReferenceInfo? FindChild(ShortId discoveryId)
     {
-      foreach (IReferenceInfo outbound in GraphNodeOutbound.Get(this))
+      foreach (IReferenceInfo outbound in NodeReferences.Get(this))
       {
         ShortId id = ReferenceInfoId.Get(outbound);
         if (ShortIdCompareTo.Compare(ref id, discoveryId) == 0)
@@ -369,7 +369,7 @@ namespace Ledger
       }
       // The snapshot gets the parent path, the GraphNodeFormal name, both formatted ids, an embedded
       // flag, GraphNodePartial and the columns in the order added.
-      return new ProgramMetadata(parentPath, GraphNodeFormal.Get(node), IdFormatter.Format(NodeIdAccessor.Get(node)), IdFormatter.Format(GraphNodeTransactionId.Get(node)), EmbeddedData.ReadInt32(32692) != 0, GraphNodePartial.Get(node), collection);
+      return new ProgramMetadata(parentPath, GraphNodeFormal.Get(node), IdFormatter.Format(NodeIdentity.Get(node)), IdFormatter.Format(GraphNodeTransactionId.Get(node)), EmbeddedData.ReadInt32(32692) != 0, GraphNodePartial.Get(node), collection);
     }
 
     /// <summary>
@@ -385,7 +385,7 @@ namespace Ledger
       Collection<IReferenceInfo> collection2 = new Collection<IReferenceInfo>();
       // A reference is added once for each of its matching pairs, so two matching pairs put it in
       // the list twice.
-      foreach (IReferenceInfo reference in NodeReferenceAccessor.Get(node))
+      foreach (IReferenceInfo reference in NodeReferences.Get(node))
       {
         foreach (IPeerPair pair in reference.Attributes)
         {
@@ -551,7 +551,7 @@ namespace Ledger
             {
               // The hash combines three numbers taken from the linked descriptor: its program
               // identifier, its node id and its GraphNodeTransactionId value.
-              int hashCode = ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference))));
+              int hashCode = ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdentity.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference))));
               // One embedded hash value is replaced by another before it is stored; the
               // many-reference branch below does no such replacement.
               if (hashCode == EmbeddedData.ReadInt32(32768))
@@ -577,7 +577,7 @@ namespace Ledger
               if (!c.Contains(ReferenceInfoId.Get(reference)) && !flag)
               {
                 c.Add(ReferenceInfoId.Get(reference));
-                collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(layoutAttribute).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(layoutAttribute).Identifier()), TypeMetadataOrdinal.Get(layoutAttribute), TypeMetadataField.Get(layoutAttribute).GetPrimitive(), !reference.Alias ? TypeMetadataFormal.Get(layoutAttribute) : ReferenceInfoFormal.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), TypeMetadataCollective.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32796) : ((byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32792) ? 1 : 0)) != 0, TypeMetadataField.Get(layoutAttribute).GetOptions(), ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference)))), ReferenceInfoCardinality.Get(reference), ReferenceInfoFormal.Get(reference), EmbeddedData.ReadInt32(32800), "IDENTITY"));
+                collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(layoutAttribute).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(layoutAttribute).Identifier()), TypeMetadataOrdinal.Get(layoutAttribute), TypeMetadataField.Get(layoutAttribute).GetPrimitive(), !reference.Alias ? TypeMetadataFormal.Get(layoutAttribute) : ReferenceInfoFormal.Get(reference) ?? throw new IncidentException(IdentityFactory.Lookup("AUUS617R"), Array.Empty<string>()), TypeMetadataCollective.Get(layoutAttribute), (reference.IsOrdered ? EmbeddedData.ReadInt32(32796) : ((byte)TypeMetadataField.Get(layoutAttribute).GetCardinality() == EmbeddedData.ReadInt32(32792) ? 1 : 0)) != 0, TypeMetadataField.Get(layoutAttribute).GetOptions(), ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdentity.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference)))), ReferenceInfoCardinality.Get(reference), ReferenceInfoFormal.Get(reference), EmbeddedData.ReadInt32(32800), "IDENTITY"));
                 flag = EmbeddedData.ReadInt32(32804) != 0;
               }
             }
@@ -595,7 +595,7 @@ namespace Ledger
           // advancing num by the embedded step.
           foreach (IPeerPair interfaceTransactions in reference.Attributes)
           {
-            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions)).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions)).Identifier()), num = num + EmbeddedData.ReadInt32(32812), (Primitive)EmbeddedData.ReadInt32(32816), ReferenceInfoDataType.Get(reference), (Collective)EmbeddedData.ReadInt32(32820), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32824), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference)))), ReferenceInfoCardinality.Get(reference), ReferenceInfoFormal.Get(reference), EmbeddedData.ReadInt32(32828), "IDENTITY"));
+            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions)).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions)).Identifier()), num = num + EmbeddedData.ReadInt32(32812), (Primitive)EmbeddedData.ReadInt32(32816), ReferenceInfoDataType.Get(reference), (Collective)EmbeddedData.ReadInt32(32820), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32824), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdentity.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference)))), ReferenceInfoCardinality.Get(reference), ReferenceInfoFormal.Get(reference), EmbeddedData.ReadInt32(32828), "IDENTITY"));
           }
         }
         else
@@ -604,13 +604,13 @@ namespace Ledger
           {
             // When the reference has no usable ReferenceInfoFormal name, the placeholder uses num
             // after this field's own increment, as in CreateSnapshot.
-            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions2)).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions2)).Identifier()), num = num + EmbeddedData.ReadInt32(32832), (Primitive)EmbeddedData.ReadInt32(32836), string.IsNullOrWhiteSpace(ReferenceInfoFormal.Get(reference)) ? string.Concat("REQUIRES_FIELD_NAME_", num.ToString()) : ReferenceInfoFormal.Get(reference)!, (Collective)EmbeddedData.ReadInt32(32840), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32844), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference)))), ReferenceInfoCardinality.Get(reference), ReferenceInfoFormal.Get(reference), EmbeddedData.ReadInt32(32848), "IDENTITY"));
+            collection.Add(new FieldDescriptor(ByteHelper.Hash(BitConverter.GetBytes(IdentityConverter.ToNumber(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions2)).Identifier()))), IdFormatter.Format(TypeMetadataField.Get(PeerPairHost.Get(interfaceTransactions2)).Identifier()), num = num + EmbeddedData.ReadInt32(32832), (Primitive)EmbeddedData.ReadInt32(32836), string.IsNullOrWhiteSpace(ReferenceInfoFormal.Get(reference)) ? string.Concat("REQUIRES_FIELD_NAME_", num.ToString()) : ReferenceInfoFormal.Get(reference)!, (Collective)EmbeddedData.ReadInt32(32840), (reference.IsOrdered ? 1 : 0) == EmbeddedData.ReadInt32(32844), orphanKind, ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(ReferenceInfoHost.Get(reference)).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdentity.Get(ReferenceInfoHost.Get(reference))), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(ReferenceInfoHost.Get(reference)))), ReferenceInfoCardinality.Get(reference), ReferenceInfoFormal.Get(reference), EmbeddedData.ReadInt32(32848), "IDENTITY"));
           }
         }
       }
       // The contract's own hash combines the node's program identifier, node id and
       // GraphNodeTransactionId value, the same three parts used for each reference field.
-      return new ContractDescriptor(IdFormatter.Format(GraphNodeElement.Get(node).GetProgram().GetId()), IdFormatter.Format(NodeIdAccessor.Get(node)), IdFormatter.Format(GraphNodeTransactionId.Get(node)), ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(node).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdAccessor.Get(node)), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(node))), GraphNodeFormal.Get(node), parentPath, EmbeddedData.ReadInt32(32852) != 0, collection, EmbeddedData.ReadInt32(32856), "IDENTITY");
+      return new ContractDescriptor(IdFormatter.Format(GraphNodeElement.Get(node).GetProgram().GetId()), IdFormatter.Format(NodeIdentity.Get(node)), IdFormatter.Format(GraphNodeTransactionId.Get(node)), ByteHelper.Combine(IdentityConverter.ToNumber(GraphNodeElement.Get(node).GetProgram().GetId()), IdentityConverter.ToNumber(NodeIdentity.Get(node)), IdentityConverter.ToNumber(GraphNodeTransactionId.Get(node))), GraphNodeFormal.Get(node), parentPath, EmbeddedData.ReadInt32(32852) != 0, collection, EmbeddedData.ReadInt32(32856), "IDENTITY");
     }
   }
 }
