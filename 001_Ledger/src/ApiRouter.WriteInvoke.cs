@@ -75,8 +75,8 @@ public sealed partial class ApiRouter : IClusterClient
 
             foreach (IImportSummary unit in induction.Encoded)
             {
-                // Only summaries that carry errors get an error block and the key/temporal type
-                // checks; error-free summaries skip straight to code building.
+                // Only summaries that carry errors get an error block; every summary gets the
+                // key/temporal type checks.
                 if (unit.Errors.Count > 0)
                 {
                     long length = (long)unit.Cache;
@@ -89,36 +89,36 @@ public sealed partial class ApiRouter : IClusterClient
 
                     // Add to our collection
                     units.Add((IProgramElement)track);
+                }
 
-                    // Validate the type
-                    Track valueTrack = tracker[unit.Cache];
+                // Validate the type
+                Track valueTrack = tracker[unit.Cache];
 
-                    // A positive Configuration counts as a key or serial setting, which is
-                    // rejected for Decimal, Unique, Integer and Serial tracks.
-                    bool serialEnable = unit.Configuration > nint.Zero;
+                // A positive Configuration counts as a key or serial setting, which is
+                // rejected for Decimal, Unique, Integer and Serial tracks.
+                bool serialEnable = unit.Configuration > nint.Zero;
 
-                    if (serialEnable && valueTrack is
-                        (Track.Decimal) or
-                        (Track.Unique) or
-                        (Track.Integer) or
-                        (Track.Serial))
-                    {
-                        throw new IncidentException((ShortId)"CFL9XMGZ", valueTrack.ToString());
-                    }
+                if (serialEnable && valueTrack is
+                    (Track.Decimal) or
+                    (Track.Unique) or
+                    (Track.Integer) or
+                    (Track.Serial))
+                {
+                    throw new IncidentException((ShortId)"CFL9XMGZ", valueTrack.ToString());
+                }
 
-                    // A positive Temporal value is rejected for Binary, Boolean, Byte, Integer and
-                    // Real tracks.
-                    bool temporal = unit.Temporal > 0;
+                // A positive Temporal value is rejected for Binary, Boolean, Byte, Integer and
+                // Real tracks.
+                bool temporal = unit.Temporal > 0;
 
-                    if (temporal && valueTrack is
-                        (Track.Binary) or
-                        (Track.Boolean) or
-                        (Track.Byte) or
-                        (Track.Integer) or
-                        (Track.Real))
-                    {
-                        throw new IncidentException((ShortId)"NTHXDCQR", valueTrack.ToString());
-                    }
+                if (temporal && valueTrack is
+                    (Track.Binary) or
+                    (Track.Boolean) or
+                    (Track.Byte) or
+                    (Track.Integer) or
+                    (Track.Real))
+                {
+                    throw new IncidentException((ShortId)"NTHXDCQR", valueTrack.ToString());
                 }
             }
 
