@@ -175,7 +175,7 @@ public sealed partial class ApiRouter : IClusterClient
                 // wrapped with the continuum name.
                 all.Wait(token);
             }
-            catch (TaskCanceledException)
+            catch (OperationCanceledException)
             {
                 // Update the status
                 item.Acidity = Acidity.Error;
