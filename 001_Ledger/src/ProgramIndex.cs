@@ -247,7 +247,7 @@ namespace Ledger
                                                 {
                                                         try
                                                         {
-                                                                foreach (IProgramElement element in transition.Fragments)
+                                                                foreach (IProgramElement element in pending.Fragments)
                                                                 foreach (IRecordHeader header in element.Instructions)
                                                                 {
                                                                         // The break leaves only the record loop, so each
