@@ -327,10 +327,10 @@ namespace Ledger
         {
             get
             {
-                // Reverses Ordered in place on each read while Direction is Descending, so two
-                // reads in a row return opposite orders.
+                // While Direction is Descending each read gives Ordered in reverse; the list itself
+                // stays in order for the binary searches of AddOrdered.
                 if (Direction == TraversalDirection.Backward)
-                    Ordered.Reverse();
+                    return Enumerable.Reverse(Ordered);
 
                 return Ordered;
             }
