@@ -495,6 +495,12 @@ ObjectDeserializer
 
                 switch(primitive)
                 {
+                    case Primitive.Char:
+                        number = Convert.ToChar(into);
+                        break;
+                    case Primitive.SByte:
+                        number = Convert.ToSByte(into);
+                        break;
                     case Primitive.Byte:
                         number = Convert.ToByte(into);
                         break;
@@ -540,8 +546,6 @@ ObjectDeserializer
                     case Primitive.Object:
                     case Primitive.DbNull:
                     case Primitive.Boolean:
-                    case Primitive.Char:
-                    case Primitive.SByte:
                         throw new ArgumentOutOfRangeException(nameof(primitive), primitive, "Not a number");
                     default:
                         throw new ArgumentOutOfRangeException(nameof(primitive), primitive, PrimitiveMessage.Value);
