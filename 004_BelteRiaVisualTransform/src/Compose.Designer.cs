@@ -416,6 +416,14 @@ public partial class Compose : Form
         }
         else
         {
+            foreach (IEntity entity in _model.Entities)
+            {
+                if (entity.Affiliate == Affiliate.Principal)
+                {
+                    entity.Affiliate = Affiliate.None;
+                }
+            }
+
             ((IEntity) cboPrincipal.SelectedItem).Affiliate = Affiliate.Principal;
         }
 
