@@ -74,6 +74,7 @@ namespace Ledger
                 // Four values are recorded for each pair: the pair's key, the envelope name, the
                 // pair's value and the KeyValueValue value. Each sits under the key of a
                 // different subject, subject03 to subject06.
+                attributes = new Collection<IKeyValueEntry>();
                 attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject03, EmbeddedData.ReadInt32(10500) != 0)), ProgramTagLinearId.Invoke(pair), EmbeddedData.ReadInt32(10504), "IDENTITY"));
                 attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject04, EmbeddedData.ReadInt32(10508) != 0)), RecordEnvelopeProgramId.Invoke(envelope), EmbeddedData.ReadInt32(10512), "IDENTITY"));
                 attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject05, EmbeddedData.ReadInt32(10516) != 0)), KeyValueTag.Invoke(pair), EmbeddedData.ReadInt32(10520), "IDENTITY"));
@@ -136,6 +137,7 @@ namespace Ledger
                     EmbeddedData.ReadInt32(10628),
                     "IDENTITY");
 
+                attributes = new Collection<IKeyValueEntry>();
                 attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject15, EmbeddedData.ReadInt32(10632) != 0)), TagValue2LinearId8.Invoke(hook), EmbeddedData.ReadInt32(10636), "IDENTITY"));
                 attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject16, EmbeddedData.ReadInt32(10640) != 0)), RecordEnvelopeOrigin.Invoke(envelope), EmbeddedData.ReadInt32(10644), "IDENTITY"));
                 attributes.Add(new RegisterEntry(KeyOf.Invoke(ResolveOrdinal(subject17, EmbeddedData.ReadInt32(10648) != 0)), TagValue2Tag.Invoke(hook), EmbeddedData.ReadInt32(10652), "IDENTITY"));
@@ -236,6 +238,7 @@ namespace Ledger
                             EmbeddedData.ReadInt32(10792),
                             "IDENTITY");
 
+                        attributes = new Collection<IKeyValueEntry>();
                         attributes.Add(new RegisterEntry(KeyOf.Invoke(entityTagEntry), TagPairLinearId8.Invoke(tag), EmbeddedData.ReadInt32(10796), "IDENTITY"));
                         attributes.Add(new RegisterEntry(KeyOf.Invoke(entityTagAliasEntry), Aliases[RecordEnvelopeNs.Invoke(envelope)], EmbeddedData.ReadInt32(10800), "IDENTITY"));
                         attributes.Add(new RegisterEntry(KeyOf.Invoke(entityTagNameEntry), TagPairTag.Invoke(tag), EmbeddedData.ReadInt32(10804), "IDENTITY"));
@@ -426,6 +429,7 @@ namespace Ledger
                                     EmbeddedData.ReadInt32(11052),
                                     "IDENTITY");
 
+                                attributes = new Collection<IKeyValueEntry>();
                                 attributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTagEntry), TaggedValueLinearId8.Invoke(tagged), EmbeddedData.ReadInt32(11056), "IDENTITY"));
                                 attributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTagAliasEntry), Aliases[ColumnDefinitionNs.Invoke(column)], EmbeddedData.ReadInt32(11060), "IDENTITY"));
                                 attributes.Add(new RegisterEntry(KeyOf.Invoke(attributeTagNameEntry), TaggedValueTag.Invoke(tagged), EmbeddedData.ReadInt32(11064), "IDENTITY"));
@@ -579,8 +583,9 @@ namespace Ledger
                                             EmbeddedData.ReadInt32(11260),
                                             "IDENTITY");
 
-                                        // Every tag attribute is added to attributes, which at
-                                        // this point is the navigation collection.
+                                        // Each tag gets a new collection, so its attributes are never
+                                        // shared with the navigation entry or earlier tags.
+                                        attributes = new Collection<IKeyValueEntry>();
                                         attributes.Add(new RegisterEntry(KeyOf.Invoke(associationTagEntry), TagValueLinearId8.Invoke(tag), EmbeddedData.ReadInt32(11264), "IDENTITY"));
                                         attributes.Add(new RegisterEntry(KeyOf.Invoke(associationTagAliasEntry), Aliases[AssociationRecordInversionId.Invoke(association)], EmbeddedData.ReadInt32(11268), "IDENTITY"));
                                         attributes.Add(new RegisterEntry(KeyOf.Invoke(associationTagNameEntry), TagValueTag.Invoke(tag), EmbeddedData.ReadInt32(11272), "IDENTITY"));
