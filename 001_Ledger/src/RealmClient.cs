@@ -66,7 +66,8 @@ namespace Ledger
 
         /// <summary>
         /// Count of one, used as a lock around listener lookup and creation in the bootstrap start
-        /// path and in Download, and released there in a finally block.
+        /// path and around the lookup in Download (which boots through that path, so it releases
+        /// first), and released there in a finally block.
         /// </summary>
         readonly SemaphoreSlim _isolateSet = new SemaphoreSlim(1,1);
         /// <summary>
@@ -330,9 +331,9 @@ namespace Ledger
             }
 
             ActiveListener? listener;
+            _isolateSet.Wait(cancellationToken);
             try
             {
-                var ta = _isolateSet.WaitAsync(cancellationToken);
                 // An already-listening realm returns its client straight away, and the finally
                 // block still releases the semaphore.
                 if (_listeners.TryGetValue(realmId, out listener))
@@ -702,70 +703,70 @@ namespace Ledger
 
             IClusterClient? result = null;
 
+            _isolateSet.Wait(cancellationToken);
             try
             {
-                var ta = _isolateSet.WaitAsync(cancellationToken);
                 if (_listeners.TryGetValue(realmId, out ActiveListener? listener))
                 {
                     result = listener.Realm;
-                }
-
-                if (result != null)
-                {
-                    if (result.Booted)
-                    {
-                        return result;
-                    }
-                }
-
-                if (!ShortId.TryParse(profile.Boot.Location.Name, out ShortId hostId))
-                {
-                    throw new IncidentException(ShortId.Parse("FZRV6PVS"), Array.Empty<string>());
-                }
-
-                var isMatch = hostId.Key.CompareTo(0L) != 0;
-
-                // Only the first endpoint is used, because the loop breaks after BootUri returns.
-                // With no endpoints, result keeps whatever the lookup found, and only a null
-                // result throws below.
-                foreach (var endpoint in profile.Boot.Location.Endpoints)
-                {
-                    if (isMatch)
-                    {
-                        throw new IncidentException(ShortId.Parse("NQ2T8TCJ"), Array.Empty<string>());
-                    }
-
-                    if (endpoint.Uri.StartsWith("$usePars"))
-                    {
-                        endpoint.Uri = endpoint.Uri.Replace("$usePars", string.Concat("http://", realmHost));
-                        endpoint.Port = realmPort;
-                    }
-
-                    if (string.IsNullOrEmpty(ipAddress))
-                    {
-                        ipAddress = "localhost";
-                    }
-                    else if (string.Compare(ipAddress, "localhost", StringComparison.Ordinal) != 0)
-                    {
-                        var match = _isAbsolute.Match(ipAddress);
-
-                        if (!match.Success)
-                        {
-                            throw new IncidentException(ShortId.Parse("YAVY4QJN"), new[] { ipAddress });
-                        }
-                    }
-
-                    // The endpoint certificate, when present, is turned into a URI so BootUri can
-                    // pass its path to the registry connection.
-                    var realmIdCert = endpoint.Certificate == null ? null : new Uri(endpoint.Certificate);
-
-                    result = BootUri(new Uri(endpoint.Uri), endpoint.Port, ipAddress, realmIdCert, cancellationToken);
-                    break;
                 }
             }
             finally
             {
                 _isolateSet.Release();
+            }
+
+            if (result != null)
+            {
+                if (result.Booted)
+                {
+                    return result;
+                }
+            }
+
+            if (!ShortId.TryParse(profile.Boot.Location.Name, out ShortId hostId))
+            {
+                throw new IncidentException(ShortId.Parse("FZRV6PVS"), Array.Empty<string>());
+            }
+
+            var isMatch = hostId.Key.CompareTo(0L) != 0;
+
+            // Only the first endpoint is used, because the loop breaks after BootUri returns.
+            // With no endpoints, result keeps whatever the lookup found, and only a null
+            // result throws below.
+            foreach (var endpoint in profile.Boot.Location.Endpoints)
+            {
+                if (isMatch)
+                {
+                    throw new IncidentException(ShortId.Parse("NQ2T8TCJ"), Array.Empty<string>());
+                }
+
+                if (endpoint.Uri.StartsWith("$usePars"))
+                {
+                    endpoint.Uri = endpoint.Uri.Replace("$usePars", string.Concat("http://", realmHost));
+                    endpoint.Port = realmPort;
+                }
+
+                if (string.IsNullOrEmpty(ipAddress))
+                {
+                    ipAddress = "localhost";
+                }
+                else if (string.Compare(ipAddress, "localhost", StringComparison.Ordinal) != 0)
+                {
+                    var match = _isAbsolute.Match(ipAddress);
+
+                    if (!match.Success)
+                    {
+                        throw new IncidentException(ShortId.Parse("YAVY4QJN"), new[] { ipAddress });
+                    }
+                }
+
+                // The endpoint certificate, when present, is turned into a URI so BootUri can
+                // pass its path to the registry connection.
+                var realmIdCert = endpoint.Certificate == null ? null : new Uri(endpoint.Certificate);
+
+                result = BootUri(new Uri(endpoint.Uri), endpoint.Port, ipAddress, realmIdCert, cancellationToken);
+                break;
             }
 
             var client = result;
