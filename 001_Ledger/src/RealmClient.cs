@@ -173,9 +173,9 @@ namespace Ledger
                 // starting a second listener.
                 if (!_listeners.TryGetValue(realmId,out ActiveListener? listener))
                 {
-                    // The bootstrap is built from the folder path itself. LocalPath is used for
-                    // UNC shares so the server name is kept, and AbsolutePath otherwise.
-                    var filename = realmPath.IsUnc ? realmPath.LocalPath : realmPath.AbsolutePath;
+                    // The bootstrap is built from the folder path itself. LocalPath keeps the
+                    // server name of UNC shares, the drive letter and unescaped characters.
+                    var filename = realmPath.LocalPath;
 
                     var agent = new ApiRouter(_loggerFactory, _machineId, name, realmId, Serial,
                         new ApiPipeline(Serial, _incidentService), _incidentService, _root);
@@ -269,7 +269,7 @@ namespace Ledger
 
             // The certificate, when given, is passed by path only. The registry connection uses
             // the realm URI's host and the same port the listener will use.
-            var certificatePath = certificate != null ? certificate.AbsolutePath : null;
+            var certificatePath = certificate != null ? certificate.LocalPath : null;
             var connections = new[] { new ConnectionSettings(realmPath.Host, port, certificatePath, 0, "IDENTITY") };
             var bundle = new ResourceBundle("REGISTRY", ExportFormat.Default, connections, 0, "IDENTITY");
 
@@ -463,7 +463,7 @@ namespace Ledger
                             path = $"{Path.DirectorySeparatorChar}{path}";
                     }
 
-                    IBootStrap bootStrap = ApplianceIsolator.CreateAutoBootStrap(path, name, realmId, port);
+                    IBootStrap bootStrap = ApplianceIsolator.CreateAutoBootStrap(Uri.UnescapeDataString(path), name, realmId, port);
                     agent.Boot(bootStrap, _machineId, cancellationToken);
 
                     listener = _root.LogResolution(_loggerFactory.CreateLogger("IListener"), agent, containerIp);
@@ -611,7 +611,7 @@ namespace Ledger
             }
             else
             {
-                certificatePath = certificate.AbsolutePath;
+                certificatePath = certificate.LocalPath;
             }
 
             var connections = new[] { new ConnectionSettings(profilePath.Host, port, certificatePath, 0, "IDENTITY") };
