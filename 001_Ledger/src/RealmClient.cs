@@ -729,7 +729,7 @@ namespace Ledger
                 throw new IncidentException(ShortId.Parse("FZRV6PVS"), Array.Empty<string>());
             }
 
-            var isMatch = hostId.Key.CompareTo(0L) != 0;
+            var isMatch = hostId.Key.CompareTo(0L) == 0;
 
             // Only the first endpoint is used, because the loop breaks after BootUri returns.
             // With no endpoints, result keeps whatever the lookup found, and only a null
