@@ -82,9 +82,9 @@ namespace Ledger
                     default: throw new ArgumentOutOfRangeException();
                 }
 
-                // A clause with no matches leaves the running result as it is, whatever its
-                // predicate.
-                if (r.Count == 0) continue;
+                // An Or clause with no matches leaves the running result as it is; any other
+                // clause with no matches empties it through the intersection below.
+                if (r.Count == 0 && where[i].Union == Union.Or) continue;
                 // The first clause's result becomes the running result. Later results are merged
                 // with the shorter of the two lists passed first.
                 if (i == 0) ret = r;
@@ -291,8 +291,11 @@ namespace Ledger
         }
         /// <summary>
         /// Collects records for every node index from the position of the first value through the
-        /// position of the second, inclusive, inserting each record once in sorted order. The
-        /// positions come straight from IndexOf, and the first must not exceed the second.
+        /// position of the second, inclusive, inserting each record once in sorted order. As in
+        /// GreaterThanOrEqualTo and LesserThanOrEqualTo, a missing first value starts at its
+        /// insertion point and a missing second value ends just below its own: with [10,20,30],
+        /// 15 to 25 collects only 20, and 12 to 18 nothing. The first position must not exceed
+        /// the second.
         /// </summary>
         static List<IQuotaRecord> PredictionBetween(IContractNode node, IReadOnlyList<object> values, BindPath path)
         {
@@ -300,6 +303,11 @@ namespace Ledger
                 throw new Exception($"Between criteria contains {values.Count} entries when 2 were expected");
             var from = node.IndexOf(values[0]);
             var to = node.IndexOf(values[1]);
+            // Two missing bounds with one insertion point lie between the same held values, so no
+            // value falls in the range.
+            if (from < 0 && from == to) return new List<IQuotaRecord>();
+            if (from < 0) from = ~from; // A missing lower bound starts at its insertion point
+            if (to < 0) to = ~to - 1; // and a missing upper bound ends just below its own.
 
             if (from > to) throw new Exception($"Between From must be less than or equal to Between To");
             var ret = new List<IQuotaRecord>();
@@ -328,6 +336,11 @@ namespace Ledger
                 throw new Exception($"NotBetween criteria contains {values.Count} entries when 2 were expected");
             var from = node.IndexOf(values[0]);
             var to = node.IndexOf(values[1]);
+            // Two missing bounds with one insertion point lie between the same held values, so no
+            // value falls in the range.
+            if (from < 0 && from == to) return new List<IQuotaRecord>(node.Filter(path));
+            if (from < 0) from = ~from; // A missing lower bound starts at its insertion point
+            if (to < 0) to = ~to - 1; // and a missing upper bound ends just below its own.
 
             if (from > to) throw new Exception($"NotBetween From must be less than or equal to NotBetween To");
             var ret = new List<IQuotaRecord>();
